@@ -1,0 +1,1408 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Threading;
+using System.Windows.Controls;
+using System.Windows.Shapes;
+using SyleVia.BookData;
+using System.IO;
+
+namespace SyleVia.Controls
+{
+    /// <summary>
+    /// One undoable step that moves book entries between notebooks. Redo removes the cut entries
+    /// from their source notebook and adds the pasted entries to the target. Undo reverses both.
+    /// The two lists are fixed when the command is built; Redo and Undo swap their items for the
+    /// live library instances they find.
+    /// </summary>
+    public class CutAndPasteBookCommandItem : FileCommandItem
+    {
+        /// <summary>
+        /// Tab index of the last item this command removed from a right tab control, or the index
+        /// it last inserted at. It is overwritten for every book, so after a multi-book run it
+        /// holds only the last one.
+        /// </summary>
+        public int PosInt = 0;
+        /// <summary>
+        /// The entries removed from the source notebook. Each one's Position is filled in by Redo
+        /// and read by Undo to put the entry back at the same tab index.
+        /// </summary>
+        private List<BookIndexInfo> UndoTobeCutBooks = new List<BookIndexInfo>();
+        /// <summary>
+        /// The entries added to the target notebook. Undo replaces items here with the library's
+        /// own instances, so a later Redo re-adds those same objects.
+        /// </summary>
+        private List<BookIndexInfo> UndoTobePasteBooks = new List<BookIndexInfo>();
+
+        /// <summary>
+        /// Builds the command and marks the cut books deleted straight away. So a cut is persisted
+        /// even before Redo runs, and snapshots of the cut books are dropped at once.
+        /// </summary>
+        public CutAndPasteBookCommandItem(FileCommandStack commandStack, List<BookIndexInfo> ToBePasteBookList, List<BookIndexInfo> ToBeCutBookList)
+            : base(commandStack)
+        {
+            // Both lists are copied, so later changes to the caller's lists do not change what
+            // Undo and Redo act on. The BookIndexInfo objects themselves are still shared with the
+            // caller.
+            UndoTobePasteBooks = new List<BookIndexInfo>(ToBePasteBookList);
+            UndoTobeCutBooks = new List<BookIndexInfo>(ToBeCutBookList);
+
+            RedoHint = Resources.Languages.Strings.RedoFileCutPaste;
+            UndoHint = Resources.Languages.Strings.UndoFileCutPaste;
+
+            //snap shot support
+            List<string> SnapShotBooks = new List<string>();
+
+            // A book ID that appears twice in the cut list gets one snapshot entry. Its delete
+            // state is also saved once, because SavedCutBookIDs gains that ID after the first
+            // pass.
+            for (int i = 0; i < ToBeCutBookList.Count; i++)
+            {
+                if (!SnapShotBooks.Contains(ToBeCutBookList[i].ID))
+                {
+                    SnapShotBooks.Add(ToBeCutBookList[i].ID);
+                }
+                // SavedCutBookIDs guards the backup and save. A book already recorded as cut, by
+                // this or another command, is not backed up again, so its first backup is kept. An
+                // entry with a null ID is skipped here but still reaches the snapshot list.
+                if (ToBeCutBookList[i].ID != null && !MainWindowLoadDataWorker.SavedCutBookIDs.Contains(ToBeCutBookList[i].ID))
+                {
+                    // The backup is taken before isDelete is set, so it holds the entry as it was
+                    // before the cut.
+                    ToBeCutBookList[i].BackupIndexItem();
+                    ToBeCutBookList[i].isDelete = true;
+                    ToBeCutBookList[i].SaveIndexBook();
+                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(ToBeCutBookList[i].ID);
+                }
+            }
+
+            // RemoveSnapshot runs only when at least one book was cut and the main window has a
+            // snapshot list. An empty cut list leaves snapshots untouched.
+            if (SnapShotBooks.Count > 0 && (Application.Current.MainWindow as mainWindow).mySnapShots != null)
+            {
+                (Application.Current.MainWindow as mainWindow).mySnapShots.RemoveSnapshot(SnapShotBooks);
+            }
+        }
+
+        /// <summary>
+        /// A cut-and-paste is never folded into a neighbouring command. Each one stays its own undo
+        /// step.
+        /// </summary>
+        public override bool Merge(FileCommandItem newitem)
+        {
+            return false; //not mergeable
+        }
+
+        /// <summary>
+        /// Cut half first: find the source notebook and remove every cut book. Paste half second:
+        /// find the target notebook, insert the pasted books, then restore the selection and
+        /// highlight. Queued work for invalid index tasks is flushed at the end.
+        /// </summary>
+        public override void Redo()
+        {
+            if (_commandStack != null)
+            {
+                string xCollectionID = null;
+                string xCollectionDataID = null;
+                string xRightControlTag = null;
+                string xBookID = null;
+                string xPageEntryID = null;
+                int Pageposition = 0;
+
+                // This cast yields null if the main window is not a mainWindow. Reading
+                // .allControls on that null would throw before the type test on the next line
+                // runs.
+                LeftControls AllControls = (Application.Current.MainWindow as mainWindow).allControls;
+
+                if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
+                {
+                    if (UndoTobeCutBooks.Count > 0)
+                    {
+                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+
+                        // The first cut entry alone decides the source collection, collection data
+                        // and notebook. All cut books are assumed to come from that one notebook.
+                        xCollectionID = UndoTobeCutBooks[0].CollectionID;
+                        xCollectionDataID = UndoTobeCutBooks[0].CollectionDataID;
+                        xRightControlTag = UndoTobeCutBooks[0].RightControlTag;
+
+                        // If any locator or the control set is missing, Redo returns here. The
+                        // paste half is then skipped, and so is the flush at the end of the
+                        // method.
+                        if (xCollectionID == null || xCollectionDataID == null || xRightControlTag == null || AllControls == null)
+                            return;
+
+                        //snap shot support
+                        List<string> SnapShotBooks = new List<string>();
+                        // One ID per cut book, duplicates included, sent to RemoveSnapshot.
+                        for (int i = 0; i < UndoTobeCutBooks.Count; i++)
+                        {
+                            SnapShotBooks.Add(UndoTobeCutBooks[i].ID);
+                        }
+
+                        if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).mySnapShots.RemoveSnapshot(SnapShotBooks);
+                        }
+
+                        if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
+                        {
+                            // Collection, collection data and notebook are matched by ID or tag,
+                            // and each level stops at the first match. Each level is loaded on
+                            // demand before its children are read.
+                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            {
+                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                {
+                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    {
+                                        AllLibs.allCollections[i].LoadCollectionData();
+                                    }
+
+                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    {
+                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        {
+                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            {
+                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                            }
+
+                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            {
+                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                {
+                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    {
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                    }
+
+                                                    // The cut list is walked from the end. For each
+                                                    // book, the matching entry is located in the
+                                                    // notebook and then removed from both the model and
+                                                    // the tab control.
+                                                    for (int l = UndoTobeCutBooks.Count - 1; l >= 0; l--)
+                                                    {
+                                                        //get the book id
+                                                        xBookID = UndoTobeCutBooks[l].ID;
+
+                                                        // Only the first thumbnail entry with this ID is
+                                                        // handled, because of the break at the end of this
+                                                        // block. A cut book with no entry in the notebook is
+                                                        // passed over without any change.
+                                                        for (int m = 0; m < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo.Count; m++)
+                                                        {
+                                                            if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ID == xBookID)
+                                                            {
+                                                                // isDelete is set before the backup here, the
+                                                                // reverse of the constructor. So this backup records
+                                                                // the entry already marked deleted.
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].isDelete = true;
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].BackupIndexItem();
+
+                                                                // Keeps SavedCutBookIDs in step, so a later command
+                                                                // does not back up this book again.
+                                                                if (!MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                                {
+                                                                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(xBookID);
+                                                                }
+
+                                                                //remove lefttabcontrol item
+                                                                if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                                {
+                                                                    // A left tab showing this book is detached. Its
+                                                                    // highlight images lose their Tag and Source, its
+                                                                    // thumbnails are marked not loaded, and its Tag is
+                                                                    // cleared so it no longer matches the book ID.
+                                                                    for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                                    {
+                                                                        if (AllControls.allLeftTabControls[x].Tag != null
+                                                                            && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                        {
+                                                                            for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                            {
+                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
+                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                            }
+                                                                            AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
+                                                                            AllControls.allLeftTabControls[x].Tag = null;
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                }
+                                                                //end
+
+                                                                //Remove Index Item
+                                                                BookIndexInfo ToRemovedIndexItem = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+
+                                                                // The entry is unlocked before it is saved and
+                                                                // queued for removal.
+                                                                ToRemovedIndexItem.isLocked = false;
+                                                                ToRemovedIndexItem.SaveIndexBook();
+
+                                                                //remove data->RemoveFileNames
+                                                                for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                                {
+                                                                    if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == xBookID)
+                                                                    {
+                                                                        MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                    }
+                                                                }
+
+                                                                // Thumbnail path: DataStorePath / ParentCollectionID
+                                                                // / ParentCollectionDataID / NoteBookID /
+                                                                // ThumbImageFile. It is queued only when the book
+                                                                // has a thumbnail file name.
+                                                                string strFolderName;
+                                                                strFolderName = MainWindowLoadDataWorker.DataStorePath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
+
+                                                                if (ToRemovedIndexItem.ThumbImageFile != null)
+                                                                {
+                                                                    strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ThumbImageFile);
+                                                                    RemoveFileInfo ri = new RemoveFileInfo();
+                                                                    ri.filename = strFolderName;
+                                                                    ri.ID = xBookID;
+                                                                    ri.fileType = RemoveFileInfo.RemoveFileType.File;
+                                                                    ri.TimeTick = DateTime.Now.Ticks;
+                                                                    if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri))
+                                                                    {
+                                                                        MainWindowLoadDataWorker.RemoveFileNames.Add(ri);
+                                                                    }
+                                                                }
+
+                                                                // Index XML path: IndexPath / ParentCollectionID /
+                                                                // ParentCollectionDataID / NoteBookID / <ID>.xml.
+                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ID + ".xml");
+
+                                                                RemoveFileInfo ri2 = new RemoveFileInfo();
+                                                                ri2.filename = strFolderName;
+                                                                ri2.ID = xBookID;
+                                                                ri2.fileType = RemoveFileInfo.RemoveFileType.File;
+                                                                ri2.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri2))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri2);
+                                                                }
+
+                                                                // Index folder path, built like the XML path but
+                                                                // ending in the bare ID. It is queued as a Directory
+                                                                // entry.
+                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ID);
+
+                                                                RemoveFileInfo ri3 = new RemoveFileInfo();
+                                                                ri3.filename = strFolderName;
+                                                                ri3.ID = xBookID;
+                                                                ri3.fileType = RemoveFileInfo.RemoveFileType.Directory;
+                                                                ri3.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri3))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri3);
+                                                                }
+
+                                                                // The SearchBook and SearchNoteBook entries carry no
+                                                                // file name. They are keyed only by book ID and
+                                                                // type.
+                                                                RemoveFileInfo ri4 = new RemoveFileInfo();
+                                                                ri4.filename = null;
+                                                                ri4.ID = xBookID;
+                                                                ri4.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
+                                                                ri4.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri4))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri4);
+                                                                }
+
+                                                                //删除前次的搜索缓存文件信息(如果有）
+                                                                if (!MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                {
+                                                                    MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Add(xBookID);
+                                                                }
+
+                                                                // The IDs added to the book searcher's and note
+                                                                // searcher's DeletedBookIDs are the ones Undo and
+                                                                // the paste path take out again when the book comes
+                                                                // back.
+                                                                RemoveFileInfo ri5 = new RemoveFileInfo();
+                                                                ri5.filename = null;
+                                                                ri5.ID = xBookID;
+                                                                ri5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
+                                                                ri5.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri5))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri5);
+                                                                }
+
+                                                                if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                {
+                                                                    SearchControl.MyNoteSearcher.DeletedBookIDs.Add(xBookID);
+                                                                }
+
+                                                                // The removal timer is created on first use and
+                                                                // fires every 5 seconds to process RemoveFileNames.
+                                                                // If it already exists but was stopped, it is
+                                                                // re-enabled. It is never started twice from here.
+                                                                if (MainWindowLoadDataWorker.RemovingTimer == null)
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemovingTimer = new DispatcherTimer();
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Interval = TimeSpan.FromSeconds(5);
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Tick += new EventHandler(MainWindowLoadDataWorker.CheckRemoveFileNames);
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                }
+                                                                else if (!MainWindowLoadDataWorker.RemovingTimer.IsEnabled)
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemovingTimer.IsEnabled = true;
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                }
+
+                                                                // The stored entry is replaced with the library's
+                                                                // instance. Undo then re-adds the very object the
+                                                                // notebook held, not the caller's copy.
+                                                                UndoTobeCutBooks[l] = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+
+                                                                // Saved after the backup and unlock above, so the
+                                                                // stored state shows the entry deleted and unlocked.
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].SaveIndexBook();
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ClearThumbnailCache();
+                                                                // The notebook's index list and its thumbnail
+                                                                // counters change only after the entry has been
+                                                                // saved and queued.
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(xBookID);
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+
+                                                                //为了下一次处理本次被删除的项目
+                                                                if (!(Application.Current.MainWindow is mainWindow) || (Application.Current.MainWindow as mainWindow).allControls == null)
+                                                                    break;
+
+                                                                //find out the right control
+                                                                for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                                {
+                                                                    Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                    // Right tab controls are matched by Tag against the
+                                                                    // source notebook's tag, and only the first match is
+                                                                    // used.
+                                                                    if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
+                                                                    {
+                                                                        for (int y = 0; y < pRightTabControl.Items.Count; y++)
+                                                                        {
+                                                                            if (pRightTabControl.Items[y] is Tab.Right.RightTabItem
+                                                                                && (pRightTabControl.Items[y] as Tab.Right.RightTabItem).Tag != null
+                                                                                && (pRightTabControl.Items[y] as Tab.Right.RightTabItem).Tag.ToString() == xBookID)
+                                                                            {
+                                                                                // The tab index is kept in Position before the item
+                                                                                // is removed. Undo inserts at that index, clamped to
+                                                                                // the tab's item count at that time.
+                                                                                PosInt = y;
+                                                                                //save the position
+                                                                                UndoTobeCutBooks[l].Position = y;
+
+                                                                                //screen
+                                                                                pRightTabControl.IsWorkingOnData = true;
+                                                                                pRightTabControl.Items.RemoveAt(y);
+                                                                                pRightTabControl.IsWorkingOnData = false;
+
+                                                                                break;
+                                                                            }
+                                                                        }
+                                                                        break;
+                                                                    }
+                                                                }
+
+                                                                break;
+                                                            }
+                                                        }
+
+                                                        continue; //for: multiple items
+                                                    }
+                                                    break;
+                                                }
+                                            }
+
+                                            break;
+                                        }
+                                    }
+
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                // The locators are reset so the paste half cannot inherit values from the cut
+                // half.
+                xCollectionID = null;
+                xCollectionDataID = null;
+                xRightControlTag = null;
+                xBookID = null;
+                xPageEntryID = null;
+                Pageposition = 0;
+
+                // Unlike the cut half, this check also needs AllControls to be non-null.
+                if (Application.Current.MainWindow is mainWindow && AllControls != null && (Application.Current.MainWindow as mainWindow).allLibs != null)
+                {
+                    if (UndoTobePasteBooks.Count > 0)
+                    {
+                        //snap shot support
+                        if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).mySnapShots.CopySnapshot(UndoTobePasteBooks);
+                        }
+
+                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+
+                        // As in the cut half, the first pasted entry alone decides the target
+                        // notebook.
+                        xCollectionID = UndoTobePasteBooks[0].CollectionID;
+                        xCollectionDataID = UndoTobePasteBooks[0].CollectionDataID;
+                        xRightControlTag = UndoTobePasteBooks[0].RightControlTag;
+
+                        //snap shot support
+                        List<string> SnapShotBooks = new List<string>();
+                        for (int i = 0; i < UndoTobePasteBooks.Count; i++)
+                        {
+                            SnapShotBooks.Add(UndoTobePasteBooks[i].ID);
+                        }
+                        if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).mySnapShots.ReinstallSnapshot(SnapShotBooks);
+                        }
+
+                        if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
+                        {
+                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            {
+                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                {
+                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    {
+                                        AllLibs.allCollections[i].LoadCollectionData();
+                                    }
+
+                                    // The target collection, collection data and notebook are made
+                                    // the current selection as they are found. The user is taken
+                                    // to where the books were pasted.
+                                    AllLibs.SelectedCollectionID = xCollectionID;
+                                    AllLibs.RefreshCollectionList();
+
+                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    {
+                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        {
+                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            {
+                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                            }
+
+                                            AllLibs.allCollections[i].SelectedCollectionDataID = xCollectionDataID;
+                                            AllLibs.allCollections[i].RefreshCollectionDataList();
+
+                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            {
+                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                {
+                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    {
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                    }
+
+                                                    AllLibs.allCollections[i].allCollectionDatas[j].SelectedNoteBookTagFromLeftControl = xRightControlTag;
+                                                    AllLibs.allCollections[i].allCollectionDatas[j].RefreshNoteBookList();
+
+                                                    // Pasted books are inserted in list order, the
+                                                    // reverse of the order used for cut books.
+                                                    for (int l = 0; l < UndoTobePasteBooks.Count; l++)
+                                                    {
+                                                        BookIndexInfo TobePaste = UndoTobePasteBooks[l];
+
+                                                        xBookID = TobePaste.ID;
+
+                                                        //remove lefttabcontrol item
+                                                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                        {
+                                                            for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                            {
+                                                                if (AllControls.allLeftTabControls[x].Tag != null
+                                                                    && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                {
+                                                                    for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                    {
+                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
+                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                    }
+                                                                    AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
+                                                                    AllControls.allLeftTabControls[x].Tag = null;
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+                                                        //end
+
+                                                        if (MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                        {
+                                                            MainWindowLoadDataWorker.SavedCutBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        //remove data->RemoveFileNames
+                                                        for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                        {
+                                                            if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                            {
+                                                                MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                            }
+                                                        }
+
+                                                        //删除前次的搜索缓存文件信息(如果有）
+                                                        if (MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        {
+                                                            MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        {
+                                                            SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        // The delete flag is cleared before the state update
+                                                        // and before the book goes back into the notebook's
+                                                        // index.
+                                                        TobePaste.isDelete = false;
+                                                        TobePaste.UpdateBookState();
+
+                                                        //make free ate the memory
+                                                        if ((TobePaste.ThumbImageFile != null && !TobePaste.isThumbExist)
+                                                            || (TobePaste.ThumbImageFile != null && !TobePaste.isHighLightThumbExist))
+                                                        {
+                                                            TobePaste.ClearThumbnailCache();
+                                                            // Each queue is changed under its own lock, since
+                                                            // other threads work on these queues. Removal runs
+                                                            // backwards so RemoveAt does not skip any entries.
+                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                            {
+                                                                if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                {
+                                                                    for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                    {
+                                                                        if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                        {
+                                                                            MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                            {
+                                                                if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                {
+                                                                    for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                    {
+                                                                        if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                        {
+                                                                            MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                            // Only Index tasks whose token points at this book
+                                                            // are dropped. Other task types for the book remain
+                                                            // queued.
+                                                            lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                            {
+                                                                if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                {
+                                                                    for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                    {
+                                                                        if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && IndexTaskWorker.TaskList[n].BookToken != null
+                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
+                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                        {
+                                                                            IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+
+                                                            //重置某本书的缓存
+                                                            TobePaste.ClearAllPageEntriesCache();
+                                                        }
+
+                                                        // The book is added to the notebook before its saved
+                                                        // state is updated and before it appears in a tab.
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(TobePaste);
+
+                                                        TobePaste.UpdateSavedBookState(false);
+
+                                                        // Only the first pasted book becomes the notebook's
+                                                        // focus target.
+                                                        if (l == 0)
+                                                        {
+                                                            AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused = TobePaste.ID;
+                                                        }
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+
+                                                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                        {
+                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                            {
+                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
+                                                                {
+                                                                    // The stored position is clamped to 0 through
+                                                                    // Items.Count, and an index equal to Count appends
+                                                                    // the item. With Position 7 and 3 items it becomes
+                                                                    // 3; with Position -1 it becomes 0.
+                                                                    PosInt = Math.Min(Math.Max(0, TobePaste.Position), pRightTabControl.Items.Count);
+                                                                    pRightTabControl.IsWorkingOnData = true;
+                                                                    pRightTabControl.AddNewItem(TobePaste, PosInt);
+                                                                    pRightTabControl.IsWorkingOnData = false;
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+
+                                                        //address the hightlight
+                                                        xPageEntryID = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused;
+                                                        if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry != null)
+                                                        {
+                                                            Pageposition = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry.iPageNumber;
+                                                        }
+
+                                                        continue; //for: multiple items
+                                                    }
+                                                    break;
+                                                }
+                                            }
+
+                                            break;
+                                        }
+                                    }
+
+                                    break;
+                                }
+                            }
+                        }
+
+                        // The highlight is rebuilt from whatever the library now has selected,
+                        // walking collection, data and notebook. Any level that is null leaves the
+                        // later values as they were.
+                        xCollectionID = AllLibs.SelectedCollectionID;
+                        if (AllLibs.mySelectedCollection != null)
+                        {
+                            xCollectionDataID = AllLibs.mySelectedCollection.SelectedCollectionDataID;
+                            if (AllLibs.mySelectedCollection.mySelectedcollectionData != null)
+                            {
+                                xRightControlTag = AllLibs.mySelectedCollection.mySelectedcollectionData.SelectedNoteBookTagFromLeftControl;
+                                if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook != null)
+                                {
+                                    xPageEntryID = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.GuidOfItemToBeFocused;
+                                    if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry != null)
+                                    {
+                                        Pageposition = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry.iPageNumber;
+                                    }
+                                }
+                            }
+                        }
+
+                        // Selection tags, magnifier, snapshots and search are refreshed once after
+                        // all books are pasted, not once per book.
+                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).allControls.RefreshTagOfSelectItems(xCollectionID,
+                                                                                         xCollectionDataID,
+                                                                                         xRightControlTag,
+                                                                                         xPageEntryID, Pageposition);
+
+                            (Application.Current.MainWindow as mainWindow).allControls.myMagnifyTag = xPageEntryID;
+                            if ((Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                            {
+                                (Application.Current.MainWindow as mainWindow).allControls.myMagnify.RefreshDataView();
+                            }
+
+                            if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                            {
+                                (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                            }
+
+                            // Exceptions thrown while clearing search results or the magnifier
+                            // popups are swallowed. This lets the method still reach the flush
+                            // below.
+                            try
+                            {
+                                if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                                    (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+
+                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                                {
+                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.ClearOthers();
+                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.HideDigitPopup();
+                                }
+                            }
+                            catch { }
+
+                        }
+                    }
+                }
+
+                // Runs after both halves, except when the null check near the top of the cut half
+                // returned early.
+                MainWindowLoadDataWorker.FlushInvalidIndexTasksForBook();
+            }
+        }
+
+        /// <summary>
+        /// Undo mirrors Redo. It first puts the cut books back into the source notebook at their
+        /// recorded positions, then removes the pasted books from the target and queues their files
+        /// for removal.
+        /// </summary>
+        public override void Undo()
+        {
+            if (_commandStack != null)
+            {
+
+                string xCollectionID = null;
+                string xCollectionDataID = null;
+                string xRightControlTag = null;
+                string xBookID = null;
+                string xPageEntryID = null;
+                int Pageposition = 0;
+                // As in Redo, this dereferences the cast result before checking that the main
+                // window is a mainWindow.
+                LeftControls AllControls = (Application.Current.MainWindow as mainWindow).allControls;
+
+                // Needs AllControls here. In Redo, a missing control set stops the whole cut half
+                // via return instead of skipping it.
+                if (Application.Current.MainWindow is mainWindow && AllControls != null && (Application.Current.MainWindow as mainWindow).allLibs != null)
+                {
+                    if (UndoTobeCutBooks.Count > 0)
+                    {
+                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+
+                        xCollectionID = UndoTobeCutBooks[0].CollectionID;
+                        xCollectionDataID = UndoTobeCutBooks[0].CollectionDataID;
+                        xRightControlTag = UndoTobeCutBooks[0].RightControlTag;
+
+                        // With a missing locator the restore is skipped, but Undo still goes on to
+                        // remove the pasted books.
+                        if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
+                        {
+                            //snap shot support
+                            List<string> SnapShotBooks = new List<string>();
+                            for (int i = 0; i < UndoTobeCutBooks.Count; i++)
+                            {
+                                SnapShotBooks.Add(UndoTobeCutBooks[i].ID);
+                            }
+                            if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                            {
+                                (Application.Current.MainWindow as mainWindow).mySnapShots.ReinstallSnapshot(SnapShotBooks);
+                            }
+
+                            // Same first-match lookup as Redo, for collection, data and notebook.
+                            // Each level is loaded on demand.
+                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            {
+                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                {
+                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    {
+                                        AllLibs.allCollections[i].LoadCollectionData();
+                                    }
+
+                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    {
+                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        {
+                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            {
+                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                            }
+
+                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            {
+                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                {
+                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    {
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                    }
+
+                                                    // Walked from the end, the same order Redo used when
+                                                    // it removed the books and recorded their positions.
+                                                    for (int l = UndoTobeCutBooks.Count - 1; l >= 0; l--)
+                                                    {
+                                                        //get the book id
+                                                        xBookID = UndoTobeCutBooks[l].ID;
+
+                                                        // Position was set by Redo from the book's tab
+                                                        // index. A book Redo did not find in a tab keeps
+                                                        // whatever Position it had before.
+                                                        int CutPosition = UndoTobeCutBooks[l].Position;
+
+                                                        //remove lefttabcontrol item
+                                                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                        {
+                                                            for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                            {
+                                                                if (AllControls.allLeftTabControls[x].Tag != null
+                                                                    && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                {
+                                                                    for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                    {
+                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
+                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                    }
+                                                                    AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
+                                                                    AllControls.allLeftTabControls[x].Tag = null;
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+                                                        //end
+
+                                                        BookIndexInfo TobePaste = UndoTobeCutBooks[l];
+
+                                                        CutPosition = TobePaste.Position;
+
+                                                        // The restored book is no longer counted as cut. A
+                                                        // later cut of it will therefore back it up again.
+                                                        if (MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                        {
+                                                            MainWindowLoadDataWorker.SavedCutBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        // Set before anything else, so the later index add
+                                                        // and state update see the book as live.
+                                                        TobePaste.isDelete = false;
+
+                                                        //remove data->RemoveFileNames
+                                                        for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                        {
+                                                            if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                            {
+                                                                MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                            }
+                                                        }
+
+                                                        //删除前次的搜索缓存文件信息(如果有）
+                                                        if (MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        {
+                                                            MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        {
+                                                            SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(xBookID);
+                                                        }
+
+                                                        //make free ate the memory
+                                                        if (((TobePaste.ThumbImageFile != null && !TobePaste.isThumbExist)
+                                                            || (TobePaste.ThumbImageFile != null && !TobePaste.isHighLightThumbExist))
+                                                           )
+                                                        {
+                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                            {
+                                                                if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                {
+                                                                    for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                    {
+                                                                        if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                        {
+                                                                            MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                            {
+                                                                if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                {
+                                                                    for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                    {
+                                                                        if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                        {
+                                                                            MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                            lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                            {
+                                                                if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                {
+                                                                    for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                    {
+                                                                        if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && IndexTaskWorker.TaskList[n].BookToken != null
+                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
+                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                        {
+                                                                            IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+
+                                                            //重置某本书的缓存
+                                                            TobePaste.ClearThumbnailCache();
+                                                            TobePaste.ClearAllPageEntriesCache();
+                                                        }
+
+                                                        // Cut books are put back through the entry objects
+                                                        // Redo stored, which are the library's own
+                                                        // instances.
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(TobePaste);
+                                                        TobePaste.UpdateBookState();
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+
+
+                                                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                        {
+                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                            {
+                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
+                                                                {
+                                                                    // Clamped to 0 through Items.Count. For example, a
+                                                                    // recorded 5 with 2 items left inserts at 2, the
+                                                                    // end.
+                                                                    CutPosition = Math.Max(0, Math.Min(CutPosition, pRightTabControl.Items.Count));
+                                                                    pRightTabControl.IsWorkingOnData = true;
+                                                                    pRightTabControl.AddNewItem(TobePaste, CutPosition);
+                                                                    pRightTabControl.IsWorkingOnData = false;
+
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+
+                                                        continue; //for: multiple items
+                                                    }
+                                                    break;
+                                                }
+                                            }
+                                            break;
+                                        }
+                                    }
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                // The locators are reset before the paste half is undone.
+                xCollectionID = null;
+                xCollectionDataID = null;
+                xRightControlTag = null;
+                xBookID = null;
+                xPageEntryID = null;
+                Pageposition = 0;
+
+                if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
+                {
+                    if (UndoTobePasteBooks.Count > 0)
+                    {
+                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+
+                        xCollectionID = UndoTobePasteBooks[0].CollectionID;
+                        xCollectionDataID = UndoTobePasteBooks[0].CollectionDataID;
+                        xRightControlTag = UndoTobePasteBooks[0].RightControlTag;
+
+                        // A missing locator or control set ends Undo here, skipping the
+                        // pasted-book removal and the flush.
+                        if (xCollectionID == null || xCollectionDataID == null || xRightControlTag == null || AllControls == null)
+                            return;
+
+                        //snap shot support
+                        List<string> SnapShotBooks = new List<string>();
+                        for (int i = 0; i < UndoTobePasteBooks.Count; i++)
+                        {
+                            SnapShotBooks.Add(UndoTobePasteBooks[i].ID);
+                        }
+
+                        if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).mySnapShots.RemoveSnapshot(SnapShotBooks);
+                        }
+
+                        if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
+                        {
+                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            {
+                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                {
+                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    {
+                                        AllLibs.allCollections[i].LoadCollectionData();
+                                    }
+
+                                    AllLibs.SelectedCollectionID = xCollectionID;
+                                    AllLibs.RefreshCollectionList();
+
+                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    {
+                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        {
+                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            {
+                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                            }
+
+                                            AllLibs.allCollections[i].SelectedCollectionDataID = xCollectionDataID;
+                                            AllLibs.allCollections[i].RefreshCollectionDataList();
+
+                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            {
+                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                {
+                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    {
+                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                    }
+
+                                                    AllLibs.allCollections[i].allCollectionDatas[j].SelectedNoteBookTagFromLeftControl = xRightControlTag;
+                                                    AllLibs.allCollections[i].allCollectionDatas[j].RefreshNoteBookList();
+
+                                                    // Each pasted book is found in the target notebook
+                                                    // by ID, and only its first entry is handled. Pasted
+                                                    // books that are absent are skipped.
+                                                    for (int l = 0; l < UndoTobePasteBooks.Count; l++)
+                                                    {
+                                                        //get the book id
+                                                        xBookID = UndoTobePasteBooks[l].ID;
+
+                                                        for (int m = 0; m < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo.Count; m++)
+                                                        {
+                                                            if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ID == xBookID)
+                                                            {
+                                                                //remove lefttabcontrol item
+                                                                if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                                {
+                                                                    for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                                    {
+                                                                        if (AllControls.allLeftTabControls[x].Tag != null
+                                                                            && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                        {
+                                                                            for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                            {
+                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
+                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                            }
+                                                                            AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
+                                                                            AllControls.allLeftTabControls[x].Tag = null;
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                }
+                                                                //end
+
+                                                                BookIndexInfo TobePaste = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+                                                                // Marked deleted first, then backed up and saved,
+                                                                // the same order Redo uses for cut books.
+                                                                TobePaste.isDelete = true;
+                                                                TobePaste.BackupIndexItem(); // - for ui making
+                                                                TobePaste.SaveIndexBook();
+
+                                                                // The pasted book is recorded as cut, so the
+                                                                // constructor and Redo will not back it up again.
+                                                                if (!MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                                {
+                                                                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(xBookID);
+                                                                }
+
+                                                                //remove data->RemoveFileNames
+                                                                for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                                {
+                                                                    if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                                    {
+                                                                        MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                    }
+                                                                }
+
+                                                                // Pending load and index work for the book is
+                                                                // dropped before its files are queued for removal,
+                                                                // under each queue's own lock.
+                                                                lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                                {
+                                                                    if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                    {
+                                                                        for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                        {
+                                                                            if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                            {
+                                                                                MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+                                                                lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                                {
+                                                                    if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                    {
+                                                                        for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                        {
+                                                                            if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                            {
+                                                                                MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+                                                                lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                                {
+                                                                    if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                    {
+                                                                        for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                        {
+                                                                            if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                                && IndexTaskWorker.TaskList[n].BookToken != null
+                                                                                && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
+                                                                                && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                            {
+                                                                                IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+
+                                                                string strFolderName;
+                                                                strFolderName = MainWindowLoadDataWorker.DataStorePath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
+
+                                                                if (TobePaste.ThumbImageFile != null)
+                                                                {
+                                                                    strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ThumbImageFile);
+
+                                                                    RemoveFileInfo ri = new RemoveFileInfo();
+                                                                    ri.filename = strFolderName;
+                                                                    ri.ID = xBookID;
+                                                                    // The thumbnail entry here uses RemoveFileType.Book,
+                                                                    // while Redo queues the same kind of path as File.
+                                                                    // The timer handler decides what each type does.
+                                                                    ri.fileType = RemoveFileInfo.RemoveFileType.Book;
+                                                                    ri.TimeTick = DateTime.Now.Ticks;
+                                                                    if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri))
+                                                                    {
+                                                                        MainWindowLoadDataWorker.RemoveFileNames.Add(ri);
+                                                                    }
+                                                                }
+
+                                                                // Index XML path: IndexPath / ParentCollectionID /
+                                                                // ParentCollectionDataID / NoteBookID / <ID>.xml.
+                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ID + ".xml");
+
+                                                                RemoveFileInfo ri2 = new RemoveFileInfo();
+                                                                ri2.filename = strFolderName;
+                                                                ri2.ID = xBookID;
+                                                                ri2.fileType = RemoveFileInfo.RemoveFileType.File;
+                                                                ri2.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri2))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri2);
+                                                                }
+
+                                                                // Index folder for the book. Same base path as the
+                                                                // XML file, ending in the bare ID.
+                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ID);
+
+                                                                RemoveFileInfo ri3 = new RemoveFileInfo();
+                                                                ri3.filename = strFolderName;
+                                                                ri3.ID = xBookID;
+                                                                ri3.fileType = RemoveFileInfo.RemoveFileType.Directory;
+                                                                ri3.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri3))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri3);
+                                                                }
+
+                                                                RemoveFileInfo ri4 = new RemoveFileInfo();
+                                                                ri4.filename = null;
+                                                                ri4.ID = xBookID;
+                                                                ri4.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
+                                                                ri4.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri4))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri4);
+                                                                }
+
+                                                                //删除前次的搜索缓存文件信息(如果有）
+                                                                if (!MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                {
+                                                                    MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Add(xBookID);
+                                                                }
+
+                                                                RemoveFileInfo ri5 = new RemoveFileInfo();
+                                                                ri5.filename = null;
+                                                                ri5.ID = xBookID;
+                                                                ri5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
+                                                                ri5.TimeTick = DateTime.Now.Ticks;
+                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri5))
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri5);
+                                                                }
+
+                                                                if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                {
+                                                                    SearchControl.MyNoteSearcher.DeletedBookIDs.Add(xBookID);
+                                                                }
+
+                                                                // Creates the 5-second removal timer on first use,
+                                                                // or restarts it if it is stopped.
+                                                                if (MainWindowLoadDataWorker.RemovingTimer == null)
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemovingTimer = new DispatcherTimer();
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Interval = TimeSpan.FromSeconds(5);
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Tick += new EventHandler(MainWindowLoadDataWorker.CheckRemoveFileNames);
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                }
+                                                                else if (!MainWindowLoadDataWorker.RemovingTimer.IsEnabled)
+                                                                {
+                                                                    MainWindowLoadDataWorker.RemovingTimer.IsEnabled = true;
+                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                }
+
+                                                                // The stored entry becomes the library instance, so
+                                                                // the next Redo re-adds this same object.
+                                                                UndoTobePasteBooks[l] = TobePaste;
+
+                                                                //RemoveOneIndexFromAllThumbnailsIndexInfo
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].isLocked = false;
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].PageEntriesLoadedCount = 0;
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].PageEntriesTotalCount = 0;
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].allPageEntriesList.Clear();
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(xBookID);
+                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+
+                                                                //find out the right control
+                                                                if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                                                                {
+                                                                    for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                                    {
+                                                                        Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                        if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
+                                                                        {
+                                                                            for (int y = 0; y < pRightTabControl.Items.Count; y++)
+                                                                            {
+                                                                                if (pRightTabControl.Items[y] is Tab.Right.RightTabItem
+                                                                                    && (pRightTabControl.Items[y] as Tab.Right.RightTabItem).Tag != null
+                                                                                    && (pRightTabControl.Items[y] as Tab.Right.RightTabItem).Tag.ToString() == xBookID)
+                                                                                {
+                                                                                    // The index is kept only in PosInt. Redo inserts
+                                                                                    // pasted books at their own Position, not at this
+                                                                                    // index.
+                                                                                    PosInt = y;
+                                                                                    pRightTabControl.IsWorkingOnData = true;
+                                                                                    pRightTabControl.Items.RemoveAt(y);
+                                                                                    pRightTabControl.IsWorkingOnData = false;
+                                                                                    break;
+                                                                                }
+                                                                            }
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                }
+                                                                //address the hightlight
+                                                                xPageEntryID = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused;
+                                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry != null)
+                                                                {
+                                                                    Pageposition = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry.iPageNumber;
+                                                                }
+
+                                                                break;
+                                                            }
+                                                        }
+
+                                                        continue; //for: multiple items
+                                                    }
+                                                    break;
+                                                }
+                                            }
+                                            break;
+                                        }
+                                    }
+                                    break;
+                                }
+                            }
+                        }
+
+                        // The highlight is restored from the library's current selection, which is
+                        // the target notebook chosen above.
+                        xCollectionID = AllLibs.SelectedCollectionID;
+                        if (AllLibs.mySelectedCollection != null)
+                        {
+                            xCollectionDataID = AllLibs.mySelectedCollection.SelectedCollectionDataID;
+                            if (AllLibs.mySelectedCollection.mySelectedcollectionData != null)
+                            {
+                                xRightControlTag = AllLibs.mySelectedCollection.mySelectedcollectionData.SelectedNoteBookTagFromLeftControl;
+                                if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook != null)
+                                {
+                                    xPageEntryID = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.GuidOfItemToBeFocused;
+                                    if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry != null)
+                                    {
+                                        Pageposition = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry.iPageNumber;
+                                    }
+                                }
+                            }
+                        }
+
+                        if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).allControls.RefreshTagOfSelectItems(xCollectionID,
+                                                                                         xCollectionDataID,
+                                                                                         xRightControlTag,
+                                                                                         xPageEntryID, Pageposition);
+                            (Application.Current.MainWindow as mainWindow).allControls.myMagnifyTag = xPageEntryID;
+                            if ((Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                            {
+                                (Application.Current.MainWindow as mainWindow).allControls.myMagnify.RefreshDataView();
+                            }
+
+                            if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                            {
+                                (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                            }
+
+                            // Exceptions thrown while clearing search results or the magnifier are
+                            // swallowed, so Undo still reaches the flush.
+                            try
+                            {
+                                if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                                    (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+
+                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                                {
+                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.ClearOthers();
+                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.HideDigitPopup();
+                                }
+                            }
+                            catch { }
+                        }
+                    }
+                }
+
+                MainWindowLoadDataWorker.FlushInvalidIndexTasksForBook();
+            }
+        }
+    }
+}

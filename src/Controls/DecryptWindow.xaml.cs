@@ -1,0 +1,430 @@
+using SyleVia.BookData;
+using SyleVia.BookPart;
+using SyleVia.Resources.Languages;
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace SyleVia.Controls
+{
+    /// <summary>
+    /// Interaction logic for DecryptWindow.xaml
+    /// </summary>
+    public partial class DecryptWindow : Window
+    {
+        /// <summary>
+        /// One instance per UI thread. Loaded and SubmitPassword both read this field rather than
+        /// "this", so they always act on the window most recently created by Show on the current
+        /// thread.
+        /// </summary>
+        [ThreadStatic]
+        private static DecryptWindow _messageBoxWindow;
+
+        /// <summary>
+        /// Shared by every instance and never reset in Show. Only the two button handlers set it,
+        /// so submitting with Enter leaves whatever value an earlier click stored, and Show returns
+        /// that value.
+        /// </summary>
+        public static MessageBoxResult Result
+        {
+            get;
+            set;
+        }
+
+        public DecryptWindow()
+        {
+            InitializeComponent();
+            Loaded += MyMessageBoxWindow_Loaded;
+            this.IsVisibleChanged += DecryptWindow_IsVisibleChanged;
+
+        }
+
+
+        /// <summary>
+        /// Keeps the main window's flag in step with this dialog's visibility. The flag is cleared
+        /// again when the dialog hides or closes.
+        /// </summary>
+        private void DecryptWindow_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (this.IsVisible)
+            {
+                mainWindow.IsDecryptWindowVisible = true;
+            }
+            else
+            {
+                mainWindow.IsDecryptWindowVisible = false;
+            }
+        }
+
+        void MyMessageBoxWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            double MainWindowWidth = Application.Current.MainWindow.ActualWidth;
+            double MainWindowHeight = Application.Current.MainWindow.ActualHeight;
+            // Bottom-right corners of this window and the main window, both in screen pixels. If
+            // this window reaches past the main window, it is moved back by the overshoot plus 3.
+            // For example, corners at X 1210 and X 1200 move Left by 13.
+            Point Pt2 = _messageBoxWindow.PointToScreen(new Point(_messageBoxWindow.ActualWidth, _messageBoxWindow.ActualHeight));
+            Point Pt3 = Application.Current.MainWindow.PointToScreen(new Point(MainWindowWidth, MainWindowHeight));
+            if (Pt2.X > Pt3.X)
+            {
+                _messageBoxWindow.Left = _messageBoxWindow.Left - (Pt2.X - Pt3.X + 3);
+            }
+            if (Pt2.Y > Pt3.Y)
+            {
+                _messageBoxWindow.Top = _messageBoxWindow.Top - (Pt2.Y - Pt3.Y + 3);
+            }
+
+            // Focus is set again after load. The call in Show runs before the window exists on
+            // screen.
+            PasswordBox DecPasswordBox_ = _messageBoxWindow.FindName("pwdBox") as PasswordBox;
+            if (DecPasswordBox_ != null)
+            {
+                DecPasswordBox_.Focusable = true;
+                DecPasswordBox_.Focus();
+                Keyboard.Focus(DecPasswordBox_);
+            }
+
+            // Subscribed only once the window has loaded, so Enter does nothing before then.
+            this.PreviewKeyUp += DecryptWindow_PreviewKeyUp;
+            if (this.ActualWidth > 0)
+            {
+                // Taken from the first measured width. One extra unit stops the window from
+                // shrinking below its first laid-out width when the message text changes.
+                this.MinWidth = this.ActualWidth + 1;
+            }
+        }
+
+        public static MessageBoxResult Show(Window Owner, FrameworkElement sender)
+        {
+            _messageBoxWindow = new DecryptWindow();
+            PasswordBox DecPasswordBox_ = _messageBoxWindow.FindName("pwdBox") as PasswordBox;
+            if (DecPasswordBox_ != null)
+            {
+                DecPasswordBox_.Focusable = true;
+                DecPasswordBox_.Focus();
+                Keyboard.Focus(DecPasswordBox_);
+            }
+            // Device-pixel point at the top centre of the sender. The window is placed up and to
+            // the left of it and clamped so it never starts at or beyond the screen's top or left
+            // edge. For example, (500, 300) becomes (405, 165), and (60, 100) becomes (10, 10).
+            Point point = sender.PointToScreen(new Point(sender.ActualWidth / 2, 0));
+            double NewLeft = point.X - 95;
+            double NewTop = point.Y - 135;
+            if (NewLeft > 0)
+            {
+                point.X = NewLeft;
+            }
+            else
+            {
+                point.X = 10;
+            }
+            if (NewTop > 0)
+            {
+                point.Y = NewTop;
+            }
+            else
+            {
+                point.Y = 10;
+            }
+            // PointToScreen gives device pixels, but Top and Left take device-independent units,
+            // so the point is converted here. At 150% scaling, (405, 165) becomes (270, 110).
+            Point point2 = PresentationSource.FromVisual(sender).CompositionTarget.TransformFromDevice.Transform(point);
+            _messageBoxWindow.Top = point2.Y;
+            _messageBoxWindow.Left = point2.X;
+            _messageBoxWindow.Owner = Owner;
+            _messageBoxWindow.ShowDialog();
+            return Result;
+        }
+
+        private void DecryptWindow_PreviewKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+            {
+                SubmitPassword();
+            }
+        }
+
+        /// <summary>
+        /// Acts on mouse press rather than on a completed click. Result is set before the submit,
+        /// so a rejected password still leaves Yes stored.
+        /// </summary>
+        private void ButtonYes_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Result = MessageBoxResult.Yes;
+            SubmitPassword();
+        }
+
+        /// <summary>
+        /// Validates the typed password, removes protection from the open encrypted PDF, saves an
+        /// unprotected copy in the book's folder and refreshes the open document. On any error it
+        /// shows a message and keeps the dialog open.
+        /// </summary>
+        void SubmitPassword()
+        {
+            PasswordBox DecPasswordBox_ = _messageBoxWindow.FindName("pwdBox") as PasswordBox;
+            if (DecPasswordBox_ != null)
+            {
+                string Password_ = DecPasswordBox_.Password.Trim();
+                // The Trim runs first, so an entry of only spaces is rejected. Leading and
+                // trailing spaces never reach the comparison below.
+                if (string.IsNullOrEmpty(Password_) || string.IsNullOrWhiteSpace(Password_))
+                {
+                    TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
+                    if (DecTextBlock != null)
+                    {
+                        DecTextBlock.Text = Strings.InvalidPassword;
+                    }
+                    DecPasswordBox_.Focusable = true;
+                    DecPasswordBox_.Focus();
+                    Keyboard.Focus(DecPasswordBox_);
+                    return;
+                }
+                else
+                {
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI != null && (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI.Document != null)
+                    {
+                        PdfDocumentData PDFContent = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI.Document;
+                        if (PDFContent.DocumentInfo != null && !PDFContent.IsLoading && PDFContent.IsEncrypted)
+                        {
+                            if (Password_ != null && !String.IsNullOrEmpty(Password_) && !String.IsNullOrWhiteSpace(Password_))
+                            {
+                                // The typed password is compared only when the document already
+                                // holds a non-blank password. Otherwise any non-blank entry is
+                                // accepted, and the load below always uses the document's stored
+                                // password, not the typed one.
+                                if (!String.IsNullOrEmpty(PDFContent.Password) && !String.IsNullOrWhiteSpace(PDFContent.Password))
+                                {
+                                    if (PDFContent.Password != Password_)
+                                    {
+                                        TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
+                                        if (DecTextBlock != null)
+                                        {
+                                            DecTextBlock.Text = Strings.InvalidPassword;
+                                        }
+                                        DecPasswordBox_.Focusable = true;
+                                        DecPasswordBox_.Focus();
+                                        Keyboard.Focus(DecPasswordBox_);
+                                        return;
+                                    }
+                                }
+                            }
+
+                            DebenuPDFLibraryDLL1114.PDFLibrary PDFLibraryDebenu = new DebenuPDFLibraryDLL1114.PDFLibrary(AppSettings.PdfLibraryDllPath);
+                            if (PDFLibraryDebenu == null)
+                            {
+                                return;
+                            }
+                            PDFLibraryDebenu.UnlockKey(AppSettings.PdfLibraryLicenseKey);
+
+                            string NewFilename = PDFContent.FilePath;
+                            int NewLibraryDocumentID = 0;
+                            if (PDFLibraryDebenu.Unlocked() == 1)
+                            {
+                                // The file is opened and rewritten while holding the document's
+                                // lock, so other code that locks SyncRoot cannot touch the
+                                // document in the meantime.
+                                lock (PDFContent.SyncRoot)
+                                {
+                                    NewLibraryDocumentID = PDFLibraryDebenu.LoadFromFile(NewFilename, PDFContent.Password);
+                                    // Only a return of exactly 1 continues. Any other value shows
+                                    // the failure text and keeps the dialog open.
+                                    if (NewLibraryDocumentID == 1)
+                                    {
+                                        if (PDFLibraryDebenu.Decrypt() == 1)
+                                        {
+                                            // These flags and the stored password are cleared
+                                            // before any save is tried. From here on they stay
+                                            // cleared even if a later save branch shows an error.
+                                            PDFContent.NeedsPassword = false; PDFContent.HasPermissionsPassword = false;
+                                            PDFContent.Password = "";
+                                            string DecryptNewFilename_ = Path.Combine(Path.Combine(Path.Combine(Path.Combine(AppSettings.LibraryFolder, PDFContent.CategoryFolder), PDFContent.SubFolder), PDFContent.BookFolder), PDFContent.Id.ToString() + ".pdf");
+                                            // A return of 0 here leads to a second save, to
+                                            // "<Id>_decrypted.pdf". Any other return skips that
+                                            // step and only refreshes the open document with the
+                                            // decrypted file name cleared.
+                                            if (PDFLibraryDebenu.SaveToFile(DecryptNewFilename_) == 0)
+                                            {
+                                                string NewFilenameDecryptedFile = null;
+                                                // If any folder part is null, the name stays null
+                                                // and is passed to SaveToFile as is.
+                                                if (PDFContent.CategoryFolder != null && PDFContent.SubFolder != null && PDFContent.BookFolder != null)
+                                                {
+                                                    NewFilenameDecryptedFile = Path.Combine(Path.Combine(Path.Combine(Path.Combine(AppSettings.LibraryFolder, PDFContent.CategoryFolder), PDFContent.SubFolder), PDFContent.BookFolder), PDFContent.Id + "_decrypted.pdf");
+                                                }
+                                                if (PDFLibraryDebenu.SaveToFile(NewFilenameDecryptedFile) != 0)
+                                                {
+                                                    // The decrypted copy's name is recorded only after
+                                                    // the second save returns nonzero.
+                                                    PDFContent.DecryptedFileName = PDFContent.Id + "_decrypted.pdf";
+                                                    PDFContent.NeedsPassword = false;
+                                                    PDFContent.Refresh();
+                                                    BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI;
+                                                    if (DecBookControl_ != null && DecBookControl_.SecuredText != null)
+                                                    {
+                                                        DecBookControl_.SecuredText.Visibility = Visibility.Hidden;
+                                                    }
+                                                    // The loop walks backwards so RemoveAt does not
+                                                    // shift entries that are still to be checked. After
+                                                    // the Add there is exactly one entry with this Id,
+                                                    // and it sits last.
+                                                    for (int i = AppSettings.OpenDocuments.Count - 1; i >= 0; i--)
+                                                    {
+                                                        if (AppSettings.OpenDocuments[i].Id == PDFContent.Id)
+                                                        {
+                                                            AppSettings.OpenDocuments.RemoveAt(i);
+                                                        }
+                                                    }
+                                                    AppSettings.OpenDocuments.Add(PDFContent);
+                                                    // Each exit path closes the loaded document and
+                                                    // releases the library, then sets the reference to
+                                                    // null. The shared release at the end of the method
+                                                    // therefore runs only on paths that have not already
+                                                    // released it.
+                                                    if (PDFLibraryDebenu != null)
+                                                    {
+                                                        if (NewLibraryDocumentID != 0)
+                                                        {
+                                                            PDFLibraryDebenu.DACloseFile(NewLibraryDocumentID);
+                                                        }
+                                                        PDFLibraryDebenu.LibraryVersion();
+                                                        PDFLibraryDebenu.ReleaseLibrary();
+                                                        NewLibraryDocumentID = 0;
+                                                        PDFLibraryDebenu = null;
+                                                    }
+                                                }
+                                                else
+                                                {
+                                                    // Failure paths return before Close, so the dialog
+                                                    // stays open with the message shown and focus back
+                                                    // in the password box for another try.
+                                                    TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
+                                                    if (DecTextBlock != null)
+                                                    {
+                                                        DecTextBlock.Text = Strings.FailToDecryptFile;
+                                                    }
+                                                    DecPasswordBox_.Focusable = true;
+                                                    DecPasswordBox_.Focus();
+                                                    Keyboard.Focus(DecPasswordBox_);
+                                                    if (PDFLibraryDebenu != null)
+                                                    {
+                                                        if (NewLibraryDocumentID != 0)
+                                                        {
+                                                            PDFLibraryDebenu.DACloseFile(NewLibraryDocumentID);
+                                                        }
+                                                        PDFLibraryDebenu.LibraryVersion();
+                                                        PDFLibraryDebenu.ReleaseLibrary();
+                                                        NewLibraryDocumentID = 0;
+                                                        PDFLibraryDebenu = null;
+                                                    }
+                                                    return;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                PDFContent.DecryptedFileName = null;
+                                                BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI;
+                                                if (DecBookControl_ != null)
+                                                {
+                                                    if (DecBookControl_.Document != null)
+                                                    {
+                                                        DecBookControl_.Document.NeedsPassword = false;
+                                                        DecBookControl_.Document.Refresh();
+                                                    }
+                                                    if (DecBookControl_.SecuredText != null)
+                                                    {
+                                                        DecBookControl_.SecuredText.Visibility = Visibility.Hidden;
+                                                    }
+                                                }
+                                                if (PDFLibraryDebenu != null)
+                                                {
+                                                    if (NewLibraryDocumentID != 0)
+                                                    {
+                                                        PDFLibraryDebenu.DACloseFile(NewLibraryDocumentID);
+                                                    }
+                                                    PDFLibraryDebenu.LibraryVersion();
+                                                    PDFLibraryDebenu.ReleaseLibrary();
+                                                    NewLibraryDocumentID = 0;
+                                                    PDFLibraryDebenu = null;
+                                                }
+                                            }
+                                        }
+                                        else
+                                        {
+                                            TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
+                                            if (DecTextBlock != null)
+                                            {
+                                                DecTextBlock.Text = Strings.FailToDecryptFile;
+                                            }
+                                            DecPasswordBox_.Focusable = true;
+                                            DecPasswordBox_.Focus();
+                                            Keyboard.Focus(DecPasswordBox_);
+                                            if (PDFLibraryDebenu != null)
+                                            {
+                                                if (NewLibraryDocumentID != 0)
+                                                {
+                                                    PDFLibraryDebenu.DACloseFile(NewLibraryDocumentID);
+                                                }
+                                                PDFLibraryDebenu.LibraryVersion();
+                                                PDFLibraryDebenu.ReleaseLibrary();
+                                                NewLibraryDocumentID = 0;
+                                                PDFLibraryDebenu = null;
+                                            }
+                                            return;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
+                                        if (DecTextBlock != null)
+                                        {
+                                            DecTextBlock.Text = Strings.FailToDecryptFile;
+                                        }
+                                        DecPasswordBox_.Focusable = true;
+                                        DecPasswordBox_.Focus();
+                                        Keyboard.Focus(DecPasswordBox_);
+                                        if (PDFLibraryDebenu != null)
+                                        {
+                                            if (NewLibraryDocumentID != 0)
+                                            {
+                                                PDFLibraryDebenu.DACloseFile(NewLibraryDocumentID);
+                                            }
+                                            PDFLibraryDebenu.LibraryVersion();
+                                            PDFLibraryDebenu.ReleaseLibrary();
+                                            NewLibraryDocumentID = 0;
+                                            PDFLibraryDebenu = null;
+                                        }
+                                        return;
+                                    }
+                                }
+                            }
+                            // Reached when the library did not unlock, or after a success path
+                            // that has already released the library and set it to null.
+                            if (PDFLibraryDebenu != null)
+                            {
+                                PDFLibraryDebenu.LibraryVersion();
+                                PDFLibraryDebenu.ReleaseLibrary();
+                                PDFLibraryDebenu = null;
+                            }
+                        }
+                    }
+                }
+            }
+            // This runs after a successful decrypt. It also runs when there is no open document,
+            // or when the document is still loading, has no info, or is not encrypted. In those
+            // cases the dialog closes without any change.
+            this.Close();
+        }
+
+        /// <summary>
+        /// Cancel stores No and closes without touching the document or the library.
+        /// </summary>
+        private void ButtonNo_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Result = MessageBoxResult.No;
+            this.Close();
+        }
+    }
+}

@@ -1,0 +1,485 @@
+using SyleVia.BookData;
+using SyleVia.Controls.SearchControl;
+using SyleVia.Helper;
+using SyleVia.Resources.Languages;
+using Lucene.Net.Analysis;
+using Lucene.Net.Analysis.Tokenattributes;
+using SyleVia.BooksControl;
+using SyleVia.Interface;
+using SyleVia.Printing;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.IO;
+using System.Xml.Serialization;
+using SyleVia.Interface.LeftTopTab;
+using System.Windows.Documents;
+using SyleVia.E_Book;
+using SyleVia.E_Book.Image;
+namespace SyleVia.Controls
+{
+    /// <summary>
+    /// Undoable command for a library import. Undo takes the imported libraries out of the
+    /// collection, cancels their indexing, queues their files for timed deletion and closes their
+    /// tabs. Redo puts the same LibData objects back.
+    /// </summary>
+    public class ImportLibCommandItem : FileCommandItem
+    {
+        /// <summary>
+        /// IDs of the libraries created by the import. Both Undo and Redo process them in this
+        /// order.
+        /// </summary>
+        List<string> IDList;
+        /// <summary>
+        /// Libraries removed by Undo, kept in memory so Redo can re-add the same objects. It is
+        /// filled only by Undo, so Redo before any Undo restores nothing.
+        /// </summary>
+        private List<LibData> RedoLibs = new List<LibData>();
+        public int PosInt;
+        public ImportLibCommandItem(FileCommandStack commandStack, List<string> lst)
+            : base(commandStack)
+        {
+            IDList = lst;
+
+            RedoHint = Strings.RedoFileImport;
+            UndoHint = Strings.UndoFileImport;
+        }
+
+        /// <summary>
+        /// Import steps are never merged with later commands, so each import stays one separate
+        /// undo step.
+        /// </summary>
+        public override bool Merge(FileCommandItem newitem)
+        {
+            return false;
+        }
+
+        public override void Undo()
+        {
+            if (this._commandStack != null)
+            {
+                string id = null;
+                string bookPath = null;
+                string htmlPath = null;
+                string eBookFolderImageDir = null;
+                int eBookImageCount = -1;
+
+                // Nothing happens unless the main window and its library collection exist and
+                // there is at least one ID. The settings are still saved afterwards.
+                if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null && this.IDList.Count > 0)
+                {
+                    LibCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    MainControls mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                    if (mainControls == null || allLibs == null) return;
+
+
+                    for (int idlistindex = 0; idlistindex < this.IDList.Count; idlistindex++)
+                    {
+                        id = this.IDList[idlistindex];
+
+                        for (int i = 0; i < allLibs.Libs.Count; i++)
+                        {
+                            if (allLibs.Libs[i].ID == id)
+                            {
+                                // Releases the book control bound to this library. Clearing Tag
+                                // stops later lookups from matching the removed ID, and only the
+                                // first matching control is released.
+                                for (int ciii = 0; ciii < mainControls.BookControls.Count; ciii++)
+                                {
+                                    if (mainControls.BookControls[ciii].Tag != null && mainControls.BookControls[ciii].Tag.ToString() == id)
+                                    {
+                                        mainControls.BookControls[ciii].IsWorkingOnBackgroundUI = false;
+                                        mainControls.BookControls[ciii].Tag = null;
+                                        break;
+                                    }
+                                }
+
+                                // The library is saved before IsDeleted is set and before Close,
+                                // so its last state is on disk for a later Redo.
+                                LibData currentLib = allLibs.Libs[i];
+                                currentLib.Save();
+                                currentLib.IsDeleted = true;
+                                currentLib.Close();
+                                // Marks the ID as deleted in the saved settings before the files
+                                // are queued for deletion, so other code that checks DeletedLibIDs
+                                // skips this library while its files still exist.
+                                if (!GlobalSettings.DeletedLibIDs.Contains(id)) GlobalSettings.DeletedLibIDs.Add(id);
+
+                                // Index tasks, pending books and pending tokens are pruned under
+                                // their own locks because background indexing reads and changes
+                                // these lists. Each loop walks backwards so RemoveAt does not
+                                // shift entries that have not been checked yet.
+                                lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                {
+                                    if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                    {
+                                        for (int ijj = IndexTaskManager.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        {
+                                            if (IndexTaskManager.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && IndexTaskManager.TaskList[ijj].BookToken != null
+                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook != null
+                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                IndexTaskManager.TaskList.RemoveAt(ijj);
+                                        }
+                                    }
+                                }
+                                lock (GlobalSettings.PendingBooksLock)
+                                {
+                                    if (GlobalSettings.PendingBooks.Count > 0)
+                                    {
+                                        for (int k = GlobalSettings.PendingBooks.Count - 1; k >= 0; k--)
+                                        {
+                                            if (GlobalSettings.PendingBooks[k].LibID == id)
+                                                GlobalSettings.PendingBooks.RemoveAt(k);
+                                        }
+                                    }
+                                }
+                                lock (GlobalSettings.PendingTokensLock)
+                                {
+                                    if (GlobalSettings.PendingTokens.Count > 0)
+                                    {
+                                        for (int k = GlobalSettings.PendingTokens.Count - 1; k >= 0; k--)
+                                        {
+                                            if (GlobalSettings.PendingTokens[k].indexBook.LibID == id)
+                                                GlobalSettings.PendingTokens.RemoveAt(k);
+                                        }
+                                    }
+                                }
+
+                                // Four removal entries are queued for each library: the library
+                                // file, its XML file in the HTML folder, its folder in the HTML
+                                // folder, and the book and note search indexes. The timer deletes
+                                // them later, which lets Redo cancel them first.
+                                bookPath = GlobalSettings.LibFolder;
+                                bookPath = Path.Combine(bookPath, currentLib.FileName);
+                                RemoveFileInfo libFileInfo = new RemoveFileInfo();
+                                libFileInfo.filename = bookPath;
+                                libFileInfo.ID = id;
+                                libFileInfo.fileType = RemoveFileInfo.RemoveFileType.Lib;
+                                libFileInfo.TimeTick = DateTime.Now.Ticks;
+                                // Contains relies on RemoveFileInfo equality. Each entry gets a
+                                // fresh TimeTick, so it prevents a duplicate only if that equality
+                                // ignores the tick.
+                                if (!GlobalSettings.RemoveFileList.Contains(libFileInfo)) GlobalSettings.RemoveFileList.Add(libFileInfo);
+
+
+                                htmlPath = GlobalSettings.HtmlFolder;
+                                htmlPath = Path.Combine(htmlPath, currentLib.ID + ".xml");
+                                RemoveFileInfo xmlFileInfo = new RemoveFileInfo();
+                                xmlFileInfo.filename = htmlPath;
+                                xmlFileInfo.ID = id;
+                                xmlFileInfo.fileType = RemoveFileInfo.RemoveFileType.File;
+                                xmlFileInfo.TimeTick = DateTime.Now.Ticks;
+                                if (!GlobalSettings.RemoveFileList.Contains(xmlFileInfo)) GlobalSettings.RemoveFileList.Add(xmlFileInfo);
+
+
+                                htmlPath = GlobalSettings.HtmlFolder;
+                                htmlPath = Path.Combine(htmlPath, currentLib.ID);
+                                RemoveFileInfo directoryInfo = new RemoveFileInfo();
+                                directoryInfo.filename = htmlPath;
+                                directoryInfo.ID = id;
+                                directoryInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
+                                directoryInfo.TimeTick = DateTime.Now.Ticks;
+                                if (!GlobalSettings.RemoveFileList.Contains(directoryInfo)) GlobalSettings.RemoveFileList.Add(directoryInfo);
+
+
+                                RemoveFileInfo searchLibInfo = new RemoveFileInfo();
+                                searchLibInfo.filename = null;
+                                searchLibInfo.ID = id;
+                                searchLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchLib;
+                                searchLibInfo.TimeTick = DateTime.Now.Ticks;
+                                if (!GlobalSettings.RemoveFileList.Contains(searchLibInfo)) GlobalSettings.RemoveFileList.Add(searchLibInfo);
+
+                                // Searchers stop returning hits from this library at once, before
+                                // the queued index removal actually runs.
+                                if (!GlobalSettings.BookSearcher.DeletedLibIDs.Contains(id))
+                                    GlobalSettings.BookSearcher.DeletedLibIDs.Add(id);
+
+                                RemoveFileInfo searchNoteLibInfo = new RemoveFileInfo();
+                                searchNoteLibInfo.filename = null;
+                                searchNoteLibInfo.ID = id;
+                                searchNoteLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteLib;
+                                searchNoteLibInfo.TimeTick = DateTime.Now.Ticks;
+                                if (!GlobalSettings.RemoveFileList.Contains(searchNoteLibInfo)) GlobalSettings.RemoveFileList.Add(searchNoteLibInfo);
+
+                                if (!MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    MyNoteSearcher.DeletedLibIDs.Add(id);
+
+                                // The timer is created once and shared. Later Undo calls only
+                                // restart it if it has been stopped, so one five-second tick
+                                // drains RemoveFileList for every removed library.
+                                if (GlobalSettings.RemoveFilesTimer == null)
+                                {
+                                    GlobalSettings.RemoveFilesTimer = new System.Windows.Threading.DispatcherTimer();
+                                    GlobalSettings.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
+                                    GlobalSettings.RemoveFilesTimer.Tick += GlobalSettings.RemoveFilesTimer_Tick;
+                                    GlobalSettings.RemoveFilesTimer.Start();
+                                }
+                                else if (!GlobalSettings.RemoveFilesTimer.IsEnabled)
+                                {
+                                    GlobalSettings.RemoveFilesTimer.IsEnabled = true;
+                                    GlobalSettings.RemoveFilesTimer.Start();
+                                }
+
+                                // Clears any earlier snapshot with the same ID before adding the
+                                // current object, so after repeated undo/redo cycles RedoLibs
+                                // holds exactly one LibData per ID and Redo restores the latest
+                                // state.
+                                for (int ijg = RedoLibs.Count - 1; ijg >= 0; ijg--)
+                                {
+                                    if (RedoLibs[ijg].ID == id)
+                                        RedoLibs.RemoveAt(ijg);
+                                }
+
+                                // The library is saved again just before it is kept in RedoLibs
+                                // and removed from the collection, so the object Redo re-adds
+                                // reflects what was on disk at removal time.
+                                allLibs.Libs[i].Save();
+                                if (!RedoLibs.Contains(allLibs.Libs[i])) RedoLibs.Add(allLibs.Libs[i]);
+                                allLibs.RemoveLib(id);
+                                allLibs.SaveLibs();
+                                if (System.Windows.Application.Current.MainWindow is mainWindow)
+                                {
+                                    for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items.Count; j++)
+                                    {
+                                        if ((System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items[j] is LeftTopTabItem && ((System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items[j] as LeftTopTabItem).Tag != null && ((System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items[j] as LeftTopTabItem).Tag.ToString() == id)
+                                        {
+                                            // Remembers the tab's index so Redo can put the
+                                            // restored tab back at this position. With several
+                                            // IDs, each removal overwrites it, so only the last
+                                            // removed tab's position is kept.
+                                            PosInt = j;
+                                            (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items.RemoveAt(j);
+                                            break;
+                                        }
+                                    }
+
+                                }
+                                // IDs are unique in the collection, so the scan stops at the first
+                                // match. Continuing would also run past the end, because RemoveLib
+                                // has just shortened Libs.
+                                break;
+                            }
+
+                        }
+                    }
+                    // After the removals the collection picks whatever current library remains.
+                    // All fields may stay null, and the image count stays -1, when no library is
+                    // current, and LoadBook receives those values as they are.
+                    id = allLibs.CurrentLibID;
+                    if (allLibs.CurrentLib != null)
+                    {
+                        bookPath = allLibs.CurrentLib.BookPath;
+                        if (allLibs.CurrentLib.CurrentBook != null)
+                        {
+                            htmlPath = allLibs.CurrentLib.CurrentBook.HtmlPath;
+                            if (allLibs.CurrentLib.CurrentBook.EBookFolder != null)
+                            {
+                                eBookFolderImageDir = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageDir;
+                                if (allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo != null)
+                                {
+                                    eBookImageCount = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo.ImageCount;
+                                }
+                            }
+                        }
+                    }
+                    if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
+                    {
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.LoadBook(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.EBookFolderImageDir = eBookFolderImageDir;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                        {
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ReloadNotes();
+                        }
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                            (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                        // Clearing the search and note popups is best effort, and any failure is
+                        // ignored so the settings below are still saved.
+                        try
+                        {
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                                (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                            {
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ClearSearch();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.HideDigitPopup();
+                            }
+                        }
+                        catch { }
+                    }
+                }
+                // Settings are saved even when nothing was removed, which persists DeletedLibIDs
+                // and RemoveFileList for the next start.
+                GlobalSettings.SaveSettings();
+            }
+        }
+        public override void Redo()
+        {
+            if (this._commandStack != null)
+            {
+                string id = null;
+                string bookPath = null;
+                string htmlPath = null;
+                string eBookFolderImageDir = null;
+                int eBookImageCount = 0;
+                MainControls mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                if (System.Windows.Application.Current.MainWindow is mainWindow && mainControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null && this.IDList.Count > 0)
+                {
+                    LibCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+
+                    for (int idlistindex = 0; idlistindex < this.IDList.Count; idlistindex++)
+                    {
+                        id = this.IDList[idlistindex];
+                        // Redo makes each restored ID current in turn, so after the loop the last
+                        // ID in IDList is the current library.
+                        allLibs.CurrentLibID = id;
+                        for (int i = 0; i < this.RedoLibs.Count; i++)
+                        {
+                            if (RedoLibs[i].ID == id)
+                            {
+                                LibData currentLib = RedoLibs[i];
+
+                                if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
+                                {
+                                    for (int ciii = 0; ciii < mainControls.BookControls.Count; ciii++)
+                                    {
+                                        if (mainControls.BookControls[ciii].Tag != null && mainControls.BookControls[ciii].Tag.ToString() == id)
+                                        {
+                                            mainControls.BookControls[ciii].IsWorkingOnBackgroundUI = false;
+                                            mainControls.BookControls[ciii].Tag = null;
+                                            break;
+                                        }
+                                    }
+                                }
+
+                                // Redo undoes the deleted markers and repeats the index-queue
+                                // pruning, so stale queued work for this ID is cleared before the
+                                // library is opened again.
+                                if (GlobalSettings.DeletedLibIDs.Contains(id)) GlobalSettings.DeletedLibIDs.Remove(id);
+                                lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                {
+                                    if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                    {
+                                        for (int ijj = IndexTaskManager.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        {
+                                            if (IndexTaskManager.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && IndexTaskManager.TaskList[ijj].BookToken != null
+                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook != null
+                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                IndexTaskManager.TaskList.RemoveAt(ijj);
+                                        }
+                                    }
+                                }
+
+                                lock (GlobalSettings.PendingBooksLock)
+                                {
+                                    if (GlobalSettings.PendingBooks.Count > 0)
+                                    {
+                                        for (int k = GlobalSettings.PendingBooks.Count - 1; k >= 0; k--)
+                                        {
+                                            if (GlobalSettings.PendingBooks[k].LibID == id)
+                                                GlobalSettings.PendingBooks.RemoveAt(k);
+                                        }
+                                    }
+                                }
+                                lock (GlobalSettings.PendingTokensLock)
+                                {
+                                    if (GlobalSettings.PendingTokens.Count > 0)
+                                    {
+                                        for (int k = GlobalSettings.PendingTokens.Count - 1; k >= 0; k--)
+                                        {
+                                            if (GlobalSettings.PendingTokens[k].indexBook.LibID == id)
+                                                GlobalSettings.PendingTokens.RemoveAt(k);
+                                        }
+                                    }
+                                }
+                                // Dropping every pending removal entry for this ID cancels the
+                                // file, folder and search-index deletions Undo queued, so the
+                                // timer will not delete data of a library that is back in the
+                                // collection.
+                                for (int kkkks = GlobalSettings.RemoveFileList.Count - 1; kkkks >= 0; kkkks--)
+                                {
+                                    if (GlobalSettings.RemoveFileList[kkkks].ID == id)
+                                        GlobalSettings.RemoveFileList.RemoveAt(kkkks);
+                                }
+                                // Lets both searchers return results from this library again,
+                                // undoing what Undo added.
+                                if (GlobalSettings.BookSearcher.DeletedLibIDs.Contains(id))
+                                    GlobalSettings.BookSearcher.DeletedLibIDs.Remove(id);
+
+                                if (MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    MyNoteSearcher.DeletedLibIDs.Remove(id);
+
+                                // IsDeleted is cleared before AddLib and Open, then Save, Open and
+                                // LoadData run in that order, so the library is back in the
+                                // collection and reloaded from the file saved during Undo.
+                                currentLib.IsDeleted = false;
+                                allLibs.AddLib(currentLib);
+                                if (i == 0) allLibs.CurrentLibID = id;
+                                currentLib.Save();
+                                currentLib.Open();
+                                currentLib.LoadData();
+                                allLibs.SaveLibs();
+                                // WorkingOnData is set around AddNewLib and reset afterwards, so
+                                // the tab control can treat the insert at PosInt as a data load
+                                // rather than a user action.
+                                if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
+                                {
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.WorkingOnData = true;
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.AddNewLib(currentLib, PosInt);
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.WorkingOnData = false;
+                                }
+                                break;
+                            }
+                        }
+                    }
+                    // Reloads the reader for the current library after the restore. The image
+                    // count defaults to 0 here, while Undo uses -1.
+                    id = allLibs.CurrentLibID;
+                    if (allLibs.CurrentLib != null)
+                    {
+                        bookPath = allLibs.CurrentLib.BookPath;
+                        if (allLibs.CurrentLib.CurrentBook != null)
+                        {
+                            htmlPath = allLibs.CurrentLib.CurrentBook.HtmlPath;
+                            if (allLibs.CurrentLib.CurrentBook.EBookFolder != null)
+                            {
+                                eBookFolderImageDir = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageDir;
+                                if (allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo != null)
+                                {
+                                    eBookImageCount = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo.ImageCount;
+                                }
+                            }
+                        }
+                    }
+                    if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
+                    {
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.LoadBook(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.EBookFolderImageDir = eBookFolderImageDir;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                        {
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ReloadNotes();
+                        }
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                            (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                        try
+                        {
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                                (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                            {
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ClearSearch();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.HideDigitPopup();
+                            }
+                        }
+                        catch { }
+                    }
+                }
+                // Saves the settings so the cleared DeletedLibIDs and removal entries persist.
+                GlobalSettings.SaveSettings();
+            }
+        }
+
+    }
+}

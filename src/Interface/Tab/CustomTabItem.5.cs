@@ -1,0 +1,715 @@
+using SyleVia.BookData;
+using SyleVia.Controls;
+using SyleVia.Resources.Languages;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Threading;
+using System.Xml;
+using SyleVia.Tab.Right;
+using SyleVia.Tab.Left;
+
+namespace SyleVia.Interface.Tab
+{
+    public partial class CustomTabItem : TabItem, IDisposable
+    {
+        /// <summary>
+        /// Handles the pointer entering a tab. It keeps the viewer's cached page state in line with
+        /// the open book, then, for a tab that is not selected, arms a timer that preloads that
+        /// tab's books if the pointer stays on it.
+        /// </summary>
+        private void CustomTabItem_MouseEnter(object sender, MouseEventArgs e)
+        {
+            // MouseEnter can arrive after the pointer has already left, for example when a capture
+            // is released. Without this check, the page sync and the preload timer would run for a
+            // tab the pointer is no longer on.
+            if (!IsMouseOver)
+            {
+                return;
+            }
+
+            if (Application.Current.MainWindow is mainWindow && ((Application.Current.MainWindow as mainWindow).allControls != null) &&
+                ((Application.Current.MainWindow as mainWindow).allControls.BookControl != null))
+            {
+                BookControl control = (Application.Current.MainWindow as mainWindow).allControls.BookControl;
+                if (control != null && control.IsVisible && control.IsEnabled)
+                {
+                    if (control.BookLocalData != null && control.BookLocalData.Document != null)
+                    {
+                        // When BookCtlLocalData already tracks the open book, only the access time
+                        // is refreshed. The page number and update status are reset only if the
+                        // shown page differs, so a page that is already up to date is not marked
+                        // for redraw again.
+                        if (control.BookLocalData.BookID == control.BookCtlLocalData.BookID)
+                        {
+                            control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
+                            if (control.BookCtlLocalData.PageNum != control.BookLocalData.ShowPage)
+                            {
+                                control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
+                                control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                            }
+                        }
+                        else
+                        {
+                            // The open book differs from the tracked one, so every tracked field
+                            // is taken over from it. Resetting updatestatus to None makes the
+                            // viewer treat the page as not yet rendered.
+                            control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
+                            control.BookCtlLocalData.BookID = control.BookLocalData.BookID;
+                            control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
+                            control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                        }
+                    }
+                }
+            }
+
+            // The selected tab's books are already loaded, so hovering over it never starts a
+            // preload.
+            if (IsSelected)
+            {
+                return;
+            }
+
+            // A preload starts only while all three buttons are up. This keeps a drag or click
+            // that crosses the tab from starting a load mid-gesture.
+            if (e.LeftButton == MouseButtonState.Released && e.RightButton == MouseButtonState.Released
+                && e.MiddleButton == MouseButtonState.Released)
+            {
+                if (LoadBookTimer == null)
+                {
+                    LoadBookTimer = new DispatcherTimer();
+                    // The first tick is used up by IsFirstTimeLoadBook. The load therefore runs on
+                    // the second tick: 2 × 0.35 s = 0.70 s after the pointer enters.
+                    LoadBookTimer.Interval = TimeSpan.FromSeconds(0.35);
+                    LoadBookTimer.Tick += LoadBookTimer_Tick;
+                }
+                try
+                {
+                    if (LoadBookTimer != null)
+                    {
+                        // If the timer is already running, it is not restarted, so moving over the
+                        // tab again does not push the preload further back.
+                        if (!LoadBookTimer.IsEnabled)
+                        {
+                            IsFirstTimeLoadBook = true;
+                            IsEnterLoadBookTimer = false;
+                            LoadBookTimer.IsEnabled = true;
+                            LoadBookTimer.Start();
+                        }
+                    }
+                }
+                catch { }
+
+                // The hovered tab's Tag is recorded here. The tick handler loads only if the
+                // pointer is still on the tab with this same Tag.
+                if (Tag != null)
+                {
+                    MouseMoveCurrentCustomTabItemID = Tag.ToString();
+                }
+                else
+                {
+                    MouseMoveCurrentCustomTabItemID = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs on the dispatcher. It loads the hovered category's books into the viewer once the
+        /// pointer has rested on the tab for the full delay, and only if the pointer is still there
+        /// with no button held.
+        /// </summary>
+        private void LoadBookTimer_Tick(object sender, EventArgs e)
+        {
+            // Skips the first tick, which doubles the effective hover delay.
+            if (IsFirstTimeLoadBook)
+            {
+                IsFirstTimeLoadBook = false;
+                return;
+            }
+
+            if (ValidateLicenseWindow.IsValidWindowOpen)
+            {
+                return;
+            }
+
+            // IsEnterLoadBookTimer is a re-entry guard. Each exit path after it is set is expected
+            // to clear it again, or the tab would never preload again.
+            if (IsEnterLoadBookTimer)
+            {
+                return;
+            }
+
+            IsEnterLoadBookTimer = true;
+
+            if (!IsMouseOver)
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            // A button pressed during the delay is treated as the start of a click or drag, and
+            // the preload is abandoned.
+            if ((Mouse.LeftButton == MouseButtonState.Released) && (Mouse.RightButton == MouseButtonState.Released)
+                && (Mouse.MiddleButton == MouseButtonState.Released))
+            {
+
+            }
+            else
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).IsSkipTimer)
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            if (ValidateLicenseWindow.IsValidWindowOpen)
+            {
+                return;
+            }
+
+            if (Tag == null)
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            if (MouseMoveCurrentCustomTabItemID == null)
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            // The pointer has moved to another tab since the timer was armed, so this tab must not
+            // load.
+            if (Tag.ToString() != MouseMoveCurrentCustomTabItemID)
+            {
+                IsEnterLoadBookTimer = false;
+                return;
+            }
+
+            // The preload shares LoadBookLock with other book loading. The timer is stopped first,
+            // so that one hover produces at most one load.
+            lock (GlobalData.LoadBookLock)
+            {
+                if (LoadBookTimer != null)
+                {
+                    IsEnterLoadBookTimer = false;
+                    LoadBookTimer.Stop();
+                    LoadBookTimer.IsEnabled = false;
+                }
+
+                MouseMoveCurrentCustomTabItemID = null;
+
+                List<string[]> ToBeLoadedBookControlIDs = new List<string[]>();
+                LoadBookControlInputData data = new LoadBookControlInputData();
+                data.IsKeying = true;
+
+                if (allLibs == null || allLibs.AllLibsViewModel == null)
+                {
+                    IsEnterLoadBookTimer = false;
+                    return;
+                }
+
+                // The selected top category's sub-categories must be built before they can be
+                // searched. The null checks are repeated after each build step because each step
+                // can leave the view model incomplete.
+                allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
+
+                if (allLibs == null || allLibs.AllLibsViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel == null)
+                {
+                    IsEnterLoadBookTimer = false;
+                    return;
+                }
+
+                allLibs.AllLibsViewModel.SelectedTopCatViewModel.MakeSelectedSubCatBooks();
+
+                if (allLibs == null || allLibs.AllLibsViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count == 0)
+                {
+                    IsEnterLoadBookTimer = false;
+                    return;
+                }
+
+                string subcatid = null;
+                // Finds the sub-category whose unique ID equals this tab's Tag, and builds its
+                // book controls before they are loaded. With no match, nothing is loaded.
+                for (int topsubcat = 0; topsubcat < allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count; topsubcat++)
+                {
+                    if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].topSubcatNameuniqueID != null)
+                    {
+                        if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].topSubcatNameuniqueID == Tag.ToString())
+                        {
+                            allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].MakeSubCatBookViewModelControls();
+                            subcatid = allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].subCatID;
+                            break;
+                        }
+                    }
+                }
+
+                if (subcatid == null)
+                {
+                    IsEnterLoadBookTimer = false;
+                    return;
+                }
+
+                // The order is fixed: the lib ID, the selected top category ID, the tab's unique
+                // ID and the sub-category ID. The loader reads the array by position.
+                string[] workingLibIDAndSelectedTopCatID = new string[4] { allLibs.AllLibsViewModel.topCatIDToID, allLibs.AllLibsViewModel.selectedTopCatID, Tag.ToString(), subcatid };
+
+                data.WorkingLibID = allLibs.IDToLib;
+                data.SelectedTopCatID = allLibs.AllLibsViewModel.selectedTopCatID;
+                data.SelectedSubCatID = null;
+                data.SelectedBookID = null;
+                // The selected sub-category and book stay null, and IsPreLoadingOne is set, so the
+                // load is flagged as a single preload, not a change of selection.
+                data.IsPreLoadingOne = true;
+
+                ToBeLoadedBookControlIDs.Add(workingLibIDAndSelectedTopCatID);
+
+                if (ToBeLoadedBookControlIDs.Count > 0)
+                {
+                    if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                    {
+                        BookControl control = (Application.Current.MainWindow as mainWindow).allControls.BookControl;
+                        // The viewer's page state is synced again just before loading, because the
+                        // reader may have turned pages during the hover delay.
+                        if (control != null && control.BookLocalData != null && control.BookLocalData.Document != null && 
+                            this.IsVisible && this.IsEnabled && control.IsVisible)
+                        {
+                            if (control.BookLocalData.BookID == control.BookCtlLocalData.BookID)
+                            {
+                                control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
+                                if (control.BookCtlLocalData.PageNum != control.BookLocalData.ShowPage)
+                                {
+                                    control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
+                                    control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                                }
+                            }
+                            else
+                            {
+                                control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
+                                control.BookCtlLocalData.BookID = control.BookLocalData.BookID;
+                                control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
+                                control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                            }
+                        }
+                    }
+
+                    data.ToBeLoadedBookControlIDs = ToBeLoadedBookControlIDs;
+                    allControls.LoadBookControl(data);
+                }
+            }
+
+            IsEnterLoadBookTimer = false;
+        }
+
+        /// <summary>
+        /// Wires the template's close button. Closing removes the category: the confirmation,
+        /// queued file and index removals, an undo command, and resetting every pending copy or
+        /// cut.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ButtonBase closeButton = this.Template.FindName("PART_TabCloseButton", this) as ButtonBase;
+            if (closeButton != null)
+            {
+                closeButton.Click += (a, b) =>
+                {
+                    MessageBoxResult msgResult = MyMessageBox.Show(Application.Current.MainWindow, closeButton, Strings.AreSureDeleteThis);
+
+                    // Only an explicit No cancels the close.
+                    if (msgResult == MessageBoxResult.Yes)
+                    {
+                        
+                    }
+                    else if (msgResult == MessageBoxResult.No)
+                    {
+                        return;
+                    }
+
+                    CustomTabControl customTabControl1 = FindParentControl<CustomTabControl>(this);
+                    // Without a parent tab control or a Tag, nothing is found to remove.
+                    if (customTabControl1 == null || this.Tag == null)
+                    {
+                        return;
+                    }
+
+                    if (allLibs != null && allLibs.AllLibsViewModel != null)
+                    {
+                        allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
+                    }
+
+                    SubCatViewModel customSubCatToBeRemoved = null;
+
+                    if (allLibs != null && allLibs.AllLibsViewModel != null && allLibs.AllLibsViewModel.SelectedTopCatViewModel != null)
+                    {
+                        allLibs.AllLibsViewModel.SelectedTopCatViewModel.MakeSelectedSubCatBooks();
+                        for (int toprealsubcat = 0; toprealsubcat < allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count; toprealsubcat++)
+                        {
+                            if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat].topSubcatNameuniqueID == Tag.ToString())
+                            {
+                                allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat].MakeSubCatBookViewModelControls();
+                                customSubCatToBeRemoved = allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat];
+                                break;
+                            }
+                        }
+                    }
+
+                    // The tab is dropped from the multi-selection even if its sub-category cannot
+                    // be found.
+                    if (MultiSelectedCustomItem != null && MultiSelectedCustomItem.Contains(Tag.ToString()))
+                    {
+                        MultiSelectedCustomItem.Remove(Tag.ToString());
+                    }
+
+                    if (customSubCatToBeRemoved == null)
+                    {
+                        return;
+                    }
+
+                    string customSubCatUniqueIDToBeRemoved = customSubCatToBeRemoved.topSubcatNameuniqueID;
+
+                    // Earlier queued removals for this same ID are dropped first, so the entries
+                    // below replace them and are not added next to them. The loop runs backwards
+                    // so that RemoveAt does not shift indices it has yet to visit.
+                    for (int i = GlobalData.RemoveFileList.Count - 1; i >= 0; i--)
+                    {
+                        if (GlobalData.RemoveFileList[i].ID == customSubCatUniqueIDToBeRemoved)
+                        {
+                            GlobalData.RemoveFileList.RemoveAt(i);
+                        }
+                    }
+
+                    // The book files folder is BookFilesRootDir / realFolderName / mainBookFolder
+                    // / fileSubCatname.
+                    string topCatDir = GlobalData.BookFilesRootDir;
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.realFolderName);
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.mainBookFolder);
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.fileSubCatname);
+
+                    RemoveFileInfo removeFileSubCatDir = new RemoveFileInfo();
+                    removeFileSubCatDir.filename = topCatDir;
+                    removeFileSubCatDir.ID = customSubCatUniqueIDToBeRemoved;
+                    removeFileSubCatDir.fileType = RemoveFileInfo.RemoveFileType.Directory;
+                    removeFileSubCatDir.TimeTick = DateTime.Now.Ticks;
+
+                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCatDir))
+                    {
+                        GlobalData.RemoveFileList.Add(removeFileSubCatDir);
+                    }
+
+                    // The sub-category's catalog file is named after its unique ID and sits under
+                    // CatalogRootDir, not BookFilesRootDir.
+                    string subCatFileToBeRemoved = GlobalData.CatalogRootDir;
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.topSubcatNameuniqueID + ".xml");
+
+                    RemoveFileInfo removeFileSubCatFile = new RemoveFileInfo();
+                    removeFileSubCatFile.filename = subCatFileToBeRemoved;
+                    removeFileSubCatFile.ID = customSubCatUniqueIDToBeRemoved;
+                    removeFileSubCatFile.fileType = RemoveFileInfo.RemoveFileType.File;
+                    removeFileSubCatFile.TimeTick = DateTime.Now.Ticks;
+
+                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCatFile))
+                    {
+                        GlobalData.RemoveFileList.Add(removeFileSubCatFile);
+                    }
+
+                    string bookCatFileToBeRemoved = GlobalData.CatalogRootDir;
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.fileSubCatname);
+
+                    RemoveFileInfo removeFileBookCatDir = new RemoveFileInfo();
+                    removeFileBookCatDir.filename = bookCatFileToBeRemoved;
+                    removeFileBookCatDir.ID = customSubCatUniqueIDToBeRemoved;
+                    removeFileBookCatDir.fileType = RemoveFileInfo.RemoveFileType.Directory;
+                    removeFileBookCatDir.TimeTick = DateTime.Now.Ticks;
+
+                    if (!GlobalData.RemoveFileList.Contains(removeFileBookCatDir))
+                    {
+                        GlobalData.RemoveFileList.Add(removeFileBookCatDir);
+                    }
+
+                    // The search-index entry has no file name. It is matched by ID alone when the
+                    // removal queue is processed.
+                    RemoveFileInfo removeFileSubCat = new RemoveFileInfo();
+                    removeFileSubCat.filename = null;
+                    removeFileSubCat.ID = customSubCatUniqueIDToBeRemoved;
+                    removeFileSubCat.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
+                    removeFileSubCat.TimeTick = DateTime.Now.Ticks;
+
+                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCat))
+                    {
+                        GlobalData.RemoveFileList.Add(removeFileSubCat);
+                    }
+
+                    // The ID is also recorded in the deleted-ID set. The book and note searchers
+                    // can then filter this category out before the queued index removals have run.
+                    if (!GlobalData.IDsToBeDeletedMain.deletedids.Contains(customSubCatUniqueIDToBeRemoved))
+                    {
+                        GlobalData.IDsToBeDeletedMain.deletedids.Add(customSubCatUniqueIDToBeRemoved);
+                    }
+
+                    RemoveFileInfo removeFileNoteSubCat = new RemoveFileInfo();
+                    removeFileNoteSubCat.filename = null;
+                    removeFileNoteSubCat.ID = customSubCatUniqueIDToBeRemoved;
+                    removeFileNoteSubCat.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
+                    removeFileNoteSubCat.TimeTick = DateTime.Now.Ticks;
+
+                    if (!GlobalData.RemoveFileList.Contains(removeFileNoteSubCat))
+                    {
+                        GlobalData.RemoveFileList.Add(removeFileNoteSubCat);
+                    }
+
+                    if (!SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(customSubCatUniqueIDToBeRemoved))
+                    {
+                        SearchControl.MyNoteSearcher.DeletedSubCatIDs.Add(customSubCatUniqueIDToBeRemoved);
+                    }
+
+                    // Queued removals are carried out by a shared timer every 5 s. It is created
+                    // on first use and restarted only if stopped, so closing several tabs never
+                    // adds a second Tick handler.
+                    if (GlobalData.RemoveFilesTimer == null)
+                    {
+                        GlobalData.RemoveFilesTimer = new DispatcherTimer();
+                        GlobalData.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
+                        GlobalData.RemoveFilesTimer.Tick += GlobalData.RemoveFilesTimer_Tick;
+                        GlobalData.RemoveFilesTimer.Start();
+                    }
+                    else if (!GlobalData.RemoveFilesTimer.IsEnabled)
+                    {
+                        GlobalData.RemoveFilesTimer.IsEnabled = true;
+                        GlobalData.RemoveFilesTimer.Start();
+                    }
+
+                    int index = 0;
+
+                    // The tab's position is stored on the sub-category and in the undo command, so
+                    // undo can put the tab back where it was. If the tab is not found, index stays
+                    // 0.
+                    for (int i = 0; i < customTabControl1.Items.Count; i++)
+                    {
+                        if (customTabControl1.Items[i] is CustomTabItem)
+                        {
+                            if ((customTabControl1.Items[i] as CustomTabItem).Tag != null)
+                            {
+                                if ((customTabControl1.Items[i] as CustomTabItem).Tag.ToString() == customSubCatUniqueIDToBeRemoved)
+                                {
+                                    index = i;
+                                    customSubCatToBeRemoved.Position = i;
+                                    customTabControl1.Items.RemoveAt(i);
+                                    break;
+                                }
+                            }
+                        }
+                    }
+
+                    // Pending index tasks for this ID are dropped under the task manager's lock,
+                    // so a worker cannot run one for the deleted category. The loop goes backwards
+                    // for the same reason as above.
+                    object lockObject = IndexTaskManager.AddOrRemoveTaskLock;
+                    lock (lockObject)
+                    {
+                        if (IndexTaskManager.TaskList != null)
+                        {
+                            if (IndexTaskManager.TaskList.Count > 0)
+                            {
+                                for (int itask = IndexTaskManager.TaskList.Count - 1; itask >= 0; itask--)
+                                {
+                                    if (IndexTaskManager.TaskList[itask].IndexTaskType == IndexTask.TaskType.Index)
+                                    {
+                                        if (IndexTaskManager.TaskList[itask].BookToken != null)
+                                        {
+                                            if (IndexTaskManager.TaskList[itask].BookToken.indexBook != null)
+                                            {
+                                                if (IndexTaskManager.TaskList[itask].BookToken.indexBook.BookID == Tag.ToString())
+                                                {
+                                                    IndexTaskManager.TaskList.RemoveAt(itask);
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // Dirty search data and queued external file moves for this ID are dropped,
+                    // each under its own lock, so no background work refers to the deleted
+                    // category.
+                    lockObject = GlobalData.BookControlSearchDataDirtiesLock;
+                    lock (lockObject)
+                    {
+                        if (GlobalData.BookControlSearchDataDirties.Count > 0)
+                        {
+                            for (int isearchdirtydata = GlobalData.BookControlSearchDataDirties.Count - 1; isearchdirtydata >= 0; isearchdirtydata--)
+                            {
+                                if (GlobalData.BookControlSearchDataDirties[isearchdirtydata].BookID == Tag.ToString())
+                                {
+                                    GlobalData.BookControlSearchDataDirties.RemoveAt(isearchdirtydata);
+                                }
+                            }
+                        }
+                    }
+
+                    lockObject = GlobalData.ExternalFilesMoveListLockObject;
+                    lock (lockObject)
+                    {
+                        if (GlobalData.AllExternalFilesList.Count > 0)
+                        {
+                            for (int iex = GlobalData.AllExternalFilesList.Count - 1; iex >= 0; iex--)
+                            {
+                                if (GlobalData.AllExternalFilesList[iex].indexBook.BookID == Tag.ToString())
+                                {
+                                    GlobalData.AllExternalFilesList.RemoveAt(iex);
+                                }
+                            }
+                        }
+                    }
+
+                    List<SubCatViewModel> TopSubCatsToBeRemoved = new List<SubCatViewModel>();
+                    if (customSubCatToBeRemoved != null)
+                    {
+                        TopSubCatsToBeRemoved.Add(customSubCatToBeRemoved);
+                    }
+
+                    // IsWorkingOnFiles is held true only while the command is built and queued,
+                    // marking the file command stack as busy during the enqueue.
+                    FileCommandStack.IsWorkingOnFiles = true;
+                    RemoveSubCatCommandItem removeTopCommand = new RemoveSubCatCommandItem((Application.Current.MainWindow as mainWindow).MyFileCommandStack, TopSubCatsToBeRemoved);
+                    removeTopCommand.TabType = TabControlType.CustomTabControl;
+                    removeTopCommand.CreatedTimeTick = DateTime.Now.Ticks;
+                    // TabType, TabControlID, TabItemID and PosInt give undo what it needs to
+                    // rebuild the tab in the same control at the same position.
+                    removeTopCommand.PosInt = index;
+                    if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
+                    {
+                        removeTopCommand.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.CustomTabControlID;
+                    }
+                    removeTopCommand.TabItemID = Tag.ToString();
+                    (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(removeTopCommand);
+                    FileCommandStack.IsWorkingOnFiles = false;
+
+                    // Search results, the favourite, snapshots and the page-number popup may refer
+                    // to books in the removed category, so they are cleared or refreshed.
+                    if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                    {
+                        (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+                    }
+
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                    {
+                        if ((Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).allControls.BookControl.ClearFavouriteIfIsFavourite();
+                        }
+                        if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        {
+                            (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                        }
+                        (Application.Current.MainWindow as mainWindow).allControls.BookControl.ClearSearch();
+                        (Application.Current.MainWindow as mainWindow).allControls.BookControl.HideDigitPopup();
+                    }
+
+                    // Right-side multi-selection belongs to the selected tab's contents, so it is
+                    // cleared only when the closed tab was selected.
+                    if (IsSelected)
+                    {
+                        RightTabItem.MultiSelectedRightItem.Clear();
+                    }
+
+                    // The view model and its catalog entry are removed before the tab. The top
+                    // category's lists are then rebuilt from the updated model.
+                    allLibs.AllLibsViewModel.RemoveSubCatMainXMLAndSubCat(Tag.ToString());
+                    customTabControl1.RemoveItem(this);
+
+                    for (int i = 0; i < allLibs.AllLibsViewModel.OriginalTopCatList.Count; i++)
+                    {
+                        if (allLibs.AllLibsViewModel.OriginalTopCatList[i].topCatNameuniqueID == allLibs.AllLibsViewModel.selectedTopCatID)
+                        {
+                            allLibs.AllLibsViewModel.OriginalTopCatList[i].MakeSelectedSubCatBooks();
+                            allLibs.AllLibsViewModel.OriginalTopCatList[i].MakeTopCatSubCatViewModelControls();
+
+                            // When the top category has no sub-categories left, the note and book
+                            // viewers are unloaded and their references are cleared, so nothing
+                            // from the deleted category stays on screen.
+                            if (allLibs.AllLibsViewModel.OriginalTopCatList[i].TopCatSubCatList.Count == 0)
+                            {
+                                allControls.LoadNoteControl(null);
+                                allControls.NoteControl = null;
+                                allControls.LoadBookControl(null);
+                                allControls.LoadedBookControl = null;
+                            }
+
+                            break;
+                        }
+                    }
+
+                    // Pending copy and cut state is reset in all three tab controls. Any of them
+                    // may hold items from the deleted category, and a later paste must not refer
+                    // to them.
+                    RightTabControl.IsThereACopy = false;
+                    RightTabControl.IsThereACut = false;
+                    RightTabControl.ToBeCutList.Clear();
+                    RightTabControl.ToBeCopiedList.Clear();
+                    RightTabControl.CutLibID = null;
+                    RightTabControl.CutTopCatID = null;
+                    RightTabControl.CutSubCatID = null;
+                    CustomTabControl.IsThereACopy = false;
+                    CustomTabControl.IsThereACut = false;
+                    CustomTabControl.ToBeCutList.Clear();
+                    CustomTabControl.ToBeCopiedList.Clear();
+                    LeftTabControl.IsThereACopy = false;
+                    LeftTabControl.IsThereACut = false;
+                    LeftTabControl.ToBeCutList.Clear();
+                    LeftTabControl.ToBeCopiedList.Clear();
+                };
+
+            }
+        }
+
+        /// <summary>
+        /// Makes a deep copy by writing the element to XAML and parsing it back. Only what XAML can
+        /// express survives, so event handlers are not carried over.
+        /// </summary>
+        public static object CloneElement(object elementToClone)
+        {
+            var strWriter = new StringWriter();
+            System.Windows.Markup.XamlWriter.Save(elementToClone, strWriter);
+            return System.Windows.Markup.XamlReader.Load(new XmlTextReader(new StringReader(strWriter.ToString())));
+        }
+
+        /// <summary>
+        /// Searches the visual tree upward for the nearest ancestor of type T, starting from the
+        /// parent. The element itself is never returned, and null means the root was reached
+        /// without a match.
+        /// </summary>
+        public static T FindParentControl<T>(DependencyObject outerDepObj) where T : DependencyObject
+        {
+            DependencyObject dObj = VisualTreeHelper.GetParent(outerDepObj);
+            if (dObj == null) return null;
+
+            if (dObj is T)
+                return dObj as T;
+
+            while ((dObj = VisualTreeHelper.GetParent(dObj)) != null)
+            {
+                if (dObj is T)
+                    return dObj as T;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,408 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.ComponentModel;
+using System.Windows.Threading;
+using System.IO;
+using SyleVia.Controls;
+using SyleVia.Utilities;
+using SyleVia.BookData;
+
+namespace SyleVia.Tab.Right
+{
+    public partial class RightTabControl : TabControl, IDisposable
+    {
+        /// <summary>
+        /// Runs after the background copy finishes and touches WPF controls, so it must run on the
+        /// UI thread. Any exception skips all later refresh steps without notice because of the
+        /// empty catch at the end.
+        /// </summary>
+        private void CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            try
+            {
+
+                // A null result or a missing library ID skips the whole marking pass, but the tab
+                // rebuild below still runs.
+                BackGroundWorkerInputData inputData = e.Result as BackGroundWorkerInputData;
+                List<string> failedIDs = new List<string>();
+                if (inputData != null && inputData.SelectedLibID != null)
+                {
+                    // Walks library, then top category, then subcategory, to the one selected when
+                    // the move started, and makes each level current on the way. Each level stops
+                    // at the first match, so only documents inside that one subcategory are
+                    // marked.
+                    for (int i = 0; i < allLibs.ChildrenLibraries.Count; i++)
+                    {
+                        if (allLibs.ChildrenLibraries[i].ID == inputData.SelectedLibID)
+                        {
+                            allLibs.CurrentChildLibraryID = inputData.SelectedLibID;
+                            for (int j = 0; j < allLibs.ChildrenLibraries[i].TopCategories.Count; j++)
+                            {
+                                if (allLibs.ChildrenLibraries[i].TopCategories[j].ID == inputData.SelectedTopCatID)
+                                {
+                                    allLibs.ChildrenLibraries[i].CurrentTopCategoryID = inputData.SelectedTopCatID;
+                                    for (int k = 0; k < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories.Count; k++)
+                                    {
+                                        if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].ID == inputData.SelectedSubCatID)
+                                        {
+                                            allLibs.ChildrenLibraries[i].TopCategories[j].CurrentSubCategoryID = inputData.SelectedSubCatID;
+                                            for (int l = 0; l < inputData.DataInfoPairs.Count; l++)
+                                            {
+                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                {
+                                                    // Index [2] of a data pair is compared with the
+                                                    // document's Directory. Each match is collected for
+                                                    // highlighting at the end and reset to a collapsed,
+                                                    // reloaded state. The break means only the first
+                                                    // document with that directory is touched.
+                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.DataInfoPairs[l][2])
+                                                    {
+                                                        // Guards against the same directory being listed
+                                                        // twice when several pairs carry the same ID.
+                                                        if (!failedIDs.Contains(allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory))
+                                                        {
+                                                            failedIDs.Add(allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory);
+                                                        }
+                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Collapse();
+                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].ResetScrollIntoView();
+                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].GetAllDocuments(true);
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                            for (int l = 0; l < inputData.FailedDocumentIDs.Count; l++)
+                                            {
+                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                {
+                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.FailedDocumentIDs[l])
+                                                    {
+                                                        // Flags from the worker are set on the document
+                                                        // model. Documents outside the selected subcategory
+                                                        // are never flagged.
+                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].IsFailedtoMove = true;
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                            for (int l = 0; l < inputData.FailedDataIDs.Count; l++)
+                                            {
+                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                {
+                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.FailedDataIDs[l])
+                                                    {
+                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].IsFailedtoMoveData = true;
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                            break;
+                                        }
+                                    }
+                                    break;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                }
+
+                // File work is over, but IsWorkingOnData stays set while the tab items are cleared
+                // and re-added. It is cleared just before SelectedIndex is assigned, so only the
+                // final selection runs with the flag off.
+                FileCommandStack.IsWorkingOnFiles = false;
+                IsWorkingOnData = true;
+                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                {
+                    allLibs.CurrentBook.CurrentTopCategory.Expand();
+                }
+                string subCat = null;
+                if (allLibs != null && allLibs.CurrentBook != null && allLibs.CurrentBook.CurrentTopCategory != null)
+                {
+                    subCat = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                }
+                // Tag holds the subcategory ID the tabs were last built for. Subcategory UIs are
+                // recreated only when the current subcategory differs from it.
+                if (this.Tag != null)
+                {
+                    if (subCat != this.Tag.ToString())
+                    {
+                        allControls.CreateSubCategoryUIs(subCat);
+                    } 
+
+                }
+                this.Items.Clear();
+                // Stays 0 when no tab matches CurrentDocumentID, so the first tab is selected.
+                // With no tabs at all, the index points at nothing and the empty-list branch below
+                // handles it.
+                int selectedIndex = 0;
+                for (int i = 0; i < allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs.Count; i++)
+                {
+                    string header = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].Name;
+                    string tag = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].ID;
+                    if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].ID == allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID)
+                    {
+                        AddNewItemUIOnly(header, tag, true);
+                        selectedIndex = i;
+                    }
+                    else
+                    {
+                        AddNewItemUIOnly(header, tag, false);
+
+                    }
+                }
+                // Recorded after the rebuild so the next call can tell whether the subcategory
+                // changed.
+                this.Tag = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                IsWorkingOnData = false;
+                this.SelectedIndex = selectedIndex;
+
+                VirtualizingRightTabPanel p = RightHelper.FindVirtualizingTabPanel(this);
+                if (p != null)
+                {
+                    // MakeVisible is only asked for an existing item, because a virtualizing panel
+                    // may not have generated the selected tab yet.
+                    if (this.SelectedIndex >= 0)
+                    {
+                        if (this.Items[this.SelectedIndex] != null)
+                        {
+                            p.MakeVisible(this.Items[this.SelectedIndex] as Visual, Rect.Empty);
+                        }
+
+                    }
+                }
+
+
+                // An empty subcategory has no current document, so the document pointer and the
+                // book views are cleared together to keep them consistent.
+                if (this.Items.Count == 0)
+                {
+                    allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID = null;
+                    allControls.SetSubCategoryInfo(null);
+                    allControls.CreateBookUIs(null);
+                    allControls.currentBookControl = null;
+                    allControls.currentBookRightControl1 = null;
+                }
+
+                allControls.aTabControlControlScrollViewerTabControl.IsWorkingOnData = false;
+                // When no category tabs remain, the secondary tab control is emptied as well, so
+                // it cannot show tabs from the old location.
+                if (allControls.categoryTabControl.Items.Count == 0)
+                {
+                    allControls.aTabControlControlScrollViewerTabControl.Items.Clear();
+                }
+                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                {
+                    if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory != null && allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID != null)
+                    {
+                        if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID != null)
+                        {
+
+                            for (int i = 0; i < allControls.aTabControlControlScrollViewerTabControl.Items.Count; i++)
+                            {
+                                if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag != null)
+                                {
+                                    if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag.ToString() == allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID)
+                                    {
+                                        this.SelectedIndex = i;
+                                        LoadBookControlInputData idx = new LoadBookControlInputData();
+                                        idx.WorkingLibID = allLibs.CurrentChildLibraryID;
+                                        idx.SelectedBookID = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID;
+                                        idx.SelectedTopCatID = allLibs.CurrentBook.CurrentTopCategoryID;
+                                        idx.SelectedSubCatID = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                                        List<string[]> pps = new List<string[]>();
+                                        // The order is fixed: library, top category, subcategory,
+                                        // document. This is the path used to load the reopened
+                                        // document's control.
+                                        string[] x = new string[4];
+                                        x[0] = allLibs.CurrentChildLibraryID;
+                                        x[1] = allLibs.CurrentBook.CurrentTopCategoryID;
+                                        x[2] = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                                        x[3] = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID;
+                                        pps.Add(x);
+                                        idx.ToBeLoadedBookControlIDs = pps;
+                                        allControls.CreateBookUIs(idx);
+                                        // Remembers which document the right control now shows. It
+                                        // stays null if no tab matched.
+                                        allControls.currentBookRightControl1=idx.SelectedBookID;
+                                        break;
+                                    }
+                                }
+                            }
+
+                        }
+                    }
+                }
+                // Category lists are refreshed after the document is reopened so their counts and
+                // flags reflect the moved files.
+                allLibs.CurrentBook.RefreshTopCategories();
+                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                {
+                    allLibs.CurrentBook.CurrentTopCategory.RefreshSubCategories();
+                }
+
+                if (Application.Current.MainWindow is mainWindow)
+                {
+                    // Clears the loading state started for the move and stops the busy indicators
+                    // before the other views are refreshed.
+                    mainWindow.IsLoadingData = false;
+                    (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
+                }
+
+                // The search results may point to old paths, so they are cleared rather than
+                // refreshed.
+                if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
+                {
+                    (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
+                }
+                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.startPageControl != null)
+                {
+                    if ((Application.Current.MainWindow as mainWindow).allControls.startPageControl != null)
+                    {
+                        (Application.Current.MainWindow as mainWindow).allControls.startPageControl.LoadRecentFilesandCategories();
+                    }
+                    if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                    {
+                        (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                    }
+                    (Application.Current.MainWindow as mainWindow).allControls.startPageControl.RefreshView();
+                    (Application.Current.MainWindow as mainWindow).allControls.startPageControl.HideDigitPopup();
+                }
+                // Highlighting comes last so it applies to the tab items created above rather than
+                // to the ones that were cleared.
+                if (failedIDs != null && failedIDs.Count > 0)
+                {
+                    HighLightTabItems(failedIDs);
+                }
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Runs on a worker thread and only touches the file system and inputData. Each pair holds
+        /// the source path in [0], the target path in [1] and a document ID in [2]. The completed
+        /// handler matches that ID against Document.Directory.
+        /// </summary>
+        private void CutAndPasteDirectoryBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            BackGroundWorkerInputData inputData = e.Argument as BackGroundWorkerInputData;
+            List<string> failedIDs = new List<string>();
+            List<string> failedDataIDs = new List<string>();
+            if (inputData != null && inputData.FileInfoPairs != null && inputData.FileInfoPairs.Count > 0)
+            {
+                for (int i = 0; i < inputData.FileInfoPairs.Count; i++)
+                {
+                    // The target is deleted first so that the copy below starts from an empty
+                    // slot. A failed delete is ignored and the overwriting copy still runs.
+                    FileInfo newfileinfo = new FileInfo(inputData.FileInfoPairs[i][1]);
+                    try
+                    {
+                        if (newfileinfo != null && newfileinfo.Exists)
+                        {
+                            newfileinfo.Delete();
+                        }
+                    }
+                    catch { }
+                    FileInfo fileinfo = new FileInfo(inputData.FileInfoPairs[i][0]);
+                    try
+                    {
+                        if (fileinfo != null && fileinfo.Exists)
+                        {
+                            fileinfo.CopyTo(newfileinfo.FullName, true);
+                        }
+                    }
+                    catch
+                    {
+                        // The retry runs only when the target is still missing. If the first copy
+                        // failed but left a file behind, the pair is not retried and not reported
+                        // as failed.
+                        newfileinfo = new FileInfo(inputData.FileInfoPairs[i][1]);
+                        if (!newfileinfo.Exists)
+                        {
+                            try
+                            {
+                                fileinfo.CopyTo(newfileinfo.FullName, true);
+                            }
+                            catch
+                            {
+                                // Only pairs that fail the retry are recorded. They are reported
+                                // back through inputData, not thrown.
+                                failedIDs.Add(inputData.FileInfoPairs[i][2]);
+                            }
+                        }
+                    }
+                }
+
+            }
+            if (inputData != null && inputData.DataInfoPairs != null && inputData.DataInfoPairs.Count > 0)
+            {
+                for (int i = 0; i < inputData.DataInfoPairs.Count; i++)
+                {
+                    DirectoryInfo newfileinfo = new DirectoryInfo(inputData.DataInfoPairs[i][1]);
+                    try
+                    {
+                        if (newfileinfo != null && newfileinfo.Exists)
+                        {
+                            // Delete() without the recursive flag throws on a non-empty folder.
+                            // That exception is swallowed, and CopyDirectory is then called with
+                            // overwrite set, so existing files are replaced rather than removed.
+                            newfileinfo.Delete();
+                        }
+                    }
+                    catch { }
+                    DirectoryInfo fileinfo = new DirectoryInfo(inputData.DataInfoPairs[i][0]);
+                    try
+                    {
+                        if (fileinfo != null && fileinfo.Exists)
+                        {
+                            Utilities.Utilities.CopyDirectory(fileinfo.FullName, newfileinfo.FullName, true);
+                        }
+                    }
+                    catch
+                    {
+                        // Mirrors the file retry above: it retries only when the target folder
+                        // does not exist, and records the ID only if the retry also fails.
+                        newfileinfo = new DirectoryInfo(inputData.DataInfoPairs[i][1]);
+                        if (!newfileinfo.Exists)
+                        {
+                            try
+                            {
+                                Utilities.Utilities.CopyDirectory(fileinfo.FullName, newfileinfo.FullName, true);
+                            }
+                            catch
+                            {
+                                failedDataIDs.Add(inputData.DataInfoPairs[i][2]);
+                            }
+                        }
+                    }
+                }
+            }
+            // The worker takes itself off the shared list before returning, so the list no longer
+            // holds it by the time the completed handler runs.
+            if (BackgroundWorkerList._allbackgroundworkers.Contains(CutAndPasteDirectoryBackgroundWorker))
+            {
+                BackgroundWorkerList._allbackgroundworkers.Remove(CutAndPasteDirectoryBackgroundWorker);
+            }
+            if (failedIDs.Count > 0)
+            {
+                // FailedDocumentIDs and FailedDataIDs must already be non-null lists on the input
+                // object, or AddRange throws here on the worker thread.
+                inputData.FailedDocumentIDs.AddRange(failedIDs);
+            }
+            if (failedDataIDs.Count > 0)
+            {
+                inputData.FailedDataIDs.AddRange(failedDataIDs);
+            }
+            // The same input object goes back as the result, now carrying the failure lists the
+            // completed handler reads.
+            e.Result = inputData;
+
+
+        }
+    }
+}

@@ -1,0 +1,641 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.IO;
+using SyleVia.BookData;
+using System.ComponentModel;
+using SyleVia.Controls;
+using SyleVia.Interface.RightElements;
+using SyleVia.Interface;
+using System.Windows.Threading;
+using SyleVia.Utilities;
+using SyleVia.Windows;
+using SyleVia.Tab.Left;
+using System.Windows.Automation.Peers;
+using SyleVia.Windows.ScierraDuNordSheal;
+using System.Windows.Controls.Primitives;
+
+namespace SyleVia.Tab.Right
+{
+    public partial class RightTabControl : TabControl, IDisposable
+    {
+        public void ImportPDFFile(List<string> fullFileNames, bool IsLoadFirstOne, TabControlType tabType, string tabID)
+        {
+            // The library and control models are taken from the main window on first use; without
+            // them nothing can be imported.
+            if (allLibs == null || allControls == null)
+            {
+                if (System.Windows.Application.Current.MainWindow is mainWindow)
+                {
+                    allControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                    allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                }
+            }
+            if (allLibs == null || allControls == null)
+            {
+                return;
+            }
+            if (fullFileNames == null || fullFileNames.Count == 0)
+            {
+                return;
+            }
+
+            // An empty library set gets a new library first, and the category tabs are pointed at
+            // it so the following steps have a current library.
+            if (allLibs.Libraries.Count == 0)
+            {
+                LeftTopTab.LeftTopTabControl MyLeftTopTabControl = System.Windows.Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTab.LeftTopTabControl;
+                if (MyLeftTopTabControl == null)
+                {
+                    return;
+                }
+                MyLeftTopTabControl.AddNewLib();
+                allControls.TopCategoryTabControl.Tag = allLibs.CurrentLibraryID;
+                allControls.CurrentLibraryID = allLibs.CurrentLibraryID;
+            }
+            MoveFileArg moveArg = new MoveFileArg();
+            
+            if (allLibs.CurrentLibrary != null)
+            {
+                allLibs.CurrentLibrary.LoadTopCategories();
+            }
+            // Likewise a top category, and below a sub category, is created when none exists or
+            // none is current, so every drop lands somewhere.
+            if (allLibs.CurrentLibrary.TopCategories.Count == 0 || allLibs.CurrentLibrary.CurrentTopCategoryID == null)
+            {
+                allControls.TopCategoryTabControl.AddNewTopCat();
+                allControls.SubCategoryTabControl.Tag = allLibs.CurrentLibrary.CurrentTopCategoryID;
+                allControls.CurrentTopCategoryID = allLibs.CurrentLibrary.CurrentTopCategoryID;
+            }
+            for (int i = 0; i < allLibs.CurrentLibrary.TopCategories.Count; i++)
+			{
+                if (allLibs.CurrentLibrary.TopCategories[i].TopCategoryID == allLibs.CurrentLibrary.CurrentTopCategoryID)
+                {
+                    allLibs.CurrentLibrary.TopCategories[i].LoadSubCategories();
+                    if (allLibs.CurrentLibrary.TopCategories[i].SubCategories.Count == 0 || allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID == null)
+                    {
+                        allControls.SubCategoryTabControl.AddNewSubCat();
+                        allControls.BookTabControl.Tag = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
+                        // The caller's tabID is replaced by the new sub category so the queued
+                        // command refers to the category just created.
+                        tabID = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
+                        allControls.CurrentSubCategoryID = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
+                    }
+                    break;
+                }
+			}
+
+            if (allLibs.CurrentLibrary == null || allLibs.CurrentLibrary.CurrentTopCategory == null || allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory == null)
+            {
+                return;
+            }
+            string tobeMovedDir = Path.Combine(System.IO.Path.Combine(AppGlobals.LibraryRootDirectory, allLibs.CurrentLibrary.FolderName),
+                allLibs.CurrentLibrary.CurrentTopCategory.FolderName);
+            tobeMovedDir = Path.Combine(tobeMovedDir, allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.FolderName);
+            List<string> tagList = new List<string>();
+            if (allLibs.CurrentLibrary.CurrentTopCategory != null)
+            {
+                allLibs.CurrentLibrary.CurrentTopCategory.LoadSubCategories();
+            }
+            if (allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory != null)
+            {
+                allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.LoadBooks();
+            }
+            SubSubSubCategory currentFileCategory = allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory;
+            currentFileCategory.LoadBooks();
+            // Existing titles seed the name list so new titles never collide with books already in
+            // the category.
+            for (int i = 0; i < currentFileCategory.Books.Count; i++)
+            {
+                if (!tagList.Contains(currentFileCategory.Books[i].Title))
+                {
+                    tagList.Add(currentFileCategory.Books[i].Title);
+                }
+            }
+
+            List<string> fileList = new List<string>();
+            List<string> dirList = new List<string>();
+            for (int i = 0; i < fullFileNames.Count; i++)
+            {
+                // Entries not ending in .pdf, case-insensitive, are treated as folders; duplicates
+                // are dropped from both lists.
+                if (fullFileNames[i].ToLower().EndsWith(".pdf"))
+                {
+                    if (!fileList.Contains(fullFileNames[i]))
+                    {
+                        fileList.Add(fullFileNames[i]);
+                    }
+                }
+                else
+                {
+                    if (!dirList.Contains(fullFileNames[i]))
+                    {
+                        dirList.Add(fullFileNames[i]);
+                    }
+                }
+            }
+            bool IsItemDrag = false;
+            if (fileList.Count > 0)
+            {
+                if (new FileInfo(fileList[0]).DirectoryName == tobeMovedDir)
+                {
+                    IsItemDrag = true;
+                }
+            }
+
+            if (IsItemDrag)
+            {
+                return;
+            }
+            for (int i = 0; i < dirList.Count; i++)
+            {
+                try
+                {
+                    DirectoryInfo dif = new DirectoryInfo(dirList[i]);
+                    if (dif != null && dif.Exists)
+                    {
+                        // Only the top level of each folder is scanned; files already in the
+                        // target folder are skipped, and unreadable folders are ignored.
+                        FileInfo[] fis = dif.GetFiles("*.pdf");
+                        if (fis != null)
+                        {
+                            for (int j = 0; j < fis.Length; j++)
+                            {
+                                if (dif.FullName != tobeMovedDir && !fileList.Contains(fis[j].FullName))
+                                {
+                                    fileList.Add(fis[j].FullName);
+                                }
+                            }
+                        }
+                    }
+                }
+                catch
+                { 
+                }
+            }
+
+            // IsWorkingOnData is raised around the bulk add, and again around SelectedIndex below,
+            // so handlers reacting to item changes can tell this is a programmatic update.
+            allControls.BookTabControl.IsWorkingOnData = true;
+            List<SyleVia.BookData.Book> tempBookList = new List<SyleVia.BookData.Book>();
+
+            // The loading sign is shown only for 15 or more files.
+            if (fileList.Count >= 15 && System.Windows.Application.Current != null && System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is mainWindow)
+            {
+                (System.Windows.Application.Current.MainWindow as mainWindow).StartLoadingSigns();
+            }
+            for (int i = 0; i < fileList.Count; i++)
+            {
+                string[] pair1 = new string[2] { fileList[i], "" };
+                string titleName = System.IO.Path.GetFileNameWithoutExtension(fileList[i]);
+                // FindNextName gives a title not in tagList; its safe file name is made stronger
+                // if that still collides, and is then recorded so later files in this drop avoid
+                // it too.
+                titleName = Utilities.Utilities.FindNextName(titleName, tagList); 
+                if (allControls != null && allControls.BookTabControl != null)
+                {
+                    string tttName = Utilities.Utilities.SafeFileName(titleName);
+                    if(tagList.Contains(tttName))
+                    {
+                        tttName = Utilities.Utilities.StrongSafeFileName(Path.GetFileName(tttName));
+                    }
+                    if (!tagList.Contains(tttName))
+                    {
+                        tagList.Add(tttName);
+                    }
+                    // The original extension is kept on the stored file name, for example "a.pdf"
+                    // becomes "a" plus ".pdf".
+                    tttName += Path.GetExtension(fileList[i]);
+                    SyleVia.BookData.Book tempBook = allControls.BookTabControl.AddNewItem(titleName, tttName);
+                    MoveFilePair moveFile = new MoveFilePair();
+                    if (tempBook != null && !tempBookList.Contains(tempBook))
+                    {
+                        tempBookList.Add(tempBook);
+                        moveFile.TobeMovedBook = tempBook;
+
+                    }
+                    
+                    if (tempBook != null)
+                    {
+                        tempBook.FileName = tttName;
+                        // The copy target uses the book's StoredFileName, which may differ from
+                        // tttName; without a book the target stays empty and DoWork skips the
+                        // pair.
+                        pair1[1] = System.IO.Path.Combine(tobeMovedDir, tempBook.StoredFileName);
+                    }
+                    moveFile.fpair = pair1;
+
+                    if (!moveArg.TobeMovedList.Contains(moveFile))
+                    {
+                        moveArg.TobeMovedList.Add(moveFile);
+                    }
+                    
+                }
+            }
+
+            allControls.BookTabControl.IsWorkingOnData = false;
+
+            if (IsLoadFirstOne && moveArg.TobeMovedList.Count > 0 && moveArg.TobeMovedList[0].TobeMovedBook != null)
+            {
+                mainWindow.IsLoadingFirstBook = true;
+                moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst = true;
+                var converter = new System.Windows.Media.BrushConverter();
+                var brush1 = (SolidColorBrush)converter.ConvertFromString("#E5E5E5");
+                brush1.Freeze();
+                var brush = (SolidColorBrush)converter.ConvertFromString("#000000");
+                brush.Freeze();
+                // Every tab text is reset to black, and only the tab of the first new book is
+                // drawn light grey and selected.
+                for (int i = 0; i < this.Items.Count; i++)
+                {
+                    (this.Items[i] as RightTabItem).TabItemTextBlock.Foreground = brush;
+                    if (this.Items[i] is RightTabItem && (this.Items[i] as RightTabItem).Tag != null &&
+                                            (this.Items[i] as RightTabItem).Tag.ToString() == moveArg.TobeMovedList[0].TobeMovedBook.BookID.ToString())
+                    {
+                        (this.Items[i] as RightTabItem).TabItemTextBlock.Foreground = brush1;
+                        if (allLibs != null && allLibs.CurrentLibrary != null &&
+                            allLibs.CurrentLibrary.CurrentTopCategory != null &&
+                            allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory != null)
+                        {
+                            allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.CurrentBookID = moveArg.TobeMovedList[0].TobeMovedBook.BookID;
+                        }
+                        this.IsWorkingOnData = true;
+                        this.SelectedIndex = i;
+                        this.IsWorkingOnData = false;
+                        (this.Items[i] as RightTabItem).CreateHighLightAdorner();
+                    }
+                }
+            }
+            // Every newly added book's tab is highlighted; the first one may receive the highlight
+            // twice.
+            for (int i = 0; i < tempBookList.Count; i++)
+            {
+                for (int j = 0; j < this.Items.Count; j++)
+                {
+                    if (tempBookList[i].BookID == (this.Items[j] as RightTabItem).Tag.ToString())
+                    {
+                        (this.Items[j] as RightTabItem).CreateHighLightAdorner();
+                        break;
+                    }
+                }
+            }
+            #region 一切正常后 导入
+            if (moveArg.TobeMovedList.Count > 0)
+            {
+                moveArg.IsLoadFirst = IsLoadFirstOne;
+                
+                // Each entry holds library, top category, sub category and book IDs, in that
+                // order, for the undoable import command.
+                List<List<string>> bookList = new List<List<string>>();
+                for (int i = 0; i < moveArg.TobeMovedList.Count; i++)
+                {
+                    List<string> lst = new List<string>();
+                    if (moveArg.TobeMovedList[i].TobeMovedBook != null)
+                    {
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.LibraryID);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.TopCategoryID);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.SubCategoryID);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.BookID);
+                        bookList.Add(lst);
+                    }
+                }
+
+                FileCommandStack.IsWorkingOnFiles = true;
+                ImportBookCommandItem ims = new ImportBookCommandItem((System.Windows.Application.Current.MainWindow as mainWindow).MyFileCommandStack, bookList);
+                ims.TabType = tabType;
+                ims.CreatedTimeTick = DateTime.Now.Ticks;
+                ims.TabControlID = tabID;
+                ims.TabItemID = tabID;
+                (System.Windows.Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(ims);
+
+                try
+                {
+                    if (this.MoveFileBackgroundWorker == null)
+                    {
+                        this.MoveFileBackgroundWorker = new BackgroundWorker();
+                        this.MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
+                        this.MoveFileBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFileBackgroundWorker_RunWorkerCompleted);
+                    }
+                    // A busy worker makes this call skip the copy entirely; the books are added as
+                    // tabs and queued as a command, but their files are not copied by this call.
+                    if (!this.MoveFileBackgroundWorker.IsBusy)
+                    {
+                        if (!AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+                        {
+                            AppGlobals.RunningWorkers.Add(this.MoveFileBackgroundWorker);
+                        }
+                        this.MoveFileBackgroundWorker.RunWorkerAsync(moveArg);
+                    }
+                }
+                catch
+                { 
+                
+                }
+                
+            }
+            #endregion
+        }
+
+        private void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+            {
+                AppGlobals.RunningWorkers.Remove(this.MoveFileBackgroundWorker);
+            }
+            MoveFileArg moveArg = e.Result as MoveFileArg;
+            #region ID修改
+            if (moveArg != null && moveArg.TobeMovedList != null && moveArg.TobeMovedList.Count > 0)
+            {
+                // The first-book branch runs only with more than one item; a single first book
+                // falls to the else branch, which also selects it because IsLoadFirst is still set
+                // there.
+                if (moveArg.TobeMovedList.Count > 1 && moveArg.TobeMovedList[0].TobeMovedBook != null &&
+                    moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.StoredFileName != null)
+                {
+
+                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    if (currentFileCategory != null && this.allLibs != null)
+                    {
+                        SelectMovedBook(currentFileCategory);
+                    }
+                    ImportFileArg firstImp = new ImportFileArg();
+                    moveArg.TobeMovedList[0].TobeMovedBook.IsCopied = true;
+                    moveArg.TobeMovedList[0].TobeMovedBook.IsWaiting = false;
+                    firstImp.BookList.Add(moveArg.TobeMovedList[0].TobeMovedBook);
+                    AppGlobals.ImportBooks(firstImp);
+
+                    if (moveArg.TobeMovedList.Count > 0)
+                    {
+                        // Removing the first item before restarting means the next DoWork sees a
+                        // list whose head is not IsLoadFirst, so it copies every remaining file.
+                        moveArg.TobeMovedList.RemoveAt(0);
+                    }
+                    //再次开启
+                    try
+                    {
+                        if (this.MoveFileBackgroundWorker == null)
+                        {
+                            this.MoveFileBackgroundWorker = new BackgroundWorker();
+                            this.MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
+                            this.MoveFileBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFileBackgroundWorker_RunWorkerCompleted);
+                        }
+                        if (!this.MoveFileBackgroundWorker.IsBusy)
+                        {
+                            if (!AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+                            {
+                                AppGlobals.RunningWorkers.Add(this.MoveFileBackgroundWorker);
+                            }
+                            // The same MoveFileArg is reused, so the rest of the list and its
+                            // IsLoadFirst flag carry into the second run.
+                            this.MoveFileBackgroundWorker.RunWorkerAsync(moveArg);
+                        }
+                    }
+                    catch
+                    {
+
+                    }
+                }
+                else if (moveArg.TobeMovedList.Count > 0)
+	            {
+                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    if (currentFileCategory != null && this.allLibs != null && currentFileCategory.IsLoadFirst)
+                    {
+                        SelectMovedBook(currentFileCategory);
+                    }
+                    ImportFileArg s1 = new ImportFileArg();
+                    for (int i = 0; i < moveArg.TobeMovedList.Count; i++)
+                    {
+                        moveArg.TobeMovedList[i].TobeMovedBook.IsWaiting = false;
+                        s1.BookList.Add(moveArg.TobeMovedList[i].TobeMovedBook);
+                    }
+                    s1.IsStopLoading = true;
+                    AppGlobals.ImportBooks(s1);
+                    // Only the last pass clears IsWorkingOnFiles, which ImportPDFFile set before
+                    // queuing the import command.
+                    FileCommandStack.IsWorkingOnFiles = false;
+	            }
+
+            }
+            #endregion
+        }
+
+        /// <summary>
+        /// Walks library, top category, sub category and book by ID, making each the current one,
+        /// then asks the controls to show that book; any level that does not match ends the search.
+        /// </summary>
+        private void SelectMovedBook(Book currentFileCategory)
+        {
+            for (int i = 0; i < this.allLibs.Libraries.Count; i++)
+            {
+                if (this.allLibs.Libraries[i].LibraryID != currentFileCategory.LibraryID)
+                {
+                    continue;
+                }
+                this.allLibs.Libraries[i].LoadTopCategories();
+                for (int j = 0; j < this.allLibs.Libraries[i].TopCategories.Count; j++)
+                {
+                    if (this.allLibs.Libraries[i].TopCategories[j].TopCategoryID != currentFileCategory.TopCategoryID)
+                    {
+                        continue;
+                    }
+                    this.allLibs.Libraries[i].TopCategories[j].LoadSubCategories();
+                    for (int k = 0; k < this.allLibs.Libraries[i].TopCategories[j].SubCategories.Count; k++)
+                    {
+                        if (this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].SubCategoryID != currentFileCategory.SubCategoryID)
+                        {
+                            continue;
+                        }
+                        this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].LoadBooks();
+                        for (int m = 0; m < this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].Books.Count; m++)
+                        {
+                            if (this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].Books[m].BookID == currentFileCategory.BookID)
+                            {
+                                this.allLibs.CurrentLibraryID = currentFileCategory.LibraryID;
+                                this.allLibs.Libraries[i].CurrentTopCategoryID = currentFileCategory.TopCategoryID;
+                                this.allLibs.Libraries[i].TopCategories[j].CurrentSubCategoryID = currentFileCategory.SubCategoryID;
+                                this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].CurrentBookID = currentFileCategory.BookID;
+                                currentFileCategory.IsCopied = true;
+                                currentFileCategory.IsSelected = true;
+                                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
+                                {
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.LibraryID, currentFileCategory.TopCategoryID,
+                                        currentFileCategory.SubCategoryID, currentFileCategory.BookID, currentFileCategory.FilePath);
+                                }
+                                return;
+                            }
+                        }
+                        return;
+                    }
+                    return;
+                }
+                return;
+            }
+        }
+
+        private void MoveFileBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            MoveFileArg moveArg = e.Argument as MoveFileArg;
+            // An empty list gives a null Result, which the completed handler treats as nothing to
+            // do.
+            if (moveArg == null || moveArg.TobeMovedList.Count == 0)
+            {
+                return;
+            }
+            // Result is set before copying so the completed handler receives the list even when
+            // every copy fails.
+            e.Result = moveArg;
+
+                     //移动文件
+            #region 移动文件
+            List<MoveFilePair> tobeMoveList = moveArg.TobeMovedList;
+            int tempCount = 0;
+            // When the first book is to open at once, only that one file is copied in this run;
+            // the completed handler opens it, drops it from the list and runs the worker again for
+            // the rest.
+            if (moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst)
+            {
+                tempCount = 1;
+            }
+            else
+            {
+                tempCount = tobeMoveList.Count;
+            }
+            if (tobeMoveList == null || tobeMoveList.Count == 0)
+            {
+                return;
+            }
+
+            for (int i = 0; i < tempCount; i++)
+            {
+                string[] fpair = new string[2];
+                if (tobeMoveList != null)
+                {
+                    fpair[0] = tobeMoveList[i].fpair[0];
+                    fpair[1] = tobeMoveList[i].fpair[1];
+                    if (fpair[0] != null && fpair[1] != null)
+                    {
+                        try
+                        {
+                            FileInfo fif = new FileInfo(fpair[0]);
+                            if (fif != null && fif.Exists)
+                            {
+                                try
+                                {
+                                    // The target is overwritten; copy errors are swallowed per
+                                    // file so one bad file does not stop the rest.
+                                    fif.CopyTo(fpair[1], true);
+                                }
+                                catch
+                                {
+
+                                }
+                            }
+                        }
+                        catch
+                        { 
+                        
+                        }
+                    }
+                }
+            }
+            #endregion
+        }
+
+        private void RightTabControl_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Keyboard.Focus(this);
+            LeftTabControl.PrevTab = "Right";
+            // A click on a tab item keeps the multi-selection; a click elsewhere clears it.
+            if ((e.Source != null) && ((e.Source is RightTabItem)))///单击某一项
+            {
+                return;
+            }
+            if (RightTabItem.MultiSelectedRightItem != null && RightTabItem.MultiSelectedRightItem.Count == 0)
+            {
+                return;
+            }
+
+            BrushConverter converter7 = new BrushConverter();
+            SolidColorBrush brush7 = (SolidColorBrush)converter7.ConvertFromString("#7E7F7F");
+            if (brush7.CanFreeze)
+            {
+                brush7.Freeze();
+            }
+
+            // Each multi-selected tab gets the grey background and faded top border, and its ID is
+            // removed so the loop can stop once none remain.
+            for (int i = 0; i < this.Items.Count; i++)
+            {
+                if (RightTabItem.MultiSelectedRightItem.Contains((this.Items[i] as RightTabItem).Tag.ToString()))
+                {
+                    if (SyleVia.Tab.Left.UIChildFinder.FindChild(this.Items[i] as RightTabItem, "RightTabBd") is Border bb)
+                    {
+                        bb.Background = brush7;
+                    }
+                    if (SyleVia.Tab.Left.UIChildFinder.FindChild(this.Items[i] as RightTabItem, "TopBdCustomTabItem") is Border st)
+                    {
+                        st.Opacity = 0.1;
+                    }
+                    RightTabItem.MultiSelectedRightItem.Remove((this.Items[i] as RightTabItem).Tag.ToString());
+                }
+                else if (RightTabItem.MultiSelectedRightItem.Count == 0)
+                {
+                    break;
+                }
+            }
+            //更新渲染
+            VirtualizingRightTabPanel virtualizingTabPanel = RightHelper.FindVirtualizingTabPanel(this);
+            if (virtualizingTabPanel != null)
+            {
+                // The virtualizing panel is laid out again so the restyled tabs are drawn at once.
+                virtualizingTabPanel.UpdateLayout();
+            }
+            RightTabItem.MultiSelectedRightItem.Clear();
+        }
+
+
+        #region 高亮相关联项
+        /// <summary>
+        /// 高亮相关联项
+        /// </summary>
+        public void HighLightTabItems(List<string> lst)
+        {
+            // IDs are first gathered in tab order, stopping once as many as lst holds were found;
+            // then each matching tab gets a highlight adorner.
+            ToBeHighLightItemList.Clear();
+            for (int i = 0; i < this.Items.Count; i++)
+            {
+                if (lst.Contains((this.Items[i] as RightTabItem).Tag.ToString()))
+                {
+                    ToBeHighLightItemList.Add((this.Items[i] as RightTabItem).Tag.ToString());
+                }
+                if (ToBeHighLightItemList.Count >= lst.Count)
+                {
+                    break;
+                }
+            }
+            int tempOperation = 0;
+            for (int i = 0; i < this.Items.Count; i++)
+            {
+                if (ToBeHighLightItemList.Contains((this.Items[i] as RightTabItem).Tag.ToString()))
+                {
+                    (this.Items[i] as RightTabItem).CreateHighLightAdorner();
+                    tempOperation++;
+                }
+                // Stops as soon as every gathered ID has been highlighted; with nothing gathered
+                // it stops after the first tab.
+                if (tempOperation == ToBeHighLightItemList.Count)
+                {
+                    break;
+                }
+            }
+            ToBeHighLightItemList.Clear();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,729 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+using System.Windows.Threading;
+using System.ComponentModel;
+using System.IO;
+using SyleVia;
+using SyleVia.Controls;
+using SyleVia.BookData;
+
+namespace SyleVia.Tab.Right
+{
+    public partial class RightTabControl : TabControl, IDisposable
+    {
+        /// <summary>
+        /// Pastes the books whose UniqueFileID is in ToBeCopiedList from the subcategory named by
+        /// CopiedLibID, CopiedTopCatID and CopiedSubCatID into the current subcategory, then
+        /// rebuilds the tab items and highlights the pasted books.
+        /// </summary>
+        public void CopyAndPasteSomeRightTabItems()
+        {
+            // The flag stays set while the selection and item list are rebuilt and is cleared
+            // again near the end of this method.
+            this.allControls.MyRightTabControl.IsWorkingOnData = true;
+            RightTabItem.MultiSelectedRightItem.Clear();
+
+            // This list will keep all books that need to be copied
+            List<Book> CopiedList = new List<Book>();
+            // This list keeps list of book IDs
+            List<string> BookIDList = new List<string>();
+            BackGroundWorkerInputData BG_Args = new BackGroundWorkerInputData();
+
+            string SrcUniqueLibFolder = null;
+            string TgtUniqueLibFolder = null;
+            // Stays 0 when InsertedBeforeID matches no entry, so pasted books then go to the start
+            // of the list.
+            int BookIndex = 0;
+
+            // Find Current Right Control
+            if (allLibs == null || allControls == null)
+            {
+                allControls = (Application.Current.MainWindow as mainWindow).allControls;
+                allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+            }
+
+            // Both are still null only when the main window has none, and then nothing is pasted.
+            if (allLibs == null || allControls == null)
+                return;
+
+            // if No lib exists, creates a new one
+            if (allLibs.Psds.Count == 0)
+            {
+                SyleVia.Interface.LeftTopTab.LeftTopTabControl LeftTopTabControl = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
+                if (LeftTopTabControl == null)
+                    return;
+                LeftTopTabControl.AddNewLib();
+                this.allControls.MyLeftTopTreeView.Tag = allLibs.DefaultLibIndex;
+                this.allControls.CurrentLibID = allLibs.DefaultLibIndex;
+            }
+
+            // if there is no topcategory selected, use the first one
+            this.allLibs.Psd.LoadXMLAtFirst();
+            // Adds a top category when there is none or none is selected, so CurrentSelectedItem
+            // is set for the loops below.
+            if (this.allLibs.Psd.Categories.Count == 0 || this.allLibs.Psd.CurrentSelectedItem == null)
+            {
+                this.allControls.MyLeftTopTreeView.AddNewTopCat();
+                this.allControls.MyMiddleTreeView.Tag = this.allLibs.Psd.CurrentSelectedItem;
+                this.allControls.CurrentTopCategoryID = this.allLibs.Psd.CurrentSelectedItem;
+            }
+
+            // This loop only makes sure a subcategory exists. The next loop reads the selection
+            // afterwards, so it sees a subcategory created here.
+            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            {
+                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                {
+                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
+                    if (this.allLibs.Psd.Categories[i].SubCategories.Count == 0 ||
+                        this.allLibs.Psd.Categories[i].CurrentSelectedItem == null)
+                    {
+                        this.allControls.MyMiddleTreeView.AddNewSubCat();
+                        this.allControls.MyRightTabControl.Tag = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
+                        this.allControls.CurrentSubCategoryID = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
+                    }
+                    break;
+                }
+            }
+
+            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            {
+                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                {
+                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
+                    BG_Args.SelectedLibID = this.allLibs.DefaultLibIndex;
+                    BG_Args.SelectedTopCatID = this.allLibs.Psd.CurrentSelectedItem;
+                    for (int j = 0; j < this.allLibs.Psd.Categories[i].SubCategories.Count; j++)
+                    {
+                        // The subcategory is matched by memberTreeLevel against the category's
+                        // CurrentSelectedItem, the same rule used again when inserting and
+                        // rebuilding.
+                        if (this.allLibs.Psd.Categories[i].SubCategories[j].memberTreeLevel == this.allLibs.Psd.Categories[i].CurrentSelectedItem)
+                        {
+                            this.allLibs.Psd.Categories[i].SubCategories[j].LoadOrderedBookIDXmlAtFirst();
+                            BG_Args.SelectedSubCatID = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
+                            // Find Book's Prev ID and its index
+                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName.Count; k++)
+                            {
+                                // The index is one past the anchor. For example, an anchor at
+                                // position 2 gives BookIndex 3, so the pasted books follow it.
+                                if (this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].ID ==
+                                   this.allLibs.Psd.Categories[i].SubCategories[j].InsertedBeforeID)
+                                { BookIndex = k + 1; break; }
+                            }
+                            // Holds every existing book ID in the target, so FindNextName below
+                            // can pick IDs that do not clash.
+                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList.Count; k++)
+                            { if (!BookIDList.Contains(this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].ID)) BookIDList.Add(this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].ID); }
+                            break;
+                        }
+                    }
+                    break;
+                }
+            }
+
+            // find source folder
+            for (int LibIndex = 0; LibIndex < this.allLibs.Psds.Count; LibIndex++)
+            {
+                if (this.allLibs.Psds[LibIndex].UniqueLibID == CopiedLibID)
+                {
+                    this.allLibs.Psds[LibIndex].LoadXMLAtFirst();
+                    SrcUniqueLibFolder = this.allLibs.Psds[LibIndex].FolderName;
+                    // find src topcat
+                    for (int TopCatIndex = 0; TopCatIndex < this.allLibs.Psds[LibIndex].Categories.Count; TopCatIndex++)
+                    {
+                        if (this.allLibs.Psds[LibIndex].Categories[TopCatIndex].CategoryLevel == CopiedTopCatID)
+                        {
+                            this.allLibs.Psds[LibIndex].Categories[TopCatIndex].LoadXMLAtFirst();
+                            SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.Psds[LibIndex].Categories[TopCatIndex].UniqueCategoryFolderName);
+                            // find src subcat
+                            for (int SubCatIndex = 0; SubCatIndex < this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                            {
+                                if (this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == CopiedSubCatID)
+                                {
+                                    this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                    SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].UniqueSubCategoryFolderName);
+                                    // collect books to copy
+                                    for (int BookCount = 0; BookCount < this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; BookCount++)
+                                    {
+                                        // Only books whose UniqueFileID is in ToBeCopiedList are
+                                        // taken, and CopyBook's result, not the source entry, is
+                                        // what gets changed below.
+                                        if (ToBeCopiedList.Contains(this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookCount].UniqueFileID))
+                                        {
+                                            CopiedList.Add(this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookCount].CopyBook());
+                                            // Stops scanning once as many books as requested have
+                                            // been collected.
+                                            if (CopiedList.Count == ToBeCopiedList.Count)
+                                                break;
+                                        }
+                                    }
+                                    break;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                    break;
+                }
+            }
+
+            // this is current selected subcategory
+            TgtUniqueLibFolder = Path.Combine(this.allLibs.Psd.FolderName, this.allLibs.Psd.CurrentTopCategory.UniqueCategoryFolderName);
+            TgtUniqueLibFolder = Path.Combine(TgtUniqueLibFolder, this.allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UniqueSubCategoryFolderName);
+
+            // Change Directory
+            DirectoryInfo Dest_info = null;
+            try
+            {
+                Dest_info = new DirectoryInfo(Path.Combine(LibraryManager.LibraryDataHousePath, SrcUniqueLibFolder));
+                if (!Dest_info.Exists) Dest_info.Create();
+            }
+            catch { ;}
+
+            // keeps the copied FileName in arraylist
+            List<string> copied_myfilenames = new List<string>();
+            if (CopiedList != null && CopiedList.Count > 0)
+            {
+                for (int i = 0; i < CopiedList.Count; i++)
+                {
+                    if (!copied_myfilenames.Contains(CopiedList[i].UniqueFileID))
+                        copied_myfilenames.Add(CopiedList[i].UniqueFileID);
+                }
+            }
+
+            // The running insert position. It starts at BookIndex and goes up by one per book, so
+            // a batch keeps its order. For example, BookIndex 3 and three books give positions 3,
+            // 4 and 5.
+            int tedd = BookIndex;
+            // These stay -1 unless books are inserted at a position. mylastindex is set only when
+            // there are at least two books, because of the else-if.
+            int myfirstindex = -1;
+            int mylastindex = -1;
+            List<List<string>> Tags = new List<List<string>>();
+            if (CopiedList != null && CopiedList.Count > 0 &&
+                SrcUniqueLibFolder != null && TgtUniqueLibFolder != null)
+            {
+                this.allLibs.Psd.LoadXMLAtFirst();
+                for (int TopCatIndex = 0; TopCatIndex < this.allLibs.Psd.Categories.Count; TopCatIndex++)
+                {
+                    if (this.allLibs.Psd.Categories[TopCatIndex].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                    {
+                        this.allLibs.Psd.Categories[TopCatIndex].LoadXMLAtFirst();
+                        for (int SubCatIndex = 0; SubCatIndex < this.allLibs.Psd.Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                        {
+                            if (this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == this.allLibs.Psd.Categories[TopCatIndex].CurrentSelectedItem)
+                            {
+                                this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                // Target file IDs are passed to LoadBookData. The list grows with
+                                // each pasted book, so later books in the same batch are checked
+                                // against earlier ones too.
+                                List<string> filenames = new List<string>();
+                                for (int i = 0; i < this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; i++)
+                                {
+                                    if (!filenames.Contains(this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[i].UniqueFileID))
+                                        filenames.Add(this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[i].UniqueFileID);
+                                }
+                                for (int i = 0; i < CopiedList.Count; i++)
+                                {
+                                    string[] CroppedFileNameList = new string[3];
+                                    string[] filesname = new string[3];
+                                    Book item = CopiedList[i];
+
+                                    // Read before LoadBookData, so the source path below uses the
+                                    // ID the book had before loading, while the target path uses
+                                    // item.UniqueFileID afterwards.
+                                    string UpzipFilePath = item.UniqueFileID;
+
+                                    // Load Boook Data
+                                    item.LoadBookData(filenames);
+                                    // The pasted copy starts with no loading state, translation
+                                    // state, highlights or annotations of its own.
+                                    item.IsResizeShadow = true;
+                                    item.IsLoading = false;
+                                    item.IsEmptyTranslation = false;
+                                    item.IsExtractedtoTempFolder = false;
+                                    item.NumberOfHighlights = 0;
+                                    item.NumberOfAnnotations = 0;
+
+                                    if (!filenames.Contains(item.UniqueFileID)) filenames.Add(item.UniqueFileID);
+
+                                    // Change Book Data into new One
+                                    CopiedList[i].UniqueFileID = item.UniqueFileID;
+                                    CopiedList[i].IsLoaded = false;
+                                    CopiedList[i].IsDataChanged = false;
+                                    CopiedList[i].IsPDFNeedtobeDisposed = false;
+                                    CopiedList[i].IsMarkDeleted = false;
+
+                                    // The New* fields record where the copy now lives. They are
+                                    // also the first three values of the undo tag below.
+                                    CopiedList[i].NewLibraryID = allLibs.Psd.UniqueLibID;
+                                    CopiedList[i].NewUniqueLibraryFolderName = allLibs.Psd.FolderName;
+                                    CopiedList[i].NewTopCategoryID = allLibs.Psd.CurrentTopCategory.CategoryLevel;
+                                    CopiedList[i].NewUniqueTopCategoryFolderName = allLibs.Psd.CurrentTopCategory.UniqueCategoryFolderName;
+                                    CopiedList[i].NewSubCategoryID = allLibs.Psd.CurrentTopCategory.CurrentSubCategory.memberTreeLevel;
+                                    CopiedList[i].NewUniqueSubCategoryFolderName = allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UniqueSubCategoryFolderName;
+
+                                    // Without a TranColFileID, slot 0 stays null and the pair
+                                    // below is not queued.
+                                    if (item.TranColFileID != null)
+                                        CroppedFileNameList[0] = Path.Combine(LibraryManager.LibraryDataHousePath, Path.Combine(SrcUniqueLibFolder, item.TranColFileID));
+                                    else
+                                        CroppedFileNameList[0] = null;
+
+                                    filesname[0] = Path.Combine(LibraryManager.FileHousePath, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
+                                    filesname[1] = Path.Combine(LibraryManager.FileHousePath, Path.Combine(TgtUniqueLibFolder, item.UniqueFileID));
+
+                                    // Every book adds an entry here. The worker treats these
+                                    // entries as directories: slot 0 is the source and slot 1 the
+                                    // target.
+                                    BG_Args.DataInfoPairs.Add(filesname);
+
+                                    CroppedFileNameList[1] = Path.Combine(LibraryManager.LibraryDataHousePath, Path.Combine(TgtUniqueLibFolder, item.ModifiedFileName));
+
+                                    // The worker treats this pair as a file copy. It is queued
+                                    // only when both paths exist. Slot 2 carries the new
+                                    // UniqueFileID, which comes back in InfoPairs to the
+                                    // completion handler.
+                                    if (item.ModifiedFileName != null && CroppedFileNameList[0] != null &&
+                                        CroppedFileNameList[1] != null)
+                                    {
+                                        CroppedFileNameList[2] = item.UniqueFileID;
+                                        BG_Args.FileInfoPairs.Add(CroppedFileNameList);
+                                    }
+
+                                    // Gives the copy an ID not yet in BookIDList. Adding it right
+                                    // away keeps the next book in the batch from getting the same
+                                    // ID.
+                                    item.ID = SyleVia.Utilities.Utilities.FindNextName(item.ID, BookIDList);
+                                    if (!BookIDList.Contains(item.ID)) BookIDList.Add(item.ID);
+
+                                    // One tag per book, holding library ID, top category ID,
+                                    // subcategory ID and file ID, for the undo command.
+                                    List<string> TagItem = new List<string>();
+                                    TagItem.Add(CopiedList[i].NewLibraryID);
+                                    TagItem.Add(CopiedList[i].NewTopCategoryID);
+                                    TagItem.Add(CopiedList[i].NewSubCategoryID);
+                                    TagItem.Add(CopiedList[i].UniqueFileID);
+                                    Tags.Add(TagItem);
+
+                                    // BookFileNameList and IDandCroppedFileName are always
+                                    // inserted at the same index. The rebuild below reads them in
+                                    // parallel by index, so they must stay the same length and
+                                    // order.
+                                    if (IsPasteAtTheEndORightTabControl)
+                                    {
+                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Insert(
+                                            this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count, CopiedList[i]);
+                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Insert(
+                                            this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Count,
+                                            new IDandCroppedFileName(item.ID, item.UniqueFileID));
+                                    }
+                                    else
+                                    {
+                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Insert(tedd, CopiedList[i]);
+                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Insert(tedd, new IDandCroppedFileName(item.ID, item.UniqueFileID));
+
+                                        if (i == 0) myfirstindex = tedd;
+                                        else if (i == CopiedList.Count - 1) mylastindex = tedd;
+                                    }
+                                    // The last pasted book becomes the new anchor. The next paste
+                                    // lands after it, and the rebuild below selects it.
+                                    if (i == CopiedList.Count - 1)
+                                    {
+                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].InsertedBeforeID = item.UniqueFileID;
+                                    }
+                                    tedd++;
+                                }
+                                break;
+                            }
+                        }
+                        break;
+                    }
+                }
+                // Passed on so the worker can return them in its result.
+                BG_Args.TobeCopiedBooks.AddRange(CopiedList);
+            }
+
+            // BackGround Move
+            if (BG_Args.FileInfoPairs.Count > 0)
+            {
+                try
+                {
+                    if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
+                        (Application.Current.MainWindow as mainWindow).mySnapShots.CopySnapshot(CopiedList);
+
+                    // Cleared by the completion handler once the worker finishes.
+                    SyleVia.Controls.FileCommandStack.IsWorkingOnFiles = true;
+                    CopyAndPasteBookCommandItem myitem = new CopyAndPasteBookCommandItem((Application.Current.MainWindow as mainWindow).MyFileCommandStack, Tags);
+                    myitem.TabType = TabControlType.RightTabControl;
+                    myitem.CreatedTimeTick = DateTime.Now.Ticks;
+                    if (this.Tag != null)
+                    {
+                        myitem.TabControlID = this.Tag.ToString();
+                        myitem.TabItemID = this.Tag.ToString();
+                    }
+                    (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(myitem);
+
+                    // The worker is created once and reused, so its handlers are attached only
+                    // once.
+                    if (this.MoveFilesBackgroundWorker == null)
+                    {
+                        MoveFilesBackgroundWorker = new BackgroundWorker();
+                        MoveFilesBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFilesBackgroundWorker_DoWork);
+                        MoveFilesBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFilesBackgroundWorker_RunWorkerCompleted);
+                    }
+                    // When the worker is already busy, this batch's files are not started,
+                    // although the undo command has already been queued.
+                    if (!this.MoveFilesBackgroundWorker.IsBusy)
+                    {
+                        if (!LibraryManager.Workers.Contains(MoveFilesBackgroundWorker))
+                            LibraryManager.Workers.Add(MoveFilesBackgroundWorker);
+                        this.MoveFilesBackgroundWorker.RunWorkerAsync(BG_Args);
+                        // The loading signs are shown only for batches of five or more books. The
+                        // completion handler clears the data flag and stops the signs.
+                        if (Application.Current.MainWindow is mainWindow && CopiedList.Count >= 5)
+                        {
+                            mainWindow.IsWorkingOnData = true;
+                            mainWindow.IsWorkingOnMiddleTabControl = true;
+
+                            (Application.Current.MainWindow as mainWindow).StartLoadingSigns();
+                        }
+                    }
+                }
+                catch { ;}
+            }
+
+            // The tab items are cleared under the working flag, then re-added from
+            // IDandCroppedFileName.
+            this.allControls.MyRightTabControl.IsWorkingOnData = true;
+            this.allControls.MyRightTabControl.Items.Clear();
+            this.allControls.MyRightTabControl.IsWorkingOnData = false;
+
+            this.allLibs.Psd.LoadXMLAtFirst();
+            // To Add All New Items
+            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            {
+                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                {
+                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
+                    for (int j = 0; j < this.allLibs.Psd.Categories[i].SubCategories.Count; j++)
+                    {
+                        if (this.allLibs.Psd.Categories[i].SubCategories[j].memberTreeLevel == this.allLibs.Psd.Categories[i].CurrentSelectedItem)
+                        {
+                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName.Count; k++)
+                            {
+                                string ItemName = this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].Name;
+                                string UniqueID = this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].ID;
+                                // In end mode the last entry is selected. Otherwise the entry
+                                // equal to InsertedBeforeID, which is the last pasted book, is
+                                // selected.
+                                if ((IsPasteAtTheEndORightTabControl && k == (this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList.Count - 1) ||
+                                    !IsPasteAtTheEndORightTabControl && this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].UniqueFileID ==
+                                   this.allLibs.Psd.Categories[i].SubCategories[j].InsertedBeforeID))
+                                {
+                                    this.allControls.MyRightTabControl.AddNewItemUIOnly(ItemName, UniqueID, true);
+                                }
+                                else
+                                { this.allControls.MyRightTabControl.AddNewItemUIOnly(ItemName, UniqueID, false); }
+                            }
+                            break;
+                        }
+                    }
+                    break;
+                }
+            }
+
+            VirtualizingRightTabPanel myvpanel = null;
+            // Find Virtulizing WrapPanel
+            myvpanel = RightHelper.FindVirtualizingTabPanel(this);
+            if (myvpanel != null)
+            {
+                // When inserting at a position, scrolls to the first and then the last pasted
+                // item. Either step is skipped when its index is still -1.
+                if (!IsPasteAtTheEndORightTabControl)
+                {
+                    if (myfirstindex >= 0)
+                    { myvpanel.MakeVisible(this.Items[myfirstindex] as Visual, Rect.Empty); }
+                    if (mylastindex >= 0)
+                    { myvpanel.MakeVisible(this.Items[mylastindex] as Visual, Rect.Empty); }
+                }
+                else
+                {
+                    myvpanel.MakeVisible(this.SelectedItem as Visual, Rect.Empty);
+                }
+            }
+
+            if (IsPasteAtTheEndORightTabControl)
+            {
+                if (this.Items.Count > 0)
+                {
+                    (this.Items[this.Items.Count - 1] as RightTabItem).IsSelected = true;
+                }
+                // End mode applies to one paste only and is reset here.
+                IsPasteAtTheEndORightTabControl = false;
+            }
+            this.allControls.MyRightTabControl.IsWorkingOnData = false;
+
+            // Save in XML
+            this.allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UpdateAllXmlAsynYield();
+
+            // Find Virtulizing WrapPanel
+            VirtualizingRightTabPanel myvp = this.Template.FindName("PART_RightTabPanel", this) as VirtualizingRightTabPanel;
+
+            if (myvp != null && this.SelectedIndex >= 0)
+            {
+                myvp.MakeVisible(this.Items[this.SelectedIndex] as Visual, Rect.Empty);
+            }
+
+            // Highlights the pasted books by their new file IDs.
+            List<string> mytabitems = new List<string>();
+            for (int i = 0; i < CopiedList.Count; i++)
+            {
+                mytabitems.Add(CopiedList[i].UniqueFileID);
+            }
+            this.allControls.MyRightTabControl.HighLightTabItems(mytabitems);            
+            RightTabItem.MultiSelectedRightItem.Clear();
+        }
+
+        /// <summary>
+        /// Runs when the worker completes. For each new file ID returned, it finds the book in the
+        /// target subcategory, clears its UI collections, unloads it and passes it on with
+        /// IsStopLoading set, so its data is loaded again from the copied files.
+        /// </summary>
+        private void MoveFilesBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            BackGroundWorkerOutputData MyResult = e.Result as BackGroundWorkerOutputData;
+
+            // When allLibs is null it returns early, so the flags reset below do not run.
+            if (allLibs == null)
+                return;
+
+            // The result is null when the worker had no file pair list, and then only the flags
+            // are reset.
+            if (MyResult != null && MyResult.InfoPairs.Count > 0)
+            {
+                this.allLibs.Psd.LoadXMLAtFirst();
+                Library TgtMyLib = null;
+                // get target library
+                for (int LibIndex = 0; LibIndex < this.allLibs.Psds.Count; LibIndex++)
+                {
+                    if (this.allLibs.Psds[LibIndex].UniqueLibID == MyResult.SelectedLibID)
+                    {
+                        TgtMyLib = this.allLibs.Psds[LibIndex];
+                        break;
+                    }
+                }
+                if (TgtMyLib != null)
+                {
+                    // First Tell Xml that Data is Not Loaded
+                    ImportFileArg IAG = new ImportFileArg();
+                    IAG.IsStopLoading = true;
+
+                    for (int TopCatIndex = 0; TopCatIndex < TgtMyLib.Categories.Count; TopCatIndex++)
+                    {
+                        if (TgtMyLib.Categories[TopCatIndex].CategoryLevel == MyResult.SelectedTopCatID)
+                        {
+                            TgtMyLib.Categories[TopCatIndex].LoadXMLAtFirst();
+                            for (int SubCatIndex = 0; SubCatIndex < TgtMyLib.Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                            {
+                                if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == MyResult.SelectedSubCatID)
+                                {
+                                    TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                    for (int MoveIndex = 0; MoveIndex < MyResult.InfoPairs.Count; MoveIndex++)
+                                    {
+                                        for (int BookIndex = 0; BookIndex < TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; BookIndex++)
+                                        {
+                                            if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UniqueFileID ==
+                                                MyResult.InfoPairs[MoveIndex][0])
+                                            {
+                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearAnnotationsandHighlightsUICollection();
+                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].IsLoading = false;
+                                                IAG.BookList.Add(TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex]);
+                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UnloadBook(true);
+                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearBookDatainMemory();
+                                                break;
+                                            }
+                                        }
+                                    }
+                                    break;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                    // Need to load Data Again
+                   LibraryManager.TellXMLtoStopLoadingData(IAG);
+                }
+            }
+
+            // Reset after every completed run, even one that produced no result.
+            FileCommandStack.IsWorkingOnFiles = false;
+            if (Application.Current.MainWindow is mainWindow)
+            {
+                //set back the flags to false...
+                mainWindow.IsWorkingOnData = false;
+                (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
+            }
+        }
+
+        /// <summary>
+        /// Runs on the worker thread, so it touches only the paths in the argument and not the UI
+        /// or the library lists.
+        /// </summary>
+        private void MoveFilesBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            BackGroundWorkerInputData BG_Args = e.Argument as BackGroundWorkerInputData;
+            BackGroundWorkerOutputData Result = new BackGroundWorkerOutputData();
+            // The result is filled from BG_Args before the null check below.
+            Result.TobeCutBookList.AddRange(BG_Args.TobeCutBookList);
+            Result.SelectedLibID = BG_Args.SelectedLibID;
+            Result.SelectedTopCatID = BG_Args.SelectedTopCatID;
+            Result.SelectedSubCatID = BG_Args.SelectedSubCatID;
+            Result.TobeCopiedBooks.AddRange(BG_Args.TobeCopiedBooks);
+
+            if (BG_Args != null)
+            {
+                List<string[]> MylistArray = BG_Args.FileInfoPairs;
+                List<string[]> MylistArraycroppedFileNameList = BG_Args.DataInfoPairs;
+                List<string[]> MyInfoOfTobeChanged = new List<string[]>();
+
+                if (MylistArray != null)
+                {
+                    for (int i = 0; i < MylistArray.Count; i++)
+                    {
+                        // Only slot 2, the new file ID, is kept for the completion handler.
+                        string[] filesname = new string[1];
+                        filesname[0] = MylistArray[i][2];
+                        MyInfoOfTobeChanged.Add(filesname);
+
+                        // first delete exising ones
+                        FileInfo fi = new FileInfo(MylistArray[i][1]);
+                        try
+                        {
+                            if (fi != null && fi.Exists)
+                            { fi.Delete(); }
+                        }
+                        catch { }
+
+                        // copy to modified sub cat
+                        FileInfo currentfi = new FileInfo(MylistArray[i][0]);
+                        try
+                        {
+                            if (currentfi != null && currentfi.Exists && MylistArray[i][1] != null)
+                            {
+                                // IsCopyNPaste decides between moving the source and copying it
+                                // with overwrite.
+                                if (!BG_Args.IsCopyNPaste)
+                                { currentfi.MoveTo(MylistArray[i][1]); }
+                                else
+                                { currentfi.CopyTo(MylistArray[i][1], true); }
+                            }
+                        }
+                        catch
+                        {
+                            // check if it doesnt exist again
+                            fi = new FileInfo(MylistArray[i][1]);
+                            // When the move or copy threw, the copy is retried only if the target
+                            // is missing or its size differs from the source.
+                            if (!fi.Exists || fi.Length != currentfi.Length)
+                            {
+                                try { currentfi.CopyTo(MylistArray[i][1], true); }
+                                catch { }
+                            }
+                        }
+                    }
+
+                    // Output
+                    Result.InfoPairs = MyInfoOfTobeChanged;
+                    e.Result = Result;
+                }
+
+                if (MylistArraycroppedFileNameList != null)
+                {
+                    for (int i = 0; i < MylistArraycroppedFileNameList.Count; i++)
+                    {
+                        // first delete exising ones
+                        DirectoryInfo TfromDirInfo = new DirectoryInfo(MylistArraycroppedFileNameList[i][1]);
+                        try
+                        {
+                            if (TfromDirInfo != null && TfromDirInfo.Exists)
+                            { TfromDirInfo.Delete(); }
+                        }
+                        catch { }
+
+                        // copy to modified sub cat
+                        DirectoryInfo DirInfo = new DirectoryInfo(MylistArraycroppedFileNameList[i][0]);
+                        try
+                        {
+                            if (DirInfo != null && DirInfo.Exists)
+                            {
+                                if (!BG_Args.IsCopyNPaste)
+                                { DirInfo.MoveTo(MylistArraycroppedFileNameList[i][1]); }
+                                else
+                                { SyleVia.Utilities.Utilities.CopyDirectory(DirInfo.FullName, TfromDirInfo.FullName, true); }
+                            }
+                        }
+                        catch
+                        {
+                            // check if it dies not exist again
+                            TfromDirInfo = new DirectoryInfo(MylistArraycroppedFileNameList[i][1]);
+                            // The fallback copy runs only when the target directory still does not
+                            // exist.
+                            if (!TfromDirInfo.Exists)
+                            {
+                                try { SyleVia.Utilities.Utilities.CopyDirectory(DirInfo.FullName, TfromDirInfo.FullName, true); }
+                                catch { }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// A TabItemClosing handler can cancel the removal. TabItemClosed is raised only after the
+        /// item is gone.
+        /// </summary>
+        internal void RemoveItem(RightTabItem item)
+        {
+            RightTabItemCancelEventArgs e = new RightTabItemCancelEventArgs(item);
+
+            if (TabItemClosing != null)
+                TabItemClosing(item, e);
+
+            if (e.Cancel)
+                return;
+
+            Items.Remove(item);
+
+            if (TabItemClosed != null)
+                TabItemClosed(this, new RightTabItemEventArgs(item));
+        }
+    }
+
+    /// <summary>
+    /// Argument for LibraryManager.TellXMLtoStopLoadingData. The completion handler sets
+    /// IsStopLoading and fills BookList with the unloaded books.
+    /// </summary>
+    public class ImportFileArg
+    {
+        public bool IsLoadFirst = false;
+        public bool IsStopLoading = false;
+        public List<Book> BookList = new List<Book>();
+        public List<string[]> FileList = new List<string[]>();
+    }
+
+    public class MoveFileArg
+    {
+        public bool IsLoadFirst = false;
+        public bool IsStopLoading = false;
+
+        public List<MoveFilePair> TobeMovedList = new List<MoveFilePair>();
+    }
+}

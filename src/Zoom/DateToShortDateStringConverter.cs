@@ -1,0 +1,23 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace SyleVia.Zoom
+{
+    public class DateToShortDateStringConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Throws if value is not a DateTime; the output format follows the current thread
+            // culture, not the culture argument.
+            return ((DateTime)value).ToShortDateString();
+        }
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            DateTime returnDate;
+            // Text that cannot be parsed yields DateTime.MinValue instead of an error.
+            DateTime.TryParse((string)value, out returnDate);
+            return returnDate;
+        }
+    }
+}
