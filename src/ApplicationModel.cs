@@ -60,31 +60,31 @@ namespace SyleVia
         public List< string> IDs;
         public TaskType taskType = TaskType.None;
     }
-    public class TextEntry
+    public class gffdggsfdgds4543fgdfd
     {
-        public string Value1;
-        public string Value2;
-        public string  Value3;
-        public string Value4;
+        public string dfg4543fgdfgfd;
+        public string dfgdfg454fdgdf;
+        public string  dfgd45dfgdfgdf;
+        public string dfgd454fdgfd;
     }
-    public class TextRangeEntry
+    public class jdfkodsjo3jkijdskfji3
     {
-        public string Text1;
-        public string Text2;
-        public string Text3;
-        public string Text4;
-        public int  Number1;
-        public int Number2;
+        public string dsfsd343dfsdfds;
+        public string sdf3432dfds3432;
+        public string sdfs3432ddfsdfsdfdsdsfs;
+        public string dsfsre43dsfsdfsd;
+        public int  sfdsdfsdfsdfd;
+        public int dsfsdr345464rgfgdf;
     }
-    public class TextEntryList
+    public class dfgsdjko459oolkfgdko94d
     {
-        public List<TextEntry> AllList;
+        public List<gffdggsfdgds4543fgdfd> AllList;
     }
-    public class TextRangeEntryList
+    public class sfgdkol4ko5kkfdgklkk4dfgd
     {
-        public List<TextRangeEntry> AllList;
+        public List<jdfkodsjo3jkijdskfji3> AllList;
     }
-    public class AllRemoveFileLists
+    public class dfgsko45iokfdglkko9o4fg
     {
         public List<RemoveFileInfo> AllList;
     }

@@ -11,9 +11,9 @@ using System.IO;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
-using Lucene.Net.Search.Vectorhighlight;
+using Lucene.Net.Search.VectorHighlight;
 using Lucene.Net.Store;
 
 namespace SyleVia
@@ -30,10 +30,10 @@ namespace SyleVia
         public bool IsWorkingOnIndexing;
         private bool IsTaken;
 
-        public List<string> DeletedBookIDs = new List<string>();
-        public List<string> DeletedSubCatIDs = new List<string>();
-        public List<string> DeletedTopCatIDs = new List<string>();
-        public List<string> DeletedLibIDs = new List<string>();
+        public List<string> debddsfe = new List<string>();
+        public List<string> dsferwer = new List<string>();
+        public List<string> sdfsdferwe = new List<string>();
+        public List<string> sdfsdfjoewoowoow = new List<string>();
         private object IndexBookLock = new object();
         private int maxSearchResults = 1000;
 
@@ -155,11 +155,11 @@ namespace SyleVia
             {
                 try
                 {
-                    reader = MyIndexWriter.GetReader();
+                    reader = MyIndexWriter.GetReader(true);
                 }
                 catch
                 {
-                    reader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder), true);
+                    reader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder));
                 }
             }
             return reader;
@@ -186,7 +186,7 @@ namespace SyleVia
                 }
                 catch
                 {
-                    MyIndexReader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder), true);
+                    MyIndexReader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder));
                     if (MyIndexReader != null)
                     {
                         MyIndexSearcher = new IndexSearcher(MyIndexReader);
@@ -200,7 +200,7 @@ namespace SyleVia
             {
                 try
                 {
-                    MyIndexReader = MyIndexWriter.GetReader();
+                    MyIndexReader = MyIndexWriter.GetReader(true);
                     if (MyIndexReader != null)
                     {
                         searcher = new IndexSearcher(MyIndexReader);
@@ -209,7 +209,7 @@ namespace SyleVia
                 }
                 catch
                 {
-                    MyIndexReader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder), true);
+                    MyIndexReader = IndexReader.Open(FSDirectory.Open(SearchIndexFolder));
                     if (MyIndexReader != null)
                     {
                         MyIndexSearcher = new IndexSearcher(MyIndexReader);
@@ -231,7 +231,7 @@ namespace SyleVia
             {
                 if (MyIndexWriter != null)
                 {
-                    MyIndexReader = MyIndexWriter.GetReader();
+                    MyIndexReader = MyIndexWriter.GetReader(true);
                     if (MyIndexReader != null)
                     {
                         MyIndexSearcher = new IndexSearcher(MyIndexReader);
@@ -344,10 +344,10 @@ namespace SyleVia
         /// </summary>
         private bool IsMarkedDeleted(SyleVia.BookData.dfsdfderew book)
         {
-            return DeletedLibIDs.Contains(book.fgfdgdfgfddf)
-                || DeletedTopCatIDs.Contains(book.ghjntytyertre)
-                || DeletedSubCatIDs.Contains(book.ghfghfg545)
-                || DeletedBookIDs.Contains(book.dsf3r3d);
+            return sdfsdfjoewoowoow.Contains(book.fgfdgdfgfddf)
+                || sdfsdferwe.Contains(book.ghjntytyertre)
+                || dsferwer.Contains(book.ghfghfg545)
+                || debddsfe.Contains(book.dsf3r3d);
         }
 
         public void DeleteBooks(List<string> BookIDs)
@@ -382,7 +382,7 @@ namespace SyleVia
         /// <summary>
         /// An unsupported type still queues an empty task, which RunTask ignores.
         /// </summary>
-        public void DeleteByID(string id, IndexTask.TaskType tp)
+        public void erwerweserwe(string id, IndexTask.TaskType tp)
         {
             if (id == null)
             {
@@ -415,7 +415,7 @@ namespace SyleVia
             }
         }
 
-        public void IndexBook(IndexBookToken bkt)
+        public void exxerwesed(IndexBookToken bkt)
         {
             if (bkt == null)
             {
@@ -537,14 +537,14 @@ namespace SyleVia
             {
                 if (task.TobeDeletedSingleBookID != null)
                 {
-                    DeleteFromIndex(task.TobeDeletedSingleBookID, task.IndexTaskType);
+                    dsferwerweserwe(task.TobeDeletedSingleBookID, task.IndexTaskType);
                 }
             }
             else if (task.IndexTaskType == IndexTask.TaskType.DeleteByLibID || task.IndexTaskType == IndexTask.TaskType.DeleteByTopCatID || task.IndexTaskType == IndexTask.TaskType.DeleteBySubCatID)
             {
                 if (task.TobeDeletedID != null)
                 {
-                    DeleteFromIndex(task.TobeDeletedID, task.IndexTaskType);
+                    dsferwerweserwe(task.TobeDeletedID, task.IndexTaskType);
                 }
             }
         }
@@ -598,7 +598,7 @@ namespace SyleVia
         /// nothing deleted, if indexing or search holds the index, so a busy index drops this call.
         /// Failures are swallowed. IsTaken is cleared either way.
         /// </summary>
-        public void DeleteFromIndex(string id, IndexTask.TaskType tp)
+        public void dsferwerweserwe(string id, IndexTask.TaskType tp)
         {
             lock (IndexBookLock)
             {
@@ -625,22 +625,22 @@ namespace SyleVia
                         if (tp == IndexTask.TaskType.DeleteSingleBook)
                         {
                             fieldName = "BookID";
-                            deletedIDs = DeletedBookIDs;
+                            deletedIDs = debddsfe;
                         }
                         else if (tp == IndexTask.TaskType.DeleteByLibID)
                         {
                             fieldName = "LibID";
-                            deletedIDs = DeletedLibIDs;
+                            deletedIDs = sdfsdfjoewoowoow;
                         }
                         else if (tp == IndexTask.TaskType.DeleteByTopCatID)
                         {
                             fieldName = "TopCatID";
-                            deletedIDs = DeletedTopCatIDs;
+                            deletedIDs = sdfsdferwe;
                         }
                         else if (tp == IndexTask.TaskType.DeleteBySubCatID)
                         {
                             fieldName = "SubCatID";
-                            deletedIDs = DeletedSubCatIDs;
+                            deletedIDs = dsferwer;
                         }
                         if (fieldName != null)
                         {
@@ -706,9 +706,9 @@ namespace SyleVia
                         foreach (string bookID in BookIDs)
                         {
                             MyIndexWriter.DeleteDocuments(new Term("BookID", bookID));
-                            if (!DeletedBookIDs.Contains(bookID))
+                            if (!debddsfe.Contains(bookID))
                             {
-                                DeletedBookIDs.Add(bookID);
+                                debddsfe.Add(bookID);
                             }
                         }
                         var pendingInfos = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asfdujh3u8dusfji3j4dsfs;
@@ -787,7 +787,7 @@ namespace SyleVia
         {
             if (value != null)
             {
-                doc.GetField(name).SetValue(value);
+                ((Field)doc.GetField(name)).SetStringValue(value);
             }
         }
 
@@ -893,11 +893,11 @@ namespace SyleVia
                     // offsets for highlighting. RawText is stored verbatim so Search can cut
                     // snippets at those same offsets.
                     pageDoc.Add(new Field("Text", "", Field.Store.NO, Field.Index.ANALYZED, Field.TermVector.WITH_POSITIONS_OFFSETS));
-                    pageDoc.Add(new Field("RawText", "", Field.Store.YES, Field.Index.NOT_ANALYZED_NO_NORMS));
+                    pageDoc.Add(new Field("RawText", "", Field.Store.YES, Field.Index.NO));
                     pageDoc.Add(new Field("PageNum", "", Field.Store.YES, Field.Index.NOT_ANALYZED_NO_NORMS));
                     // A NumericField holding the page number next to the string PageNum term.
                     // IsPageIndexed and Search match on the string form.
-                    NumericField pageNumField = new NumericField("PageNumInt", Field.Store.YES, true);
+                    Int32Field pageNumField = new Int32Field("PageNumInt", 0, Field.Store.YES);
                     pageDoc.Add(pageNumField);
 
                     lock (book.dfgdf45435dfgg43)
@@ -969,8 +969,8 @@ namespace SyleVia
                                     SetFieldValue(bookDoc, "SubCatID", book.ghfghfg545);
                                     SetFieldValue(bookDoc, "BookID", book.dsf3r3d);
                                     SetFieldValue(bookDoc, "BookName", book.sdfsdfe);
-                                    bookDoc.GetField("BookTitle").SetValue(title);
-                                    bookDoc.GetField("Author").SetValue(author);
+                                    ((Field)bookDoc.GetField("BookTitle")).SetStringValue(title);
+                                    ((Field)bookDoc.GetField("Author")).SetStringValue(author);
                                     if (MyIndexWriter == null)
                                     {
                                         OpenIndexWriter();
@@ -1013,8 +1013,8 @@ namespace SyleVia
                                         SetFieldValue(pageDoc, "BookName", book.sdfsdfe);
                                         SetFieldValue(pageDoc, "Text", pageText);
                                         SetFieldValue(pageDoc, "RawText", pageText);
-                                        pageDoc.GetField("PageNum").SetValue(page.ToString());
-                                        pageNumField.SetIntValue(page);
+                                        ((Field)pageDoc.GetField("PageNum")).SetStringValue(page.ToString());
+                                        pageNumField.SetInt32Value(page);
                                         if (MyIndexWriter == null)
                                         {
                                             OpenIndexWriter();
@@ -1070,7 +1070,7 @@ namespace SyleVia
 
         private IndexWriter CreateIndexWriter(bool create)
         {
-            return new IndexWriter(FSDirectory.Open(SearchIndexFolder), new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30), create, IndexWriter.MaxFieldLength.UNLIMITED);
+            return new IndexWriter(FSDirectory.Open(SearchIndexFolder), new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48)) { OpenMode = create ? OpenMode.CREATE : OpenMode.APPEND });
         }
 
         /// <summary>
@@ -1105,7 +1105,7 @@ namespace SyleVia
                             IndexWriter.Unlock(FSDirectory.Open(lockFolder, new SimpleFSLockFactory(lockFolder)));
                             MyIndexWriter = CreateIndexWriter(create);
                         }
-                        MyIndexWriter.UseCompoundFile = true;
+                        MyIndexWriter.Config.UseCompoundFile = true;
                     }
                 }
                 catch
@@ -1116,8 +1116,8 @@ namespace SyleVia
 
         private FastVectorHighlighter getHighlighter()
         {
-            FragListBuilder fragListBuilder = new SimpleFragListBuilder();
-            FragmentsBuilder fragmentsBuilder = new ScoreOrderFragmentsBuilder(BaseFragmentsBuilder.COLORED_PRE_TAGS, BaseFragmentsBuilder.COLORED_POST_TAGS);
+            IFragListBuilder fragListBuilder = new SimpleFragListBuilder();
+            IFragmentsBuilder fragmentsBuilder = new ScoreOrderFragmentsBuilder(BaseFragmentsBuilder.COLORED_PRE_TAGS, BaseFragmentsBuilder.COLORED_POST_TAGS);
             return new FastVectorHighlighter(true, true, fragListBuilder, fragmentsBuilder);
         }
 
@@ -1131,9 +1131,9 @@ namespace SyleVia
             {
                 if (MyIndexWriter != null)
                 {
-                    MyIndexWriter.Optimize(true);
+                    MyIndexWriter.ForceMerge(1, true);
                     MyIndexWriter.Commit();
-                    MyIndexWriter.Flush(true, true, false);
+                    MyIndexWriter.Flush(true, false);
                     MyIndexWriter.Dispose();
                     MyIndexWriter = null;
                     MyIndexReader = null;
@@ -1156,7 +1156,7 @@ namespace SyleVia
                 if (MyIndexWriter != null)
                 {
                     MyIndexWriter.Commit();
-                    MyIndexWriter.Flush(true, true, true);
+                    MyIndexWriter.Flush(true, true);
                     RefreshSearcher();
                 }
             }
@@ -1332,7 +1332,7 @@ namespace SyleVia
                 // Resets the idle clock so the index timer treats a search as user activity and
                 // holds off its next task for at least 1.5 seconds.
                 mainWindow.CurrentMouseKeyMoveTick = DateTime.Now.Ticks;
-                QueryParser parser = new QueryParser(Lucene.Net.Util.Version.LUCENE_30, "Text", new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30));
+                QueryParser parser = new QueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, "Text", new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48));
                 FastVectorHighlighter highlighter = getHighlighter();
                 try
                 {
@@ -1474,29 +1474,18 @@ namespace SyleVia
 
                         // Only terms of the parsed query on the Text field are highlighted. Title
                         // or author terms yield no offsets here.
-                        List<string> queryTerms = fieldQuery.getTermSet("Text");
-                        VectorHighlightMapper mapper = new VectorHighlightMapper(queryTerms);
                         // Needs the Text field stored WITH_POSITIONS_OFFSETS, as IndexBookPages
-                        // sets it. Without term vectors the mapper receives nothing and the page
+                        // sets it. Without term vectors the stack is empty and the page
                         // gives no snippet.
-                        searcher.IndexReader.GetTermFreqVector(docID, "Text", mapper);
+                        FieldTermStack termStack = new FieldTermStack(searcher.IndexReader, docID, "Text", fieldQuery);
                         // Releases the search flags after the first page's vectors are read, so
                         // indexing may start while later hits are still being processed.
                         EndSearch();
-                        string[] terms = mapper.GetTerms();
                         List<HitTerm> hits = new List<HitTerm>();
-                        foreach (string term in terms)
+                        while (!termStack.IsEmpty)
                         {
-                            if (!queryTerms.Contains(term))
-                            {
-                                continue;
-                            }
-                            TermVectorOffsetInfo[] offsets = mapper.GetOffsets(mapper.IndexOf(term));
-                            if (offsets == null)
-                            {
-                                continue;
-                            }
-                            foreach (TermVectorOffsetInfo offset in offsets)
+                            FieldTermStack.TermInfo offset = termStack.Pop();
+                            string term = offset.Text;
                             {
                                 HitTerm hit = new HitTerm();
                                 hit.term = term;
@@ -1639,7 +1628,7 @@ namespace SyleVia
             // shift the items still to be checked.
             for (int i = results.Count - 1; i >= 0; i--)
             {
-                if (DeletedLibIDs.Contains(results[i].LibID) || DeletedTopCatIDs.Contains(results[i].TopCatID) || DeletedSubCatIDs.Contains(results[i].SubCatID) || DeletedBookIDs.Contains(results[i].BookID))
+                if (sdfsdfjoewoowoow.Contains(results[i].LibID) || sdfsdferwe.Contains(results[i].TopCatID) || dsferwer.Contains(results[i].SubCatID) || debddsfe.Contains(results[i].BookID))
                 {
                     results.RemoveAt(i);
                 }

@@ -27,7 +27,7 @@ namespace SyleVia
         public List<Image> imgList = new List<Image>();
         private int TotalNumberOfImages = 7;
         public bool IsWorkingOnInkPen = false;
-        public Zoom.ToolType ActiveTool = Zoom.ToolType.Zoom;
+        public Zoom.ToolType ActiveTool = Zoom.ToolType.ZoomPlus;
         public System.Windows.Forms.Screen CurrentScreen;
         double InkCanvasWidth;
         double InkCanvasHeight;

@@ -50,7 +50,7 @@ namespace SyleVia
         public List<string> DeleteSearchIDs = new List<string>();
         public List<string> DeleteNoteIDs = new List<string>();
 
-        public List<SyleVia.BookData.Note> IndexNotes = new List<SyleVia.BookData.Note>();
+        public List<SyleVia.BookData.dfgdf45dgdd> IndexNotes = new List<SyleVia.BookData.dfgdf45dgdd>();
 
         public string TobeDeletedSingleBookID;
 

@@ -58,7 +58,7 @@ namespace SyleVia
 
         public bool IsKeying;
 
-        public BookInfo LoadingBook;
+        public dfsdfderew LoadingBook;
 
         public bool IsPreLoadingOne;
 

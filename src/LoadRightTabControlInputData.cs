@@ -21,7 +21,7 @@ namespace SyleVia
 
         public string SelectedBookID;
 
-        public List<SimpleCategory> SimpleCats = null;
+        public List<sdf3423dsfsd> SimpleCats = null;
 
         public bool IsSelected = false;
 
@@ -46,7 +46,7 @@ namespace SyleVia
 
         public string SelectedBookID;
 
-        public List<SimpleCategory> SimpleCats;
+        public List<sdf3423dsfsd> SimpleCats;
 
         public string SelectedRightTabControlID;
 

@@ -9,9 +9,9 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
-using Lucene.Net.Search.Vectorhighlight;
+using Lucene.Net.Search.VectorHighlight;
 using Lucene.Net.Store;
 using Lucene.Net.Util;
 using Microsoft.Win32;
@@ -451,7 +451,7 @@ namespace SyleVia
              // the main window is a mainWindow.
              if (((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl != null))
              {
-                 ((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.UpDateNoteSearchResultsByNoteID(ids));
+                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.UpDateNoteSearchResultsByNoteID(ids);
              }
          }
 
@@ -467,7 +467,7 @@ namespace SyleVia
              {
                  if (MyNoteWriter != null)
                  {
-                     MyNoteReader = MyNoteWriter.GetReader();
+                     MyNoteReader = MyNoteWriter.GetReader(true);
 
                      if (MyNoteReader != null)
                      {
@@ -712,7 +712,7 @@ namespace SyleVia
                                   }
                                   else
                                   {
-                                      MyNoteReader = MyNoteWriter.GetReader();
+                                      MyNoteReader = MyNoteWriter.GetReader(true);
                                       if (MyNoteReader != null)
                                       {
                                           MyNoteSearcher = new IndexSearcher(MyNoteReader);
@@ -723,7 +723,7 @@ namespace SyleVia
                               }
                               catch
                               {
-                                  MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory), true);
+                                  MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory));
                                   if (MyNoteReader != null)
                                   {
                                       MyNoteSearcher = new IndexSearcher(MyNoteReader);
@@ -743,7 +743,7 @@ namespace SyleVia
                               {
                                   try
                                   {
-                                      MyNoteReader = MyNoteWriter.GetReader();
+                                      MyNoteReader = MyNoteWriter.GetReader(true);
 
 
                                       if (MyNoteReader != null)
@@ -756,7 +756,7 @@ namespace SyleVia
                                   }
                                   catch
                                   {
-                                      MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory), true);
+                                      MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory));
 
 
                                       if (MyNoteReader != null)
@@ -830,48 +830,48 @@ namespace SyleVia
                       {
                           if (note.LibID != null)
                           {
-                              doc.GetField("LibID").SetValue(note.LibID);
+                              ((Field)doc.GetField("LibID")).SetStringValue(note.LibID);
                           }
                           if (note.TopCatID != null)
                           {
-                              doc.GetField("TopCatID").SetValue(note.TopCatID);
+                              ((Field)doc.GetField("TopCatID")).SetStringValue(note.TopCatID);
                           }
                           if (note.SubCatID != null)
                           {
-                              doc.GetField("SubCatID").SetValue(note.SubCatID);
+                              ((Field)doc.GetField("SubCatID")).SetStringValue(note.SubCatID);
                           }
                           if (note.BookID != null)
                           {
-                              doc.GetField("BookID").SetValue(note.BookID);
+                              ((Field)doc.GetField("BookID")).SetStringValue(note.BookID);
                           }
                           if (note.NoteID != null)
                           {
-                              doc.GetField("NoteID").SetValue(note.NoteID);
+                              ((Field)doc.GetField("NoteID")).SetStringValue(note.NoteID);
                           }
                           if (note.BookName != null)
                           {
-                              doc.GetField("BookName").SetValue(note.BookName);
+                              ((Field)doc.GetField("BookName")).SetStringValue(note.BookName);
                           }
                           if (note.BookTitle != null)
                           {
-                              doc.GetField("BookTitle").SetValue(note.BookTitle);
+                              ((Field)doc.GetField("BookTitle")).SetStringValue(note.BookTitle);
                           }
 
                           // A negative page number leaves PageNum empty, which makes Search skip
                           // that document.
                           if (note.PageNumber >= 0)
                           {
-                              doc.GetField("PageNum").SetValue(note.PageNumber.ToString());
+                              ((Field)doc.GetField("PageNum")).SetStringValue(note.PageNumber.ToString());
                           }
 
                           if (text != null)
                           {
-                              doc.GetField("Text").SetValue(text);
+                              ((Field)doc.GetField("Text")).SetStringValue(text);
 
                           }
                           if (text != null)
                           {
-                              doc.GetField("RawText").SetValue(text);
+                              ((Field)doc.GetField("RawText")).SetStringValue(text);
 
                           }
 
@@ -942,16 +942,14 @@ namespace SyleVia
                                    {
                                         if (files.Length == 0)
                                         {
-                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new
-                                            StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30), true,
-                                             Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new IndexWriterConfig(LuceneVersion.LUCENE_48, new
+                                            StandardAnalyzer(LuceneVersion.LUCENE_48)) { OpenMode = OpenMode.CREATE });
 
                                         }
                                         else
                                         {
-                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new
-                                            StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30), false,
-                                             Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new IndexWriterConfig(LuceneVersion.LUCENE_48, new
+                                            StandardAnalyzer(LuceneVersion.LUCENE_48)) { OpenMode = OpenMode.APPEND });
 
                                         }
 
@@ -966,23 +964,21 @@ namespace SyleVia
 
                                         if (files.Length == 0)
                                         {
-                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new
-                                            StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30), true,
-                                             Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new IndexWriterConfig(LuceneVersion.LUCENE_48, new
+                                            StandardAnalyzer(LuceneVersion.LUCENE_48)) { OpenMode = OpenMode.CREATE });
 
                                         }
                                         else
                                         {
-                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new
-                                            StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30), false,
-                                             Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                                             MyNoteWriter = new IndexWriter(FSDirectory.Open(NoteIndexDirectory), new IndexWriterConfig(LuceneVersion.LUCENE_48, new
+                                            StandardAnalyzer(LuceneVersion.LUCENE_48)) { OpenMode = OpenMode.APPEND });
 
                                         }
                                    }
                                    // UseCompoundFile is set after either path succeeds. A failure
                                    // in the retry is swallowed by the outer catch and leaves the
                                    // writer null.
-                                   MyNoteWriter.UseCompoundFile = true;
+                                   MyNoteWriter.Config.UseCompoundFile = true;
                               }
                          }
                          catch
@@ -1007,9 +1003,9 @@ namespace SyleVia
                          // Before disposing, the writer is optimised and committed. The static
                          // reader and searcher are cleared so the next use rebuilds them against a
                          // new writer.
-                         MyNoteWriter.Optimize(true);
+                         MyNoteWriter.ForceMerge(1, true);
                          MyNoteWriter.Commit();
-                         MyNoteWriter.Flush(true, true, false);
+                         MyNoteWriter.Flush(true, false);
                          MyNoteWriter.Dispose();
                          MyNoteWriter = null;
                        MyNoteReader  =null;
@@ -1038,7 +1034,7 @@ namespace SyleVia
                          // Committing makes the change durable, and the reader is then refreshed
                          // so searches see it.
                          MyNoteWriter.Commit();
-                         MyNoteWriter.Flush(true, true, true);
+                         MyNoteWriter.Flush(true, true);
                         RefreshSearchReader();
 
                     }
@@ -1055,10 +1051,10 @@ namespace SyleVia
           FastVectorHighlighter getHighlighter()
           {
 
-               FragListBuilder fragListBuilder = new SimpleFragListBuilder();
+               IFragListBuilder fragListBuilder = new SimpleFragListBuilder();
              // Fragments are ordered by score and wrapped in the library's coloured tags. The two
              // true flags enable phrase highlighting and field matching.
-             FragmentsBuilder fragmentBuilder = new ScoreOrderFragmentsBuilder(BaseFragmentsBuilder.COLORED_PRE_TAGS,
+             IFragmentsBuilder fragmentBuilder = new ScoreOrderFragmentsBuilder(BaseFragmentsBuilder.COLORED_PRE_TAGS,
              BaseFragmentsBuilder.COLORED_POST_TAGS);
              return new FastVectorHighlighter(true, true, fragListBuilder,fragmentBuilder);
           }
@@ -1131,7 +1127,7 @@ namespace SyleVia
                             }
                             else
                             {
-                                MyNoteReader = MyNoteWriter.GetReader();
+                                MyNoteReader = MyNoteWriter.GetReader(true);
                                 if (MyNoteReader != null)
                                 {
                                     MyNoteSearcher = new IndexSearcher(MyNoteReader);
@@ -1141,7 +1137,7 @@ namespace SyleVia
                             }
                         }
                         catch
-                        { MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory), true);
+                        { MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory));
                             if (MyNoteReader != null)
                             {
                                 MyNoteSearcher = new IndexSearcher(MyNoteReader);
@@ -1160,7 +1156,7 @@ namespace SyleVia
                         {
                             try
                             {
-                                MyNoteReader = MyNoteWriter.GetReader();
+                                MyNoteReader = MyNoteWriter.GetReader(true);
                                 if (MyNoteReader != null)
                                 {
                                     noteSearcher = new IndexSearcher(MyNoteReader);
@@ -1171,7 +1167,7 @@ namespace SyleVia
                             }
                             catch
                             {
-                                MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory), true);
+                                MyNoteReader = IndexReader.Open(FSDirectory.Open(NoteIndexDirectory));
                             
                                 if (MyNoteReader != null)
                                 {
@@ -1202,7 +1198,7 @@ namespace SyleVia
 
 
                 // Search
-                QueryParser mynoteParser = new QueryParser(Lucene.Net.Util.Version.LUCENE_30, "Text", new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30));
+                QueryParser mynoteParser = new QueryParser(LuceneVersion.LUCENE_48, "Text", new StandardAnalyzer(LuceneVersion.LUCENE_48));
 
                 FastVectorHighlighter mynotehighlighter = getHighlighter();
 
@@ -1425,14 +1421,10 @@ namespace SyleVia
                         // Get Positions
 
 
-                        List<string> terms = mynoteFieldQuery.getTermSet("Text");
-
-                        VectorHighlightMapper mapper = new VectorHighlightMapper(terms);//Maps the HitTerm offsets
-
-                        // The mapper receives this document's term vector for "Text". This needs
-                        // the field to be indexed with positions and offsets, as it is in
-                        // DoIndexNote.
-                        noteSearcher.IndexReader.GetTermFreqVector(docId, "Text", mapper);
+                        // The stack holds this document's query terms from the term vector for
+                        // "Text". This needs the field to be indexed with positions and offsets,
+                        // as it is in DoIndexNote.
+                        FieldTermStack mapper = new FieldTermStack(noteSearcher.IndexReader, docId, "Text", mynoteFieldQuery);//Maps the HitTerm offsets
                         // The busy flags are released here, after the first document's term vector
                         // is read. The per-document work that follows runs with the flags already
                         // cleared.
@@ -1440,20 +1432,13 @@ namespace SyleVia
                         IsWorkingOnSearch = false;
 
 
-                        string[] myNotterms = mapper.GetTerms();
-
                         List<HitTerm> hitterms = new List<HitTerm>();
 
-                        foreach (string atrm in myNotterms)
+                        while (!mapper.IsEmpty)
                         {
-                            if (terms.Contains(atrm))
+                            FieldTermStack.TermInfo[] offsets = { mapper.Pop() };
+                            string atrm = offsets[0].Text;
                             {
-
-
-                                int indTxt = mapper.IndexOf(atrm);
-
-
-                                TermVectorOffsetInfo[] offsets = mapper.GetOffsets(indTxt);
                                 if (offsets != null)
                                 {
                                     for (int ii = 0; ii < offsets.Length; ii++)

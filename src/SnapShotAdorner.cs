@@ -17,8 +17,6 @@ using System.Windows.Shapes;
 using SyleVia.Utilities;
 using SyleVia.BookData;
 using SyleVia.Controls;
-using SyleVia.XMLTool;
-using SyleVia.Lib;
 using SyleVia.Zoom;
 
 #endregion
@@ -362,23 +360,23 @@ namespace SyleVia
             }
             SnapShotItem snapshot1 = new SnapShotItem(CurrentBitmap);
 
-            // Location data is copied only when the bottom-right view has a current item;
+            // Location data is copied only when the book control has an open book;
             // otherwise the snapshot keeps only its image.
-            BookPageItem bottomrightItem = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.BottomRight.CurrentItem;
+            dfsdfderew bottomrightItem = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
             if (bottomrightItem != null)
             {
-                snapshot1.BookID = bottomrightItem.BookID; 
-                snapshot1.PageNum = bottomrightItem.PageNum;
+                snapshot1.BookID = bottomrightItem.dsf3r3d; 
+                snapshot1.PageNum = bottomrightItem.dfg43dfg4534dfg;
 
-                snapshot1.LibID = bottomrightItem.LibID;
-                snapshot1.TopCatID = bottomrightItem.TopCatID;
-                snapshot1.SubCatID = bottomrightItem.SubCatID;
+                snapshot1.LibID = bottomrightItem.fgfdgdfgfddf;
+                snapshot1.TopCatID = bottomrightItem.ghjntytyertre;
+                snapshot1.SubCatID = bottomrightItem.ghfghfg545;
 
-                snapshot1.BookTitle = bottomrightItem.BookTitle;
+                snapshot1.BookTitle = bottomrightItem.sdfsdfe;
 
                 snapshot1.startPoint = this.AdornerStartPoint;
                 snapshot1.endPoint = this.AdornerEndPoint;
-                snapshot1.Angle = bottomrightItem.Angle;
+                snapshot1.Angle = bottomrightItem.gfddf4578hnbv454ghfgd;
                 snapshot1.ZoomRate = zm.ZmRate;
                 snapshot1.VerticalOffset = zm.VerticalOffset;
                 snapshot1.HorizontalOffset = zm.HorizontalOffset;

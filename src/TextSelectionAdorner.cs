@@ -131,7 +131,7 @@ namespace SyleVia
                 {
 
 
-                    BookOpenClosedRenderer.usdfkjerwetxter(
+                    BookOpenClosedRenderer.usdfjerjewotxtrewrew(
 
 StartPoint.Value, EndPoint.Value, IsMouseUp);
                 }

@@ -422,7 +422,7 @@ namespace SyleVia
 
             //Rotate
             if (Application.Current.MainWindow is mainWindow
-                && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.PageImage != null
+                && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null
                 )
             {
 
@@ -437,7 +437,7 @@ namespace SyleVia
                 return;
             }
 
-            double angle = (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.RotateAngle;
+            double angle = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
             // This normalizes the angle to 0–359. A negative angle below −360 would still come out
             // wrong in sign handling, but Math.Abs keeps it positive. Only 0, 90, 180 and 270 set
             // a crop; any other angle leaves the crop corners at the origin.
@@ -574,7 +574,7 @@ namespace SyleVia
 
                 //Rotate
                 if (Application.Current.MainWindow is mainWindow
-                   && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.PageImage != null
+                   && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null
                    )
                 {
 
@@ -584,7 +584,7 @@ namespace SyleVia
                     return;
                 }
 
-                double angle = (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.RotateAngle;
+                double angle = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
                 angle = Math.Abs((angle + (360)) % (360));
 
                 // The outline is rotated about its own center by the page angle so it matches the
@@ -613,7 +613,7 @@ namespace SyleVia
 
             //Rotate
             if (Application.Current.MainWindow is mainWindow
-                    && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer != null && (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.PageImage != null
+                    && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null
                     )
             {
 
@@ -623,7 +623,7 @@ namespace SyleVia
                 return;
             }
 
-            double angle = (Application.Current.MainWindow as mainWindow).allControls.ReaderPanel.PageViewer.RotateAngle;
+            double angle = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
             angle = Math.Abs((angle + (360)) % (360));
 
             Rect myRect = new Rect(AdornerStartPoint.Value, AdornerEndPoint.Value);

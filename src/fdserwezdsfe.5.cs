@@ -1,6 +1,3 @@
-using SyleVia.PDFRenderer;
-using SyleVia.PDFViewer.e3q24234234234;
-using SyleVia.Personal.et3;
 using System;
 
 namespace SyleVia

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Media.Effects;
 using System.ComponentModel;
 using System.Windows.Threading;
-using SyleVia.BookData.SearchEngine;
 using System.Xml.Linq;
 
 namespace SyleVia

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.IO;
 using SyleVia.Controls;
-using SyleVia.IO.lib;
 using System.Windows.Threading;
 using System.ComponentModel;
 using SyleVia.BookData;

@@ -5,18 +5,14 @@ using System.Linq;
 using System.Windows.Threading;
 using System.IO;
 
-using asdsdfsf323242;
 
 using SyleVia.BookData;
 using SyleVia.Controls;
-using SyleVia.BackGround;
 using SyleVia.Interface.Tab;
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
-using SyleVia.PDF;
 using System.ComponentModel;
 using SyleVia.Interface.LeftTopTab;
-using asdsdfsf323242.Interface;
 using System.Windows;
 using SyleVia.Interface;
 using System.ServiceModel.Channels;

@@ -613,7 +613,6 @@ namespace SyleVia
                 }
             }
         }
-        private delegate void UpdateLeftTabControlProgressDelegate(LoadLeftTabControlUIBackGroundWorkerInputData TopbkData);
         /// <summary>
         /// Runs on the worker thread, so it touches no items itself. It hands the load to the
         /// strip's dispatcher and returns, which makes the worker finish almost at once while the

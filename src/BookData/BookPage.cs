@@ -12,7 +12,7 @@ namespace SyleVia.BookData
 {
     [Serializable()]
     [XmlRoot("dfdsfds332")]
-    public class BookPage
+    public class dfdsfds332
     {
         #region static
         /// <summary>
@@ -24,58 +24,58 @@ namespace SyleVia.BookData
         /// FromTypes builds the serializer once and shares it across all pages, so it is not
         /// rebuilt on each load or save.
         /// </summary>
-        public static XmlSerializer serializer = XmlSerializer.FromTypes(new[] { typeof(BookPage) })[0];
+        public static XmlSerializer serializer = XmlSerializer.FromTypes(new[] { typeof(dfdsfds332) })[0];
         #endregion
 
         [XmlElement("sdf34324")]
-        public int PageNumber = 1;
+        public int sdf34324 = 1;
         [XmlArray("dfsdf32423dfds"), XmlArrayItem("dfgdf45dgdd")]
-        public List<Note> Notes = new List<Note>();
+        public List<dfgdf45dgdd> dfsdf32423dfds = new List<dfgdf45dgdd>();
         [XmlIgnore]
-        public StrokeCollection Strokes = new StrokeCollection();
+        public StrokeCollection sdf324dfsdds = new StrokeCollection();
         public enum Orientation
         {
             d0, d90, d180, d270
         }
         [XmlElement("sdf3432dsfsd")]
-        public Double PageMeasure1;
+        public Double sdf3432dsfsd;
         [XmlElement("dsfsdfsdfds")]
-        public Double PageMeasure2;
+        public Double dsfsdfsdfds;
         [XmlElement("sdfsdfdsfds")]
-        public Double PageMeasure3;
+        public Double sdfsdfdsfds;
         [XmlElement("sdfsdfsdfsdfds")]
-        public Double PageMeasure4;
+        public Double sdfsdfsdfsdfds;
         /// <summary>
         /// No XmlElement attribute is given, so the orientation is stored under its member name.
         /// </summary>
         public Orientation PageOrientation;
         [XmlElement("sdfsdfdsfd")]
-        public string BookID;// bk id
+        public string sdfsdfdsfd;// bk id
         [XmlElement("dfer3234dfdsf")]
-        public string LibID;
+        public string dfer3234dfdsf;
 
         [XmlElement("dsfsdf34dfdsfds")]
-        public string TopCatID;
+        public string dsfsdf34dfdsfds;
         [XmlElement("dfsdf34324dffds")]
-        public string SubCatID;
+        public string dfsdf34324dffds;
 
 
 
 
         #region change flags
         [XmlIgnore]
-        public bool StrokesChanged;
+        public bool dfa32423dfds;
         /// <summary>
         /// The setter ignores its value. The flag comes only from StrokesChanged or NotesChanged.
         /// </summary>
         [XmlIgnore]
-        public bool IsChanged
+        public bool dfsd45342fg433
         {
             get
             {
 
 
-                return StrokesChanged || NotesChanged;
+                return dfa32423dfds || dfsdfsd3432dfdd;
             }
             set
             {
@@ -105,7 +105,7 @@ namespace SyleVia.BookData
                 RemovedFlag = value;
                 if (value == false)
                 {
-                    ScheduleSave();
+                    dsf322();
                 }
                 else
                 {
@@ -116,70 +116,70 @@ namespace SyleVia.BookData
         }
         #endregion
         [XmlIgnore]
-        public bool NotesChanged;
+        public bool dfsdfsd3432dfdd;
         [XmlIgnore]
         public bool IsSaving;
         #region IsLoaded
         [XmlIgnore]
-        public bool IsLoaded;
+        public bool dsfsdfds34324dfds;
         #endregion
         #region FolderLibID
         [XmlIgnore]
-        public string FolderLibID;
+        public string dfsd32423dfds;
         #endregion
         #region FolderTopCatID
         [XmlIgnore]
-        public string FolderTopCatID;
+        public string sdf3232dfds;
         #endregion
         #region FolderSubCatID
         [XmlIgnore]
-        public string FolderSubCatID;
+        public string dsfs322432dfdss;
         #endregion
         #region FolderBookID
         [XmlIgnore]
-        public string FolderBookID;
+        public string dsfsdf32dfsd;
         #endregion
         #region CommandStack
         [XmlIgnore]
-        public MyCanvasCommandStack CommandStack;
+        public MyCanvasCommandStack sdf32sdfsdes;
         #endregion
         #region PageState
         [XmlIgnore]
         public int PageState;
         #endregion
 
-        public BookPage()
+        public dfdsfds332()
         {
         }
 
-        public BookPage(int pgNum,
+        public dfdsfds332(int pgNum,
             string libid, string topcatid, string subcatid
             , string bkid)
         {
-            PageNumber = pgNum;
-            BookID = bkid;
-            LibID = libid;
-            TopCatID = topcatid;
-            SubCatID = subcatid;
+            sdf34324 = pgNum;
+            sdfsdfdsfd = bkid;
+            dfer3234dfdsf = libid;
+            dsfsdf34dfdsfds = topcatid;
+            dfsdf34324dffds = subcatid;
         }
 
         public void EncodeNotes()
         {
-            if (Notes != null)
+            if (dfsdf32423dfds != null)
             {
-                for (int i = 0; i < Notes.Count; i++)
+                for (int i = 0; i < dfsdf32423dfds.Count; i++)
                 {
-                    Notes[i].EncodeXML();
+                    dfsdf32423dfds[i].EncodeXML();
                 }
             }
         }
         public void DecodeNotes()
         {
-            if (Notes != null)
+            if (dfsdf32423dfds != null)
             {
-                for (int i = 0; i < Notes.Count; i++)
+                for (int i = 0; i < dfsdf32423dfds.Count; i++)
                 {
-                    Notes[i].DeCodeXML();
+                    dfsdf32423dfds[i].DeCodeXML();
                 }
             }
         }
@@ -188,35 +188,25 @@ namespace SyleVia.BookData
         /// LocalApplicationData\&lt;root&gt;\lib\topcat\subcat\book\&lt;page&gt;.xml and .isf. If
         /// any folder id is null it returns early and IsLoaded stays false.
         /// </summary>
-        public void LoadPage()
+        public void sdf3242dsfsds()
         {
-            if (IsLoaded) return;
+            if (dsfsdfds34324dfds) return;
             try
             {
                 string folder = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)
                     , jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cvhjdfh99348jijfidsji34sf3);
-                if (FolderLibID != null)
+                if (dfsd32423dfds != null)
                 {
-                    folder = Path.Combine(folder, FolderLibID);
+                    folder = Path.Combine(folder, dfsd32423dfds);
                 }
                 else
                 {
                     return;
                 }
-                if (FolderTopCatID != null)
+                if (sdf3232dfds != null)
                 {
-                    folder = Path.Combine(folder, FolderTopCatID);
-
-                }
-                else
-                {
-                    return;
-
-                }
-                if (FolderSubCatID != null)
-                {
-                    folder = Path.Combine(folder, FolderSubCatID);
+                    folder = Path.Combine(folder, sdf3232dfds);
 
                 }
                 else
@@ -224,9 +214,19 @@ namespace SyleVia.BookData
                     return;
 
                 }
-                if (FolderBookID != null)
+                if (dsfs322432dfdss != null)
                 {
-                    folder = Path.Combine(folder, FolderBookID);
+                    folder = Path.Combine(folder, dsfs322432dfdss);
+
+                }
+                else
+                {
+                    return;
+
+                }
+                if (dsfsdf32dfsd != null)
+                {
+                    folder = Path.Combine(folder, dsfsdf32dfsd);
                 }
                 else
                 {
@@ -238,8 +238,8 @@ namespace SyleVia.BookData
 
 
 
-                string xmlPath = Path.Combine(folder, PageNumber.ToString() + ".xml");
-                string isfPath = Path.Combine(folder, PageNumber.ToString() + ".isf");
+                string xmlPath = Path.Combine(folder, sdf34324.ToString() + ".xml");
+                string isfPath = Path.Combine(folder, sdf34324.ToString() + ".isf");
                 FileInfo xmlFile = new FileInfo(xmlPath);
                 bool loaded = false;
                 if (xmlFile.Exists)
@@ -256,28 +256,28 @@ namespace SyleVia.BookData
                                 {
                                     if (serializer != null)
                                     {
-                                        BookPage saved =
-                                       (BookPage)serializer.Deserialize(stream);
+                                        dfdsfds332 saved =
+                                       (dfdsfds332)serializer.Deserialize(stream);
                                         saved.DecodeNotes();
                                         {
 
-                                            PageMeasure1 = saved.PageMeasure1;
-                                            PageMeasure2 = saved.PageMeasure2;
-                                            PageMeasure3 = saved.PageMeasure3;
-                                            PageMeasure4 = saved.PageMeasure4;
+                                            sdf3432dsfsd = saved.sdf3432dsfsd;
+                                            dsfsdfsdfds = saved.dsfsdfsdfds;
+                                            sdfsdfdsfds = saved.sdfsdfdsfds;
+                                            sdfsdfsdfsdfds = saved.sdfsdfsdfsdfds;
                                             PageOrientation = saved.PageOrientation;
                                         }
                                         // Saved notes replace the current list only when the file
                                         // has at least one note.
-                                        if (saved != null) if (saved.Notes != null) if (saved.Notes.Count > 0) Notes = new List<Note>(saved.Notes);
+                                        if (saved != null) if (saved.dfsdf32423dfds != null) if (saved.dfsdf32423dfds.Count > 0) dfsdf32423dfds = new List<dfgdf45dgdd>(saved.dfsdf32423dfds);
                                         // The notes then take this page's ids, not the ids stored
                                         // in the file.
-                                        for (int i = 0; i < Notes.Count; i++)
+                                        for (int i = 0; i < dfsdf32423dfds.Count; i++)
                                         {
-                                            Notes[i].LibID = LibID;
-                                            Notes[i].TopCatID = TopCatID;
-                                            Notes[i].SubCatID = SubCatID;
-                                            Notes[i].BookID = BookID;
+                                            dfsdf32423dfds[i].LibID = dfer3234dfdsf;
+                                            dfsdf32423dfds[i].TopCatID = dsfsdf34dfdsfds;
+                                            dfsdf32423dfds[i].SubCatID = dfsdf34324dffds;
+                                            dfsdf32423dfds[i].BookID = sdfsdfdsfd;
                                         }
                                         loaded = true;
 
@@ -297,7 +297,7 @@ namespace SyleVia.BookData
 
                     // When there is no XML file, the notes are cleared so nothing stays over from
                     // an earlier state.
-                    Notes.Clear();
+                    dfsdf32423dfds.Clear();
 
                 }
                 FileInfo isfFile = new FileInfo(isfPath);
@@ -317,14 +317,14 @@ namespace SyleVia.BookData
                             {
 
 
-                                Strokes = new StrokeCollection(stream);
+                                sdf324dfsdds = new StrokeCollection(stream);
 
                             }
                         }
                     }
                     else
                     {
-                        Strokes.Clear();
+                        sdf324dfsdds.Clear();
                     }
 
                 }
@@ -333,7 +333,7 @@ namespace SyleVia.BookData
                 }
                 // Read failures are swallowed, and the page still counts as loaded, so it is not
                 // retried.
-                IsLoaded = true;
+                dsfsdfds34324dfds = true;
 
 
             }
@@ -352,19 +352,19 @@ namespace SyleVia.BookData
         /// Writes the changed parts of the page. When the caller is not the setting manager, the
         /// page is also taken off the pending-save list.
         /// </summary>
-        public void SavePage(bool IsCalledBySettingManger)
+        public void fdgdsfg4342gf456435(bool IsCalledBySettingManger)
         {
             // Pages whose library, category or book id is in one of these lists are never written.
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(LibID) ||
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(TopCatID) ||
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(dfer3234dfdsf) ||
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(dsfsdf34dfdsfds) ||
                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(
-                             SubCatID) ||
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(BookID))
+                             dfsdf34324dffds) ||
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(sdfsdfdsfd))
             {
                 return;
             }
             if (IsRemoved) return;
-            if (!IsChanged) return;
+            if (!dfsd45342fg433) return;
             try
             {
                 lock (SaveThisPageLock)
@@ -383,18 +383,18 @@ namespace SyleVia.BookData
                     string folder = Path.Combine(
                         Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)
                         , jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cvhjdfh99348jijfidsji34sf3);
-                    if (FolderLibID != null)
+                    if (dfsd32423dfds != null)
                     {
-                        folder = Path.Combine(folder, FolderLibID);
+                        folder = Path.Combine(folder, dfsd32423dfds);
                     }
                     else
                     {
                         IsSaving = false;
                         return;
                     }
-                    if (FolderTopCatID != null)
+                    if (sdf3232dfds != null)
                     {
-                        folder = Path.Combine(folder, FolderTopCatID);
+                        folder = Path.Combine(folder, sdf3232dfds);
 
                     }
                     else
@@ -403,9 +403,9 @@ namespace SyleVia.BookData
                         return;
 
                     }
-                    if (FolderSubCatID != null)
+                    if (dsfs322432dfdss != null)
                     {
-                        folder = Path.Combine(folder, FolderSubCatID);
+                        folder = Path.Combine(folder, dsfs322432dfdss);
 
                     }
                     else
@@ -414,18 +414,18 @@ namespace SyleVia.BookData
                         return;
 
                     }
-                    if (FolderBookID != null)
+                    if (dsfsdf32dfsd != null)
                     {
-                        folder = Path.Combine(folder, FolderBookID);
+                        folder = Path.Combine(folder, dsfsdf32dfsd);
                     }
                     else
                     {
                         IsSaving = false;
                         return;
                     }
-                    string xmlPath = Path.Combine(folder, PageNumber.ToString() + ".xml");
-                    string isfPath = Path.Combine(folder, PageNumber.ToString() + ".isf");
-                    if (StrokesChanged || NotesChanged)
+                    string xmlPath = Path.Combine(folder, sdf34324.ToString() + ".xml");
+                    string isfPath = Path.Combine(folder, sdf34324.ToString() + ".isf");
+                    if (dfa32423dfds || dfsdfsd3432dfdd)
                     {
                         FileInfo xmlFile = new FileInfo(xmlPath);
                         try
@@ -439,7 +439,7 @@ namespace SyleVia.BookData
                                 xmlFile.Delete();
 
                             }
-                            if (Notes.Count > 0 || Strokes.Count > 0)
+                            if (dfsdf32423dfds.Count > 0 || sdf324dfsdds.Count > 0)
                             {
                                 lock (FileLock)
                                 {
@@ -464,7 +464,7 @@ namespace SyleVia.BookData
                         {
                         }
                     }
-                    if (StrokesChanged)
+                    if (dfa32423dfds)
                     {
                         try
                         {
@@ -474,7 +474,7 @@ namespace SyleVia.BookData
 
                                 isfFile.Delete();
                             }
-                            if (Strokes.Count > 0)
+                            if (sdf324dfsdds.Count > 0)
                             {
                                 using (FileStream stream =
                      new FileStream(isfPath, FileMode.Create))
@@ -482,12 +482,12 @@ namespace SyleVia.BookData
                                     DateTime now = DateTime.Now;
                                     // A timestamp is added only for the write and removed
                                     // afterwards, so the strokes in memory stay as they were.
-                                    Strokes.AddPropertyData(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.TIMESTAMP_PROPERTY, now);
+                                    sdf324dfsdds.AddPropertyData(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.TIMESTAMP_PROPERTY, now);
                                     if (stream != null)
                                     {
-                                        Strokes.Save(stream);
+                                        sdf324dfsdds.Save(stream);
                                     }
-                                    Strokes.RemovePropertyData(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.TIMESTAMP_PROPERTY);
+                                    sdf324dfsdds.RemovePropertyData(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.TIMESTAMP_PROPERTY);
 
                                 }
 
@@ -508,8 +508,8 @@ namespace SyleVia.BookData
                     }
                     // The flags are reset even when a write failed inside its own catch, so that
                     // change is not retried.
-                    NotesChanged = false;
-                    StrokesChanged = false;
+                    dfsdfsd3432dfdd = false;
+                    dfa32423dfds = false;
                     IsSaving = false;
 
                 }
@@ -527,39 +527,39 @@ namespace SyleVia.BookData
         #region ScheduleSave
         [XmlIgnore]
         public bool RemovedFlag = false;
-        public void SetLocation(string libID, string topCatID, string subCatID, string bookID)
+        public void dsfsfdsdsf(string libID, string topCatID, string subCatID, string bookID)
         {
-            LibID = libID; FolderLibID = libID;
-            TopCatID = topCatID; FolderTopCatID = topCatID;
-            SubCatID = subCatID; FolderSubCatID = subCatID;
-            BookID = bookID; FolderBookID = bookID;
-            for (int i = 0; i < Notes.Count; i++)
+            dfer3234dfdsf = libID; dfsd32423dfds = libID;
+            dsfsdf34dfdsfds = topCatID; sdf3232dfds = topCatID;
+            dfsdf34324dffds = subCatID; dsfs322432dfdss = subCatID;
+            sdfsdfdsfd = bookID; dsfsdf32dfsd = bookID;
+            for (int i = 0; i < dfsdf32423dfds.Count; i++)
             {
-                Notes[i].SetLocation(libID, topCatID, subCatID, bookID);
+                dfsdf32423dfds[i].SetLocation(libID, topCatID, subCatID, bookID);
             }
-            NotesChanged = true;
-            ScheduleSave();
+            dfsdfsd3432dfdd = true;
+            dsf322();
         }
-        public void RenewNoteIds()
+        public void dfgdf()
         {
 
-            for (int i = 0; i < Notes.Count; i++)
+            for (int i = 0; i < dfsdf32423dfds.Count; i++)
             {
-                Notes[i].RenewNoteId();
+                dfsdf32423dfds[i].RenewNoteId();
             }
-            NotesChanged = true;
-            ScheduleSave();
+            dfsdfsd3432dfdd = true;
+            dsf322();
         }
-        public void ReindexNotes()
+        public void dfg34453rgfd4534()
         {
 
-            for (int i = 0; i < Notes.Count; i++)
+            for (int i = 0; i < dfsdf32423dfds.Count; i++)
             {
-                Notes[i].SetLocation(LibID, TopCatID, SubCatID, BookID);
-                Notes[i].IndexNote();
+                dfsdf32423dfds[i].SetLocation(dfer3234dfdsf, dsfsdf34dfdsfds, dfsdf34324dffds, sdfsdfdsfd);
+                dfsdf32423dfds[i].IndexNote();
             }
-            NotesChanged = true;
-            ScheduleSave();
+            dfsdfsd3432dfdd = true;
+            dsf322();
         }
 
 
@@ -578,19 +578,19 @@ namespace SyleVia.BookData
         /// Debounces saves. The first call starts a 3-second timer, and calls made while it runs
         /// push the deadline back.
         /// </summary>
-        public void ScheduleSave()
+        public void dsf322()
         {
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(LibID) ||
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(TopCatID) ||
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(dfer3234dfdsf) ||
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(dsfsdf34dfdsfds) ||
                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(
-                             SubCatID) ||
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(BookID))
+                             dfsdf34324dffds) ||
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(sdfsdfdsfd))
             {
                 return;
             }
             if (IsRemoved) return;
-            if (Notes == null && Strokes == null) return;
-            if (!IsChanged) return;
+            if (dfsdf32423dfds == null && sdf324dfsdds == null) return;
+            if (!dfsd45342fg433) return;
             IsSaving = true;
 
             // While the timer is running, entries for the same book and page that are not this
@@ -605,11 +605,11 @@ namespace SyleVia.BookData
 
 
 
-                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].BookID == BookID)
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].sdfsdfdsfd == sdfsdfdsfd)
                     {
 
 
-                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].PageNumber == PageNumber)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].sdf34324 == sdf34324)
                         {
 
                             if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i] != this)
@@ -664,10 +664,10 @@ namespace SyleVia.BookData
                         for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3.Count - 1;
                         i >= 0; i--)
                         {
-                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].BookID == BookID)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].sdfsdfdsfd == sdfsdfdsfd)
                             {
 
-                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].PageNumber == PageNumber)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3[i].sdf34324 == sdf34324)
                                 {
                                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3.RemoveAt(i);
                                 }
@@ -719,7 +719,7 @@ namespace SyleVia.BookData
                     timer = null;
                 }
 
-                this.SavePage(false);
+                this.fdgdsfg4342gf456435(false);
                 return;
             }
             if (timer.IsEnabled == true)

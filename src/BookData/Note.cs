@@ -14,7 +14,7 @@ using System.Xml.Serialization;
 namespace SyleVia.BookData
 {
     [Serializable()]
-    public class Note : IComparable
+    public class dfgdf45dgdd : IComparable
     {
         public string BookName;
         public string BookTitle;
@@ -30,12 +30,12 @@ namespace SyleVia.BookData
         [XmlIgnore]
         public string PrevText;
         public string TobeSavedEncodedText;
-        public Note()
+        public dfgdf45dgdd()
         {
 
         }
 
-        public Note(string txt, Point pt)
+        public dfgdf45dgdd(string txt, Point pt)
         {
             this.text = txt;
             this.position = pt;
@@ -115,7 +115,7 @@ namespace SyleVia.BookData
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
             int page = PageNumber;
-            int otherPage = ((Note)x).PageNumber;
+            int otherPage = ((dfgdf45dgdd)x).PageNumber;
             int result = 0;
             if ((page - otherPage) > 0)
             {
@@ -133,7 +133,7 @@ namespace SyleVia.BookData
                 return result;
             Point point = this.position;
             double top = point.Y;
-            Point otherPoint = ((Note)x).position;
+            Point otherPoint = ((dfgdf45dgdd)x).position;
             double otherTop = otherPoint.Y;
             if ((top - otherTop) > 0)
             {
@@ -151,7 +151,7 @@ namespace SyleVia.BookData
                 return result;
 
             double left = this.position.X;
-            double otherLeft = ((Note)x).position.X;
+            double otherLeft = ((dfgdf45dgdd)x).position.X;
             if ((left - otherLeft) > 0)
             {
                 result = 1;

@@ -1,11 +1,7 @@
 using DebenuPDFLibraryDLL1114;
 using SyleVia;
 using SyleVia.BookData;
-using SyleVia.Tab.NoteDB;
 using SyleVia.Tab.Right;
-using SerachLei3;
-using SerachLei3.DB;
-using SerachLei3.SearchIn;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -489,7 +485,7 @@ namespace SyleVia.BookData
 							sdfji324ikjksdjfss outline = new sdfji324ikjksdjfss();
 							if (text2 != null)
 							{
-								outline.asdf3423dsfsd = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text2)));
+								outline.asdf3423dsfsd = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text2)));
 								outline.sdfs3432fds = pdflibrary.GetOutlinePage(num2);
 								outline.sdfs3423dsfsdfds = num2;
 								this.asfjkji32u43298f98983423jhjjds2sd(ref outline.asdfs4523432df32, pdflibrary, num2);
@@ -508,7 +504,7 @@ namespace SyleVia.BookData
 								sdfji324ikjksdjfss nextOutline = new sdfji324ikjksdjfss();
 								if (text3 != null)
 								{
-									nextOutline.asdf3423dsfsd = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text3)));
+									nextOutline.asdf3423dsfsd = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text3)));
 									nextOutline.sdfs3432fds = pdflibrary.GetOutlinePage(num3);
 									nextOutline.sdfs3423dsfsdfds = num3;
 									this.asfjkji32u43298f98983423jhjjds2sd(ref nextOutline.asdfs4523432df32, pdflibrary, num3);
@@ -599,7 +595,7 @@ namespace SyleVia.BookData
 							this.dfgdgd43534fdgdf.Clear();
 							if (text2 != null)
 							{
-								text2 = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text2)));
+								text2 = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text2)));
 							}
 							// Titles are compared after escaping. A repeated title is kept only
 							// once, with the page of its first occurrence.
@@ -618,7 +614,7 @@ namespace SyleVia.BookData
 								string text3 = pdflibrary.OutlineTitle(num3);
 								if (text3 != null)
 								{
-									text3 = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text3)));
+									text3 = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text3)));
 								}
 								if (text3 != null && !this.dfgdgd43534fdgdf.Contains(text3))
 								{
@@ -810,7 +806,7 @@ namespace SyleVia.BookData
 							string text2 = pdflibrary.OutlineTitle(num2);
 							if (text2 != null)
 							{
-								text2 = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text2)));
+								text2 = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text2)));
 							}
 							if (text2 != null && !this.dfgdgd43534fdgdf.Contains(text2))
 							{
@@ -827,7 +823,7 @@ namespace SyleVia.BookData
 								string text3 = pdflibrary.OutlineTitle(num3);
 								if (text3 != null)
 								{
-									text3 = SecurityElement.Escape(this.sfd3423gfndofsg093o24i23idfi9923(this.adfsjkj329327487disuisfdjn34299sdf23(text3)));
+									text3 = SecurityElement.Escape(sfd3423gfndofsg093o24i23idfi9923(adfsjkj329327487disuisfdjn34299sdf23(text3)));
 								}
 								if (text3 != null && !this.dfgdgd43534fdgdf.Contains(text3))
 								{

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Linq;
 using System.Windows;
 using System.IO;
-using Lucene.Net.Analysis.Tokenattributes;
 
 namespace SyleVia.BookData
 {

@@ -31,7 +31,7 @@ namespace SyleVia.BookData
         }
 
         [XmlIgnore]
-        public bool IsRemoved
+        public bool fgfdgdfgfd
         {
             get { return isRemoved; }
             set
@@ -59,37 +59,37 @@ namespace SyleVia.BookData
         }
 
         [XmlIgnore]
-        public string FileName
+        public string gfhgf5645654fghgf
         {
             get
             {
-                if (StoredFileName != null)
+                if (gfhfghfghg != null)
                 {
-                    return StoredFileName;
+                    return gfhfghfghg;
                 }
-                else if (OriginalFileName != null)
+                else if (fdgdf45345 != null)
                 {
                     // Once a renamed copy has been seen, the getter returns the id-based name
                     // without touching the disk again.
                     if (gfhfghgf545 == true)
                     {
-                        return BookId.ToString() + ".pdf";
+                        return dsf3r3d.ToString() + ".pdf";
                     }
                     else
                     {
                         // Rebuilds the book folder as base, then Root, RootChild and
                         // RootChildChild, the same way FilePath does, so both resolve to one
                         // location.
-                        string dirPath = Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Root), RootChild), RootChildChild);
-                        string origFilePath = Path.Combine(dirPath, OriginalFileName);
-                        string tempFilePath = Path.Combine(dirPath, BookId.ToString() + ".pdf");
+                        string dirPath = Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, kyuhj5efdrkj43234df23), jkhjhk54x45342543fdg3nyhj), jkhjg43543s435u6fhrf);
+                        string origFilePath = Path.Combine(dirPath, fdgdf45345);
+                        string tempFilePath = Path.Combine(dirPath, dsf3r3d.ToString() + ".pdf");
                         System.IO.FileInfo tempFi = new System.IO.FileInfo(tempFilePath);
                         // A file named after BookId means an earlier rename already ran, so it
                         // takes precedence over OriginalFileName.
                         if (tempFi != null && tempFi.Exists == true)
                         {
                             gfhfghgf545 = true;
-                            return BookId.ToString() + ".pdf";
+                            return dsf3r3d.ToString() + ".pdf";
                         }
                         System.IO.FileInfo fi = new System.IO.FileInfo(origFilePath);
                         // The move runs only when FileInfo reports that no file exists at the
@@ -107,26 +107,26 @@ namespace SyleVia.BookData
                                 if (tempFi2 != null && tempFi2.Exists == true)
                                 {
                                     gfhfghgf545 = true;
-                                    return BookId.ToString() + ".pdf";
+                                    return dsf3r3d.ToString() + ".pdf";
                                 }
                             }
                             catch { }
                         }
                         // Reached when no id-named file exists and the rename did not produce one.
-                        return OriginalFileName;
+                        return fdgdf45345;
                     }
                 }
-                else if (IconFetchComplete == true)
+                else if (fgh43486bgrd4 == true)
                 {
-                    string dirPath = Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Root), RootChild), RootChildChild);
-                    string tempFilePath = Path.Combine(dirPath, BookId.ToString() + ".pdf");
+                    string dirPath = Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, kyuhj5efdrkj43234df23), jkhjhk54x45342543fdg3nyhj), jkhjg43543s435u6fhrf);
+                    string tempFilePath = Path.Combine(dirPath, dsf3r3d.ToString() + ".pdf");
                     System.IO.FileInfo tempFi = new System.IO.FileInfo(tempFilePath);
                     if (tempFi != null && tempFi.Exists == true)
                     {
                         // Gives OriginalFileName a non-null value, so later reads take the
                         // OriginalFileName branch and no longer depend on IconFetchComplete.
-                        OriginalFileName = "origFileName";
-                        return BookId.ToString() + ".pdf";
+                        fdgdf45345 = "origFileName";
+                        return dsf3r3d.ToString() + ".pdf";
                     }
                 }
                 // Null means the book has no resolvable file, and callers such as FilePath and
@@ -140,18 +140,18 @@ namespace SyleVia.BookData
         }
 
         [XmlIgnore]
-        public string FilePath
+        public string fgh5654gfhfgh45
         {
             get
             {
                 // Any missing folder level or file name yields null instead of a partial path.
                 // This check calls FileName, which can rename a file on disk.
-                if (Root == null || RootChild == null || RootChildChild == null || FileName == null)
+                if (kyuhj5efdrkj43234df23 == null || jkhjhk54x45342543fdg3nyhj == null || jkhjg43543s435u6fhrf == null || gfhgf5645654fghgf == null)
                 {
                     return null;
                 }
 
-                string result = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Root), RootChild), RootChildChild), FileName);
+                string result = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, kyuhj5efdrkj43234df23), jkhjhk54x45342543fdg3nyhj), jkhjg43543s435u6fhrf), gfhgf5645654fghgf);
 
                 return result;
             }
@@ -162,7 +162,7 @@ namespace SyleVia.BookData
         }
 
         [XmlIgnore]
-        public bool IsOpen
+        public bool dfgd43vcbv65435fg34
         {
             get { return isOpen; }
             set
@@ -171,21 +171,21 @@ namespace SyleVia.BookData
                 // queues matches for the current page, and releases the PDF engine.
                 if (isOpen == true && value == false)
                 {
-                    DateClosed = DateTime.Now.Ticks;
+                    dfg43534dfg34 = DateTime.Now.Ticks;
                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cbnxjnj3e983894788ijdsfjs33s(this);
-                    if (DateOpened > 0)
+                    if (dfg43dfg345f43 > 0)
                     {
                         // A session counts only when at least 10 seconds passed between open and
                         // close. Math.Abs keeps a close stamp earlier than the open stamp from
                         // giving a negative span.
-                        if (TimeSpan.FromTicks(Math.Abs(DateClosed - DateOpened)).TotalSeconds >= 10)
+                        if (TimeSpan.FromTicks(Math.Abs(dfg43534dfg34 - dfg43dfg345f43)).TotalSeconds >= 10)
                         {
                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xcvnjnj3e88348isjfk3s(this);
                         }
                     }
                     // Resets to -1 so a second close without a new open fails the DateOpened > 0
                     // test.
-                    DateOpened = -1;
+                    dfg43dfg345f43 = -1;
                     if (sfdko3o43030fmmb003mf003od != null)
                     {
                         if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsjnj3iisndfjnj3sdf)
@@ -219,20 +219,20 @@ namespace SyleVia.BookData
                         // is queued for match positions.
                         if (lastPage != null && lastPage.sdfsd34235fgrs33 != null && lastPage.sdfsd34235fgrs33.Length != 0 && !lastPage.sdfsdfds4332df)
                         {
-                            QueueMatchPositions(lastPage);
+                            afoo23kjdsf00932sdfjk00234cvsc(lastPage);
                         }
-                        if (pdfLibrary != null && pdfFileHandle != 0)
+                        if (qp != null && kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
                         {
                             // Closes the document handle before releasing the library. Handle 0
                             // means nothing is open, and it is reset to 0 after release.
-                            pdfLibrary.DACloseFile(pdfFileHandle);
-                            pdfLibrary.LibraryVersion();
-                            pdfLibrary.ReleaseLibrary();
-                            pdfFileHandle = 0;
-                            pdfLibrary = null;
-                            IsSourceFound = false;
+                            qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                            qp.LibraryVersion();
+                            qp.ReleaseLibrary();
+                            kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                            qp = null;
+                            dfgdf6745435hbvn4343bv = false;
                         }
-                        SourceMatchCount = 0;
+                        afdshjoi3298uidsjfiji32489dsfujhj23d = 0;
                     }
                     catch { }
                 }
@@ -240,36 +240,36 @@ namespace SyleVia.BookData
                 {
                     // Initialization must come before the open stamp and the page work that
                     // follows.
-                    if (!IsInitialized)
+                    if (!dfgdffdlgfdpp32mrbvcomo4er)
                     {
                         fgddgmopo45io300dfgbvcvji9045i34();
                     }
-                    DateOpened = DateTime.Now.Ticks;
+                    dfg43dfg345f43 = DateTime.Now.Ticks;
                     afdsji3i42u3i98897482823jhdfsuhu23432();
-                    SourceMatchCount = 0;
+                    afdshjoi3298uidsjfiji32489dsfujhj23d = 0;
                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cmjmnernjws9889378ujdhsjh33sdfsd(this);
                     // Import is requested when the icon fetch has not completed, or when it
                     // completed without error. SuppressImport blocks both cases.
-                    if (FileName != null && !IconFetchComplete && !SuppressImport)
+                    if (gfhgf5645654fghgf != null && !fgh43486bgrd4 && !fghfdg54645ghfg)
                     {
                         jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new SyleVia.Tab.Right.ImportFileArg() { BookList = { this } });
                     }
-                    else if (FileName != null && !IconFetchError && !SuppressImport)
+                    else if (gfhgf5645654fghgf != null && !fgh5776gf33 && !fghfdg54645ghfg)
                     {
                         jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new SyleVia.Tab.Right.ImportFileArg() { BookList = { this } });
                     }
-                    if (FileName != null)
+                    if (gfhgf5645654fghgf != null)
                     {
                         try
                         {
                             // The engine is created once and reused until close or ReleaseAll sets
                             // it back to null.
-                            if (pdfLibrary == null)
+                            if (qp == null)
                             {
-                                pdfLibrary = new PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
-                                if (pdfLibrary != null)
+                                qp = new PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
+                                if (qp != null)
                                 {
-                                    pdfLibrary.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
+                                    qp.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
                                 }
                             }
                             safdju932894sduf8u382usdfds();
@@ -285,7 +285,7 @@ namespace SyleVia.BookData
         /// <summary>
         /// Empties the sfdko3o43030fmmb003mf003od cache completely and then trims the page map.
         /// </summary>
-        public void ClearCaches()
+        public void kd3ppdfsgkm2wfdsg345k34efjhns()
         {
             if (sfdko3o43030fmmb003mf003od != null)
             {
@@ -301,16 +301,16 @@ namespace SyleVia.BookData
             }
             // TrimOpenedPages returns early when FileName is null, so only this cache is cleared
             // in that case.
-            TrimOpenedPages();
+            dsfe43rpofpogmop43o3dfgdf();
         }
 
         /// <summary>
         /// Calls fdgdsfg4342gf456435(false) on every entry. When more than 10 entries remain, it
         /// keeps only the current page and its direct neighbours.
         /// </summary>
-        private void TrimOpenedPages()
+        private void dsfe43rpofpogmop43o3dfgdf()
         {
-            if (FileName == null)
+            if (gfhgf5645654fghgf == null)
             {
                 return;
             }
@@ -372,8 +372,8 @@ namespace SyleVia.BookData
             {
                 dfgrd534543.Clear();
                 fdgh45634876645fgh454.Clear();
-                HasPageHistory = false;
-                pageHistoryRestored = false;
+                ghtry456gd4339878656fv5 = false;
+                sdjfo32i4ujijsdfikjij32ijsdf = false;
             }
         }
 
@@ -381,18 +381,18 @@ namespace SyleVia.BookData
         /// Closes the engine and empties the match queue, both caches and both timers. Both lists
         /// are set to null, so any later use has to check for null.
         /// </summary>
-        public void ReleaseAll()
+        public void sdfgsdk3oo43odfgm003403jrfd0343534()
         {
-            if (pdfLibrary != null)
+            if (qp != null)
             {
-                if (pdfFileHandle != 0)
+                if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
                 {
-                    pdfLibrary.DACloseFile(pdfFileHandle);
+                    qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
                 }
                 // The library is released even when no file handle is open.
-                pdfLibrary.LibraryVersion();
-                pdfLibrary.ReleaseLibrary();
-                pdfLibrary = null;
+                qp.LibraryVersion();
+                qp.ReleaseLibrary();
+                qp = null;
             }
             if (jdfsgoo4o43ofdgofgdoo43oo43or != null)
             {
@@ -428,13 +428,13 @@ namespace SyleVia.BookData
             {
                 hdsfjjsdjfij9i32uj4ijdsf8734823jdsjfjsd.Clear();
             }
-            if (fetchTimer != null)
+            if (sfsajiu32488dsfhu3h24y88dyf8723dsfsed != null)
             {
                 // The handler is detached before the timer stops, so a dropped timer no longer
                 // calls into this book.
-                fetchTimer.Tick -= new EventHandler(asfdnjksah8932u489uds8fjk23ncmnu823);
-                fetchTimer.Stop();
-                fetchTimer = null;
+                sfsajiu32488dsfhu3h24y88dyf8723dsfsed.Tick -= new EventHandler(SaveTimer_Tick);
+                sfsajiu32488dsfhu3h24y88dyf8723dsfsed.Stop();
+                sfsajiu32488dsfhu3h24y88dyf8723dsfsed = null;
             }
             if (sdfi324oi2ojdfs992j39sf9s != null)
             {
@@ -448,21 +448,21 @@ namespace SyleVia.BookData
         /// Stores the current page of bk in the shared bookmark list. There is at most one bookmark
         /// per BookId, and an existing bookmark for the same page is left untouched.
         /// </summary>
-        public static void AddPageBookmark(dfsdfderew bk)
+        public static void aadko23o40090993489dk992kdsd(dfsdfderew bk)
         {
             // The book is initialized first so that the state checks below read initialized
             // fields.
-            if (bk != null && !bk.IsInitialized)
+            if (bk != null && !bk.dfgdffdlgfdpp32mrbvcomo4er)
             {
                 bk.fgddgmopo45io300dfgbvcvji9045i34();
             }
-            if (bk == null || bk.FileName == null || bk.IsNewLpIndex || bk.StartCoverFetch || !bk.Prepare || bk.IsDeleted || jdfsgoo4o43ofdgofgdoo43oo43or == null)
+            if (bk == null || bk.gfhgf5645654fghgf == null || bk.afdano9o32i4dgfoo32423odfs || bk.fdg43gjhgf5 || !bk.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bk.dgf43543fdgfdf || jdfsgoo4o43ofdgofgdoo43oo43or == null)
             {
                 return;
             }
             for (int i = 0; i < jdfsgoo4o43ofdgofgdoo43oo43or.Count; i++)
             {
-                if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.BookId && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfasd34234dfds43 == bk.dfg43dfg4534dfg)
+                if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.dsf3r3d && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfasd34234dfds43 == bk.dfg43dfg4534dfg)
                 {
                     return;
                 }
@@ -471,7 +471,7 @@ namespace SyleVia.BookData
             // not skip items.
             for (int i = jdfsgoo4o43ofdgofgdoo43oo43or.Count - 1; i >= 0; i--)
             {
-                if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.BookId)
+                if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.dsf3r3d)
                 {
                     jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsd34235fgrs33 = null;
                     jdfsgoo4o43ofdgofgdoo43oo43or[i] = null;
@@ -504,7 +504,7 @@ namespace SyleVia.BookData
                 bool found = false;
                 for (int i = 0; i < jdfsgoo4o43ofdgofgdoo43oo43or.Count; i++)
                 {
-                    if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.BookId && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfasd34234dfds43 == bk.dfg43dfg4534dfg)
+                    if (jdfsgoo4o43ofdgofgdoo43oo43or[i] != null && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfsdf3432fdsvre == bk.dsf3r3d && jdfsgoo4o43ofdgofgdoo43oo43or[i].sdfasd34234dfds43 == bk.dfg43dfg4534dfg)
                     {
                         found = true;
                         break;
@@ -514,10 +514,10 @@ namespace SyleVia.BookData
                 {
                     // Copies the book's names and id into the bookmark so it can find its book
                     // again later.
-                    bookmark.sdf343wdsfsdfds = string.Copy(bk.Level1Name);
-                    bookmark.sdas4324dsfsd = string.Copy(bk.Level2Name);
-                    bookmark.dsfsd3423dfsdfd = string.Copy(bk.Level3Name);
-                    bookmark.sdfsdf3432fdsvre = string.Copy(bk.BookId);
+                    bookmark.sdf343wdsfsdfds = string.Copy(bk.fgfdgdfgfddf);
+                    bookmark.sdas4324dsfsd = string.Copy(bk.ghjntytyertre);
+                    bookmark.dsfsd3423dfsdfd = string.Copy(bk.ghfghfg545);
+                    bookmark.sdfsdf3432fdsvre = string.Copy(bk.dsf3r3d);
                     bookmark.sdfasd34234dfds43 = bk.dfg43dfg4534dfg;
                     jdfsgoo4o43ofdgofgdoo43oo43or.Add(bookmark);
                 }
@@ -529,7 +529,7 @@ namespace SyleVia.BookData
         /// are missing, flagged or without sdfsd34235fgrs33 are rejected and their sdfsd34235fgrs33
         /// is cleared.
         /// </summary>
-        public static void QueueMatchPositions(sdfjmsi3io2jijdkfjds mbi)
+        public static void afoo23kjdsf00932sdfjk00234cvsc(sdfjmsi3io2jijdkfjds mbi)
         {
             if (mbi == null || mbi.sdfsdfds4332df || mbi.sdfsd34235fgrs33 == null)
             {
@@ -553,31 +553,31 @@ namespace SyleVia.BookData
                     // Finds the owning book by its names and id. Books that are removed, newly
                     // indexed or still fetching covers without error are skipped.
                     dfsdfderew book = main.allLibs.sdf3ri23oosdfo2o(string.Copy(mbi.sdf343wdsfsdfds), string.Copy(mbi.sdas4324dsfsd), string.Copy(mbi.dsfsd3423dfsdfd), string.Copy(mbi.sdfsdf3432fdsvre));
-                    if (book != null && !book.IsRemoved && !book.IsNewLpIndex)
+                    if (book != null && !book.fgfdgdfgfd && !book.afdano9o32i4dgfoo32423odfs)
                     {
-                        if (book.StartCoverFetch && !book.CoverFetchErrorOccurred)
+                        if (book.fdg43gjhgf5 && !book.ghfgh45643gfdg)
                         {
                             return;
                         }
-                        if (book.IsBusy)
+                        if (book.fdgfds4536437564gfdfg433)
                         {
                             return;
                         }
                         // Books excluded by id, or by any of the three name levels, are never
                         // queued.
-                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(book.BookId))
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(book.dsf3r3d))
                         {
                             return;
                         }
-                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(book.Level1Name))
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(book.fgfdgdfgfddf))
                         {
                             return;
                         }
-                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(book.Level2Name))
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(book.ghjntytyertre))
                         {
                             return;
                         }
-                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(book.Level3Name))
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(book.ghfghfg545))
                         {
                             return;
                         }
@@ -634,7 +634,7 @@ namespace SyleVia.BookData
         /// Returns the oldest queued page, or null when the queue is empty. It uses the same lock
         /// as QueueMatchPositions.
         /// </summary>
-        private static sdfjmsi3io2jijdkfjds DequeueMatchPositions()
+        private static sdfjmsi3io2jijdkfjds mmmsif93299230ska8992342jdsf9232()
         {
             lock (sdafsio0234023jkdgfs092xhnhnedf923)
             {
@@ -651,159 +651,163 @@ namespace SyleVia.BookData
         [XmlIgnore]
         private bool isRemoved;
         [XmlIgnore]
-        public bool SuppressImport;
+        public bool fghfdg54645ghfg;
         
         /// <summary>
         /// These element names are the persisted XML format. Renaming one means existing library
         /// files lose that value.
         /// </summary>
         [XmlElement("gfhfghfghg")]
-        public string StoredFileName;
+        public string gfhfghfghg;
         [XmlElement("fdgdfg34")]
-        public bool IsShareware;
+        public bool fdgdfg34;
         [XmlElement("fdgdf4534")]
-        public bool IsSampleOnly;
+        public bool fdgdf4534;
         [XmlElement("fdgdfb98433fb4")]
-        public bool IsSeries;
+        public bool fdgdfb98433fb4;
         [XmlElement("fgh5466bjhgf56fdgf")]
-        public bool IsHandout;
+        public bool fgh5466bjhgf56fdgf;
         [XmlElement("gfhfg56dgchr4357ighr4")]
-        public bool ExcludeOnline;
+        public bool gfhfg56dgchr4357ighr4;
         [XmlIgnore]
-        public bool ExcludeOnlineSort;
+        public bool dfg435fdgdf43;
         [XmlIgnore]
-        public bool ExcludeAndroid;
+        public bool gfhfg54645fghfg;
         [XmlIgnore]
-        public bool ExcludeForPrime;
+        public bool gfhf546hgnbvn34354;
         [XmlIgnore]
-        public bool HasPageHistory;
+        public bool ghtry456gd4339878656fv5;
         [XmlElement("rdg6453gfh345")]
-        public string LpIndex;
+        public string rdg6453gfh345;
         [XmlIgnore]
-        public bool IsNewLpIndex;
+        public bool afdano9o32i4dgfoo32423odfs;
         [XmlIgnore]
-        public bool IsDeleted;
+        public bool dgf43543fdgfdf;
         [XmlIgnore]
         private bool isOpen;
         [XmlElement("dfg435fgddfg45754dfg343")]
-        public bool IsFavorite;
+        public bool dfg435fgddfg45754dfg343;
         [XmlIgnore]
-        public bool IsDownloading;
+        public bool hjhgfu7yu;
         [XmlIgnore]
-        public bool IsSourceFound;
+        public bool fdgdf4533fdgds4343543;
         [XmlIgnore]
-        public int SourceMatchCount;
+        public bool afdjji32i4jsdjfjkj32i9898u34jhdfss;
         [XmlIgnore]
-        public long DateClosed;
+        public bool dfgdf6745435hbvn4343bv;
         [XmlIgnore]
-        public long DateOpened;
+        public int afdshjoi3298uidsjfiji32489dsfujhj23d;
+        [XmlIgnore]
+        public long dfg43534dfg34;
+        [XmlIgnore]
+        public long dfg43dfg345f43;
         [XmlElement("fdg43534dfg34")]
-        public string OfflineFilePath;
+        public string fdg43534dfg34;
         [XmlIgnore]
-        public int NumberOfPages;
+        public int dfgt457645dfgd43;
         [XmlElement("dfgdf4534dfg7456bv43534dfg345re")]
-        public int OpenedFromPage;
+        public int dfgdf4534dfg7456bv43534dfg345re;
 
         [XmlIgnore]
-        public string Root;
+        public string kyuhj5efdrkj43234df23;
         [XmlIgnore]
-        public string RootChild;
+        public string jkhjhk54x45342543fdg3nyhj;
         [XmlIgnore]
-        public string RootChildChild;
+        public string jkhjg43543s435u6fhrf;
         [XmlIgnore]
-        public bool IsInitialized;
+        public bool dfgdffdlgfdpp32mrbvcomo4er;
 
         [XmlIgnore]
-        private PDFLibrary pdfLibrary = null;
+        private PDFLibrary qp = null;
         [XmlIgnore]
-        private int pdfFileHandle = 0;
+        private int kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
 
         [XmlIgnore]
-        public bool IsBusy;
+        public bool fdgfds4536437564gfdfg433;
 
         [XmlIgnore]
-        private int pageCounter;
+        private int sdfsfo32o9093824u2389348238jdfsj;
 
         [XmlIgnore]
-        public List<PDFTextBlock> TextBlocks;
+        public List<PDFTextBlock> sadfjhsdkjf32jr8923udskfj893289isjnf32;
 
         [XmlIgnore]
-        private double savedOffsetX;
+        private double asdfhjdfhu23njadsnf82udsfw;
 
         [XmlIgnore]
-        private double savedOffsetY;
+        private double sdhfujjhuj3299ugvfnmncvjmnjhjsdikjaa9832jjnfdsgjh;
 
         [XmlElement("sdfuh8u38294832jdsfijf8932949jdfijij328udf2")]
-        public bool Prepare;
+        public bool sdfuh8u38294832jdsfijf8932949jdfijij328udf2;
 
         [XmlElement("sadfnjsdi3i4idsfjkjn342923947jkdfdsdsfsd")]
-        public bool FetchPages;
+        public bool sadfnjsdi3i4idsfjkjn342923947jkdfdsdsfsd;
 
         [XmlIgnore]
-        private int fetchTask1;
+        private int asdfsj9o234kjjdsfkjj3289u489983223;
         [XmlIgnore]
         private int fetchTask2;
         [XmlIgnore]
-        private DispatcherTimer fetchTimer;
+        private DispatcherTimer sfsajiu32488dsfhu3h24y88dyf8723dsfsed;
         [XmlIgnore]
         private bool keepPageHistory;
         [XmlIgnore]
-        private bool pageHistoryRestored;
+        private bool sdjfo32i4ujijsdfikjij32ijsdf;
 
         [XmlIgnore]
-        public string LastConvertedFile;
+        public string adfsji234i23uidf9834892ijdf;
 
         [XmlElement("dfsdf432fdkgfnmskjsndfu893u849u2398928")]
-        public string ConversionState;
+        public string dfsdf432fdkgfnmskjsndfu893u849u2398928;
 
         [XmlIgnore]
-        public string Label { get; set; }
+        public string sdfsdfe { get; set; }
 
         [XmlElement("dsf3r3d")]
-        public string BookId { get; set; }
+        public string dsf3r3d { get; set; }
 
         [XmlIgnore]
-        public string Level1Name { get; set; }
+        public string fgfdgdfgfddf { get; set; }
 
         [XmlIgnore]
-        public string Level2Name { get; set; }
+        public string ghjntytyertre { get; set; }
 
         [XmlIgnore]
-        public string Level3Name { get; set; }
+        public string ghfghfg545 { get; set; }
 
         [XmlElement("vbcvrtre")]
-        public string ExtraData { get; set; }
+        public string vbcvrtre { get; set; }
 
         [XmlElement("fdgdf45345")]
-        public string OriginalFileName { get; set; }
+        public string fdgdf45345 { get; set; }
 
         public string CoverPageFilePath { get; set; }
 
         [XmlElement("fdg43gjhgf5")]
-        public bool StartCoverFetch { get; set; }
+        public bool fdg43gjhgf5 { get; set; }
 
         [XmlElement("ghfgh45643gfdg")]
-        public bool CoverFetchErrorOccurred { get; set; }
+        public bool ghfgh45643gfdg { get; set; }
 
         [XmlElement("dfg4543ghgfhfgf")]
-        public bool CoverFetchComplete { get; set; }
+        public bool dfg4543ghgfhfgf { get; set; }
 
         [XmlElement("fgh5776gf33")]
-        public bool IconFetchError { get; set; }
+        public bool fgh5776gf33 { get; set; }
 
         [XmlElement("fgh43486bgrd4")]
-        public bool IconFetchComplete { get; set; }
+        public bool fgh43486bgrd4 { get; set; }
 
         [XmlElement("fgdf4543bb78i5fxfcve")]
-        public bool HasIconImage { get; set; }
+        public bool fgdf4543bb78i5fxfcve { get; set; }
 
         [XmlElement("fdg4357i7nbvn23865")]
-        public double ScrollerY { get; set; }
+        public double fdg4357i7nbvn23865 { get; set; }
         [XmlElement("gfddf4578hnbv454ghfgd")]
-        public double ScrollerPercent { get; set; }
+        public double gfddf4578hnbv454ghfgd { get; set; }
         [XmlElement("dfgdf546bvca6554ghf")]
-        public double PercentageRead { get; set; }
+        public double dfgdf546bvca6554ghf { get; set; }
         [XmlElement("fgdhdfg43bvsaiunve43")]
-        public double PercentViewed { get; set; }
+        public double fgdhdfg43bvsaiunve43 { get; set; }
     }
 }

@@ -5,13 +5,13 @@ using System.Threading;
 
 namespace SyleVia.BookData
 {
-    public class NamedItem : IComparable
+    public class sdf3423dsfsd : IComparable
     {
         public string Name { get; set; }
         public string ID { get; set; }
         public string Color { get; set; }
 
-        public NamedItem(string Name, string id)
+        public sdf3423dsfsd(string Name, string id)
         {
             this.Name = Name;
             this.ID = id;
@@ -33,7 +33,7 @@ namespace SyleVia.BookData
             string name = Name;
             // The cast throws InvalidCastException if the other object is not a NamedItem, and a
             // null Name on either side throws.
-            string otherName = ((NamedItem)x).Name;
+            string otherName = ((sdf3423dsfsd)x).Name;
 
             StringBuilder letters =
                         new StringBuilder();

@@ -1,7 +1,5 @@
 using SyleVia.BookData;
-using SyleVia.Cloud;
 using SyleVia.Interface;
-using SyleVia.Render.Models;
 using SyleVia.Zoom;
 using System;
 using System.Linq;

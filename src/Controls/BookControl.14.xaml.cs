@@ -181,7 +181,7 @@ namespace SyleVia.Controls {
                     (NoteCanvas.Tag as PageInfo) == pageInfo &&
                     (sdfsdf3432dfsdfds.Tag as PageInfo) == pageInfo) {
 
-                    sdjdso0oeoowj();
+                    ShowAnnotationLayers();
 
                     //20150831优化加入检测
                     if (CurrentPage != null &&

@@ -16,11 +16,8 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using System.Windows.Shapes;
 using SyleVia.BookData;
-using SyleVia.Converters;
-using SyleVia.Dialogs;
 using SyleVia.Interface;
 using SyleVia.Tab.Right;
-using SyleVia.Thumbnails;
 using SyleVia.Zoom;
 using Control = System.Windows.Controls.Control;
 using Brushes = System.Windows.Media.Brushes;
@@ -81,7 +78,7 @@ namespace SyleVia.Controls
             updfjkerwepos();
         }
 
-        public void ClearSearchHighlights()
+        public void hdooweoseerc()
         {
             if (SearchHighlightCanvas != null)
             {
@@ -100,7 +97,7 @@ namespace SyleVia.Controls
             Panel.SetZIndex(imgSomethingWrong, 1);
         }
 
-        public void ShowLoadError()
+        public void dsfsdfjowpdsfnow()
         {
             if (igosooerweoowg != null && igosooerweoowg.Count>0)
             {
@@ -150,7 +147,7 @@ namespace SyleVia.Controls
                     opps.Visibility = Visibility.Collapsed;
                     Panel.SetZIndex(opps, 1);
                 }
-                ShowPasswordPanel();
+                sdferwerews();
                 return;
             }
             else
@@ -178,12 +175,12 @@ namespace SyleVia.Controls
 
             // These run only in the two error branches. The password branch returns early because
             // ShowPasswordPanel already does the same work.
-            ClearSearchHighlights();
-            HideAnnotationLayers();
+            hdooweoseerc();
+            sdfserwerwesfewr();
             HidePageNumLabel();
         }
 
-        public void HideAnnotationLayers()
+        public void sdfserwerwesfewr()
         {
             if (NoteCanvas != null)
             {
@@ -211,7 +208,7 @@ namespace SyleVia.Controls
             sdf343drfsfs = false;
         }
 
-        public void ShowBackground()
+        public void sdferwerwes3ed3()
         {   
             imgSomethingWrong.Visibility = Visibility.Hidden;
             Panel.SetZIndex(imgSomethingWrong, 1);
@@ -221,13 +218,13 @@ namespace SyleVia.Controls
             // The background at 9999 is the same level used by the error and password overlays,
             // and it is shown only when those are hidden.
             Panel.SetZIndex(imgBackground, 9999);
-            HideAnnotationLayers();
+            sdfserwerwesfewr();
             HidePageNumLabel();
-            ClearSearchHighlights();
+            hdooweoseerc();
             this.ContextMenu = null;
         }
 
-        public void ShowPasswordPanel()
+        public void sdferwerews()
         {   
             // With no page images there is nothing to cover, and the index below could not be
             // used.
@@ -252,8 +249,8 @@ namespace SyleVia.Controls
                 Panel.SetZIndex(imgPassword, 9999);
             }
 
-            ClearSearchHighlights();
-            HideAnnotationLayers();
+            hdooweoseerc();
+            sdfserwerwesfewr();
             HidePageNumLabel();
 
             if (TextSelectCanvas != null)
@@ -279,7 +276,7 @@ namespace SyleVia.Controls
             }
         }
 
-        public void HidePasswordPanel()
+        public void dsferwerewr()
         {
             if (imgPassword != null)
             {
@@ -483,7 +480,7 @@ namespace SyleVia.Controls
             myInkCanvas.ContextMenu = null;
         }
         // Note Relevanted
-        public BookPage CurrentPage
+        public BookData.dfdsfds332 CurrentPage
         {
             get
             {
@@ -777,10 +774,10 @@ namespace SyleVia.Controls
                 }
 
                 if (ew4r324dsfsd.gfhgf5645654fghgf != null && !ew4r324dsfsd.fgh43486bgrd4 && !ew4r324dsfsd.hjhgfu7yu && !ew4r324dsfsd.fghfdg54645ghfg)
-                    SpecificFileDailog.sfdsij34ijijdisfjij3432dfs(new ImportFileArg { BookList = { ew4r324dsfsd } });
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new ImportFileArg { BookList = { ew4r324dsfsd } });
                 else
                     if (ew4r324dsfsd.gfhgf5645654fghgf != null && !ew4r324dsfsd.fgh5776gf33 && !ew4r324dsfsd.hjhgfu7yu && !ew4r324dsfsd.fghfdg54645ghfg)
-                        SpecificFileDailog.sfdsij34ijijdisfjij3432dfs(new ImportFileArg { BookList = { ew4r324dsfsd } });
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new ImportFileArg { BookList = { ew4r324dsfsd } });
 
                 
                 UpdateBookPageImage(false, true);
@@ -839,7 +836,7 @@ namespace SyleVia.Controls
             // The event is handled first so the click does not reach the controls beneath.
             e.Handled = true;
 
-            dsafewrwerewdf();
+            SubmitPassword();
         }
     }
 }

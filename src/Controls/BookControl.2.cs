@@ -1,21 +1,13 @@
 using SyleVia.BookData;
-using SyleVia.CommandManagers;
-using SyleVia.Communications;
 using SyleVia.Controls;
-using SyleVia.CStatement;
-using SyleVia.DataAccess;
-using SyleVia.Exceptions;
-using SyleVia.Logs;
 using SyleVia.Resources;
 using SyleVia.Resources.Languages;
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
-using SyleVia.Tools;
 using SyleVia.Utilities;
 using Microsoft.Win32;
 using SyleVia;
 using SyleVia.Interface.Tab;
-using SyleVia.Transitions;
 using System;
 using System.Drawing;
 using System.IO.Compression;
@@ -30,8 +22,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Xps.Packaging;
-using SyleVia.BookData.ImportedObjectSerialization;
-using SyleVia.BookData.ImportedObjectSerialization.TextBlock;
 
 namespace SyleVia.Controls
 {
@@ -106,7 +96,7 @@ namespace SyleVia.Controls
                     it0a.Tag = "copy";
                     // This item reacts to PreviewMouseLeftButtonDown instead of Click and goes to
                     // a separate handler from the other items.
-                    it0a.PreviewMouseLeftButtonDown += it0a_PreviewMouseLeftButtonDown;
+                    it0a.PreviewMouseLeftButtonDown += copyMenuItem_PreviewMouseLeftButtonDown;
                     ui.Items.Add(it0a);
 
                     // The event is marked handled and the method returns, so only Copy is offered

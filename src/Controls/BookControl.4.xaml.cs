@@ -23,7 +23,7 @@ namespace SyleVia.Controls
     using System.Windows.Threading;
     using System.Windows.Xps.Packaging;
     using Lucene.Net.Store;
-    using Lucene.Net.Analysis.Tokenattributes;
+    using Lucene.Net.Analysis.TokenAttributes;
     using System.Windows.Annotations.Storage;
     using System.Windows.Annotations;
     using SyleVia;
@@ -37,8 +37,7 @@ namespace SyleVia.Controls
     using System.ServiceModel.Syndication;
     using ProgressBar = System.Windows.Controls.ProgressBar;
     using System.Drawing.Imaging;
-    using System.Windows.Annotations.Serializer;
-    using Lucene.Net.Search.Vectorhighlight;
+    using Lucene.Net.Search.VectorHighlight;
 
     public partial class BookControl : UserControl, IDisposable
     {

@@ -19,7 +19,7 @@ namespace SyleVia.Controls
     {
         private void UpdateBookImageTimer_Tick(object sender, EventArgs e)
         {
-            if (!IsVisible || !IsEnabled || pc == null || pc.Document == null || pc.IsPageBusy || !pc.IsBookOpen || !pc.IsLoaded)
+            if (!IsVisible || !IsEnabled || ew4r324dsfsd == null || ew4r324dsfsd.gfhgf5645654fghgf == null || ew4r324dsfsd.dgf43543fdgfdf || !ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || !ew4r324dsfsd.dfgd43vcbv65435fg34)
             {
                 if (UpdateImageTimer != null)
                 {
@@ -28,7 +28,7 @@ namespace SyleVia.Controls
                 }
                 return;
             }
-            if (isCheckingLoggingIn)
+            if (mainWindow.sdfioeroweosdofe)
             {
                 return;
             }
@@ -36,19 +36,19 @@ namespace SyleVia.Controls
             {
                 return;
             }
-            if (pc != null && pc.Document != null)
+            if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
             {
-                pc.RefreshStatus();
+                ew4r324dsfsd.asdjnjui83289sj3998893248udfhuh32();
             }
-            if (pc != null && pc.Document != null && pc.IsLoaded && pc.HasNotes && pc.IsBookOpen && !pc.IsPageLoading && !pc.IsPageBusy && pc.IsBookOpen && !pc.IsPageLoading && myZoom != null && myZoom.ShowNoteButton != null)
+            if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && ew4r324dsfsd.dfgd43vcbv65435fg34 && ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 && !ew4r324dsfsd.dfg435fdgdf43 && !ew4r324dsfsd.dgf43543fdgfdf && ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 && !ew4r324dsfsd.dfg435fdgdf43 && myZoom != null && myZoom.ShowNoteButton != null)
             {
                 if (myZoom.ShowNoteButton.IsChecked != true)
                 {
                     myZoom.CheckShowNoteButton();
-                    ShowPageNotes();
+                    ldfdsaovueronote();
                 }
             }
-            if (pc != null && pc.Document != null && pc.IsBookOpen && pc.ZoomRate <= 150 && pc.IsSecured)
+            if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 && ew4r324dsfsd.fdg4357i7nbvn23865 <= 150 && ew4r324dsfsd.fdg43gjhgf5)
             {
                 if (SecuredText != null)
                 {
@@ -72,7 +72,7 @@ namespace SyleVia.Controls
                 return;
             }
             if (!(System.Windows.Application.Current.MainWindow is mainWindow) ||
-                (System.Windows.Application.Current.MainWindow as mainWindow).IsBusy)
+                (System.Windows.Application.Current.MainWindow as mainWindow).IsSkipTimer)
             {
                 return;
             }
@@ -84,7 +84,7 @@ namespace SyleVia.Controls
             {
                 return;
             }
-            if (imgs == null || imgs.Count == 0)
+            if (igosooerweoowg == null || igosooerweoowg.Count == 0)
             {
                 return;
             }
@@ -94,15 +94,15 @@ namespace SyleVia.Controls
                 {
                     return;
                 }
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.ThumbnailPanel != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ThumbnailPanel.IsTimerWorking)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfd967856dfg != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfd967856dfg.IsTimerWorking)
                 {
                     return;
                 }
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.OutlinePanel != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.OutlinePanel.IsTimerWorking)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe.IsTimerWorking)
                 {
                     return;
                 }
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.AnnotationPanel != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.AnnotationPanel.IsTimerWorking)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423 != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423.IsTimerWorking)
                 {
                     return;
                 }
@@ -115,27 +115,27 @@ namespace SyleVia.Controls
                     return;
                 }
             }
-            lock (BookDataLocker.BookLocker)
+            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs)
             {
-                if (IsVisible && IsEnabled && pc != null && pc.IsLoaded && pc.Document != null && !pc.IsRendering)
+                if (IsVisible && IsEnabled && ew4r324dsfsd != null && ew4r324dsfsd.dfgd43vcbv65435fg34 && ew4r324dsfsd.gfhgf5645654fghgf != null && !IsWorkingOnUpdateCurrentImage)
                 {
-                    if (save_st.updatestatus != PageUpdateStatus.None && save_st.updatestatus != PageUpdateStatus.First &&
-                        save_st.BookID == pc.BookID && save_st.PageNum == pc.PageNum)
+                    if (df45324654rdfgddfgd.updatestatus != PageUpdateStatus.None && df45324654rdfgddfgd.updatestatus != PageUpdateStatus.First &&
+                        df45324654rdfgddfgd.BookID == ew4r324dsfsd.dsf3r3d && df45324654rdfgddfgd.PageNum == ew4r324dsfsd.dfg43dfg4534dfg)
                     {
-                        if (imgs[pageindex].Tag == null)
+                        if (igosooerweoowg[slsooejgoemg].Tag == null)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        else if (pc != null && pc.Document != null && imgs[pageindex].Tag != null && pc.PageNum != (imgs[pageindex].Tag as TagInfo).PageNum)
+                        else if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && igosooerweoowg[slsooejgoemg].Tag != null && ew4r324dsfsd.dfg43dfg4534dfg != (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        else if (pc != null && pc.Document != null && imgs[pageindex].Tag != null && pc.PageNum == (imgs[pageindex].Tag as TagInfo).PageNum && (imgs[pageindex].Tag as TagInfo).imgType == ImageType.Tiny)
+                        else if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && igosooerweoowg[slsooejgoemg].Tag != null && ew4r324dsfsd.dfg43dfg4534dfg == (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Tiny)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
                     }
-                    if (pc != null && save_st.BookID == pc.BookID && save_st.PageNum == pc.PageNum && save_st.updatestatus == PageUpdateStatus.None)
+                    if (ew4r324dsfsd != null && df45324654rdfgddfgd.BookID == ew4r324dsfsd.dsf3r3d && df45324654rdfgddfgd.PageNum == ew4r324dsfsd.dfg43dfg4534dfg && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.None)
                     {
                         if (WorkingStatus == PageUpdateStatus.None)
                         {
@@ -143,17 +143,17 @@ namespace SyleVia.Controls
                         }
                         WorkingStatus = PageUpdateStatus.None;
                         UpdateUIAsSelectedBookControl(true, false);
-                        save_st.updatestatus = PageUpdateStatus.First;
-                        save_st.CahcePageCounter = 0;
-                        if (imgs[pageindex].Tag == null)
+                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.First;
+                        df45324654rdfgddfgd.CahcePageCounter = 0;
+                        if (igosooerweoowg[slsooejgoemg].Tag == null)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        else if (pc != null && pc.Document != null && imgs[pageindex].Tag != null && pc.PageNum != (imgs[pageindex].Tag as TagInfo).PageNum)
+                        else if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && igosooerweoowg[slsooejgoemg].Tag != null && ew4r324dsfsd.dfg43dfg4534dfg != (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        CleanUpMemoryCache();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                         WorkingStatus = PageUpdateStatus.Nothing;
                         return;
                     }
@@ -166,9 +166,9 @@ namespace SyleVia.Controls
                     {
                         return;
                     }
-                    if (pc != null && pc.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        VerifyBookState();
+                        ew4r324dsfsd.asdjnjui83289sj3998893248udfhuh32();
                     }
                     var dt = DateTime.Now;
                     long nowtimetick = dt.Ticks;
@@ -181,134 +181,134 @@ namespace SyleVia.Controls
                             IsUpdate = false;
                         }
                     }
-                    if (pc != null && save_st.BookID == pc.BookID && save_st.PageNum == pc.PageNum)
+                    if (ew4r324dsfsd != null && df45324654rdfgddfgd.BookID == ew4r324dsfsd.dsf3r3d && df45324654rdfgddfgd.PageNum == ew4r324dsfsd.dfg43dfg4534dfg)
                     {
-                        if (save_st.ctime > 1 && nowtimetick - save_st.ctime > 0)
+                        if (df45324654rdfgddfgd.ctime > 1 && nowtimetick - df45324654rdfgddfgd.ctime > 0)
                         {
 
-                            var ts = TimeSpan.FromTicks(nowtimetick - save_st.ctime);
+                            var ts = TimeSpan.FromTicks(nowtimetick - df45324654rdfgddfgd.ctime);
                             if (ts.TotalSeconds >= 1)
                             {
                                 if (IsUpdate)
                                 {
-                                    save_st.ctime = nowtimetick;
+                                    df45324654rdfgddfgd.ctime = nowtimetick;
                                     mainWindow.CurrentMouseKeyMoveTick = nowtimetick;
 
                                 }
-                                if (IsUpdate && save_st.updatestatus == PageUpdateStatus.First)
+                                if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.First)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.First)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.First;
-                                    if (pc != null)
+                                    if (ew4r324dsfsd != null)
                                     {
-                                        pc.ThumbnailBatch = 0;
+                                        df45324654rdfgddfgd.CahcePageCounter = 0;
                                     }
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Second;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Second;
                                     }
 
-                                    if (IsVisible && pc != null && pc.LastPageNo >= 10)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 10)
                                     {
-                                        pc.ThumbnailBatch++;
-                                        var endidx = System.Math.Min(pc.LastPageNo, pc.PageNum + 10);
-                                        if (IsVisible && save_st.updatestatus == PageUpdateStatus.First)
-                                            pc.UpdateThumbnailImageSourceAsync(pc.PageNum, endidx);
+                                        df45324654rdfgddfgd.CahcePageCounter++;
+                                        var endidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, ew4r324dsfsd.dfg43dfg4534dfg + 10);
+                                        if (IsVisible && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.First)
+                                            ew4r324dsfsd.asdfdsj32i4jiojdfsij9i2ds(ew4r324dsfsd.dfg43dfg4534dfg, endidx);
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Second;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Second;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Second)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Second)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Second)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.Second;
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Third;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Third;
                                     }
-                                    if (IsVisible && pc != null && pc.LastPageNo >= 20)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 20)
                                     {
-                                        pc.ThumbnailBatch++;
-                                        var startidx = System.Math.Max(1, pc.PageNum - 10);
-                                        if (IsVisible && save_st.updatestatus == PageUpdateStatus.Second)
-                                            pc.UpdateThumbnailImageSourceAsync(startidx, pc.PageNum);
+                                        df45324654rdfgddfgd.CahcePageCounter++;
+                                        var startidx = System.Math.Max(1, ew4r324dsfsd.dfg43dfg4534dfg - 10);
+                                        if (IsVisible && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Second)
+                                            ew4r324dsfsd.asdfdsj32i4jiojdfsij9i2ds(startidx, ew4r324dsfsd.dfg43dfg4534dfg);
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Third;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Third;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Third)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Third)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Third)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.Third;
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Forth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Forth;
                                     }
-                                    if (IsVisible && pc != null && pc.LastPageNo >= 30)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 30)
                                     {
-                                        pc.ThumbnailBatch++;
-                                        var endidx = System.Math.Min(pc.LastPageNo, pc.PageNum + 20);
-                                        var startidx = System.Math.Min(pc.LastPageNo, pc.PageNum + 10);
-                                        if (IsVisible && save_st.updatestatus == PageUpdateStatus.Third)
-                                            pc.UpdateThumbnailImageSourceAsync(startidx, endidx);
+                                        df45324654rdfgddfgd.CahcePageCounter++;
+                                        var endidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, ew4r324dsfsd.dfg43dfg4534dfg + 20);
+                                        var startidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, ew4r324dsfsd.dfg43dfg4534dfg + 10);
+                                        if (IsVisible && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Third)
+                                            ew4r324dsfsd.asdfdsj32i4jiojdfsij9i2ds(startidx, endidx);
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Forth;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Forth;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Forth)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Forth)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Forth)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.Forth;
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Fifth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Fifth;
                                     }
-                                    if (IsVisible && pc != null && pc.LastPageNo >= 40)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 40)
                                     {
-                                        pc.ThumbnailBatch++;
-                                        var startidx = System.Math.Max(1, pc.PageNum - 10);
-                                        var endidx = System.Math.Max(1, pc.PageNum - 20);
-                                        if (IsVisible && save_st.updatestatus == PageUpdateStatus.Forth)
-                                            pc.UpdateThumbnailImageSourceAsync(endidx, startidx);
+                                        df45324654rdfgddfgd.CahcePageCounter++;
+                                        var startidx = System.Math.Max(1, ew4r324dsfsd.dfg43dfg4534dfg - 10);
+                                        var endidx = System.Math.Max(1, ew4r324dsfsd.dfg43dfg4534dfg - 20);
+                                        if (IsVisible && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Forth)
+                                            ew4r324dsfsd.asdfdsj32i4jiojdfsij9i2ds(endidx, startidx);
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Fifth;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Fifth;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Fifth)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Fifth)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Fifth)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.Fifth;
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Sixth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Sixth;
                                     }
-                                    pc.ThumbnailBatch++;
-                                    if (IsVisible && pc != null && pc.isbooktrial && pc.LastPageNo >= 50)
+                                    df45324654rdfgddfgd.CahcePageCounter++;
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.isbooktrial && ew4r324dsfsd.dfg435dfg345dfg43 >= 50)
                                     {
-                                        var endidx = System.Math.Min(pc.LastPageNo, 10 * pc.ThumbnailBatch);
-                                        var startidx = System.Math.Min(pc.LastPageNo, 9 * pc.ThumbnailBatch);
-                                        if (IsVisible && save_st.updatestatus == PageUpdateStatus.Fifth)
-                                            pc.UpdateThumbnailImageSourceAsync(startidx, endidx);
+                                        var endidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 10 * df45324654rdfgddfgd.CahcePageCounter);
+                                        var startidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 9 * df45324654rdfgddfgd.CahcePageCounter);
+                                        if (IsVisible && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Fifth)
+                                            ew4r324dsfsd.asdfdsj32i4jiojdfsij9i2ds(startidx, endidx);
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Sixth;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Sixth;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Sixth)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Sixth)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Sixth)
                                     {
@@ -316,19 +316,19 @@ namespace SyleVia.Controls
                                     }
                                     WorkingStatus = PageUpdateStatus.Sixth;
 
-                                    if (pc != null)
+                                    if (ew4r324dsfsd != null)
                                     {
-                                        BookImage nimg = pc.GetPageImg(pc.PageNum, true, false, true, false, false, false, false);
-                                        if (nimg != null && !nimg.isloading && save_st.updatestatus == PageUpdateStatus.Sixth 
+                                        BookData.sdfjmsi3io2jijdkfjds nimg = ew4r324dsfsd.sdjfhj32829389dsfjhji2384df32dsf(ew4r324dsfsd.dfg43dfg4534dfg, true, false, true, false, false, false, false);
+                                        if (nimg != null && !nimg.sdfsdfds4332df && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Sixth 
                                             && IsVisible)
                                         {
-                                            BookCacheControl.UpdateNormalCache(nimg);
+                                            BookData.dfsdfderew.afoo23kjdsf00932sdfjk00234cvsc(nimg);
                                         }
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Seventh;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Seventh;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Seventh)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Seventh)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Seventh)
                                     {
@@ -336,44 +336,44 @@ namespace SyleVia.Controls
                                     }
                                     WorkingStatus = PageUpdateStatus.Seventh;
 
-                                    BookImage nimg = pc.GetRealPageImg(pc.PageNum);
-                                    if (nimg != null && !nimg.isloading && save_st.updatestatus == PageUpdateStatus.Seventh && IsVisible)
+                                    BookData.sdfjmsi3io2jijdkfjds nimg = ew4r324dsfsd.sdfjj39i289897384823dhfjhu287yrdhjnj878(ew4r324dsfsd.dfg43dfg4534dfg);
+                                    if (nimg != null && !nimg.sdfsdfds4332df && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Seventh && IsVisible)
                                     {
-                                        BookCacheControl.UpdateNormalCache(nimg);
+                                        BookData.dfsdfderew.afoo23kjdsf00932sdfjk00234cvsc(nimg);
                                     }
-                                    if (pc != null)
+                                    if (ew4r324dsfsd != null)
                                     {
-                                        pc.CheckPagesForDisplay();
+                                        ew4r324dsfsd.CheckPagesForDisplay();
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Eighth;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Eighth;
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Eighth)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Eighth)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Eighth)
                                     {
                                         return;
                                     }
                                     WorkingStatus = PageUpdateStatus.Eighth;
-                                    if (pc == null)
+                                    if (ew4r324dsfsd == null)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Nineth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Nineth;
                                     }
-                                    if (pc != null && pc.pageviewmode)
+                                    if (ew4r324dsfsd != null && ew4r324dsfsd.fdgdfg34)
                                     {
-                                        pc.MakeActiveDocViewerFillUpBigThreshold();
+                                        ew4r324dsfsd.afdsjj3289899fdg3jkjjdsfjjdsfu324239s();
                                     }
-                                    else if (BookDataLocker.WorkingNowList.Count > 0)
+                                    else if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsjhj3489sdiokj3s3d.Count > 0)
                                     {
-                                        BookDataLocker.WorkingNowList[0].MakeDocViewerFillUp(false);
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsjhj3489sdiokj3s3d[0].hasdfjh234huhsdfuhuh2873yhfjhh23432dfsd(false);
                                     }
-                                    if (pc != null && !pc.pageviewmode && BookDataLocker.WorkingNowList.Count == 0)
+                                    if (ew4r324dsfsd != null && !ew4r324dsfsd.fdgdfg34 && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsjhj3489sdiokj3s3d.Count == 0)
                                     {
-                                        save_st.updatestatus = PageUpdateStatus.Nineth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Nineth;
                                     }
                                     WorkingStatus = PageUpdateStatus.Nothing;
                                 }
-                                else if (IsUpdate && save_st.updatestatus == PageUpdateStatus.Nineth)
+                                else if (IsUpdate && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.Nineth)
                                 {
                                     if (WorkingStatus == PageUpdateStatus.Nineth)
                                     {
@@ -394,14 +394,14 @@ namespace SyleVia.Controls
                                         {
                                             UpdateImageTimer.Stop();
                                         }
-                                        save_st.updatestatus = PageUpdateStatus.Tenth;
+                                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Tenth;
                                         WorkingStatus = PageUpdateStatus.Nothing;
                                         return;
                                     }
 
-                                    if (File.Exists(Path.Combine(BookDataLocker.AppDirectory, "license.lic")))
+                                    if (File.Exists(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")))
                                     {
-                                        lic = License.Serializer.DeserializeLicense(typeof(License.MyLicense), File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic")), out licstatus);
+                                        lic = License.Serializer.DeserializeLicense(typeof(License.MyLicense), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")), out licstatus);
 
                                         if (lic != null && lic.LType == License.LicenseTypes.Single && lic.PType == License.ProductType.Community)
                                         {
@@ -409,9 +409,9 @@ namespace SyleVia.Controls
                                         }
                                         if (licstatus == License.LicenseStatus.VALID)
                                         {
-                                            if (File.Exists(Path.Combine(BookDataLocker.AppDirectory, "licenseinfo.inf")))
+                                            if (File.Exists(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
                                             {
-                                                License.LicenseInfo info = License.Serializer.DeserializeLicenseInfo(typeof(License.LicenseInfo), File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "licenseinfo.inf")), out licstatus);
+                                                License.LicenseInfo info = License.Serializer.DeserializeLicenseInfo(typeof(License.LicenseInfo), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out licstatus);
                                                 if ((System.DateTime.Now - info.CheckTime).Days <= 1 || info.IsTrial)
                                                 {
                                                     WorkingStatus = PageUpdateStatus.Nineth;
@@ -420,7 +420,7 @@ namespace SyleVia.Controls
                                                     {
                                                         UpdateImageTimer.Stop();
                                                     }
-                                                    save_st.updatestatus = PageUpdateStatus.Tenth;
+                                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Tenth;
                                                     WorkingStatus = PageUpdateStatus.Nothing;
                                                     return;
                                                 }
@@ -438,7 +438,7 @@ namespace SyleVia.Controls
                                                                 {
                                                                     if (Math.Abs((info.ExpiredDateTime - DateTime.Now).TotalDays) <= 15)
                                                                     {
-                                                                        RenewSubscription(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic")));
+                                                                        jdfooeoopw003kkio(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
                                                                     }
                                                                 }
                                                             }
@@ -466,9 +466,9 @@ namespace SyleVia.Controls
                                                                 SyleVia.WcfServiceSyleVia.ServiceSyleViaClient client = new SyleVia.WcfServiceSyleVia.ServiceSyleViaClient();
                                                                 if (client != null)
                                                                 {
-                                                                    if (client.IsLicenseValid(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic"))))
+                                                                    if (client.IsLicenseValid(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"))))
                                                                     {
-                                                                        string version = client.GetCurrentVersion(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic")));
+                                                                        string version = client.GetCurrentVersion(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
                                                                         if (!string.IsNullOrEmpty(version))
                                                                         {
                                                                             System.Version localver = new System.Version(version);
@@ -485,8 +485,8 @@ namespace SyleVia.Controls
                                                                                     string downloadurl = string.Empty;
                                                                                     string md5 = string.Empty;
 
-                                                                                    downloadurl = client.GetDownloadUrl(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic")));
-                                                                                    md5 = client.GetMyHashCode(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic")));
+                                                                                    downloadurl = client.GetDownloadUrl(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
+                                                                                    md5 = client.GetMyHashCode(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
                                                                                     if (!string.IsNullOrEmpty(downloadurl) && !string.IsNullOrEmpty(md5))
                                                                                     {
 
@@ -531,7 +531,7 @@ namespace SyleVia.Controls
                                                                 SyleVia.WcfServiceSyleVia.ServiceSyleViaClient client = new SyleVia.WcfServiceSyleVia.ServiceSyleViaClient();
                                                                 if (client != null)
                                                                 {
-                                                                    if (!client.IsLicenseValid(File.ReadAllText(Path.Combine(BookDataLocker.AppDirectory, "license.lic"))))
+                                                                    if (!client.IsLicenseValid(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"))))
                                                                     {
                                                                         info.FailedAttemps++;
                                                                     }
@@ -547,7 +547,7 @@ namespace SyleVia.Controls
                                                                     var txt2 = License.Serializer.SerializeString(info);
                                                                     if (txt2 != null && !string.IsNullOrEmpty(txt2))
                                                                     {
-                                                                        File.WriteAllText(Path.Combine(BookDataLocker.AppDirectory, "licenseinfo.inf"), txt2, Encoding.UTF8);
+                                                                        File.WriteAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"), txt2, Encoding.UTF8);
                                                                     }
                                                                 }
                                                             }
@@ -614,7 +614,7 @@ namespace SyleVia.Controls
                                     {
                                         UpdateImageTimer.Stop();
                                     }
-                                    save_st.updatestatus = PageUpdateStatus.Tenth;
+                                    df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Tenth;
                                     WorkingStatus = PageUpdateStatus.Nothing;
 
                                 }
@@ -626,17 +626,17 @@ namespace SyleVia.Controls
                     }
                     else
                     {
-                        save_st.BookID = pc.BookID;
-                        save_st.ctime = nowtimetick;
+                        df45324654rdfgddfgd.BookID = ew4r324dsfsd.dsf3r3d;
+                        df45324654rdfgddfgd.ctime = nowtimetick;
 
-                        save_st.PageNum = pc.PageNum;
-                        save_st.updatestatus = PageUpdateStatus.None;
-                        save_st.CahcePageCounter = 0;
+                        df45324654rdfgddfgd.PageNum = ew4r324dsfsd.dfg43dfg4534dfg;
+                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                        df45324654rdfgddfgd.CahcePageCounter = 0;
                         WorkingStatus = PageUpdateStatus.Nothing;
 
                     }
 
-                    if (imgs[pageindex].Source == null || !(imgs[pageindex].Tag is TagInfo) || (imgs[pageindex].Tag is TagInfo) && (imgs[pageindex].Tag as TagInfo).imgType == ImageType.Tiny)
+                    if (igosooerweoowg[slsooejgoemg].Source == null || !(igosooerweoowg[slsooejgoemg].Tag is TagInfo) || (igosooerweoowg[slsooejgoemg].Tag is TagInfo) && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Tiny)
                     {
 
                         dt = DateTime.Now;
@@ -658,22 +658,22 @@ namespace SyleVia.Controls
 
                         if (myZoom.ZmRate < 150)
                         {
-                            if (imgs[pageindex].Source != null && imgs[pageindex].Source is BitmapImage)
+                            if (igosooerweoowg[slsooejgoemg].Source != null && igosooerweoowg[slsooejgoemg].Source is BitmapImage)
                             {
-                                if ((imgs[pageindex].Source as BitmapImage).CanFreeze)
+                                if ((igosooerweoowg[slsooejgoemg].Source as BitmapImage).CanFreeze)
                                 {
-                                    (imgs[pageindex].Source as BitmapImage).Freeze();
+                                    (igosooerweoowg[slsooejgoemg].Source as BitmapImage).Freeze();
                                 }
-                                imgs[pageindex].Source = null;
+                                igosooerweoowg[slsooejgoemg].Source = null;
 
-                                imgs[pageindex].Tag = null;
-                                imgs[pageindex].InvalidateArrange();
-                                imgs[pageindex].UpdateLayout();
+                                igosooerweoowg[slsooejgoemg].Tag = null;
+                                igosooerweoowg[slsooejgoemg].InvalidateArrange();
+                                igosooerweoowg[slsooejgoemg].UpdateLayout();
                             }
-                            BookImage img = pc.GetPageImg(pc.PageNum, true, true, false, false, false, false, false);
-                            if (img != null && img.imgbytes != null)
+                            BookData.sdfjmsi3io2jijdkfjds img = ew4r324dsfsd.sdjfhj32829389dsfjhji2384df32dsf(ew4r324dsfsd.dfg43dfg4534dfg, true, true, false, false, false, false, false);
+                            if (img != null && img.sdfsd34235fgrs33 != null)
                             {
-                                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(img.imgbytes))
+                                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(img.sdfsd34235fgrs33))
                                 {
                                     BitmapImage image = new BitmapImage();
                                     image.BeginInit();
@@ -684,11 +684,11 @@ namespace SyleVia.Controls
                                     image.EndInit();
                                     if (image != null)
                                     {
-                                        imgs[pageindex].Source = image;
+                                        igosooerweoowg[slsooejgoemg].Source = image;
 
                                         if (img != null)
                                         {
-                                            img.imgbytes = null;
+                                            img.sdfsd34235fgrs33 = null;
                                         }
                                         img = null;
 
@@ -697,14 +697,14 @@ namespace SyleVia.Controls
                                         {
                                             image.Freeze();
                                         }
-                                        if (imgs[pageindex].Source != null)
+                                        if (igosooerweoowg[slsooejgoemg].Source != null)
                                         {
-                                            imgs[pageindex].Tag = new TagInfo(pc.BookID, pc.PageNum, ImageType.Big);
+                                            igosooerweoowg[slsooejgoemg].Tag = new TagInfo(ew4r324dsfsd.dsf3r3d, ew4r324dsfsd.dfg43dfg4534dfg, ImageType.Big);
 
-                                            if (pc != null && pc.Document != null)
+                                            if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                                             {
-                                                pc.IsPageLoading = false;
-                                                pc.IsPageBusy = false;
+                                                ew4r324dsfsd.dfg435fdgdf43 = false;
+                                                ew4r324dsfsd.dgf43543fdgfdf = false;
                                             }
                                         }
 
@@ -714,11 +714,11 @@ namespace SyleVia.Controls
                         }
 
                     }
-                    if (pc != null && pc.Document != null && imgs[pageindex].Tag != null && pc.PageNum != (imgs[pageindex].Tag as TagInfo).PageNum)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && igosooerweoowg[slsooejgoemg].Tag != null && ew4r324dsfsd.dfg43dfg4534dfg != (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum)
                     {
-                        UpdateImageSource(pc.PageNum, false, false);
+                        upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                     }
-                    if (save_st.BookID == pc.BookID && save_st.PageNum == pc.PageNum && save_st.updatestatus == PageUpdateStatus.None)
+                    if (df45324654rdfgddfgd.BookID == ew4r324dsfsd.dsf3r3d && df45324654rdfgddfgd.PageNum == ew4r324dsfsd.dfg43dfg4534dfg && df45324654rdfgddfgd.updatestatus == PageUpdateStatus.None)
                     {
                         if (WorkingStatus == PageUpdateStatus.None)
                         {
@@ -726,22 +726,22 @@ namespace SyleVia.Controls
                         }
                         WorkingStatus = PageUpdateStatus.None;
                         UpdateUIAsSelectedBookControl(true, false);
-                        save_st.updatestatus = PageUpdateStatus.First;
-                        save_st.CahcePageCounter = 0;
+                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.First;
+                        df45324654rdfgddfgd.CahcePageCounter = 0;
 
-                        if (imgs[pageindex].Tag == null)
+                        if (igosooerweoowg[slsooejgoemg].Tag == null)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        else if (pc != null && pc.Document != null && imgs[pageindex].Tag != null && pc.PageNum != (imgs[pageindex].Tag as TagInfo).PageNum)
+                        else if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && igosooerweoowg[slsooejgoemg].Tag != null && ew4r324dsfsd.dfg43dfg4534dfg != (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum)
                         {
-                            UpdateImageSource(pc.PageNum, false, false);
+                            upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg43dfg4534dfg, false, false);
                         }
-                        CleanUpMemoryCache();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                         WorkingStatus = PageUpdateStatus.Nothing;
 
                     }
-                    CleanUpMemoryCache();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
 
 
                 }

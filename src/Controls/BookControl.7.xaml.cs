@@ -47,7 +47,7 @@ namespace SyleVia.Controls
 			HideDigitPopup();
 			// Only at a zoom rate of 150 or more.
 			if (myZoom.ZmRate >= 150d)
-				ResetInkCanvasScale(ew4r324dsfsd.dfg43dfg4534dfg);
+				udppeloowoowemj(ew4r324dsfsd.dfg43dfg4534dfg);
 
 
 			ew4r324dsfsd.asfdsajiu32488dsfjij3i4j238udsfu32423df();
@@ -60,7 +60,7 @@ namespace SyleVia.Controls
 						&& ew4r324dsfsd.gfhgf5645654fghgf != null 
 						&& !ew4r324dsfsd.dgf43543fdgfdf
 						&& ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
-						SetCurrentPictureOutOfScreen(ew4r324dsfsd.dfg43dfg4534dfg);
+						pjkdiiwiisklllllo(ew4r324dsfsd.dfg43dfg4534dfg);
 				}
 			}
 
@@ -72,7 +72,7 @@ namespace SyleVia.Controls
             if (e.Key == Key.Home)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
 				df45324654rdfgddfgd.direction = Direction.IncreasePageNum;
 				e.Handled = true;
@@ -80,7 +80,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.End)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.DecreasePageNum;
 				e.Handled = true;
@@ -88,7 +88,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Left)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.DecreasePageNum;
 				e.Handled = true;
@@ -96,7 +96,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Right)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.IncreasePageNum;
 				e.Handled = true;
@@ -104,7 +104,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Up)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.DecreasePageNum;
 				e.Handled = true;
@@ -112,7 +112,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Down)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.IncreasePageNum;
 				e.Handled = true;
@@ -120,7 +120,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Prior)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.DecreasePageNum;
 				e.Handled = true;
@@ -128,7 +128,7 @@ namespace SyleVia.Controls
 			else if (e.Key == Key.Next)
 			{
 				if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
-					CloseVideo();
+					svserwemnooqwomnsfew();
                 RecentMouseTick = t10;
                 df45324654rdfgddfgd.direction = Direction.IncreasePageNum;
 				e.Handled = true;

@@ -38,26 +38,26 @@ namespace SyleVia.Controls
         {
             // With more than 400 page images held, every key is swallowed and nothing else in this
             // handler runs. That includes the ink and note shortcuts.
-            if (PageImages.Count > 400)
+            if (igosooerweoowg.Count > 400)
             {
                 e.Handled = true;
             }
             else
             {
-                // The four checks below read the main window's BookView book, which is not
-                // necessarily CurrentBook. If that book is unopened, loading, busy or has no
+                // The four checks below read the main window's dsfwsdrfr3432 book, which is not
+                // necessarily ew4r324dsfsd. If that book is unopened, loading, busy or has no
                 // document, keys fall through unhandled to other controls.
-                if (CurrentBook == null)
+                if (ew4r324dsfsd == null)
                     return;
-                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookView != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook != null && !(Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook.IsOpened)
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && !(Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
                     return;
-                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookView != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook.IsLoading)
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fdgdf43)
                     return;
-                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookView != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook.IsBusy)
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dgf43543fdgfdf)
                     return;
-                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookView != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook != null && (Application.Current.MainWindow as mainWindow).allControls.BookView.CurrentBook.Document == null)
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null)
                     return;
-                if (!CurrentBook.IsOpened)
+                if (!ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
                     return;
                 // Keys typed into a text box must reach it, so they are neither turned into page
                 // moves nor marked handled.
@@ -72,15 +72,15 @@ namespace SyleVia.Controls
                     // For the same book, the update status is reset only when the page has changed
                     // since the last record. Otherwise the existing status is kept and only the
                     // timestamp moves.
-                    if (CurrentBook.BookID == ReadingState.BookID)
+                    if (ew4r324dsfsd.dsf3r3d == df45324654rdfgddfgd.BookID)
                     {
                         DateTime dt = DateTime.Now;
-                        ReadingState.ctime = dt.Ticks;
+                        df45324654rdfgddfgd.ctime = dt.Ticks;
 
-                        if (ReadingState.PageNum != CurrentBook.CurrentPage)
+                        if (df45324654rdfgddfgd.PageNum != ew4r324dsfsd.dfg43dfg4534dfg)
                         {
-                            ReadingState.updatestatus = PageUpdateStatus.None;
-                            ReadingState.PageNum = CurrentBook.CurrentPage;
+                            df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                            df45324654rdfgddfgd.PageNum = ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                     }
                     else
@@ -88,11 +88,11 @@ namespace SyleVia.Controls
                         // Switching to another book always starts a fresh record: new ID, status
                         // None, current page.
                         DateTime dt = DateTime.Now;
-                        ReadingState.ctime = dt.Ticks;
+                        df45324654rdfgddfgd.ctime = dt.Ticks;
 
-                        ReadingState.BookID = CurrentBook.BookID;
-                        ReadingState.updatestatus = PageUpdateStatus.None;
-                        ReadingState.PageNum = CurrentBook.CurrentPage;
+                        df45324654rdfgddfgd.BookID = ew4r324dsfsd.dsf3r3d;
+                        df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                        df45324654rdfgddfgd.PageNum = ew4r324dsfsd.dfg43dfg4534dfg;
                     }
                 }
 
@@ -188,7 +188,7 @@ namespace SyleVia.Controls
                 HoldDownCount++;
 
                 // This cast assumes the main window is a mainWindow. The guards above only checked
-                // that when a BookView book exists.
+                // that when a dsfwsdrfr3432 book exists.
                 var controls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 // Ctrl or Alt with Right moves focus to the right tab panel. The modifier is read
@@ -198,7 +198,7 @@ namespace SyleVia.Controls
                     if (Keyboard.IsKeyDown(Key.Right))
                     {
 
-                        if (controls == null || controls.RightTabControl == null || controls.RightTabControl.Items.Count <= 0)
+                        if (controls == null || controls.dsfssdf34r23423 == null || controls.dsfssdf34r23423.Items.Count <= 0)
                             return;
 
                         if (Application.Current.MainWindow is mainWindow )
@@ -208,19 +208,19 @@ namespace SyleVia.Controls
                         }
 
                         Keyboard.ClearFocus();
-                        Keyboard.Focus(controls.RightTabControl);
-                        controls.RightTabControl.Focus();
+                        Keyboard.Focus(controls.dsfssdf34r23423);
+                        controls.dsfssdf34r23423.Focus();
 
 
 
                         // Highlights at most 11 tabs, starting at the first visible index. For
                         // example, with FirstVisibleIndex 3 and 30 items, tabs 3 through 13 get
                         // adorners. With 8 items, tabs 3 through 7 get adorners.
-                        VirtualizingRightTabPanel vipanel = controls.RightTabControl.Template.FindName("PART_RightTabPanel", controls.RightTabControl) as VirtualizingRightTabPanel;
+                        VirtualizingRightTabPanel vipanel = controls.dsfssdf34r23423.Template.FindName("PART_RightTabPanel", controls.dsfssdf34r23423) as VirtualizingRightTabPanel;
 
                         if (vipanel != null)
                         {
-                            int count = controls.RightTabControl.Items.Count - 1;
+                            int count = controls.dsfssdf34r23423.Items.Count - 1;
 
 
                             if (vipanel.FirstVisibleIndex + 10 < count)
@@ -229,12 +229,12 @@ namespace SyleVia.Controls
                             }
                             for (int index = vipanel.FirstVisibleIndex; index <= count; index++)
                             {
-                                (controls.RightTabControl.Items[index] as RightTabItem).CreateHighLightAdorner();
+                                (controls.dsfssdf34r23423.Items[index] as RightTabItem).CreateHighLightAdorner();
                             }
 
                         }
 
-                        (controls.RightTabControl.SelectedItem as RightTabItem).CreateHighLightAdorner();
+                        (controls.dsfssdf34r23423.SelectedItem as RightTabItem).CreateHighLightAdorner();
 
 
                         // PrevTab and KeyFocus record which panel now owns keyboard focus.
@@ -255,7 +255,7 @@ namespace SyleVia.Controls
                     if (Keyboard.IsKeyDown(Key.Left))
                     {
 
-                        if (controls.LeftTopTabControl == null || controls.LeftTopTabControl.Items.Count <= 0)
+                        if (controls.dfd967856dfg == null || controls.dfd967856dfg.Items.Count <= 0)
                             return;
 
                         if (Application.Current.MainWindow is mainWindow )
@@ -266,15 +266,15 @@ namespace SyleVia.Controls
 
 
                         Keyboard.ClearFocus();
-                        Keyboard.Focus(controls.LeftTopTabControl);
-                        controls.LeftTopTabControl.Focus();
+                        Keyboard.Focus(controls.dfd967856dfg);
+                        controls.dfd967856dfg.Focus();
 
 
-                        SyleVia.Tab.Left.VirtualizingLeftTabPanel vipanel = controls.LeftTopTabControl.Template.FindName("PART_LeftTabPanel", controls.LeftTopTabControl) as SyleVia.Tab.Left.VirtualizingLeftTabPanel;
+                        SyleVia.Tab.Left.VirtualizingLeftTabPanel vipanel = controls.dfd967856dfg.Template.FindName("PART_LeftTabPanel", controls.dfd967856dfg) as SyleVia.Tab.Left.VirtualizingLeftTabPanel;
 
                         if (vipanel != null)
                         {
-                            int count = controls.LeftTopTabControl.Items.Count - 1;
+                            int count = controls.dfd967856dfg.Items.Count - 1;
 
 
                             if (vipanel.FirstVisibleIndex + 10 < count)
@@ -283,11 +283,11 @@ namespace SyleVia.Controls
                             }
                             for (int index = vipanel.FirstVisibleIndex; index <= count; index++)
                             {
-                                (controls.LeftTopTabControl.Items[index] as SyleVia.Tab.Left.LeftTabItem).CreateHighLightAdorner();
+                                (controls.dfd967856dfg.Items[index] as SyleVia.Tab.Left.LeftTabItem).CreateHighLightAdorner();
                             }
                         }
 
-                        (controls.LeftTopTabControl.SelectedItem as SyleVia.Tab.Left.LeftTabItem).CreateHighLightAdorner();
+                        (controls.dfd967856dfg.SelectedItem as SyleVia.Tab.Left.LeftTabItem).CreateHighLightAdorner();
 
 
 
@@ -307,7 +307,7 @@ namespace SyleVia.Controls
                     if (Keyboard.IsKeyDown(Key.Up))
                     {
 
-                        if (controls.CustomTabControl == null || controls.CustomTabControl.Items.Count <= 0)
+                        if (controls.saddasdweqwewqeqwe == null || controls.saddasdweqwewqeqwe.Items.Count <= 0)
                             return;
 
                         if (Application.Current.MainWindow is mainWindow )
@@ -320,11 +320,11 @@ namespace SyleVia.Controls
                         mainWindow.KeyFocus = FocusTarget.CustomTabControl;
 
 
-                        CustomVirtualizingTabPanel vipanel = controls.CustomTabControl.Template.FindName("PART_TabPanel", controls.CustomTabControl) as CustomVirtualizingTabPanel;
+                        CustomVirtualizingTabPanel vipanel = controls.saddasdweqwewqeqwe.Template.FindName("PART_TabPanel", controls.saddasdweqwewqeqwe) as CustomVirtualizingTabPanel;
 
                         if (vipanel != null)
                         {
-                            int count = controls.CustomTabControl.Items.Count - 1;
+                            int count = controls.saddasdweqwewqeqwe.Items.Count - 1;
 
 
                             if (vipanel.FirstVisibleIndex + 10 < count)
@@ -333,18 +333,18 @@ namespace SyleVia.Controls
                             }
                             for (int index = vipanel.FirstVisibleIndex; index <= count; index++)
                             {
-                                (controls.CustomTabControl.Items[index] as CustomTabItem).CreateHighLightAdorner();
+                                (controls.saddasdweqwewqeqwe.Items[index] as CustomTabItem).CreateHighLightAdorner();
                             }
 
                         }
 
-                        (controls.CustomTabControl.SelectedItem as CustomTabItem).CreateHighLightAdorner();
+                        (controls.saddasdweqwewqeqwe.SelectedItem as CustomTabItem).CreateHighLightAdorner();
 
 
 
                         Keyboard.ClearFocus();
-                        Keyboard.Focus(controls.CustomTabControl);
-                        controls.CustomTabControl.Focus();
+                        Keyboard.Focus(controls.saddasdweqwewqeqwe);
+                        controls.saddasdweqwewqeqwe.Focus();
                         e.Handled = true;
                         return;
 
@@ -383,28 +383,28 @@ namespace SyleVia.Controls
                 if (e.Key == Key.Home)
                 {
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
                         // The note overlay is hidden only when the page will actually change.
                         // Notes are still saved on every Home press.
-                        if (CurrentBook.IsNoteMode && CurrentBook.CurrentPage != 1)
+                        if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != 1)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
 
-                        GoToPage(1, false, true);
+                        upsdkoeorweosdjmsieg(1, false, true);
                         myZoom.ScrollToTop();
                     }
 
@@ -416,25 +416,25 @@ namespace SyleVia.Controls
                 // End mirrors Home but targets the last page. It saves notes before jumping.
                 if (e.Key == Key.End)
                 {
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        if (CurrentBook != null &&  CurrentBook.IsNoteMode && CurrentBook.CurrentPage != CurrentBook.PageCount)
+                        if (ew4r324dsfsd != null &&  ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        GoToPage(CurrentBook.PageCount, false, true);
+                        upsdkoeorweosdjmsieg(ew4r324dsfsd.dfg435dfg345dfg43, false, true);
                         myZoom.ScrollToTop();
                     }
 
@@ -455,29 +455,29 @@ namespace SyleVia.Controls
                     }
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        if (CurrentBook.IsNoteMode && CurrentBook.CurrentPage != 1)
+                        if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != 1)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
 
                         // Notes are saved only on the first press or first repeat. This avoids
                         // repeating the save on every turn while a key is held down.
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
                         // The target page is clamped to 1, so on page 1 this re-shows page 1.
-                        int newvalue = CurrentBook.CurrentPage - 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg - 1;
 
                         if (newvalue <= 1)
                         {
@@ -488,20 +488,20 @@ namespace SyleVia.Controls
                         // held key always uses quick turn.
                         if (HoldDownCount < 3)
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
                         // Collects memory on every second turn. The counter alternates 0, 1, 0, so
                         // the collection runs on the turn after a skipped one.
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -525,49 +525,49 @@ namespace SyleVia.Controls
                     }
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    // This branch reads CurrentBook before its null check below.
-                    if (CurrentBook.IsNoteMode && CurrentBook.CurrentPage != CurrentBook.PageCount)
+                    // This branch reads ew4r324dsfsd before its null check below.
+                    if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                     {
-                        BorderBoid.Visibility = Visibility.Collapsed;
+                        sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                         NoteCanvas.Visibility = Visibility.Collapsed;
                     }
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
                         // Clamped to PageCount, so on the last page this re-shows the last page.
-                        int newvalue = CurrentBook.CurrentPage + 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg + 1;
 
-                        if (newvalue >= CurrentBook.PageCount)
+                        if (newvalue >= ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            newvalue = CurrentBook.PageCount;
+                            newvalue = ew4r324dsfsd.dfg435dfg345dfg43;
                         }
 
                         if (HoldDownCount < 3)
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
 
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -590,29 +590,29 @@ namespace SyleVia.Controls
                     }
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
 
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && CurrentBook.CurrentPage != 1)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != 1)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage - 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg - 1;
 
                         if (newvalue <= 1)
                         {
@@ -622,20 +622,20 @@ namespace SyleVia.Controls
                         // Up also forces a quick turn while the left mouse button is held.
                         if (HoldDownCount < 3 && Mouse.LeftButton == MouseButtonState.Released )
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
 
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -653,40 +653,40 @@ namespace SyleVia.Controls
                 // view is already at the top.
                 if (e.Key == Key.Up)
                 {
-                    BookRenderHelper.StopRendering(CurrentBook);
+                    ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
 
                     if (myZoom.VerticalOffset == 0)
                     {
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && CurrentBook.CurrentPage != 1)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != 1)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage - 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg - 1;
 
                         // On page 1 there is no previous page, so nothing is shown. The
                         // garbage-collection counter still advances, and the key is still marked
                         // handled.
                         if (newvalue != 0)
                         {
-                            // A cached thumbnail or Super2 image of the target page is reused if
-                            // one exists. Otherwise the page is loaded through GoToPage.
+                            // A cached Super or Super2 image of the target page is reused if
+                            // one exists. Otherwise the page is loaded through upsdkoeorweosdjmsieg.
                             bool isFind = false;
-                            for (int i = 0; i < PageImages.Count; i++)
+                            for (int i = 0; i < igosooerweoowg.Count; i++)
                             {
-                                if (PageImages[i].Tag != null)
+                                if (igosooerweoowg[i].Tag != null)
                                 {
-                                    TagInfo zzz = PageImages[i].Tag as TagInfo;
+                                    TagInfo zzz = igosooerweoowg[i].Tag as TagInfo;
 
-                                    if (zzz != null && zzz.BookID == CurrentBook.BookID && zzz.PageNum == newvalue)
+                                    if (zzz != null && zzz.BookID == ew4r324dsfsd.dsf3r3d && zzz.PageNum == newvalue)
                                     {
-                                        if (zzz.imgType == ImageType.Thumbnail || zzz.imgType == ImageType.Super2)
+                                        if (zzz.imgType == ImageType.Super || zzz.imgType == ImageType.Super2)
                                         {
                                             isFind = true;
                                             break;
@@ -697,11 +697,11 @@ namespace SyleVia.Controls
 
                             if (!isFind)
                             {
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                             }
                             else
                             {
-                                ShowCachedPage(newvalue);
+                                udppeloowoowemj(newvalue);
                             }
 
                             // The view lands at the bottom of the previous page, so reading
@@ -711,7 +711,7 @@ namespace SyleVia.Controls
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -726,11 +726,11 @@ namespace SyleVia.Controls
                     {
                         // While there is still room to scroll, the previous page is preloaded, and
                         // the key is left unhandled so the default scrolling happens.
-                        int newvalue = CurrentBook.CurrentPage - 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg - 1;
 
                         if (newvalue != 0)
                         {
-                            PreloadPage(newvalue);
+                            pjkdiiwiisklllllo(newvalue);
                         }
                     }
                 }
@@ -744,49 +744,49 @@ namespace SyleVia.Controls
                     }
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && CurrentBook.CurrentPage != CurrentBook.PageCount)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage + 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg + 1;
 
-                        if (newvalue >= CurrentBook.PageCount)
+                        if (newvalue >= ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            newvalue = CurrentBook.PageCount;
+                            newvalue = ew4r324dsfsd.dfg435dfg345dfg43;
                         }
 
                         if (HoldDownCount < 3)
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
 
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -806,32 +806,32 @@ namespace SyleVia.Controls
                 {
                     if (myZoom.VerticalOffset == myZoom.ScrollableHeight)
                     {
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && CurrentBook.CurrentPage != CurrentBook.PageCount)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage + 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg + 1;
 
                         // On the last page no turn happens, but the key is still marked handled.
-                        if (newvalue <= CurrentBook.PageCount)
+                        if (newvalue <= ew4r324dsfsd.dfg435dfg345dfg43)
                         {
                             bool isFind = false;
-                            for (int i = 0; i < PageImages.Count; i++)
+                            for (int i = 0; i < igosooerweoowg.Count; i++)
                             {
-                                if (PageImages[i].Tag != null)
+                                if (igosooerweoowg[i].Tag != null)
                                 {
-                                    TagInfo zzz = PageImages[i].Tag as TagInfo;
+                                    TagInfo zzz = igosooerweoowg[i].Tag as TagInfo;
 
-                                    if (zzz != null && zzz.BookID == CurrentBook.BookID && zzz.PageNum == newvalue)
+                                    if (zzz != null && zzz.BookID == ew4r324dsfsd.dsf3r3d && zzz.PageNum == newvalue)
                                     {
-                                        if (zzz.imgType == ImageType.Thumbnail || zzz.imgType == ImageType.Super2)
+                                        if (zzz.imgType == ImageType.Super || zzz.imgType == ImageType.Super2)
                                         {
                                             isFind = true;
                                             break;
@@ -842,11 +842,11 @@ namespace SyleVia.Controls
 
                             if (!isFind)
                             {
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                             }
                             else
                             {
-                                ShowCachedPage(newvalue);
+                                udppeloowoowemj(newvalue);
                             }
 
                             // The view lands at the top of the next page, so reading continues
@@ -856,7 +856,7 @@ namespace SyleVia.Controls
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -869,12 +869,12 @@ namespace SyleVia.Controls
                     }
                     else
                     {
-                        int newvalue = CurrentBook.CurrentPage + 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg + 1;
 
-                        if (newvalue <= CurrentBook.PageCount)
+                        if (newvalue <= ew4r324dsfsd.dfg435dfg345dfg43)
                         {
 
-                            PreloadPage(newvalue);
+                            pjkdiiwiisklllllo(newvalue);
                         }
 
 
@@ -893,28 +893,28 @@ namespace SyleVia.Controls
 
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
 
-                        if (CurrentBook.IsNoteMode && CurrentBook.CurrentPage != 1)
+                        if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != 1)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage - 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg - 1;
 
                         if (newvalue <= 1)
                         {
@@ -923,20 +923,20 @@ namespace SyleVia.Controls
 
                         if (HoldDownCount < 3)
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
 
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else
@@ -960,48 +960,48 @@ namespace SyleVia.Controls
                     }
 
 
-                    if (CurrentBook != null && CurrentBook.Document != null)
+                    if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        BookRenderHelper.StopRendering(CurrentBook);
+                        ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
 
-                    if (CurrentBook != null)
+                    if (ew4r324dsfsd != null)
                     {
-                        if (CurrentBook.IsNoteMode && CurrentBook.CurrentPage != CurrentBook.PageCount)
+                        if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            BorderBoid.Visibility = Visibility.Collapsed;
+                            sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
                             NoteCanvas.Visibility = Visibility.Collapsed;
                         }
 
-                        if (CurrentBook != null && CurrentBook.IsNoteMode && HoldDownCount < 2)
+                        if (ew4r324dsfsd != null && ew4r324dsfsd.dfg435fgddfg45754dfg343 && HoldDownCount < 2)
                         {
-                            SaveNotes();
+                            svserwemnooqwomnsfew();
                         }
 
-                        int newvalue = CurrentBook.CurrentPage + 1;
+                        int newvalue = ew4r324dsfsd.dfg43dfg4534dfg + 1;
 
-                        if (newvalue >= CurrentBook.PageCount)
+                        if (newvalue >= ew4r324dsfsd.dfg435dfg345dfg43)
                         {
-                            newvalue = CurrentBook.PageCount;
+                            newvalue = ew4r324dsfsd.dfg435dfg345dfg43;
                         }
 
                         if (HoldDownCount < 3)
                         {
-                            if (CurrentBook.UseQuickTurn)
-                                GoToPage(newvalue, true, true);
+                            if (ew4r324dsfsd.fdgdfb98433fb4)
+                                upsdkoeorweosdjmsieg(newvalue, true, true);
                             else
-                                GoToPage(newvalue, false, true);
+                                upsdkoeorweosdjmsieg(newvalue, false, true);
                         }
                         else
                         {
-                            GoToPage(newvalue, true, true);
+                            upsdkoeorweosdjmsieg(newvalue, true, true);
                         }
 
 
                         if (GcCounter > 0)
                         {
-                            BookRenderHelper.CollectMemory();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                             GcCounter = 0;
                         }
                         else

@@ -22,7 +22,6 @@ namespace SyleVia.Controls
   using License;
   using Microsoft.Win32;
   using SyleVia;
-  using SyleVia.hardlock;
   using SyleVia.Zoom;
   using WcfServiceSyleVia;
 
@@ -284,7 +283,7 @@ namespace SyleVia.Controls
         {
           if (igosooerweoowg[slsooejgoemg].Tag != null && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).BookID == ew4r324dsfsd.dsf3r3d)
           {
-            if ((igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Normal || (igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Super2)
+            if ((igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Super || (igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Super2)
             {
               if (ew4r324dsfsd.dfg435dfg345dfg43 > 1)
               {
@@ -321,7 +320,7 @@ namespace SyleVia.Controls
             TagInfo tagif = igosooerweoowg[i].Tag as TagInfo;
             if (tagif != null && tagif.BookID == ew4r324dsfsd.dsf3r3d && tagif.PageNum == pgnum)
             {
-              if (tagif.imgType == ImageType.Normal || tagif.imgType == ImageType.Super2)
+              if (tagif.imgType == ImageType.Super || tagif.imgType == ImageType.Super2)
               {
                 return;
               }
@@ -393,7 +392,7 @@ namespace SyleVia.Controls
         int p = bkData.PreLoadPageNum;
         if (td.igosooerweoowg[currentIndex].Tag != null)
         {
-          if ((td.igosooerweoowg[currentIndex].Tag as TagInfo).imgType == ImageType.Normal ||
+          if ((td.igosooerweoowg[currentIndex].Tag as TagInfo).imgType == ImageType.Super ||
              (td.igosooerweoowg[currentIndex].Tag as TagInfo).imgType == ImageType.Super2)
           {
             if ((td.igosooerweoowg[currentIndex].Tag as TagInfo).BookID == td.ew4r324dsfsd.dsf3r3d &&
@@ -684,7 +683,7 @@ namespace SyleVia.Controls
       }
       if (igosooerweoowg[slsooejgoemg].Tag != null)
       {
-        if ((igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Normal && this.ew4r324dsfsd.fdg4357i7nbvn23865 < 300 && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).BookID == ew4r324dsfsd.dsf3r3d && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum == pgnum)
+        if ((igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Super && this.ew4r324dsfsd.fdg4357i7nbvn23865 < 300 && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).BookID == ew4r324dsfsd.dsf3r3d && (igosooerweoowg[slsooejgoemg].Tag as TagInfo).PageNum == pgnum)
         {
           return;
         }
@@ -701,7 +700,7 @@ namespace SyleVia.Controls
             {
               if ((igosooerweoowg[i].Tag as TagInfo).PageNum == pgnum)
               {
-                if ((igosooerweoowg[i].Tag as TagInfo).imgType == ImageType.Normal || (igosooerweoowg[i].Tag as TagInfo).imgType == ImageType.Super2)
+                if ((igosooerweoowg[i].Tag as TagInfo).imgType == ImageType.Super || (igosooerweoowg[i].Tag as TagInfo).imgType == ImageType.Super2)
                 {
                   if (slsooejgoemg != i)
                   {

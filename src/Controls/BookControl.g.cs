@@ -16,7 +16,7 @@ namespace SyleVia.Controls {
     /// <summary>
     /// BookControl
     /// </summary>
-    public partial class BookControl : System.Windows.Controls.UserControl, System.IDisposable, System.Windows.Markup.IComponentConnector {
+    public partial class BookControl : System.Windows.Controls.UserControl, System.IDisposable {
         
         public void upsdkoeorweosdjmsieg(int pgnum, bool IsKeying, bool IsJustShowImage) {
             

@@ -13,13 +13,9 @@ using System.Management;
 using System.Linq;
 using System.Windows.Documents;
 using System.Windows.Ink;
-using FileStorageServices;
 using System.Threading;
-using BookFunc;
-using BookFunc.BookData;
 using System.Printing;
 using SyleVia.BookData;
-using PrintXps;
 namespace SyleVia.Controls
 {
     /// <summary>
@@ -28,27 +24,31 @@ namespace SyleVia.Controls
     public partial class BookControl : UserControl, IDisposable
     {
         public bool IsProtectedFile;
-        public SyleVia.BookData.dfsdfderew CurrentPageSet;
-        public InkCanvas ActiveInkCanvas;
+        public SyleVia.BookData.dfsdfderew ew4r324dsfsd;
+        public InkCanvas sdfsdf3432dfsdfds;
         public bool IsPageLoaded;
         private int currentImageIndex;
         public bool IsNoteEditing;
+        public bool sdf343drfsfs;
+        public bool sdfs3432dfgsdfsfd32sfds;
+        public string sdveretexte;
+        private bool isdcoerowo;
         #region initialize
 
-        public int CurrentImageIndex
+        public int slsooejgoemg
         {
             get
             {
                 // Reads are clamped into the list range, so the result is 0 when the list is empty
                 // and the last index when the stored value has fallen past a shrunk list. Example:
                 // stored 7 with 5 images returns 4.
-                return Math.Max(0, Math.Min(currentImageIndex, imgList.Count - 1));
+                return Math.Max(0, Math.Min(currentImageIndex, igosooerweoowg.Count - 1));
             }
             set
             {
                 // Out of range values are ignored rather than clamped, leaving the previous index
                 // in place; with an empty list every assignment is dropped.
-                if (value >= 0 && value < imgList.Count)
+                if (value >= 0 && value < igosooerweoowg.Count)
                 {
                     currentImageIndex = value;
                 }
@@ -86,9 +86,9 @@ namespace SyleVia.Controls
         {
             Dispose(false);
         }
-        public List<Image> imgList = new List<Image>();
-        public List<MyNote> MyNotes = new List<MyNote>();
-        public ImageUpdateStatus tmpImageUpdateStatus = new ImageUpdateStatus();
+        public List<Image> igosooerweoowg = new List<Image>();
+        public List<MyNote> sdf324sdfsfdsfds = new List<MyNote>();
+        public ImageUpdateStatus df45324654rdfgddfgd = new ImageUpdateStatus();
         public bool IsModified;
         public static int GcCounter = 0;
         private double TimerDuration = 0.25;
@@ -131,7 +131,7 @@ namespace SyleVia.Controls
 
         public System.Windows.Threading.DispatcherTimer UpdateImageTimer;
         public System.Windows.Threading.DispatcherTimer UpdateCurrentImageTimer;
-        private PageUpdateStatus WorkingStatus = PageUpdateStatus.UpdateByImagesList;
+        private PageUpdateStatus WorkingStatus = PageUpdateStatus.Nothing;
         private string UpdatedBookID;
         private int UpdatedBookPageNum;
         public bool IsFocus = false;
@@ -249,16 +249,16 @@ namespace SyleVia.Controls
         /// <summary>
         /// Dispose the resources used in the control.
         /// </summary>
-        public void DisposeBookControl()
+        public void dfgdgdfg4df4534dfgdf()
         {
             #region garbage  collection
 
             // Clearing Source and Tag drops each image's references to its bitmap and attached
             // data so they can be collected while the list itself is kept.
-            for (int i = 0; i < imgList.Count; i++)
+            for (int i = 0; i < igosooerweoowg.Count; i++)
             {
-                imgList[i].Tag = null;
-                imgList[i].Source = null;
+                igosooerweoowg[i].Tag = null;
+                igosooerweoowg[i].Source = null;
             }
 
             #region 3. FirstTimer
@@ -300,14 +300,14 @@ namespace SyleVia.Controls
             #endregion
         }
 
-        public bool isTimerWorking
+        public bool dfg435dfgfdfg45f4dfgrf
         {
             // Reports true only while a page set with its collection is loaded and the control is
             // visible under the mouse; outside those conditions a running timer still reads as not
             // working.
             get
             {
-                if (CurrentPageSet != null && CurrentPageSet.gfhgf5645654fghgf != null && this.IsVisible && this.IsMouseOver)
+                if (ew4r324dsfsd != null && ew4r324dsfsd.gfhgf5645654fghgf != null && this.IsVisible && this.IsMouseOver)
                 {
                     if ((UpdateCurrentImageTimer != null && UpdateCurrentImageTimer.IsEnabled)
                         || (UpdateImageFirstTimer != null && UpdateImageFirstTimer.IsEnabled)

@@ -6,18 +6,10 @@ using SyleVia.Zoom;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.IO;
-using SyleVia.Localisation;
 using System.Windows.Documents;
 using System.Linq;
 using System.Collections.Specialized;
-using SyleVia.Models;
-using SyleVia.ThreadWorker;
-using SyleVia.Database;
 using System.Windows.Ink;
-using SyleVia.Services;
-using SyleVia.Dialogs.DecryptMessageBox;
-using SyleVia.Functions;
-using SyleVia.Dialogs.MessageBoxEncrypt;
 
 namespace SyleVia.Controls
 {

@@ -384,7 +384,7 @@ namespace SyleVia.Controls
                                         // The tag is written only after a successful load. It
                                         // records book, page and the Tiny size so the scan above
                                         // can find it next time.
-                                        MyBookControl.igosooerweoowg[i].Tag = new TagInfo(MyBookControl.ew4r324dsfsd.dsf3r3d, PageNum, BookData.ImageType.Tiny);
+                                        MyBookControl.igosooerweoowg[i].Tag = new TagInfo(MyBookControl.ew4r324dsfsd.dsf3r3d, PageNum, ImageType.Tiny);
 
 
 
@@ -514,7 +514,7 @@ namespace SyleVia.Controls
                             // The tag is set only when decoding produced an image, so a failed
                             // load leaves both Source and Tag null.
                             if (MyBookControl.igosooerweoowg[MyBookControl.slsooejgoemg].Source != null)
-                                MyBookControl.igosooerweoowg[MyBookControl.slsooejgoemg].Tag = new TagInfo(MyBookControl.ew4r324dsfsd.dsf3r3d, MyBookControl.ew4r324dsfsd.dfg43dfg4534dfg, BookData.ImageType.Big);
+                                MyBookControl.igosooerweoowg[MyBookControl.slsooejgoemg].Tag = new TagInfo(MyBookControl.ew4r324dsfsd.dsf3r3d, MyBookControl.ew4r324dsfsd.dfg43dfg4534dfg, ImageType.Big);
 
 
                         }

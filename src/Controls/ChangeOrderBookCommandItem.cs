@@ -11,7 +11,7 @@ namespace SyleVia.Controls
     /// ChangeOrderLibCommandItem does the same for libraries,
     /// ChangeOrderSubCatCommandItem for subcategories.
     /// </summary>
-    public class ChangeOrderBookCommandItem : P.FileCommandItem
+    public class ChangeOrderBookCommandItem : FileCommandItem
     {
         /// <summary>
         /// Captured once at construction and used for both directions; its three name fields locate
@@ -30,7 +30,7 @@ namespace SyleVia.Controls
         List<P.BookData.sdf3423dsfsd> RedoSimpCats = new List<P.BookData.sdf3423dsfsd>();
         public int SelectedIndex = 0;
 
-        public ChangeOrderBookCommandItem(P.FileCommandStack commandStack,
+        public ChangeOrderBookCommandItem(FileCommandStack commandStack,
             P.BookData.dsfgsedfsdfds343 sb,
             List<P.BookData.sdf3423dsfsd> undoBookIDs) : base(commandStack)
         {
@@ -45,7 +45,7 @@ namespace SyleVia.Controls
             this.UndoHint = SyleVia.Resources.Languages.Strings.UndoChangeOrder;
         }
 
-        public override bool Merge(P.FileCommandItem newitem)
+        public override bool Merge(FileCommandItem newitem)
         {
             // Each reorder stays its own undo step; consecutive reorders are never folded
             // together.

@@ -11,7 +11,7 @@ namespace SyleVia.Controls
     /// Undo/redo item for a change in the order of the libraries. The top-level library list is
     /// swapped and the library tab strip rebuilt.
     /// </summary>
-    public class ChangeOrderLibCommandItem : P.FileCommandItem
+    public class ChangeOrderLibCommandItem : FileCommandItem
     {
         /// <summary>
         /// Library order to restore on Undo, copied at construction. The other list stays empty
@@ -26,7 +26,7 @@ namespace SyleVia.Controls
         public string SelectedLibID = null;
 
 
-        public ChangeOrderLibCommandItem(P.FileCommandStack commandStack, List<P.BookData.sdf3423dsfsd> undoSimpCats, string selectedLibID) : base(commandStack)
+        public ChangeOrderLibCommandItem(FileCommandStack commandStack, List<P.BookData.sdf3423dsfsd> undoSimpCats, string selectedLibID) : base(commandStack)
         {
             this.UndoSimpCats = new List<P.BookData.sdf3423dsfsd>(undoSimpCats);
             this.SelectedLibID = selectedLibID;
@@ -34,7 +34,7 @@ namespace SyleVia.Controls
             this.UndoHint = SyleVia.Resources.Languages.Strings.UndoChangeOrder;
         }
 
-        public override bool Merge(P.FileCommandItem newitem)
+        public override bool Merge(FileCommandItem newitem)
         {
             return false;
         }

@@ -11,7 +11,7 @@ namespace SyleVia.Controls
     /// Undo/redo item for a change in the order of the second-level subcategories inside one
     /// first-level subcategory. Those tabs are rebuilt and the earlier selection restored.
     /// </summary>
-    public class ChangeOrderSubCatCommandItem : P.FileCommandItem
+    public class ChangeOrderSubCatCommandItem : FileCommandItem
     {
         P.BookData.fds43r45342dd UndoTopCat = null;
         List<P.BookData.sdf3423dsfsd> UndoSimpCats = new List<P.BookData.sdf3423dsfsd>();
@@ -23,7 +23,7 @@ namespace SyleVia.Controls
         string UndoSelectedSubCatID = null;
         public int SelectedIndex = 0;
 
-        public ChangeOrderSubCatCommandItem(P.FileCommandStack commandStack,
+        public ChangeOrderSubCatCommandItem(FileCommandStack commandStack,
             P.BookData.fds43r45342dd sb,
             string undoSelectedSubCatID,
             List<P.BookData.sdf3423dsfsd> undoSimpCats) : base(commandStack)
@@ -36,7 +36,7 @@ namespace SyleVia.Controls
             this.UndoHint = SyleVia.Resources.Languages.Strings.UndoChangeOrder;
         }
 
-        public override bool Merge(P.FileCommandItem newitem)
+        public override bool Merge(FileCommandItem newitem)
         {
             return false;
         }

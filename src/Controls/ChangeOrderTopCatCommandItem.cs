@@ -1,5 +1,4 @@
 using SyleVia.BookData;
-using SyleVia.Forms;
 using SyleVia.Resources.Languages;
 using System.Collections.Generic;
 using System.Windows;

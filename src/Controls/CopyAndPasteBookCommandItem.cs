@@ -11,7 +11,7 @@ namespace SyleVia.Controls
 
     /// <summary>
     /// Undoable command for a paste of books: Undo marks each pasted book deleted and queues its
-    /// files and search entries for removal, Redo brings the same BookItem objects back into their
+    /// files and search entries for removal, Redo brings the same dfsdfderew objects back into their
     /// folder.
     /// </summary>
     public class CopyAndPasteBookCommandItem : FileCommandItem
@@ -31,7 +31,7 @@ namespace SyleVia.Controls
         /// Books taken out by Undo, kept so Redo can put the same objects back. It is filled only
         /// by Undo, so Redo before any Undo finds nothing to restore.
         /// </summary>
-        private List<BookItem> RedoBooks = new List<BookItem>();
+        private List<dfsdfderew> RedoBooks = new List<dfsdfderew>();
 
         public CopyAndPasteBookCommandItem(FileCommandStack commandStack, List<List<string>> lst) : base(commandStack)
         {
@@ -68,14 +68,14 @@ namespace SyleVia.Controls
                 // before them.
                 if (((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allLibs != null)) && (this.IDList.Count > 0))
                 {
-                    LibraryCollection allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                     libraryId = this.IDList[0][0];
                     shelfId = this.IDList[0][1];
                     folderId = this.IDList[0][2];
                     // Ids of the books handled here, without duplicates, passed at the end to
                     // RemoveSnapshot in one call.
                     List<string> snapshotList = new List<string>();
-                    ControlRegistry controls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe controls = (Application.Current.MainWindow as mainWindow).allControls;
                     // A null library, shelf or folder id or a missing control registry leaves Undo
                     // at once, without the search clear and without the SaveChanges call at the
                     // end.
@@ -89,38 +89,38 @@ namespace SyleVia.Controls
                         // The library, shelf and folder are each found by id and loaded on demand.
                         // Each becomes the current one, so the tree view reload later opens on the
                         // folder the books are taken from.
-                        while (libraryIndex < allLibs.Libraries.Count)
+                        while (libraryIndex < allLibs.sdfer3wer.Count)
                         {
-                            if (allLibs.Libraries[libraryIndex].Id == libraryId)
+                            if (allLibs.sdfer3wer[libraryIndex].dsfsfsdf == libraryId)
                             {
                                 int shelfIndex;
                                 int folderIndex;
-                                if (!allLibs.Libraries[libraryIndex].IsLoaded)
+                                if (!allLibs.sdfer3wer[libraryIndex].sdfsdfsd)
                                 {
-                                    allLibs.Libraries[libraryIndex].Load();
+                                    allLibs.sdfer3wer[libraryIndex].kjfgh34fgdhhgf();
                                 }
-                                allLibs.CurrentLibraryId = libraryId;
-                                allLibs.UpdateCurrentLibrary();
-                                for (shelfIndex = 0; shelfIndex < allLibs.Libraries[libraryIndex].Shelves.Count; shelfIndex++)
+                                allLibs.sdfsdf32343232sdf32 = libraryId;
+                                allLibs.dsfaszxcv232dsd();
+                                for (shelfIndex = 0; shelfIndex < allLibs.sdfer3wer[libraryIndex].sdf34e23fds.Count; shelfIndex++)
                                 {
-                                    if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Id == shelfId)
+                                    if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].adfs234dfsdfd == shelfId)
                                     {
-                                        if (!allLibs.Libraries[libraryIndex].Shelves[shelfIndex].IsLoaded)
+                                        if (!allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].hb4523dsdfds)
                                         {
-                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Load();
+                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].fghfgh443rfgrnuy56tgh();
                                         }
-                                        allLibs.Libraries[libraryIndex].CurrentShelfId = shelfId;
-                                        allLibs.Libraries[libraryIndex].UpdateCurrentShelf();
-                                        for (folderIndex = 0; folderIndex < allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders.Count; folderIndex++)
+                                        allLibs.sdfer3wer[libraryIndex].y4543dsfs3432dfd = shelfId;
+                                        allLibs.sdfer3wer[libraryIndex].rte4rtertre();
+                                        for (folderIndex = 0; folderIndex < allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433.Count; folderIndex++)
                                         {
-                                            if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Id == folderId)
+                                            if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].fdgs4dfgdfg == folderId)
                                             {
-                                                if (!allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].IsLoaded)
+                                                if (!allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgsdgdfgf)
                                                 {
-                                                    allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Load();
+                                                    allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgshgddfgd();
                                                 }
-                                                allLibs.Libraries[libraryIndex].Shelves[shelfIndex].CurrentFolderId = folderId;
-                                                allLibs.Libraries[libraryIndex].Shelves[shelfIndex].UpdateCurrentFolder();
+                                                allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].adf4ygfgh54fg = folderId;
+                                                allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].fhfg546hggfh5654gfg();
                                                 // Every id is added to snapshotList even when no
                                                 // book with that id is still in the folder.
                                                 for (int i = 0; i < this.IDList.Count; i++)
@@ -134,52 +134,52 @@ namespace SyleVia.Controls
                                                     // Only the first book with a matching id is handled;
                                                     // the break at the end of the match leaves this
                                                     // loop.
-                                                    while (bookIndex < allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books.Count)
+                                                    while (bookIndex < allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd.Count)
                                                     {
-                                                        if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex].Id == bookId)
+                                                        if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex].dsf3r3d == bookId)
                                                         {
                                                             int viewerIndex;
-                                                            BookItem book;
+                                                            dfsdfderew book;
                                                             // An open viewer that shows this book loses its page
                                                             // images and tag, so it no longer points at a book
                                                             // that is about to be removed.
                                                             if (((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null)) && (controls != null))
                                                             {
-                                                                for (viewerIndex = 0; viewerIndex < controls.BookViewers.Count; viewerIndex++)
+                                                                for (viewerIndex = 0; viewerIndex < controls.sfsdrfsdfrerewr.Count; viewerIndex++)
                                                                 {
-                                                                    if ((controls.BookViewers[viewerIndex].Tag != null) && (controls.BookViewers[viewerIndex].Tag.ToString() == bookId))
+                                                                    if ((controls.sfsdrfsdfrerewr[viewerIndex].Tag != null) && (controls.sfsdrfsdfrerewr[viewerIndex].Tag.ToString() == bookId))
                                                                     {
                                                                         int imageIndex;
-                                                                        for (imageIndex = 0; imageIndex < controls.BookViewers[viewerIndex].PageImages.Count; imageIndex++)
+                                                                        for (imageIndex = 0; imageIndex < controls.sfsdrfsdfrerewr[viewerIndex].igosooerweoowg.Count; imageIndex++)
                                                                         {
-                                                                            controls.BookViewers[viewerIndex].PageImages[imageIndex].Tag = null;
-                                                                            controls.BookViewers[viewerIndex].PageImages[imageIndex].Source = null;
+                                                                            controls.sfsdrfsdfrerewr[viewerIndex].igosooerweoowg[imageIndex].Tag = null;
+                                                                            controls.sfsdrfsdfrerewr[viewerIndex].igosooerweoowg[imageIndex].Source = null;
                                                                         }
-                                                                        controls.BookViewers[viewerIndex].IsLoaded = false;
-                                                                        controls.BookViewers[viewerIndex].Tag = null;
+                                                                        controls.sfsdrfsdfrerewr[viewerIndex].sdfs3432dfgsdfsfd32sfds = false;
+                                                                        controls.sfsdrfsdfrerewr[viewerIndex].Tag = null;
                                                                         break;
                                                                     }
                                                                 }
                                                             }
-                                                            book = allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex];
+                                                            book = allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex];
                                                             // The deleted state is set on the object and written
                                                             // to its record before any file is queued for
                                                             // removal.
-                                                            book.IsDeleted = true;
-                                                            book.MarkDeleted();
-                                                            book.SaveRecord();
-                                                            if (!FileManager.DeletedBookIds.Contains(bookId))
+                                                            book.fgfdgdfgfd = true;
+                                                            book.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
+                                                            book.jkdfppo3por3kjldfksdf00342jdf00203();
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(bookId))
                                                             {
-                                                                FileManager.DeletedBookIds.Add(bookId);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(bookId);
                                                             }
                                                             // Older removal entries for this book are dropped
                                                             // first, so only the four entries built below remain
                                                             // for it.
-                                                            for (viewerIndex = FileManager.PendingRemovals.Count - 1; viewerIndex >= 0; viewerIndex--)
+                                                            for (viewerIndex = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; viewerIndex >= 0; viewerIndex--)
                                                             {
-                                                                if (FileManager.PendingRemovals[viewerIndex].ID == book.Id)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[viewerIndex].ID == book.dsf3r3d)
                                                                 {
-                                                                    FileManager.PendingRemovals.RemoveAt(viewerIndex);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(viewerIndex);
                                                                 }
                                                             }
                                                             // The thumbnail queue, index queue and index task
@@ -187,21 +187,21 @@ namespace SyleVia.Controls
                                                             // is taken by itself, inside a try/finally with the
                                                             // lockTaken flag, so Monitor.Exit runs only when
                                                             // Enter really got the lock.
-                                                            object positionUpdateLock = FileManager.ThumbnailQueueLock;
+                                                            object positionUpdateLock = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud;
                                                             bool lockTaken = false;
                                                             try
                                                             {
                                                                 Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                if (FileManager.ThumbnailQueue.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                 {
                                                                     // These lists are walked backwards, so a RemoveAt
                                                                     // does not shift entries that are still to be
                                                                     // checked.
-                                                                    for (int n = FileManager.ThumbnailQueue.Count - 1; n >= 0; n--)
+                                                                    for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (FileManager.ThumbnailQueue[n].Id == bookId)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[n].dsf3r3d == bookId)
                                                                         {
-                                                                            FileManager.ThumbnailQueue.RemoveAt(n);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -213,18 +213,18 @@ namespace SyleVia.Controls
                                                                     Monitor.Exit(positionUpdateLock);
                                                                 }
                                                             }
-                                                            positionUpdateLock = FileManager.IndexQueueLock;
+                                                            positionUpdateLock = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd;
                                                             lockTaken = false;
                                                             try
                                                             {
                                                                 Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                if (FileManager.IndexQueue.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                 {
-                                                                    for (int n = FileManager.IndexQueue.Count - 1; n >= 0; n--)
+                                                                    for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (FileManager.IndexQueue[n].indexBook.Id == bookId)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[n].indexBook.dsf3r3d == bookId)
                                                                         {
-                                                                            FileManager.IndexQueue.RemoveAt(n);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -236,7 +236,7 @@ namespace SyleVia.Controls
                                                                     Monitor.Exit(positionUpdateLock);
                                                                 }
                                                             }
-                                                            positionUpdateLock = IndexTaskManager.AddOrRemoveTaskLock;
+                                                            positionUpdateLock = BookSearchEngine.AddOrRemoveTaskLock;
                                                             lockTaken = false;
                                                             try
                                                             {
@@ -244,13 +244,13 @@ namespace SyleVia.Controls
                                                                 // Only Index tasks whose token refers to this book
                                                                 // are taken out; tasks of any other type stay in the
                                                                 // list.
-                                                                if ((IndexTaskManager.TaskList != null) && (IndexTaskManager.TaskList.Count > 0))
+                                                                if ((BookSearchEngine.TaskList != null) && (BookSearchEngine.TaskList.Count > 0))
                                                                 {
-                                                                    for (int n = IndexTaskManager.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (((IndexTaskManager.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (IndexTaskManager.TaskList[n].BookToken != null)) && ((IndexTaskManager.TaskList[n].BookToken.indexBook != null) && (IndexTaskManager.TaskList[n].BookToken.indexBook.Id == bookId)))
+                                                                        if (((BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (BookSearchEngine.TaskList[n].BookToken != null)) && ((BookSearchEngine.TaskList[n].BookToken.indexBook != null) && (BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
                                                                         {
-                                                                            IndexTaskManager.TaskList.RemoveAt(n);
+                                                                            BookSearchEngine.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -265,11 +265,11 @@ namespace SyleVia.Controls
                                                             // Path of the book file: book root, then the
                                                             // library, shelf and category folders, then the file
                                                             // name.
-                                                            string path = FileManager.BookRootPath;
-                                                            path = Path.Combine(path, book.LibraryFolder);
-                                                            path = Path.Combine(path, book.ShelfFolder);
-                                                            path = Path.Combine(path, book.CategoryFolder);
-                                                            path = Path.Combine(path, book.FileName);
+                                                            string path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                                            path = Path.Combine(path, book.kyuhj5efdrkj43234df23);
+                                                            path = Path.Combine(path, book.jkhjhk54x45342543fdg3nyhj);
+                                                            path = Path.Combine(path, book.jkhjg43543s435u6fhrf);
+                                                            path = Path.Combine(path, book.gfhgf5645654fghgf);
                                                             RemoveFileInfo bookFileInfo = new RemoveFileInfo();
                                                             bookFileInfo.filename = path;
                                                             bookFileInfo.ID = bookId;
@@ -279,40 +279,40 @@ namespace SyleVia.Controls
                                                             // RemoveFileInfo here is a new object with a fresh
                                                             // tick, so in practice this check does not stop the
                                                             // Add.
-                                                            if (!FileManager.PendingRemovals.Contains(bookFileInfo))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(bookFileInfo))
                                                             {
-                                                                FileManager.PendingRemovals.Add(bookFileInfo);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(bookFileInfo);
                                                             }
                                                             // Data root holds a per-book record named after the
                                                             // book id with an .xml extension, next to a
                                                             // directory with the plain id; both are queued.
-                                                            path = FileManager.DataRootPath;
-                                                            path = Path.Combine(path, book.LibraryFolder);
-                                                            path = Path.Combine(path, book.ShelfFolder);
-                                                            path = Path.Combine(path, book.CategoryFolder);
-                                                            path = Path.Combine(path, book.Id + ".xml");
+                                                            path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                            path = Path.Combine(path, book.kyuhj5efdrkj43234df23);
+                                                            path = Path.Combine(path, book.jkhjhk54x45342543fdg3nyhj);
+                                                            path = Path.Combine(path, book.jkhjg43543s435u6fhrf);
+                                                            path = Path.Combine(path, book.dsf3r3d + ".xml");
                                                             RemoveFileInfo xmlFileInfo = new RemoveFileInfo();
                                                             xmlFileInfo.filename = path;
                                                             xmlFileInfo.ID = bookId;
                                                             xmlFileInfo.fileType = RemoveFileInfo.RemoveFileType.File;
                                                             xmlFileInfo.TimeTick = DateTime.Now.Ticks;
-                                                            if (!FileManager.PendingRemovals.Contains(xmlFileInfo))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(xmlFileInfo))
                                                             {
-                                                                FileManager.PendingRemovals.Add(xmlFileInfo);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(xmlFileInfo);
                                                             }
-                                                            path = FileManager.DataRootPath;
-                                                            path = Path.Combine(path, book.LibraryFolder);
-                                                            path = Path.Combine(path, book.ShelfFolder);
-                                                            path = Path.Combine(path, book.CategoryFolder);
-                                                            path = Path.Combine(path, book.Id);
+                                                            path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                            path = Path.Combine(path, book.kyuhj5efdrkj43234df23);
+                                                            path = Path.Combine(path, book.jkhjhk54x45342543fdg3nyhj);
+                                                            path = Path.Combine(path, book.jkhjg43543s435u6fhrf);
+                                                            path = Path.Combine(path, book.dsf3r3d);
                                                             RemoveFileInfo directoryInfo = new RemoveFileInfo();
                                                             directoryInfo.filename = path;
                                                             directoryInfo.ID = bookId;
                                                             directoryInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                             directoryInfo.TimeTick = DateTime.Now.Ticks;
-                                                            if (!FileManager.PendingRemovals.Contains(directoryInfo))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(directoryInfo))
                                                             {
-                                                                FileManager.PendingRemovals.Add(directoryInfo);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(directoryInfo);
                                                             }
                                                             // The two search entries carry no path; they name
                                                             // only the book so that its entries in the book
@@ -322,25 +322,25 @@ namespace SyleVia.Controls
                                                             searchBookInfo.ID = bookId;
                                                             searchBookInfo.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
                                                             searchBookInfo.TimeTick = DateTime.Now.Ticks;
-                                                            if (!FileManager.PendingRemovals.Contains(searchBookInfo))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchBookInfo))
                                                             {
-                                                                FileManager.PendingRemovals.Add(searchBookInfo);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchBookInfo);
                                                             }
                                                             // Listing the id in the searchers' deleted sets
                                                             // keeps this book out of results until its index
                                                             // entries are really gone.
-                                                            if (!FileManager.MyBookSearcher.DeletedBookIDs.Contains(bookId))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(bookId))
                                                             {
-                                                                FileManager.MyBookSearcher.DeletedBookIDs.Add(bookId);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(bookId);
                                                             }
                                                             RemoveFileInfo searchNoteInfo = new RemoveFileInfo();
                                                             searchNoteInfo.filename = null;
                                                             searchNoteInfo.ID = bookId;
                                                             searchNoteInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
                                                             searchNoteInfo.TimeTick = DateTime.Now.Ticks;
-                                                            if (!FileManager.PendingRemovals.Contains(searchNoteInfo))
+                                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchNoteInfo))
                                                             {
-                                                                FileManager.PendingRemovals.Add(searchNoteInfo);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchNoteInfo);
                                                             }
                                                             if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(bookId))
                                                             {
@@ -350,23 +350,23 @@ namespace SyleVia.Controls
                                                             // PendingRemovals. It is created on first use and
                                                             // otherwise restarted if it was stopped, so removals
                                                             // happen later on the UI thread, not here.
-                                                            if (FileManager.RemoveTimer == null)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                             {
-                                                                FileManager.RemoveTimer = new DispatcherTimer();
-                                                                FileManager.RemoveTimer.Interval = TimeSpan.FromSeconds(5.0);
-                                                                FileManager.RemoveTimer.Tick += new EventHandler(FileManager.RemoveTimer_Tick);
-                                                                FileManager.RemoveTimer.Start();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5.0);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                             }
-                                                            else if (!FileManager.RemoveTimer.IsEnabled)
+                                                            else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                             {
-                                                                FileManager.RemoveTimer.IsEnabled = true;
-                                                                FileManager.RemoveTimer.Start();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                             }
                                                             // An older copy with the same id is dropped, so
                                                             // RedoBooks holds at most one object per book id.
                                                             for (int n = this.RedoBooks.Count - 1; n >= 0; n--)
                                                             {
-                                                                if (this.RedoBooks[n].Id == bookId)
+                                                                if (this.RedoBooks[n].dsf3r3d == bookId)
                                                                 {
                                                                     this.RedoBooks.RemoveAt(n);
                                                                 }
@@ -374,24 +374,24 @@ namespace SyleVia.Controls
                                                             // Index progress is reset, so Redo sees the book as
                                                             // not indexed and its check can queue it for
                                                             // indexing again.
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex].IsIndexed = false;
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex].IndexedPageCount = 0;
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex].IndexProgress = 0;
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex].IndexedPages.Clear();
-                                                            if (!this.RedoBooks.Contains(allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex]))
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex].fghfdg54645ghfg = false;
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex].dfgdf4534dfg7456bv43534dfg345re = 0;
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex].dfgt457645dfgd43 = 0;
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex].dfgredg43534gfh453634534.Clear();
+                                                            if (!this.RedoBooks.Contains(allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex]))
                                                             {
-                                                                this.RedoBooks.Add(allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Books[bookIndex]);
+                                                                this.RedoBooks.Add(allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdf34dsfsd[bookIndex]);
                                                             }
                                                             // The book leaves the folder only after it is stored
                                                             // in RedoBooks, so the object stays reachable for
                                                             // Redo.
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].RemoveBook(bookId);
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].UpdateCount();
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dgf43dfg435324fdgd(bookId);
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgdsfg454fdg454();
                                                             if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
                                                             {
-                                                                for (int tabIndex = 0; tabIndex < (Application.Current.MainWindow as mainWindow).allControls.RightTabControls.Count; tabIndex++)
+                                                                for (int tabIndex = 0; tabIndex < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; tabIndex++)
                                                                 {
-                                                                    RightTabControl control = (Application.Current.MainWindow as mainWindow).allControls.RightTabControls[tabIndex];
+                                                                    RightTabControl control = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[tabIndex];
                                                                     // The tab list whose tag is this folder's id loses
                                                                     // the book's item. Its index is kept in PosInt so
                                                                     // that Redo can reinsert at that place.
@@ -412,10 +412,10 @@ namespace SyleVia.Controls
                                                                     }
                                                                 }
                                                             }
-                                                            currentBookId = allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBookId;
-                                                            if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBook != null)
+                                                            currentBookId = allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].fdsg435hjghf56fgf;
+                                                            if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdfgfds54fggdfgdfg454fgf != null)
                                                             {
-                                                                currentPage = allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBook.CurrentPage;
+                                                                currentPage = allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                             }
                                                             break;
                                                         }
@@ -440,30 +440,30 @@ namespace SyleVia.Controls
                     }
                     // The ids for the tree view reload are taken again from the current selection,
                     // which the loops above may have changed.
-                    libraryId = allLibs.CurrentLibraryId;
-                    if (allLibs.CurrentLibrary != null)
+                    libraryId = allLibs.sdfsdf32343232sdf32;
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        shelfId = allLibs.CurrentLibrary.CurrentShelfId;
-                        if (allLibs.CurrentLibrary.CurrentShelf != null)
+                        shelfId = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            folderId = allLibs.CurrentLibrary.CurrentShelf.CurrentFolderId;
-                            if (allLibs.CurrentLibrary.CurrentShelf.CurrentFolder != null)
+                            folderId = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                currentBookId = allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBookId;
-                                if (allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBook != null)
+                                currentBookId = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    currentPage = allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBook.CurrentPage;
+                                    currentPage = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ReloadTreeView(libraryId, shelfId, folderId, currentBookId, currentPage);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentBookId = currentBookId;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NoteView != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(libraryId, shelfId, folderId, currentBookId, currentPage);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = currentBookId;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NoteView.ReloadNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -477,10 +477,10 @@ namespace SyleVia.Controls
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if (((Application.Current.MainWindow as mainWindow).allControls != null) && ((Application.Current.MainWindow as mainWindow).allControls.NoteView != null))
+                            if (((Application.Current.MainWindow as mainWindow).allControls != null) && ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null))
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.NoteView.ClearHighlights();
-                                (Application.Current.MainWindow as mainWindow).allControls.NoteView.HideDigitPopup();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -490,7 +490,7 @@ namespace SyleVia.Controls
                 }
                 // Runs even when the main window checks above fail, as long as a command stack
                 // exists.
-                FileManager.SaveChanges();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -510,7 +510,7 @@ namespace SyleVia.Controls
                 int currentPage = 0;
                 // The window is cast before the type check, so a main window of another type makes
                 // this read throw instead of skipping.
-                ControlRegistry controls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe controls = (Application.Current.MainWindow as mainWindow).allControls;
                 if (((Application.Current.MainWindow is mainWindow) && (controls != null)) && (((Application.Current.MainWindow as mainWindow).allLibs != null) && (this.IDList.Count > 0)))
                 {
                     // Snapshots are copied back for all stored books before the folder lookup
@@ -519,45 +519,45 @@ namespace SyleVia.Controls
                     {
                         (Application.Current.MainWindow as mainWindow).mySnapShots.CopySnapshot(this.RedoBooks);
                     }
-                    LibraryCollection allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                     libraryId = this.IDList[0][0];
                     shelfId = this.IDList[0][1];
                     folderId = this.IDList[0][2];
                     if (((libraryId != null) && (shelfId != null)) && (folderId != null))
                     {
                         int libraryIndex = 0;
-                        while (libraryIndex < allLibs.Libraries.Count)
+                        while (libraryIndex < allLibs.sdfer3wer.Count)
                         {
-                            if (allLibs.Libraries[libraryIndex].Id == libraryId)
+                            if (allLibs.sdfer3wer[libraryIndex].dsfsfsdf == libraryId)
                             {
                                 int shelfIndex;
                                 int folderIndex;
-                                if (!allLibs.Libraries[libraryIndex].IsLoaded)
+                                if (!allLibs.sdfer3wer[libraryIndex].sdfsdfsd)
                                 {
-                                    allLibs.Libraries[libraryIndex].Load();
+                                    allLibs.sdfer3wer[libraryIndex].kjfgh34fgdhhgf();
                                 }
-                                allLibs.CurrentLibraryId = libraryId;
-                                allLibs.UpdateCurrentLibrary();
-                                for (shelfIndex = 0; shelfIndex < allLibs.Libraries[libraryIndex].Shelves.Count; shelfIndex++)
+                                allLibs.sdfsdf32343232sdf32 = libraryId;
+                                allLibs.dsfaszxcv232dsd();
+                                for (shelfIndex = 0; shelfIndex < allLibs.sdfer3wer[libraryIndex].sdf34e23fds.Count; shelfIndex++)
                                 {
-                                    if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Id == shelfId)
+                                    if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].adfs234dfsdfd == shelfId)
                                     {
-                                        if (!allLibs.Libraries[libraryIndex].Shelves[shelfIndex].IsLoaded)
+                                        if (!allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].hb4523dsdfds)
                                         {
-                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Load();
+                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].fghfgh443rfgrnuy56tgh();
                                         }
-                                        allLibs.Libraries[libraryIndex].CurrentShelfId = shelfId;
-                                        allLibs.Libraries[libraryIndex].UpdateCurrentShelf();
-                                        for (folderIndex = 0; folderIndex < allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders.Count; folderIndex++)
+                                        allLibs.sdfer3wer[libraryIndex].y4543dsfs3432dfd = shelfId;
+                                        allLibs.sdfer3wer[libraryIndex].rte4rtertre();
+                                        for (folderIndex = 0; folderIndex < allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433.Count; folderIndex++)
                                         {
-                                            if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Id == folderId)
+                                            if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].fdgs4dfgdfg == folderId)
                                             {
-                                                if (!allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].IsLoaded)
+                                                if (!allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgsdgdfgf)
                                                 {
-                                                    allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].Load();
+                                                    allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgshgddfgd();
                                                 }
-                                                allLibs.Libraries[libraryIndex].Shelves[shelfIndex].CurrentFolderId = folderId;
-                                                allLibs.Libraries[libraryIndex].Shelves[shelfIndex].UpdateCurrentFolder();
+                                                allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].adf4ygfgh54fg = folderId;
+                                                allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].fhfg546hggfh5654gfg();
                                                 for (int j = 0; j < this.IDList.Count; j++)
                                                 {
                                                     bookId = this.IDList[j][3];
@@ -566,26 +566,26 @@ namespace SyleVia.Controls
                                                     // this loop.
                                                     for (int i = this.RedoBooks.Count - 1; i >= 0; i--)
                                                     {
-                                                        if (this.RedoBooks[i].Id == bookId)
+                                                        if (this.RedoBooks[i].dsf3r3d == bookId)
                                                         {
                                                             int removalIndex;
-                                                            BookItem book;
+                                                            dfsdfderew book;
                                                             // As in Undo, any viewer still showing this id drops
                                                             // its pages and tag, so it loads the book again.
                                                             if (((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null)) && (controls != null))
                                                             {
-                                                                for (int f = 0; f < controls.BookViewers.Count; f++)
+                                                                for (int f = 0; f < controls.sfsdrfsdfrerewr.Count; f++)
                                                                 {
-                                                                    if ((controls.BookViewers[f].Tag != null) && (controls.BookViewers[f].Tag.ToString() == bookId))
+                                                                    if ((controls.sfsdrfsdfrerewr[f].Tag != null) && (controls.sfsdrfsdfrerewr[f].Tag.ToString() == bookId))
                                                                     {
                                                                         int imageIndex;
-                                                                        for (imageIndex = 0; imageIndex < controls.BookViewers[f].PageImages.Count; imageIndex++)
+                                                                        for (imageIndex = 0; imageIndex < controls.sfsdrfsdfrerewr[f].igosooerweoowg.Count; imageIndex++)
                                                                         {
-                                                                            controls.BookViewers[f].PageImages[imageIndex].Tag = null;
-                                                                            controls.BookViewers[f].PageImages[imageIndex].Source = null;
+                                                                            controls.sfsdrfsdfrerewr[f].igosooerweoowg[imageIndex].Tag = null;
+                                                                            controls.sfsdrfsdfrerewr[f].igosooerweoowg[imageIndex].Source = null;
                                                                         }
-                                                                        controls.BookViewers[f].IsLoaded = false;
-                                                                        controls.BookViewers[f].Tag = null;
+                                                                        controls.sfsdrfsdfrerewr[f].sdfs3432dfgsdfsfd32sfds = false;
+                                                                        controls.sfsdrfsdfrerewr[f].Tag = null;
                                                                         break;
                                                                     }
                                                                 }
@@ -594,50 +594,50 @@ namespace SyleVia.Controls
                                                             // The deleted markers and every pending removal for
                                                             // the book are taken away before the file timer can
                                                             // act on them.
-                                                            if (FileManager.DeletedBookIds.Contains(bookId))
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(bookId))
                                                             {
-                                                                FileManager.DeletedBookIds.Remove(bookId);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(bookId);
                                                             }
-                                                            for (removalIndex = FileManager.PendingRemovals.Count - 1; removalIndex >= 0; removalIndex--)
+                                                            for (removalIndex = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; removalIndex >= 0; removalIndex--)
                                                             {
-                                                                if (FileManager.PendingRemovals[removalIndex].ID == book.Id)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[removalIndex].ID == book.dsf3r3d)
                                                                 {
-                                                                    FileManager.PendingRemovals.RemoveAt(removalIndex);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(removalIndex);
                                                                 }
                                                             }
-                                                            if (FileManager.MyBookSearcher.DeletedBookIDs.Contains(bookId))
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(bookId))
                                                             {
-                                                                FileManager.MyBookSearcher.DeletedBookIDs.Remove(bookId);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(bookId);
                                                             }
                                                             if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(bookId))
                                                             {
                                                                 SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(bookId);
                                                             }
-                                                            book.IsDeleted = false;
-                                                            book.ResetDeleted();
+                                                            book.fgfdgdfgfd = false;
+                                                            book.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                             // Indexing starts again only for a book with a file
                                                             // name whose text index or note index is missing.
-                                                            if (((book.FileName != null) && !book.HasTextIndex) || ((book.FileName != null) && !book.HasNoteIndex))
+                                                            if (((book.gfhgf5645654fghgf != null) && !book.fgh43486bgrd4) || ((book.gfhgf5645654fghgf != null) && !book.fgh5776gf33))
                                                             {
-                                                                book.IsIndexed = false;
-                                                                book.IndexedPageCount = 0;
-                                                                book.IndexProgress = 0;
-                                                                book.IndexedPages.Clear();
+                                                                book.fghfdg54645ghfg = false;
+                                                                book.dfgdf4534dfg7456bv43534dfg345re = 0;
+                                                                book.dfgt457645dfgd43 = 0;
+                                                                book.dfgredg43534gfh453634534.Clear();
                                                                 // Old queue and task entries for the book are taken
                                                                 // out under their locks, so ImportFiles does not
                                                                 // leave a second set of them.
-                                                                object positionUpdateLock = FileManager.ThumbnailQueueLock;
+                                                                object positionUpdateLock = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud;
                                                                 bool lockTaken = false;
                                                                 try
                                                                 {
                                                                     Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                    if (FileManager.ThumbnailQueue.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                     {
-                                                                        for (int n = FileManager.ThumbnailQueue.Count - 1; n >= 0; n--)
+                                                                        for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (FileManager.ThumbnailQueue[n].Id == bookId)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[n].dsf3r3d == bookId)
                                                                             {
-                                                                                FileManager.ThumbnailQueue.RemoveAt(n);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }
@@ -649,18 +649,18 @@ namespace SyleVia.Controls
                                                                         Monitor.Exit(positionUpdateLock);
                                                                     }
                                                                 }
-                                                                positionUpdateLock = FileManager.IndexQueueLock;
+                                                                positionUpdateLock = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd;
                                                                 lockTaken = false;
                                                                 try
                                                                 {
                                                                     Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                    if (FileManager.IndexQueue.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                     {
-                                                                        for (int n = FileManager.IndexQueue.Count - 1; n >= 0; n--)
+                                                                        for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (FileManager.IndexQueue[n].indexBook.Id == bookId)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[n].indexBook.dsf3r3d == bookId)
                                                                             {
-                                                                                FileManager.IndexQueue.RemoveAt(n);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }
@@ -672,18 +672,18 @@ namespace SyleVia.Controls
                                                                         Monitor.Exit(positionUpdateLock);
                                                                     }
                                                                 }
-                                                                positionUpdateLock = IndexTaskManager.AddOrRemoveTaskLock;
+                                                                positionUpdateLock = BookSearchEngine.AddOrRemoveTaskLock;
                                                                 lockTaken = false;
                                                                 try
                                                                 {
                                                                     Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                    if ((IndexTaskManager.TaskList != null) && (IndexTaskManager.TaskList.Count > 0))
+                                                                    if ((BookSearchEngine.TaskList != null) && (BookSearchEngine.TaskList.Count > 0))
                                                                     {
-                                                                        for (int n = IndexTaskManager.TaskList.Count - 1; n >= 0; n--)
+                                                                        for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (((IndexTaskManager.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (IndexTaskManager.TaskList[n].BookToken != null)) && ((IndexTaskManager.TaskList[n].BookToken.indexBook != null) && (IndexTaskManager.TaskList[n].BookToken.indexBook.Id == bookId)))
+                                                                            if (((BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (BookSearchEngine.TaskList[n].BookToken != null)) && ((BookSearchEngine.TaskList[n].BookToken.indexBook != null) && (BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
                                                                             {
-                                                                                IndexTaskManager.TaskList.RemoveAt(n);
+                                                                                BookSearchEngine.TaskList.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }
@@ -697,24 +697,24 @@ namespace SyleVia.Controls
                                                                 }
                                                                 // The book goes back through ImportFiles alone, so
                                                                 // its index is rebuilt.
-                                                                FileManager.ImportFiles(new ImportFileArg { BookList = { book } });
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new ImportFileArg { BookList = { book } });
                                                             }
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].InsertBook(book);
-                                                            book.UpdateRecord(false);
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dsgdf43543fgfd(book);
+                                                            book.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                             // i is the book's position in RedoBooks, not in the
                                                             // id list, so only the book stored first becomes the
                                                             // folder's current book.
                                                             if (i == 0)
                                                             {
-                                                                allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBookId = book.Id;
+                                                                allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].fdsg435hjghf56fgf = book.dsf3r3d;
                                                             }
-                                                            allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].UpdateCount();
+                                                            allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].dfgdsfg454fdg454();
                                                             if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
                                                             {
                                                                 int tabIndex;
-                                                                for (tabIndex = 0; tabIndex < (Application.Current.MainWindow as mainWindow).allControls.RightTabControls.Count; tabIndex++)
+                                                                for (tabIndex = 0; tabIndex < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; tabIndex++)
                                                                 {
-                                                                    RightTabControl control = (Application.Current.MainWindow as mainWindow).allControls.RightTabControls[tabIndex];
+                                                                    RightTabControl control = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[tabIndex];
                                                                     if ((control != null) && ((control.Tag != null) && (control.Tag.ToString() == folderId)))
                                                                     {
                                                                         // Every book is inserted at PosInt, the index of the
@@ -724,10 +724,10 @@ namespace SyleVia.Controls
                                                                     }
                                                                 }
                                                             }
-                                                            currentBookId = allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBookId;
-                                                            if (allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBook != null)
+                                                            currentBookId = allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].fdsg435hjghf56fgf;
+                                                            if (allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdfgfds54fggdfgdfg454fgf != null)
                                                             {
-                                                                currentPage = allLibs.Libraries[libraryIndex].Shelves[shelfIndex].Folders[folderIndex].CurrentBook.CurrentPage;
+                                                                currentPage = allLibs.sdfer3wer[libraryIndex].sdf34e23fds[shelfIndex].dfgdf43dfg433[folderIndex].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                             }
                                                             break;
                                                         }
@@ -746,30 +746,30 @@ namespace SyleVia.Controls
                     }
                     // As in Undo, the reload reads the current selection after the loops above
                     // have moved it to this folder.
-                    libraryId = allLibs.CurrentLibraryId;
-                    if (allLibs.CurrentLibrary != null)
+                    libraryId = allLibs.sdfsdf32343232sdf32;
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        shelfId = allLibs.CurrentLibrary.CurrentShelfId;
-                        if (allLibs.CurrentLibrary.CurrentShelf != null)
+                        shelfId = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            folderId = allLibs.CurrentLibrary.CurrentShelf.CurrentFolderId;
-                            if (allLibs.CurrentLibrary.CurrentShelf.CurrentFolder != null)
+                            folderId = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                currentBookId = allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBookId;
-                                if (allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBook != null)
+                                currentBookId = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    currentPage = allLibs.CurrentLibrary.CurrentShelf.CurrentFolder.CurrentBook.CurrentPage;
+                                    currentPage = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ReloadTreeView(libraryId, shelfId, folderId, currentBookId, currentPage);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentBookId = currentBookId;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NoteView != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(libraryId, shelfId, folderId, currentBookId, currentPage);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = currentBookId;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NoteView.ReloadNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -781,10 +781,10 @@ namespace SyleVia.Controls
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if (((Application.Current.MainWindow as mainWindow).allControls != null) && ((Application.Current.MainWindow as mainWindow).allControls.NoteView != null))
+                            if (((Application.Current.MainWindow as mainWindow).allControls != null) && ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null))
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.NoteView.ClearHighlights();
-                                (Application.Current.MainWindow as mainWindow).allControls.NoteView.HideDigitPopup();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -793,7 +793,7 @@ namespace SyleVia.Controls
                     }
                 }
                 // Like Undo, this saves even when the window checks above failed.
-                FileManager.SaveChanges();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

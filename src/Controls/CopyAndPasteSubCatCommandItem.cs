@@ -1,6 +1,5 @@
 using SyleVia;
 using SyleVia.BookData;
-using SyleVia.Common;
 using SyleVia.Controls;
 using SyleVia.Interface.Tab;
 using System;
@@ -26,15 +25,15 @@ namespace SyleVia.Controls
         /// Copy of the pasted groups. Undo overwrites each entry with the live object found in the
         /// folder, so Redo re-adds exactly the instances that were taken out, with their state.
         /// </summary>
-        List<SubCategory> UndoSubCats = new List<SubCategory>();
+        List<dsfgsedfsdfds343> UndoSubCats = new List<dsfgsedfsdfds343>();
         /// <summary>
         /// The list is copied, so later changes to the caller's list do not change what this
         /// command undoes or redoes.
         /// </summary>
-        public CopyAndPasteSubCatCommandItem(FileCommandStack commandStack, List<SubCategory> lst)
+        public CopyAndPasteSubCatCommandItem(FileCommandStack commandStack, List<dsfgsedfsdfds343> lst)
             : base(commandStack)
         {
-            UndoSubCats = new List<SubCategory>(lst);
+            UndoSubCats = new List<dsfgsedfsdfds343>(lst);
             RedoHint = SyleVia.Resources.Languages.Strings.RedoPasteFile;
             UndoHint = SyleVia.Resources.Languages.Strings.UndoPasteFile;
         }
@@ -71,12 +70,12 @@ namespace SyleVia.Controls
                 // the first group.
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoSubCats.Count > 0)
                 {
-                    AllLibraries MyAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 MyAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
-                    active_FolderCat_ID = UndoSubCats[0].FolderCatID;
-                    old_active_FolderSub_ID = UndoSubCats[0].FolderSubID;
+                    active_FolderCat_ID = UndoSubCats[0].dfgsddfsgdgfd;
+                    old_active_FolderSub_ID = UndoSubCats[0].dfgs4354fgdfgdfgfd;
 
-                    UIControls uiTypeControls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe uiTypeControls = (Application.Current.MainWindow as mainWindow).allControls;
 
                     // Without the category or folder ID, or without the UI controls, there is
                     // nothing to locate or refresh, so the method returns before saving the global
@@ -88,48 +87,48 @@ namespace SyleVia.Controls
 
                     if (active_FolderCat_ID != null && old_active_FolderSub_ID != null)
                     {
-                        for (int i = 0; i < MyAllLibs.Categories.Count; i++)
+                        for (int i = 0; i < MyAllLibs.sdfer3wer.Count; i++)
                         {
-                            if (MyAllLibs.Categories[i].ID == active_FolderCat_ID)
+                            if (MyAllLibs.sdfer3wer[i].dsfsfsdf == active_FolderCat_ID)
                             {
                                 // The category and folder must be loaded and made active before
                                 // their groups can be looked up and removed.
-                                if (!MyAllLibs.Categories[i].IsLoaded)
+                                if (!MyAllLibs.sdfer3wer[i].sdfsdfsd)
                                 {
-                                    MyAllLibs.Categories[i].Load();
+                                    MyAllLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                 }
-                                MyAllLibs.ActiveCategoryID = active_FolderCat_ID;
-                                MyAllLibs.RefreshActiveCategory();
-                                for (int j = 0; j < MyAllLibs.Categories[i].SubFolders.Count; j++)
+                                MyAllLibs.sdfsdf32343232sdf32 = active_FolderCat_ID;
+                                MyAllLibs.dsfaszxcv232dsd();
+                                for (int j = 0; j < MyAllLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                 {
-                                    if (MyAllLibs.Categories[i].SubFolders[j].ID == old_active_FolderSub_ID)
+                                    if (MyAllLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == old_active_FolderSub_ID)
                                     {
-                                        if (!MyAllLibs.Categories[i].SubFolders[j].IsLoaded)
+                                        if (!MyAllLibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                         {
-                                            MyAllLibs.Categories[i].SubFolders[j].Load();
+                                            MyAllLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                         }
-                                        MyAllLibs.Categories[i].ActiveSubFolderID = old_active_FolderSub_ID;
-                                        MyAllLibs.Categories[i].RefreshActiveSubFolder();
+                                        MyAllLibs.sdfer3wer[i].y4543dsfs3432dfd = old_active_FolderSub_ID;
+                                        MyAllLibs.sdfer3wer[i].rte4rtertre();
 
                                         // Walks the groups in reverse, so the last removed group
                                         // is the first one of the list and PosInt ends up holding
                                         // its tab position.
                                         for (int u = UndoSubCats.Count - 1; u >= 0; u--)
                                         {
-                                            newActiveNoteSubCatID = UndoSubCats[u].ID;
+                                            newActiveNoteSubCatID = UndoSubCats[u].fdgs4dfgdfg;
 
-                                            for (int k = 0; k < MyAllLibs.Categories[i].SubFolders[j].SubCategories.Count; k++)
+                                            for (int k = 0; k < MyAllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                             {
                                                 // A group not found in the folder is skipped
                                                 // silently; its entry in UndoSubCats stays as it
                                                 // was.
-                                                if (MyAllLibs.Categories[i].SubFolders[j].SubCategories[k].ID == newActiveNoteSubCatID)
+                                                if (MyAllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == newActiveNoteSubCatID)
                                                 {
-                                                    SubCategory s = MyAllLibs.Categories[i].SubFolders[j].SubCategories[k];
+                                                    dsfgsedfsdfds343 s = MyAllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k];
 
                                                     // Snapshot IDs of the group are gathered for all
                                                     // groups and dropped in one call after the loop.
-                                                    List < string > lstActions = s.GetSnapshotIDs();
+                                                    List < string > lstActions = s.fdgdf454fdre();
 
                                                     if (lstActions != null && lstActions.Count > 0)
                                                     {
@@ -139,25 +138,25 @@ namespace SyleVia.Controls
                                                     // The ID is added only once, so repeated Undo/Redo
                                                     // cycles do not pile up duplicates in the deleted
                                                     // list.
-                                                    if (!GlobalData.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(newActiveNoteSubCatID))
                                                     {
-                                                        GlobalData.DeletedSubCatIDs.Add(newActiveNoteSubCatID);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(newActiveNoteSubCatID);
                                                     }
 
-                                                    s.IsDeleted = true;
-                                                    s.Unload();
+                                                    s.dfg4354gdfgfd = true;
+                                                    s.dfgsdfgfd454fgf();
 
                                                     UndoSubCats[u] = s;
 
                                                     int index;
                                                     // Frees a background control still bound to this
                                                     // group so it is no longer seen as working on it.
-                                                    for (index = 0; index < uiTypeControls.BackgroundControls.Count; index++)
+                                                    for (index = 0; index < uiTypeControls.sfdsagrtytrytr.Count; index++)
                                                     {
-                                                        if (uiTypeControls.BackgroundControls[index].Tag != null && uiTypeControls.BackgroundControls[index].Tag.ToString() == newActiveNoteSubCatID)
+                                                        if (uiTypeControls.sfdsagrtytrytr[index].Tag != null && uiTypeControls.sfdsagrtytrytr[index].Tag.ToString() == newActiveNoteSubCatID)
                                                         {
-                                                            uiTypeControls.BackgroundControls[index].IsWorkingOnBackgroundUI = false;
-                                                            uiTypeControls.BackgroundControls[index].Tag = null;
+                                                            uiTypeControls.sfdsagrtytrytr[index].IsWorkingOnBackgroundUI = false;
+                                                            uiTypeControls.sfdsagrtytrytr[index].Tag = null;
                                                             break;
                                                         }
                                                     }
@@ -165,11 +164,11 @@ namespace SyleVia.Controls
                                                     // Older removal entries for this ID are cleared
                                                     // first; otherwise a stale entry from an earlier
                                                     // cycle could sit beside the new ones queued below.
-                                                    for (index = GlobalData.PendingRemoveFiles.Count - 1; index >= 0; index--)
+                                                    for (index = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; index >= 0; index--)
                                                     {
-                                                        if (GlobalData.PendingRemoveFiles[index].ID == newActiveNoteSubCatID)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[index].ID == newActiveNoteSubCatID)
                                                         {
-                                                            GlobalData.PendingRemoveFiles.RemoveAt(index);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(index);
                                                         }
                                                     }
 
@@ -178,57 +177,57 @@ namespace SyleVia.Controls
                                                     // locks, since other threads read and change these
                                                     // lists. Each loop runs backwards so that RemoveAt
                                                     // does not skip elements.
-                                                    lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                     {
-                                                        if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                         {
-                                                            for (int i2 = IndexTaskManager.TaskList.Count - 1; i2 >= 0; i2--)
+                                                            for (int i2 = BookSearchEngine.TaskList.Count - 1; i2 >= 0; i2--)
                                                             {
-                                                                if (IndexTaskManager.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
-                                                                    IndexTaskManager.TaskList[i2].BookToken != null && IndexTaskManager.TaskList[i2].BookToken.indexBook != null &&
-                                                                    IndexTaskManager.TaskList[i2].BookToken.indexBook.SubCatID == newActiveNoteSubCatID
+                                                                if (BookSearchEngine.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
+                                                                    BookSearchEngine.TaskList[i2].BookToken != null && BookSearchEngine.TaskList[i2].BookToken.indexBook != null &&
+                                                                    BookSearchEngine.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
                                                                     )
                                                                 {
-                                                                    IndexTaskManager.TaskList.RemoveAt(i2);
+                                                                    BookSearchEngine.TaskList.RemoveAt(i2);
                                                                 }
                                                             }
                                                         }
                                                     }
 
-                                                    lock (GlobalData.IndexQueueLock)
+                                                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                     {
-                                                        if (GlobalData.IndexQueue.Count > 0)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                         {
-                                                            for (int i2 = GlobalData.IndexQueue.Count - 1; i2 >= 0; i2--)
+                                                            for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i2 >= 0; i2--)
                                                             {
-                                                                if (GlobalData.IndexQueue[i2].SubCatID == newActiveNoteSubCatID)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i2].ghfghfg545 == newActiveNoteSubCatID)
                                                                 {
-                                                                    GlobalData.IndexQueue.RemoveAt(i2);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i2);
                                                                 }
                                                             }
                                                         }
                                                     }
-                                                    lock (GlobalData.BookTokenQueueLock)
+                                                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                     {
-                                                        if (GlobalData.BookTokenQueue.Count > 0)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                         {
-                                                            for (int i2 = GlobalData.BookTokenQueue.Count - 1; i2 >= 0; i2--)
+                                                            for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i2 >= 0; i2--)
                                                             {
                                                                 // Unlike the task list above, this check assumes
                                                                 // every queued token has an indexBook.
-                                                                if (GlobalData.BookTokenQueue[i2].indexBook.SubCatID == newActiveNoteSubCatID)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i2].indexBook.ghfghfg545 == newActiveNoteSubCatID)
                                                                 {
-                                                                    GlobalData.BookTokenQueue.RemoveAt(i2);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i2);
                                                                 }
                                                             }
                                                         }
                                                     }
                                                     // The data folder of the group is
                                                     // DataDirectory\CatFolderName\SubFolderName\FolderName.
-                                                    string fileName = GlobalData.DataDirectory;
-                                                    fileName = System.IO.Path.Combine(fileName, s.CatFolderName);
-                                                    fileName = System.IO.Path.Combine(fileName, s.SubFolderName);
-                                                    fileName = System.IO.Path.Combine(fileName, s.FolderName);
+                                                    string fileName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                                    fileName = System.IO.Path.Combine(fileName, s.sdfsfd34dsfds);
+                                                    fileName = System.IO.Path.Combine(fileName, s.dsfsdf34dsdsfd);
+                                                    fileName = System.IO.Path.Combine(fileName, s.dfsgrd4534fdg56435fgfd);
 
                                                     RemoveFileInfo fi1 = new RemoveFileInfo();
                                                     fi1.filename = fileName;
@@ -239,37 +238,37 @@ namespace SyleVia.Controls
                                                     // deleting, so a quick Redo can still take the entry
                                                     // out again.
                                                     fi1.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalData.PendingRemoveFiles.Contains(fi1))
-                                                        GlobalData.PendingRemoveFiles.Add(fi1);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(fi1))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(fi1);
 
                                                     // The note file is
                                                     // NoteDirectory\CatFolderName\SubFolderName\<group
                                                     // ID>.xml, next to a note folder with the group's
                                                     // FolderName.
-                                                    string noteDirectory = GlobalData.NoteDirectory;
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.CatFolderName);
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.SubFolderName);
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.ID + ".xml");
+                                                    string noteDirectory = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.sdfsfd34dsfds);
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.dsfsdf34dsdsfd);
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.fdgs4dfgdfg + ".xml");
 
                                                     RemoveFileInfo fi4 = new RemoveFileInfo();
                                                     fi4.filename = noteDirectory;
                                                     fi4.ID = newActiveNoteSubCatID;
                                                     fi4.fileType = RemoveFileInfo.RemoveFileType.File;
                                                     fi4.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalData.PendingRemoveFiles.Contains(fi4))
-                                                        GlobalData.PendingRemoveFiles.Add(fi4);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(fi4))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(fi4);
 
-                                                    noteDirectory = GlobalData.NoteDirectory;
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.CatFolderName);
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.SubFolderName);
-                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.FolderName);
+                                                    noteDirectory = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.sdfsfd34dsfds);
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.dsfsdf34dsdsfd);
+                                                    noteDirectory = System.IO.Path.Combine(noteDirectory, s.dfsgrd4534fdg56435fgfd);
                                                     RemoveFileInfo fi2 = new RemoveFileInfo();
                                                     fi2.filename = noteDirectory;
                                                     fi2.ID = newActiveNoteSubCatID;
                                                     fi2.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                     fi2.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalData.PendingRemoveFiles.Contains(fi2))
-                                                        GlobalData.PendingRemoveFiles.Add(fi2);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(fi2))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(fi2);
 
                                                     // The search entries have no file name; the ID alone
                                                     // tells the removal what to drop from the book and
@@ -279,49 +278,49 @@ namespace SyleVia.Controls
                                                     fi3.ID = newActiveNoteSubCatID;
                                                     fi3.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
                                                     fi3.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalData.PendingRemoveFiles.Contains(fi3))
-                                                        GlobalData.PendingRemoveFiles.Add(fi3);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(fi3))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(fi3);
                                                     // The searcher also keeps the ID as deleted, so hits
                                                     // for this group are hidden before its index entries
                                                     // are really gone.
-                                                    if (!GlobalData.Searcher.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
-                                                        GlobalData.Searcher.DeletedSubCatIDs.Add(newActiveNoteSubCatID);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(newActiveNoteSubCatID))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(newActiveNoteSubCatID);
 
                                                     RemoveFileInfo fi5 = new RemoveFileInfo();
                                                     fi5.filename = null;
                                                     fi5.ID = newActiveNoteSubCatID;
                                                     fi5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
                                                     fi5.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalData.PendingRemoveFiles.Contains(fi5))
-                                                        GlobalData.PendingRemoveFiles.Add(fi5);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(fi5))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(fi5);
                                                     if (!SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
                                                         SearchControl.MyNoteSearcher.DeletedSubCatIDs.Add(newActiveNoteSubCatID);
 
                                                     // The removal timer is created on first use and
                                                     // otherwise restarted when stopped; it fires every 5
                                                     // seconds and handles the queued entries.
-                                                    if (GlobalData.RemoveFilesTimer == null)
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                     {
-                                                        GlobalData.RemoveFilesTimer = new System.Windows.Threading.DispatcherTimer();
-                                                        GlobalData.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
-                                                        GlobalData.RemoveFilesTimer.Tick += GlobalData.RemoveFilesTimer_Tick;
-                                                        GlobalData.RemoveFilesTimer.Start();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                     }
                                                     else
                                                     {
-                                                        if (!GlobalData.RemoveFilesTimer.IsEnabled)
+                                                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                         {
-                                                            GlobalData.RemoveFilesTimer.IsEnabled = true;
-                                                            GlobalData.RemoveFilesTimer.Start();
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                         }
                                                     }
 
                                                     // The group is saved with IsDeleted set before the
                                                     // folder drops it and saves itself.
-                                                    s.Save();
+                                                    s.dfgdsfg454fdg454();
 
-                                                    MyAllLibs.Categories[i].SubFolders[j].RemoveSubCategory(newActiveNoteSubCatID);
-                                                    MyAllLibs.Categories[i].SubFolders[j].Save();
+                                                    MyAllLibs.sdfer3wer[i].sdf34e23fds[j].dhfdghf5465454(newActiveNoteSubCatID);
+                                                    MyAllLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                                                     // Once the main window or its controls are gone, no
                                                     // tab can be updated, so the search for this group
@@ -335,9 +334,9 @@ namespace SyleVia.Controls
                                                     // Only the tab control tagged with this folder's ID
                                                     // holds the group's tab; its index is kept in PosInt
                                                     // for Redo.
-                                                    for (int z = 0; z < uiTypeControls.TabControls.Count; z++)
+                                                    for (int z = 0; z < uiTypeControls.dfgdf345435.Count; z++)
                                                     {
-                                                        CustomTabControl tabControl = uiTypeControls.TabControls[z];
+                                                        CustomTabControl tabControl = uiTypeControls.dfgdf345435[z];
                                                         if (tabControl != null && tabControl.Tag != null && tabControl.Tag.ToString() == old_active_FolderSub_ID)
                                                         {
                                                             for (int y = 0; y < tabControl.Items.Count; y++)
@@ -367,14 +366,14 @@ namespace SyleVia.Controls
                                         // After the removals, whichever group the folder now marks
                                         // as active, and its note search state, are used for the
                                         // refresh below.
-                                        newActiveNoteSubCatID = MyAllLibs.Categories[i].SubFolders[j].ActiveSubCategoryID;
-                                        if (MyAllLibs.Categories[i].SubFolders[j].ActiveNote != null)
+                                        newActiveNoteSubCatID = MyAllLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg;
+                                        if (MyAllLibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd != null)
                                         {
-                                            MyAllLibs.Categories[i].SubFolders[j].ActiveNote.Refresh();
-                                            search_NoteTextBoxText = MyAllLibs.Categories[i].SubFolders[j].ActiveNote.SearchText;
-                                            if (MyAllLibs.Categories[i].SubFolders[j].ActiveNote.SearchState != null)
+                                            MyAllLibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.dfgshgddfgd();
+                                            search_NoteTextBoxText = MyAllLibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                            if (MyAllLibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                             {
-                                                search_NoteSliderValue = MyAllLibs.Categories[i].SubFolders[j].ActiveNote.SearchState.SliderValue;
+                                                search_NoteSliderValue = MyAllLibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
                                         }
                                         break;
@@ -393,19 +392,19 @@ namespace SyleVia.Controls
 
                     // The active category, folder, group and search state are read again, since
                     // the steps above changed what is active.
-                    active_FolderCat_ID = MyAllLibs.ActiveCategoryID;
-                    if (MyAllLibs.ActiveCategory != null)
+                    active_FolderCat_ID = MyAllLibs.sdfsdf32343232sdf32;
+                    if (MyAllLibs.dsfoo32ro32o90s3 != null)
                     {
-                        old_active_FolderSub_ID = MyAllLibs.ActiveCategory.ActiveSubFolderID;
-                        if (MyAllLibs.ActiveCategory.ActiveSubFolder != null)
+                        old_active_FolderSub_ID = MyAllLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            newActiveNoteSubCatID = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveSubCategoryID;
-                            if (MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote != null)
+                            newActiveNoteSubCatID = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                search_NoteTextBoxText = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchText;
-                                if (MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchState != null)
+                                search_NoteTextBoxText = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    search_NoteSliderValue = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchState.SliderValue;
+                                    search_NoteSliderValue = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
@@ -413,12 +412,12 @@ namespace SyleVia.Controls
 
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowActive(active_FolderCat_ID, old_active_FolderSub_ID, newActiveNoteSubCatID, search_NoteTextBoxText, search_NoteSliderValue);
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(active_FolderCat_ID, old_active_FolderSub_ID, newActiveNoteSubCatID, search_NoteTextBoxText, search_NoteSliderValue);
 
-                        (Application.Current.MainWindow as mainWindow).allControls.SearchText = search_NoteTextBoxText;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NoteEditor != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = search_NoteTextBoxText;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.ReloadNote();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
 
 
@@ -437,11 +436,11 @@ namespace SyleVia.Controls
                             }
 
                             if ((Application.Current.MainWindow as mainWindow).allControls != null)
-                                if ((Application.Current.MainWindow as mainWindow).allControls.NoteEditor != null)
+                                if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                                 {
-                                    (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.HideSearch();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
 
-                                    (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.HideDigitPopup();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                                 }
                         }
                         catch
@@ -453,7 +452,7 @@ namespace SyleVia.Controls
 
                 // The global data, including the deleted IDs and the removal queue, is saved even
                 // when no group was found.
-                GlobalData.Save();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -478,39 +477,39 @@ namespace SyleVia.Controls
                     return;
                 }
 
-                UIControls uiTypeControls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe uiTypeControls = (Application.Current.MainWindow as mainWindow).allControls;
                 if (uiTypeControls != null && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoSubCats.Count > 0)
                 {
-                    AllLibraries MyAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 MyAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
                     // As in Undo, the first group decides which category and folder all groups go
                     // into.
-                    active_FolderCat_ID = UndoSubCats[0].FolderCatID;
-                    active_FolderSub_ID = UndoSubCats[0].FolderSubID;
+                    active_FolderCat_ID = UndoSubCats[0].dfgsddfsgdgfd;
+                    active_FolderSub_ID = UndoSubCats[0].dfgs4354fgdfgdfgfd;
 
 
                     if (active_FolderCat_ID != null && active_FolderSub_ID != null)
                     {
                         int frg;
-                        for (frg = 0; frg < MyAllLibs.Categories.Count; frg++)
+                        for (frg = 0; frg < MyAllLibs.sdfer3wer.Count; frg++)
                         {
-                            if (MyAllLibs.Categories[frg].ID == active_FolderCat_ID)
+                            if (MyAllLibs.sdfer3wer[frg].dsfsfsdf == active_FolderCat_ID)
                             {
-                                if (!MyAllLibs.Categories[frg].IsLoaded)
+                                if (!MyAllLibs.sdfer3wer[frg].sdfsdfsd)
                                 {
-                                    MyAllLibs.Categories[frg].Load();
+                                    MyAllLibs.sdfer3wer[frg].kjfgh34fgdhhgf();
                                 }
 
-                                MyAllLibs.ActiveCategoryID = active_FolderCat_ID;
-                                MyAllLibs.RefreshActiveCategory();
+                                MyAllLibs.sdfsdf32343232sdf32 = active_FolderCat_ID;
+                                MyAllLibs.dsfaszxcv232dsd();
 
 
                                 // Snapshots are copied from the tags of all groups before the
                                 // groups are added back.
-                                List<NoteTag> usedTags = new List<NoteTag>();
+                                List<dfsdfderew> usedTags = new List<dfsdfderew>();
                                 for (int u = UndoSubCats.Count - 1; u >= 0; u--)
                                 {
-                                    List<NoteTag> tagsOfSubCat = UndoSubCats[u].GetTags();
+                                    List<dfsdfderew> tagsOfSubCat = UndoSubCats[u].fgfdgfd4543fdgfd();
                                     if (tagsOfSubCat != null && tagsOfSubCat.Count > 0)
                                     {
                                         usedTags.AddRange(tagsOfSubCat);
@@ -521,41 +520,41 @@ namespace SyleVia.Controls
                                     (Application.Current.MainWindow as mainWindow).mySnapShots.CopySnapshot(usedTags);
                                 }
 
-                                for (int fi = 0; fi < MyAllLibs.Categories[frg].SubFolders.Count; fi++)
+                                for (int fi = 0; fi < MyAllLibs.sdfer3wer[frg].sdf34e23fds.Count; fi++)
                                 {
-                                    if (MyAllLibs.Categories[frg].SubFolders[fi].ID == active_FolderSub_ID)
+                                    if (MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].adfs234dfsdfd == active_FolderSub_ID)
                                     {
-                                        if (!MyAllLibs.Categories[frg].SubFolders[fi].IsLoaded)
+                                        if (!MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].hb4523dsdfds)
                                         {
-                                            MyAllLibs.Categories[frg].SubFolders[fi].Load();
+                                            MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].fghfgh443rfgrnuy56tgh();
                                         }
 
-                                        MyAllLibs.Categories[frg].ActiveSubFolderID = active_FolderSub_ID;
-                                        MyAllLibs.Categories[frg].RefreshActiveSubFolder();
+                                        MyAllLibs.sdfer3wer[frg].y4543dsfs3432dfd = active_FolderSub_ID;
+                                        MyAllLibs.sdfer3wer[frg].rte4rtertre();
 
                                         // Walks the groups in reverse, so the first group of the
                                         // list is added last.
                                         for (int u = UndoSubCats.Count - 1; u >= 0; u--)
                                         {
-                                            newActiveNoteSubCatID = UndoSubCats[u].ID;
+                                            newActiveNoteSubCatID = UndoSubCats[u].fdgs4dfgdfg;
 
                                             {
-                                                SubCategory s = UndoSubCats[u];
+                                                dsfgsedfsdfds343 s = UndoSubCats[u];
                                                 // The deleted mark is cleared before the group is
                                                 // added and saved, so it is not stored as deleted
                                                 // again.
-                                                s.IsDeleted = false;
+                                                s.dfg4354gdfgfd = false;
 
 
                                                 int idx;
                                                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                 {
-                                                    for (idx = 0; idx < uiTypeControls.BackgroundControls.Count; idx++)
+                                                    for (idx = 0; idx < uiTypeControls.sfdsagrtytrytr.Count; idx++)
                                                     {
-                                                        if (uiTypeControls.BackgroundControls[idx].Tag != null && uiTypeControls.BackgroundControls[idx].Tag.ToString() == newActiveNoteSubCatID)
+                                                        if (uiTypeControls.sfdsagrtytrytr[idx].Tag != null && uiTypeControls.sfdsagrtytrytr[idx].Tag.ToString() == newActiveNoteSubCatID)
                                                         {
-                                                            uiTypeControls.BackgroundControls[idx].IsWorkingOnBackgroundUI = false;
-                                                            uiTypeControls.BackgroundControls[idx].Tag = null;
+                                                            uiTypeControls.sfdsagrtytrytr[idx].IsWorkingOnBackgroundUI = false;
+                                                            uiTypeControls.sfdsagrtytrytr[idx].Tag = null;
                                                             break;
                                                         }
                                                     }
@@ -563,53 +562,53 @@ namespace SyleVia.Controls
 
                                                 // The group leaves the deleted list, so it is
                                                 // treated as live again.
-                                                if (GlobalData.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(newActiveNoteSubCatID))
                                                 {
-                                                    GlobalData.DeletedSubCatIDs.Remove(newActiveNoteSubCatID);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Remove(newActiveNoteSubCatID);
                                                 }
 
                                                 // Index work left over for this group is dropped
                                                 // under the same locks as in Undo, so the group is
                                                 // not indexed twice.
-                                                lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                 {
-                                                    if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                     {
-                                                        for (int i2 = IndexTaskManager.TaskList.Count - 1; i2 >= 0; i2--)
+                                                        for (int i2 = BookSearchEngine.TaskList.Count - 1; i2 >= 0; i2--)
                                                         {
-                                                            if (IndexTaskManager.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
-                                                                IndexTaskManager.TaskList[i2].BookToken != null && IndexTaskManager.TaskList[i2].BookToken.indexBook != null &&
-                                                                IndexTaskManager.TaskList[i2].BookToken.indexBook.SubCatID == newActiveNoteSubCatID
+                                                            if (BookSearchEngine.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
+                                                                BookSearchEngine.TaskList[i2].BookToken != null && BookSearchEngine.TaskList[i2].BookToken.indexBook != null &&
+                                                                BookSearchEngine.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
                                                                 )
                                                             {
-                                                                IndexTaskManager.TaskList.RemoveAt(i2);
+                                                                BookSearchEngine.TaskList.RemoveAt(i2);
                                                             }
                                                         }
                                                     }
                                                 }
 
-                                                lock (GlobalData.IndexQueueLock)
+                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                 {
-                                                    if (GlobalData.IndexQueue.Count > 0)
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                     {
-                                                        for (int i2 = GlobalData.IndexQueue.Count - 1; i2 >= 0; i2--)
+                                                        for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i2 >= 0; i2--)
                                                         {
-                                                            if (GlobalData.IndexQueue[i2].SubCatID == newActiveNoteSubCatID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i2].ghfghfg545 == newActiveNoteSubCatID)
                                                             {
-                                                                GlobalData.IndexQueue.RemoveAt(i2);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i2);
                                                             }
                                                         }
                                                     }
                                                 }
-                                                lock (GlobalData.BookTokenQueueLock)
+                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                 {
-                                                    if (GlobalData.BookTokenQueue.Count > 0)
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                     {
-                                                        for (int i2 = GlobalData.BookTokenQueue.Count - 1; i2 >= 0; i2--)
+                                                        for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i2 >= 0; i2--)
                                                         {
-                                                            if (GlobalData.BookTokenQueue[i2].indexBook.SubCatID == newActiveNoteSubCatID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i2].indexBook.ghfghfg545 == newActiveNoteSubCatID)
                                                             {
-                                                                GlobalData.BookTokenQueue.RemoveAt(i2);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i2);
                                                             }
                                                         }
                                                     }
@@ -618,24 +617,24 @@ namespace SyleVia.Controls
                                                 // Removal entries that Undo queued and the timer has
                                                 // not handled yet are dropped, matching on the
                                                 // group's own ID.
-                                                for (idx = GlobalData.PendingRemoveFiles.Count - 1; idx >= 0; idx--)
+                                                for (idx = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; idx >= 0; idx--)
                                                 {
-                                                    if (GlobalData.PendingRemoveFiles[idx].ID == s.ID)
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[idx].ID == s.fdgs4dfgdfg)
                                                     {
-                                                        GlobalData.PendingRemoveFiles.RemoveAt(idx);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(idx);
                                                     }
                                                 }
 
                                                 // The searchers stop hiding hits for this group.
-                                                if (GlobalData.Searcher.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
-                                                    GlobalData.Searcher.DeletedSubCatIDs.Remove(newActiveNoteSubCatID);
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(newActiveNoteSubCatID))
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Remove(newActiveNoteSubCatID);
                                                 if (SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(newActiveNoteSubCatID))
                                                     SearchControl.MyNoteSearcher.DeletedSubCatIDs.Remove(newActiveNoteSubCatID);
 
                                                 // The group is added before it is initialised and
                                                 // saved.
-                                                MyAllLibs.Categories[frg].SubFolders[fi].AddSubCategory(s);
-                                                s.Initialize(false);
+                                                MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].fdghfd56455445gfh54(s);
+                                                s.dfgdfg44fgfdgf(false);
                                                 // Setting the first group active here is repeated
                                                 // for every group a few lines below, so each group
                                                 // in turn becomes active; since the list is walked
@@ -643,24 +642,24 @@ namespace SyleVia.Controls
                                                 // active.
                                                 if (u == 0)
                                                 {
-                                                    MyAllLibs.Categories[frg].SubFolders[fi].ActiveSubCategoryID = s.ID;
+                                                    MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].adf4ygfgh54fg = s.fdgs4dfgdfg;
                                                 }
 
                                                 // Group, notes and index are written again, because
                                                 // Undo may have queued their files for removal and
                                                 // the timer may already have run.
-                                                s.Save();
-                                                s.SaveNotes();
-                                                s.SaveIndex();
+                                                s.dfgdsfg454fdg454();
+                                                s.sgff45fdgfd();
+                                                s.fdg4543hdxcr342();
 
-                                                MyAllLibs.Categories[frg].SubFolders[fi].ActiveSubCategoryID = s.ID;
-                                                MyAllLibs.Categories[frg].SubFolders[fi].Save();
+                                                MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].adf4ygfgh54fg = s.fdgs4dfgdfg;
+                                                MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].fhfg546hggfh5654gfg();
 
                                                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                 {
-                                                    for (int z = 0; z < (Application.Current.MainWindow as mainWindow).allControls.TabControls.Count; z++)
+                                                    for (int z = 0; z < (Application.Current.MainWindow as mainWindow).allControls.dfgdf345435.Count; z++)
                                                     {
-                                                        CustomTabControl tabControl = (Application.Current.MainWindow as mainWindow).allControls.TabControls[z];
+                                                        CustomTabControl tabControl = (Application.Current.MainWindow as mainWindow).allControls.dfgdf345435[z];
                                                         if (tabControl != null && tabControl.Tag != null && tabControl.Tag.ToString() == active_FolderSub_ID)
                                                         {
                                                             // PosInt is clamped to 0..Items.Count, so an index
@@ -680,15 +679,15 @@ namespace SyleVia.Controls
 
                                         // The folder's active note is refreshed, and its search
                                         // text and slider value are taken for the view below.
-                                        if (MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote != null)
+                                        if (MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd != null)
                                         {
-                                            MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote.Refresh();
+                                            MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd.dfgshgddfgd();
                                         }
 
-                                        if (MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote != null && MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote.SearchState != null)
+                                        if (MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd != null && MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                         {
-                                            search_NoteTextBoxText = MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote.SearchState.Text;
-                                            search_NoteSliderValue = MyAllLibs.Categories[frg].SubFolders[fi].ActiveNote.SearchState.SliderValue;
+                                            search_NoteTextBoxText = MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
+                                            search_NoteSliderValue = MyAllLibs.sdfer3wer[frg].sdf34e23fds[fi].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                         }
 
                                         break;
@@ -702,19 +701,19 @@ namespace SyleVia.Controls
 
                     // The active category, folder, group and search state are read again for the
                     // refresh, so the view shows what is active after the groups came back.
-                    active_FolderCat_ID = MyAllLibs.ActiveCategoryID;
-                    if (MyAllLibs.ActiveCategory != null)
+                    active_FolderCat_ID = MyAllLibs.sdfsdf32343232sdf32;
+                    if (MyAllLibs.dsfoo32ro32o90s3 != null)
                     {
-                        active_FolderSub_ID = MyAllLibs.ActiveCategory.ActiveSubFolderID;
-                        if (MyAllLibs.ActiveCategory.ActiveSubFolder != null)
+                        active_FolderSub_ID = MyAllLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            newActiveNoteSubCatID = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveSubCategoryID;
-                            if (MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote != null)
+                            newActiveNoteSubCatID = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                search_NoteTextBoxText = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchText;
-                                if (MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchState != null)
+                                search_NoteTextBoxText = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    search_NoteSliderValue = MyAllLibs.ActiveCategory.ActiveSubFolder.ActiveNote.SearchState.SliderValue;
+                                    search_NoteSliderValue = MyAllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
@@ -722,11 +721,11 @@ namespace SyleVia.Controls
 
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowActive(active_FolderCat_ID, active_FolderSub_ID, newActiveNoteSubCatID, search_NoteTextBoxText, search_NoteSliderValue);
-                        (Application.Current.MainWindow as mainWindow).allControls.SearchText = search_NoteTextBoxText;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NoteEditor != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(active_FolderCat_ID, active_FolderSub_ID, newActiveNoteSubCatID, search_NoteTextBoxText, search_NoteSliderValue);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = search_NoteTextBoxText;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.ReloadNote();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
 
 
@@ -745,11 +744,11 @@ namespace SyleVia.Controls
                             }
 
                             if ((Application.Current.MainWindow as mainWindow).allControls != null)
-                                if ((Application.Current.MainWindow as mainWindow).allControls.NoteEditor != null)
+                                if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                                 {
-                                    (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.HideSearch();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
 
-                                    (Application.Current.MainWindow as mainWindow).allControls.NoteEditor.HideDigitPopup();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                                 }
                         }
                         catch
@@ -759,7 +758,7 @@ namespace SyleVia.Controls
                 }
 
                 // The global data is saved even when no group was restored.
-                GlobalData.Save();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

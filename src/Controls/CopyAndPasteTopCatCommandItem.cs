@@ -517,17 +517,17 @@ namespace SyleVia.Controls
                                         // Only queued tasks of type Index for this category are
                                         // dropped. Other task types for the same category stay
                                         // queued.
-                                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                        lock (BookSearchEngine.AddOrRemoveTaskLock)
                                         {
-                                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                             {
-                                                for (int ix = mdsiowoeroriee.TaskList.Count - 1; ix >= 0; ix--)
+                                                for (int ix = BookSearchEngine.TaskList.Count - 1; ix >= 0; ix--)
                                                 {
-                                                    if (mdsiowoeroriee.TaskList[ix].IndexTaskType == IndexTask.TaskType.Index &&
-                                                        mdsiowoeroriee.TaskList[ix].BookToken != null && mdsiowoeroriee.TaskList[ix].BookToken.indexBook != null
-                                                        && mdsiowoeroriee.TaskList[ix].BookToken.indexBook.ghjntytyertre == Index3ID)
+                                                    if (BookSearchEngine.TaskList[ix].IndexTaskType == IndexTask.TaskType.Index &&
+                                                        BookSearchEngine.TaskList[ix].BookToken != null && BookSearchEngine.TaskList[ix].BookToken.indexBook != null
+                                                        && BookSearchEngine.TaskList[ix].BookToken.indexBook.ghjntytyertre == Index3ID)
                                                     {
-                                                        mdsiowoeroriee.TaskList.RemoveAt(ix);
+                                                        BookSearchEngine.TaskList.RemoveAt(ix);
                                                     }
                                                 }
                                             }

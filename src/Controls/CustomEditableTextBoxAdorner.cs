@@ -170,7 +170,7 @@ public class CustomEditableTextBoxAdorner : Adorner
                 // process changes
 
                 // collapse/update item..?
-                AllControlsView allctrls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe allctrls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 if (allctrls != null
                     && allctrls.TabListControl != null)
@@ -230,7 +230,7 @@ public class CustomEditableTextBoxAdorner : Adorner
         // do this here as its been redone..
         if (!string.IsNullOrEmpty(_textBox.Text) && oldText != _textBox.Text)
         {
-            AllControlsView allctrls = (Application.Current.MainWindow as mainWindow).allControls;
+            fdserwezdsfe allctrls = (Application.Current.MainWindow as mainWindow).allControls;
 
             if (allctrls != null
                 && allctrls.TabListControl != null)

@@ -66,14 +66,14 @@ namespace SyleVia.Controls
                 // SavedCutBookIDs guards the backup and save. A book already recorded as cut, by
                 // this or another command, is not backed up again, so its first backup is kept. An
                 // entry with a null ID is skipped here but still reaches the snapshot list.
-                if (ToBeCutBookList[i].ID != null && !MainWindowLoadDataWorker.SavedCutBookIDs.Contains(ToBeCutBookList[i].ID))
+                if (ToBeCutBookList[i].ID != null && !jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(ToBeCutBookList[i].ID))
                 {
                     // The backup is taken before isDelete is set, so it holds the entry as it was
                     // before the cut.
                     ToBeCutBookList[i].BackupIndexItem();
                     ToBeCutBookList[i].isDelete = true;
                     ToBeCutBookList[i].SaveIndexBook();
-                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(ToBeCutBookList[i].ID);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Add(ToBeCutBookList[i].ID);
                 }
             }
 
@@ -203,9 +203,9 @@ namespace SyleVia.Controls
 
                                                                 // Keeps SavedCutBookIDs in step, so a later command
                                                                 // does not back up this book again.
-                                                                if (!MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(xBookID))
                                                                 {
-                                                                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(xBookID);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Add(xBookID);
                                                                 }
 
                                                                 //remove lefttabcontrol item
@@ -242,11 +242,11 @@ namespace SyleVia.Controls
                                                                 ToRemovedIndexItem.SaveIndexBook();
 
                                                                 //remove data->RemoveFileNames
-                                                                for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                                for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                                 {
-                                                                    if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == xBookID)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == xBookID)
                                                                     {
-                                                                        MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                                     }
                                                                 }
 
@@ -255,7 +255,7 @@ namespace SyleVia.Controls
                                                                 // ThumbImageFile. It is queued only when the book
                                                                 // has a thumbnail file name.
                                                                 string strFolderName;
-                                                                strFolderName = MainWindowLoadDataWorker.DataStorePath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
@@ -268,15 +268,15 @@ namespace SyleVia.Controls
                                                                     ri.ID = xBookID;
                                                                     ri.fileType = RemoveFileInfo.RemoveFileType.File;
                                                                     ri.TimeTick = DateTime.Now.Ticks;
-                                                                    if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri))
+                                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri))
                                                                     {
-                                                                        MainWindowLoadDataWorker.RemoveFileNames.Add(ri);
+                                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri);
                                                                     }
                                                                 }
 
                                                                 // Index XML path: IndexPath / ParentCollectionID /
                                                                 // ParentCollectionDataID / NoteBookID / <ID>.xml.
-                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
@@ -287,15 +287,15 @@ namespace SyleVia.Controls
                                                                 ri2.ID = xBookID;
                                                                 ri2.fileType = RemoveFileInfo.RemoveFileType.File;
                                                                 ri2.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri2))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri2))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri2);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri2);
                                                                 }
 
                                                                 // Index folder path, built like the XML path but
                                                                 // ending in the bare ID. It is queued as a Directory
                                                                 // entry.
-                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
@@ -306,9 +306,9 @@ namespace SyleVia.Controls
                                                                 ri3.ID = xBookID;
                                                                 ri3.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                                 ri3.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri3))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri3))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri3);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri3);
                                                                 }
 
                                                                 // The SearchBook and SearchNoteBook entries carry no
@@ -319,15 +319,15 @@ namespace SyleVia.Controls
                                                                 ri4.ID = xBookID;
                                                                 ri4.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
                                                                 ri4.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri4))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri4))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri4);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri4);
                                                                 }
 
                                                                 //删除前次的搜索缓存文件信息(如果有）
-                                                                if (!MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(xBookID))
                                                                 {
-                                                                    MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Add(xBookID);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(xBookID);
                                                                 }
 
                                                                 // The IDs added to the book searcher's and note
@@ -339,9 +339,9 @@ namespace SyleVia.Controls
                                                                 ri5.ID = xBookID;
                                                                 ri5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
                                                                 ri5.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri5))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri5))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri5);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri5);
                                                                 }
 
                                                                 if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
@@ -353,17 +353,17 @@ namespace SyleVia.Controls
                                                                 // fires every 5 seconds to process RemoveFileNames.
                                                                 // If it already exists but was stopped, it is
                                                                 // re-enabled. It is never started twice from here.
-                                                                if (MainWindowLoadDataWorker.RemovingTimer == null)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemovingTimer = new DispatcherTimer();
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Interval = TimeSpan.FromSeconds(5);
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Tick += new EventHandler(MainWindowLoadDataWorker.CheckRemoveFileNames);
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                                 }
-                                                                else if (!MainWindowLoadDataWorker.RemovingTimer.IsEnabled)
+                                                                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemovingTimer.IsEnabled = true;
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                                 }
 
                                                                 // The stored entry is replaced with the library's
@@ -549,24 +549,24 @@ namespace SyleVia.Controls
                                                         }
                                                         //end
 
-                                                        if (MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(xBookID))
                                                         {
-                                                            MainWindowLoadDataWorker.SavedCutBookIDs.Remove(xBookID);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Remove(xBookID);
                                                         }
 
                                                         //remove data->RemoveFileNames
-                                                        for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                        for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                         {
-                                                            if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
                                                             {
-                                                                MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                             }
                                                         }
 
                                                         //删除前次的搜索缓存文件信息(如果有）
-                                                        if (MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(xBookID))
                                                         {
-                                                            MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Remove(xBookID);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(xBookID);
                                                         }
 
                                                         if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
@@ -588,28 +588,28 @@ namespace SyleVia.Controls
                                                             // Each queue is changed under its own lock, since
                                                             // other threads work on these queues. Removal runs
                                                             // backwards so RemoveAt does not skip any entries.
-                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                             {
-                                                                if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                 {
-                                                                    for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                    for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
                                                                         {
-                                                                            MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                         }
                                                                     }
                                                                 }
                                                             }
-                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                             {
-                                                                if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                 {
-                                                                    for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                    for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
                                                                         {
-                                                                            MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                         }
                                                                     }
                                                                 }
@@ -617,18 +617,18 @@ namespace SyleVia.Controls
                                                             // Only Index tasks whose token points at this book
                                                             // are dropped. Other task types for the book remain
                                                             // queued.
-                                                            lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                             {
-                                                                if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                 {
-                                                                    for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                            && IndexTaskWorker.TaskList[n].BookToken != null
-                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
-                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                        if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && BookSearchEngine.TaskList[n].BookToken != null
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook != null
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
                                                                         {
-                                                                            IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                            BookSearchEngine.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -757,7 +757,7 @@ namespace SyleVia.Controls
 
                 // Runs after both halves, except when the null check near the top of the cut half
                 // returned early.
-                MainWindowLoadDataWorker.FlushInvalidIndexTasksForBook();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -876,9 +876,9 @@ namespace SyleVia.Controls
 
                                                         // The restored book is no longer counted as cut. A
                                                         // later cut of it will therefore back it up again.
-                                                        if (MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(xBookID))
                                                         {
-                                                            MainWindowLoadDataWorker.SavedCutBookIDs.Remove(xBookID);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Remove(xBookID);
                                                         }
 
                                                         // Set before anything else, so the later index add
@@ -886,18 +886,18 @@ namespace SyleVia.Controls
                                                         TobePaste.isDelete = false;
 
                                                         //remove data->RemoveFileNames
-                                                        for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                        for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                         {
-                                                            if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
                                                             {
-                                                                MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                             }
                                                         }
 
                                                         //删除前次的搜索缓存文件信息(如果有）
-                                                        if (MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(xBookID))
                                                         {
-                                                            MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Remove(xBookID);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(xBookID);
                                                         }
 
                                                         if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
@@ -910,44 +910,44 @@ namespace SyleVia.Controls
                                                             || (TobePaste.ThumbImageFile != null && !TobePaste.isHighLightThumbExist))
                                                            )
                                                         {
-                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                             {
-                                                                if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                 {
-                                                                    for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                    for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
                                                                         {
-                                                                            MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                         }
                                                                     }
                                                                 }
                                                             }
-                                                            lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                             {
-                                                                if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                 {
-                                                                    for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                    for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
                                                                         {
-                                                                            MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                         }
                                                                     }
                                                                 }
                                                             }
-                                                            lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                             {
-                                                                if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                 {
-                                                                    for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                            && IndexTaskWorker.TaskList[n].BookToken != null
-                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
-                                                                            && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                        if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && BookSearchEngine.TaskList[n].BookToken != null
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook != null
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
                                                                         {
-                                                                            IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                            BookSearchEngine.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -1116,68 +1116,68 @@ namespace SyleVia.Controls
 
                                                                 // The pasted book is recorded as cut, so the
                                                                 // constructor and Redo will not back it up again.
-                                                                if (!MainWindowLoadDataWorker.SavedCutBookIDs.Contains(xBookID))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(xBookID))
                                                                 {
-                                                                    MainWindowLoadDataWorker.SavedCutBookIDs.Add(xBookID);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Add(xBookID);
                                                                 }
 
                                                                 //remove data->RemoveFileNames
-                                                                for (int n = MainWindowLoadDataWorker.RemoveFileNames.Count - 1; n >= 0; n--)
+                                                                for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                                 {
-                                                                    if (MainWindowLoadDataWorker.RemoveFileNames[n].ID == TobePaste.ID)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
                                                                     {
-                                                                        MainWindowLoadDataWorker.RemoveFileNames.RemoveAt(n);
+                                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                                     }
                                                                 }
 
                                                                 // Pending load and index work for the book is
                                                                 // dropped before its files are queued for removal,
                                                                 // under each queue's own lock.
-                                                                lock (MainWindowLoadDataWorker.lockerLoadIndexAsy)
+                                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                                 {
-                                                                    if (MainWindowLoadDataWorker.LoadIndexAsyTasks.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                     {
-                                                                        for (int z = MainWindowLoadDataWorker.LoadIndexAsyTasks.Count - 1; z >= 0; z--)
+                                                                        for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                         {
-                                                                            if (MainWindowLoadDataWorker.LoadIndexAsyTasks[z].ID == xBookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
                                                                             {
-                                                                                MainWindowLoadDataWorker.LoadIndexAsyTasks.RemoveAt(z);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                             }
                                                                         }
                                                                     }
                                                                 }
-                                                                lock (MainWindowLoadDataWorker.lockerLoadIndexPage)
+                                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                                 {
-                                                                    if (MainWindowLoadDataWorker.IndexPageTasks.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                     {
-                                                                        for (int z = MainWindowLoadDataWorker.IndexPageTasks.Count - 1; z >= 0; z--)
+                                                                        for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                         {
-                                                                            if (MainWindowLoadDataWorker.IndexPageTasks[z].indexBook.ID == xBookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
                                                                             {
-                                                                                MainWindowLoadDataWorker.IndexPageTasks.RemoveAt(z);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                             }
                                                                         }
                                                                     }
                                                                 }
-                                                                lock (IndexTaskWorker.AddOrRemoveTaskLock)
+                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (IndexTaskWorker.TaskList != null && IndexTaskWorker.TaskList.Count > 0)
+                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                     {
-                                                                        for (int n = IndexTaskWorker.TaskList.Count - 1; n >= 0; n--)
+                                                                        for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (IndexTaskWorker.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                                && IndexTaskWorker.TaskList[n].BookToken != null
-                                                                                && IndexTaskWorker.TaskList[n].BookToken.indexBook != null
-                                                                                && IndexTaskWorker.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                            if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                                && BookSearchEngine.TaskList[n].BookToken != null
+                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook != null
+                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
                                                                             {
-                                                                                IndexTaskWorker.TaskList.RemoveAt(n);
+                                                                                BookSearchEngine.TaskList.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }
                                                                 }
 
                                                                 string strFolderName;
-                                                                strFolderName = MainWindowLoadDataWorker.DataStorePath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
@@ -1194,15 +1194,15 @@ namespace SyleVia.Controls
                                                                     // The timer handler decides what each type does.
                                                                     ri.fileType = RemoveFileInfo.RemoveFileType.Book;
                                                                     ri.TimeTick = DateTime.Now.Ticks;
-                                                                    if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri))
+                                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri))
                                                                     {
-                                                                        MainWindowLoadDataWorker.RemoveFileNames.Add(ri);
+                                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri);
                                                                     }
                                                                 }
 
                                                                 // Index XML path: IndexPath / ParentCollectionID /
                                                                 // ParentCollectionDataID / NoteBookID / <ID>.xml.
-                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
@@ -1213,14 +1213,14 @@ namespace SyleVia.Controls
                                                                 ri2.ID = xBookID;
                                                                 ri2.fileType = RemoveFileInfo.RemoveFileType.File;
                                                                 ri2.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri2))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri2))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri2);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri2);
                                                                 }
 
                                                                 // Index folder for the book. Same base path as the
                                                                 // XML file, ending in the bare ID.
-                                                                strFolderName = MainWindowLoadDataWorker.IndexPath;
+                                                                strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
                                                                 strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
@@ -1231,9 +1231,9 @@ namespace SyleVia.Controls
                                                                 ri3.ID = xBookID;
                                                                 ri3.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                                 ri3.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri3))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri3))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri3);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri3);
                                                                 }
 
                                                                 RemoveFileInfo ri4 = new RemoveFileInfo();
@@ -1241,15 +1241,15 @@ namespace SyleVia.Controls
                                                                 ri4.ID = xBookID;
                                                                 ri4.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
                                                                 ri4.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri4))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri4))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri4);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri4);
                                                                 }
 
                                                                 //删除前次的搜索缓存文件信息(如果有）
-                                                                if (!MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Contains(xBookID))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(xBookID))
                                                                 {
-                                                                    MainWindowLoadDataWorker.MyBookSearcher.DeletedBookIDs.Add(xBookID);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(xBookID);
                                                                 }
 
                                                                 RemoveFileInfo ri5 = new RemoveFileInfo();
@@ -1257,9 +1257,9 @@ namespace SyleVia.Controls
                                                                 ri5.ID = xBookID;
                                                                 ri5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
                                                                 ri5.TimeTick = DateTime.Now.Ticks;
-                                                                if (!MainWindowLoadDataWorker.RemoveFileNames.Contains(ri5))
+                                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri5))
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemoveFileNames.Add(ri5);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri5);
                                                                 }
 
                                                                 if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(xBookID))
@@ -1269,17 +1269,17 @@ namespace SyleVia.Controls
 
                                                                 // Creates the 5-second removal timer on first use,
                                                                 // or restarts it if it is stopped.
-                                                                if (MainWindowLoadDataWorker.RemovingTimer == null)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemovingTimer = new DispatcherTimer();
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Interval = TimeSpan.FromSeconds(5);
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Tick += new EventHandler(MainWindowLoadDataWorker.CheckRemoveFileNames);
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                                 }
-                                                                else if (!MainWindowLoadDataWorker.RemovingTimer.IsEnabled)
+                                                                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                                 {
-                                                                    MainWindowLoadDataWorker.RemovingTimer.IsEnabled = true;
-                                                                    MainWindowLoadDataWorker.RemovingTimer.Start();
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                                 }
 
                                                                 // The stored entry becomes the library instance, so
@@ -1401,7 +1401,7 @@ namespace SyleVia.Controls
                     }
                 }
 
-                MainWindowLoadDataWorker.FlushInvalidIndexTasksForBook();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Shapes;
 using System.Windows.Threading;
+using SyleVia.BookData;
 
 
 namespace SyleVia.Controls
@@ -573,21 +574,21 @@ namespace SyleVia.Controls
                                                 // the same lock. Only Index tasks for this item are
                                                 // removed, and the scan runs backwards so RemoveAt
                                                 // does not skip any entry.
-                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                 {
                                                     // A null task list is tolerated here. The other two
                                                     // lists below are used without a null check.
-                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                     {
-                                                        for (int iTaskIndex = mdsiowoeroriee.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
+                                                        for (int iTaskIndex = BookSearchEngine.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
                                                         {
-                                                            if (mdsiowoeroriee.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
+                                                            if (BookSearchEngine.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
                                                             {
-                                                                if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken != null && mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook != null)
+                                                                if (BookSearchEngine.TaskList[iTaskIndex].BookToken != null && BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook != null)
                                                                 {
-                                                                    if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
+                                                                    if (BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
                                                                     {
-                                                                        mdsiowoeroriee.TaskList.RemoveAt(iTaskIndex);
+                                                                        BookSearchEngine.TaskList.RemoveAt(iTaskIndex);
                                                                     }
                                                                 }
                                                             }
@@ -1113,19 +1114,19 @@ namespace SyleVia.Controls
                                                                 // Index tasks for the hidden item are dropped under
                                                                 // their lock. The scan runs backwards so RemoveAt is
                                                                 // safe, the same pattern Redo's paste half uses.
-                                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                     {
-                                                                        for (int iTaskIndex = mdsiowoeroriee.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
+                                                                        for (int iTaskIndex = BookSearchEngine.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
                                                                         {
-                                                                            if (mdsiowoeroriee.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
+                                                                            if (BookSearchEngine.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
                                                                             {
-                                                                                if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken != null && mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook != null)
+                                                                                if (BookSearchEngine.TaskList[iTaskIndex].BookToken != null && BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook != null)
                                                                                 {
-                                                                                    if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
+                                                                                    if (BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
                                                                                     {
-                                                                                        mdsiowoeroriee.TaskList.RemoveAt(iTaskIndex);
+                                                                                        BookSearchEngine.TaskList.RemoveAt(iTaskIndex);
                                                                                     }
                                                                                 }
                                                                             }

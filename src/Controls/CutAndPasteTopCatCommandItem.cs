@@ -8,8 +8,6 @@ using SyleVia.Tab;
 using SyleVia.Tab.Left;
 using Lucene.Net;
 using SyleVia.Tab.Right;
-using SyleVia.Tab.fdg;
-using SyleVia.Display;
 
 namespace SyleVia.Controls
 {
@@ -441,17 +439,17 @@ namespace SyleVia.Controls
                                     // The task list is shared with the indexing work, so it may
                                     // only be changed while holding its lock. Only Index tasks for
                                     // this ID are dropped.
-                                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
                                     {
-                                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                         {
-                                            for (int b = mdsiowoeroriee.TaskList.Count - 1; b >= 0; b--)
+                                            for (int b = BookSearchEngine.TaskList.Count - 1; b >= 0; b--)
                                             {
-                                                if (mdsiowoeroriee.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[b].BookToken != null
-                                                    && mdsiowoeroriee.TaskList[b].BookToken.indexBook != null
-                                                    && mdsiowoeroriee.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
+                                                if (BookSearchEngine.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[b].BookToken != null
+                                                    && BookSearchEngine.TaskList[b].BookToken.indexBook != null
+                                                    && BookSearchEngine.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
                                                 {
-                                                    mdsiowoeroriee.TaskList.RemoveAt(b);
+                                                    BookSearchEngine.TaskList.RemoveAt(b);
                                                 }
                                             }
                                         }
@@ -907,17 +905,17 @@ namespace SyleVia.Controls
                                             // Pending index tasks and queued entries for this item
                                             // are dropped, so the work never runs against an item
                                             // that is being removed.
-                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                                             {
-                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                 {
-                                                    for (int b = mdsiowoeroriee.TaskList.Count - 1; b >= 0; b--)
+                                                    for (int b = BookSearchEngine.TaskList.Count - 1; b >= 0; b--)
                                                     {
-                                                        if (mdsiowoeroriee.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[b].BookToken != null
-                                                            && mdsiowoeroriee.TaskList[b].BookToken.indexBook != null
-                                                            && mdsiowoeroriee.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
+                                                        if (BookSearchEngine.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[b].BookToken != null
+                                                            && BookSearchEngine.TaskList[b].BookToken.indexBook != null
+                                                            && BookSearchEngine.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
                                                         {
-                                                            mdsiowoeroriee.TaskList.RemoveAt(b);
+                                                            BookSearchEngine.TaskList.RemoveAt(b);
                                                         }
                                                     }
                                                 }

@@ -1,5 +1,4 @@
 using SyleVia.BookData;
-using SyleVia.BookPart;
 using SyleVia.Resources.Languages;
 using System;
 using System.IO;
@@ -51,11 +50,11 @@ namespace SyleVia.Controls
         {
             if (this.IsVisible)
             {
-                mainWindow.IsDecryptWindowVisible = true;
+                mainWindow.sdfioeroweosdofe = true;
             }
             else
             {
-                mainWindow.IsDecryptWindowVisible = false;
+                mainWindow.sdfioeroweosdofe = false;
             }
         }
 
@@ -184,10 +183,10 @@ namespace SyleVia.Controls
                 }
                 else
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI != null && (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI.Document != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
-                        PdfDocumentData PDFContent = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI.Document;
-                        if (PDFContent.DocumentInfo != null && !PDFContent.IsLoading && PDFContent.IsEncrypted)
+                        dfsdfderew PDFContent = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
+                        if (PDFContent.gfhgf5645654fghgf != null && !PDFContent.fdgfds4536437564gfdfg433 && PDFContent.fdg43gjhgf5)
                         {
                             if (Password_ != null && !String.IsNullOrEmpty(Password_) && !String.IsNullOrWhiteSpace(Password_))
                             {
@@ -195,9 +194,9 @@ namespace SyleVia.Controls
                                 // holds a non-blank password. Otherwise any non-blank entry is
                                 // accepted, and the load below always uses the document's stored
                                 // password, not the typed one.
-                                if (!String.IsNullOrEmpty(PDFContent.Password) && !String.IsNullOrWhiteSpace(PDFContent.Password))
+                                if (!String.IsNullOrEmpty(PDFContent.dfg345dfgdf) && !String.IsNullOrWhiteSpace(PDFContent.dfg345dfgdf))
                                 {
-                                    if (PDFContent.Password != Password_)
+                                    if (PDFContent.dfg345dfgdf != Password_)
                                     {
                                         TextBlock DecTextBlock = _messageBoxWindow.FindName("MyTextBlock") as TextBlock;
                                         if (DecTextBlock != null)
@@ -212,23 +211,23 @@ namespace SyleVia.Controls
                                 }
                             }
 
-                            DebenuPDFLibraryDLL1114.PDFLibrary PDFLibraryDebenu = new DebenuPDFLibraryDLL1114.PDFLibrary(AppSettings.PdfLibraryDllPath);
+                            DebenuPDFLibraryDLL1114.PDFLibrary PDFLibraryDebenu = new DebenuPDFLibraryDLL1114.PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                             if (PDFLibraryDebenu == null)
                             {
                                 return;
                             }
-                            PDFLibraryDebenu.UnlockKey(AppSettings.PdfLibraryLicenseKey);
+                            PDFLibraryDebenu.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
 
-                            string NewFilename = PDFContent.FilePath;
+                            string NewFilename = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, PDFContent.kyuhj5efdrkj43234df23), PDFContent.jkhjhk54x45342543fdg3nyhj), PDFContent.jkhjg43543s435u6fhrf), PDFContent.gfhgf5645654fghgf);
                             int NewLibraryDocumentID = 0;
                             if (PDFLibraryDebenu.Unlocked() == 1)
                             {
                                 // The file is opened and rewritten while holding the document's
                                 // lock, so other code that locks SyncRoot cannot touch the
                                 // document in the meantime.
-                                lock (PDFContent.SyncRoot)
+                                lock (PDFContent.dfgdf45435dfgg43)
                                 {
-                                    NewLibraryDocumentID = PDFLibraryDebenu.LoadFromFile(NewFilename, PDFContent.Password);
+                                    NewLibraryDocumentID = PDFLibraryDebenu.LoadFromFile(NewFilename, PDFContent.dfg345dfgdf);
                                     // Only a return of exactly 1 continues. Any other value shows
                                     // the failure text and keeps the dialog open.
                                     if (NewLibraryDocumentID == 1)
@@ -238,30 +237,30 @@ namespace SyleVia.Controls
                                             // These flags and the stored password are cleared
                                             // before any save is tried. From here on they stay
                                             // cleared even if a later save branch shows an error.
-                                            PDFContent.NeedsPassword = false; PDFContent.HasPermissionsPassword = false;
-                                            PDFContent.Password = "";
-                                            string DecryptNewFilename_ = Path.Combine(Path.Combine(Path.Combine(Path.Combine(AppSettings.LibraryFolder, PDFContent.CategoryFolder), PDFContent.SubFolder), PDFContent.BookFolder), PDFContent.Id.ToString() + ".pdf");
+                                            PDFContent.fdg43gjhgf5 = false;
+                                            PDFContent.dfg345dfgdf = "";
+                                            string DecryptNewFilename_ = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, PDFContent.kyuhj5efdrkj43234df23), PDFContent.jkhjhk54x45342543fdg3nyhj), PDFContent.jkhjg43543s435u6fhrf), PDFContent.dsf3r3d + ".pdf");
                                             // A return of 0 here leads to a second save, to
                                             // "<Id>_decrypted.pdf". Any other return skips that
-                                            // step and only refreshes the open document with the
-                                            // decrypted file name cleared.
+                                            // step and only refreshes the open document, whose
+                                            // file is then "<Id>.pdf".
                                             if (PDFLibraryDebenu.SaveToFile(DecryptNewFilename_) == 0)
                                             {
                                                 string NewFilenameDecryptedFile = null;
                                                 // If any folder part is null, the name stays null
                                                 // and is passed to SaveToFile as is.
-                                                if (PDFContent.CategoryFolder != null && PDFContent.SubFolder != null && PDFContent.BookFolder != null)
+                                                if (PDFContent.kyuhj5efdrkj43234df23 != null && PDFContent.jkhjhk54x45342543fdg3nyhj != null && PDFContent.jkhjg43543s435u6fhrf != null)
                                                 {
-                                                    NewFilenameDecryptedFile = Path.Combine(Path.Combine(Path.Combine(Path.Combine(AppSettings.LibraryFolder, PDFContent.CategoryFolder), PDFContent.SubFolder), PDFContent.BookFolder), PDFContent.Id + "_decrypted.pdf");
+                                                    NewFilenameDecryptedFile = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, PDFContent.kyuhj5efdrkj43234df23), PDFContent.jkhjhk54x45342543fdg3nyhj), PDFContent.jkhjg43543s435u6fhrf), PDFContent.dsf3r3d + "_decrypted.pdf");
                                                 }
                                                 if (PDFLibraryDebenu.SaveToFile(NewFilenameDecryptedFile) != 0)
                                                 {
                                                     // The decrypted copy's name is recorded only after
                                                     // the second save returns nonzero.
-                                                    PDFContent.DecryptedFileName = PDFContent.Id + "_decrypted.pdf";
-                                                    PDFContent.NeedsPassword = false;
-                                                    PDFContent.Refresh();
-                                                    BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI;
+                                                    PDFContent.gfhgf5645654fghgf = PDFContent.dsf3r3d + "_decrypted.pdf";
+                                                    PDFContent.fdg43gjhgf5 = false;
+                                                    PDFContent.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+                                                    BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                     if (DecBookControl_ != null && DecBookControl_.SecuredText != null)
                                                     {
                                                         DecBookControl_.SecuredText.Visibility = Visibility.Hidden;
@@ -270,14 +269,14 @@ namespace SyleVia.Controls
                                                     // shift entries that are still to be checked. After
                                                     // the Add there is exactly one entry with this Id,
                                                     // and it sits last.
-                                                    for (int i = AppSettings.OpenDocuments.Count - 1; i >= 0; i--)
+                                                    for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.Count - 1; i >= 0; i--)
                                                     {
-                                                        if (AppSettings.OpenDocuments[i].Id == PDFContent.Id)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s[i].dsf3r3d == PDFContent.dsf3r3d)
                                                         {
-                                                            AppSettings.OpenDocuments.RemoveAt(i);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.RemoveAt(i);
                                                         }
                                                     }
-                                                    AppSettings.OpenDocuments.Add(PDFContent);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.Add(PDFContent);
                                                     // Each exit path closes the loaded document and
                                                     // releases the library, then sets the reference to
                                                     // null. The shared release at the end of the method
@@ -324,14 +323,14 @@ namespace SyleVia.Controls
                                             }
                                             else
                                             {
-                                                PDFContent.DecryptedFileName = null;
-                                                BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.mainPDFDocumentControlUI;
+                                                PDFContent.gfhgf5645654fghgf = PDFContent.dsf3r3d + ".pdf";
+                                                BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                 if (DecBookControl_ != null)
                                                 {
-                                                    if (DecBookControl_.Document != null)
+                                                    if (DecBookControl_.ew4r324dsfsd != null)
                                                     {
-                                                        DecBookControl_.Document.NeedsPassword = false;
-                                                        DecBookControl_.Document.Refresh();
+                                                        DecBookControl_.ew4r324dsfsd.fdg43gjhgf5 = false;
+                                                        DecBookControl_.ew4r324dsfsd.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                     }
                                                     if (DecBookControl_.SecuredText != null)
                                                     {

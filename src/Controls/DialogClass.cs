@@ -163,7 +163,7 @@ namespace SyleVia.Controls
         private void ButtonYes_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             RenewLicenseMessageBoxWindow.Result = System.Windows.MessageBoxResult.Yes;
-            string RenewLicenseUrl = RegistHive.RenewLicenseUrl;
+            string RenewLicenseUrl = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfsanjnvcjnu3u4sfj3;
             this.Close();
 
             // Each browser check stands on its own, so every listed browser that is running is
@@ -221,10 +221,10 @@ namespace SyleVia.Controls
             // Despite its name, this ends up holding info.IsValid. When the file is missing, it
             // stays true and status stays UNDEFINED, so the notice below still appears.
             bool isLicenseFileExist = true;
-            if (System.IO.File.Exists(Path.Combine(RegistHive.LicenseFolder, "licenseinfo.inf")))
+            if (System.IO.File.Exists(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
             {
-                SyleVia.License.LicenseInfo info = (SyleVia.License.LicenseInfo)SyleVia.License.SerializeAndDeserializer.Deserialize(typeof(SyleVia.License.LicenseInfo)
-                    , System.IO.File.ReadAllText(Path.Combine(RegistHive.LicenseFolder, "licenseinfo.inf")), out status);
+                SyleVia.License.LicenseInfo info = (SyleVia.License.LicenseInfo)SyleVia.License.slofowosdoeew.dsgerwereewrwedsfew(typeof(SyleVia.License.LicenseInfo)
+                    , System.IO.File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out status);
 
                 if (info != null)
                 {

@@ -326,7 +326,7 @@ namespace SyleVia.Controls
             // MinWidth is 70 or more, the earlier clamp keeps the panel from ever floating.
             if (Name == "LeftGrip")
             {
-                SyleViaDat.SyleViaSettings123.floatingA = newWidth;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.slfoowd = newWidth;
                 ((mainWindow)Application.Current.MainWindow).MyLeftTopTabControl.prevLeftWidth = newWidth;
                 // press to float
                 if (newWidth < 70)
@@ -357,7 +357,7 @@ namespace SyleVia.Controls
             }
             else if (IsHorizontal == false)
             {
-                SyleViaDat.SyleViaSettings123.floatingB = newWidth;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.regfowoed = newWidth;
                 ((mainWindow)Application.Current.MainWindow).RightTopTabControl.prevRightWidth = newWidth;
 
 

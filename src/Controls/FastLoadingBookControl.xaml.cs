@@ -229,7 +229,7 @@ namespace SyleVia.Controls
             //如果还是没有新的可用位置，就根本方向，找之前的资源。否则就从最相关的位置出发
             if (placeToUse < 0)
             {
-                if (lbdata.direction == Direction.NoMove)//无需看是否前后滑动
+                if (lbdata.direction == Direction.None)//无需看是否前后滑动
                 {
                     //找出一个和目前存储的RippleBook无冲突的槽位
                     int distance = 0;

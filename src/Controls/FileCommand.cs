@@ -77,7 +77,7 @@ namespace SyleVia.Controls
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
                 {
                     BookData.adsdsae21q323 app = (Application.Current.MainWindow as mainWindow).allLibs;
-                    Controls.fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
                     // Unlike the book rename, a missing ID here skips only the renaming, not the
                     // selection refresh and search clearing further down.
                     if (LibID != null && TopCatID != null && SubCatID != null && appControls != null)
@@ -243,7 +243,7 @@ namespace SyleVia.Controls
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
                 {
                     BookData.adsdsae21q323 app = (Application.Current.MainWindow as mainWindow).allLibs;
-                    Controls.fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
                     // A missing ID or control set skips only the renaming. The selection refresh
                     // and search clearing still run.
                     if (LibID != null && TopCatID != null && SubCatID != null && appControls != null)
@@ -448,7 +448,7 @@ namespace SyleVia.Controls
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
                 {
                     BookData.adsdsae21q323 app = (Application.Current.MainWindow as mainWindow).allLibs;
-                    Controls.fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
                     // Any missing ID or control set returns at once, so nothing is renamed, no
                     // selection is refreshed and no search is cleared. The subcategory rename
                     // handles this case differently.
@@ -625,7 +625,7 @@ namespace SyleVia.Controls
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
                 {
                     BookData.adsdsae21q323 app = (Application.Current.MainWindow as mainWindow).allLibs;
-                    Controls.fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe appControls = (Application.Current.MainWindow as mainWindow).allControls;
                     // Any missing ID or control set returns at once and skips every step below.
                     if (LibID == null || TopCatID == null || SubCatID == null || BookID == null || appControls == null) return;
                     if (LibID != null && TopCatID != null && SubCatID != null)

@@ -183,7 +183,7 @@ namespace SyleVia.Controls
                 }
             }
 
-            // Every stored item and every MergeData entry is stamped with the new item's tick, so
+            // Every stored item and every queued removal entry is stamped with the new item's tick, so
             // the half-hour staleness check measures idle time since the last action, not the age
             // of the oldest entry.
             foreach (var i in FileUndoStack)
@@ -191,9 +191,9 @@ namespace SyleVia.Controls
             foreach (var i in FileRedoStack)
                 i.CreatedTimeTick = item.CreatedTimeTick;
 
-            for (int i = 0; i < MainWindow.MergeData.Count; i++)
+            for (int i = 0; i < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count; i++)
             {
-                MainWindow.MergeData[i].TimeTick = item.CreatedTimeTick;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[i].TimeTick = item.CreatedTimeTick;
             }
 
             // Attempt to merge commands.

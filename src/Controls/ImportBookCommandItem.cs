@@ -35,7 +35,7 @@ namespace SyleVia.Controls
         /// <summary>
         /// Book objects removed by Undo and held so Redo can put back the same instances.
         /// </summary>
-        List<BookData.Book> RedoBooks = new List<BookData.Book>();
+        List<BookData.dfsdfderew> RedoBooks = new List<BookData.dfsdfderew>();
 
         /// <summary>
         /// Import entries never merge, so each import is undone as its own step.
@@ -60,12 +60,12 @@ namespace SyleVia.Controls
                 // first entry. Each entry's fourth element is the book ID.
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null && IDList.Count > 0)
                 {
-                    BookData.LibraryCollection myLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    BookData.adsdsae21q323 myLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                     LibID = IDList[0][0];
                     NoteID = IDList[0][1];
                     TabID = IDList[0][2];
 
-                    ControlRegistry myControl = (Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe myControl = (Application.Current.MainWindow as mainWindow).allControls;
                     // Returning here skips SaveRemoveList, which has nothing new to persist at
                     // this point.
                     if (LibID == null || NoteID == null || TabID == null || myControl == null)
@@ -78,94 +78,94 @@ namespace SyleVia.Controls
                         // Each level is loaded on demand and made current before the next level is
                         // searched, so the UI ends up showing the tab that held the imported
                         // books.
-                        for (int j = 0; j < myLibs.Libraries.Count; j++)
+                        for (int j = 0; j < myLibs.sdfer3wer.Count; j++)
                         {
-                            if (myLibs.Libraries[j].ID == LibID)
+                            if (myLibs.sdfer3wer[j].dsfsfsdf == LibID)
                             {
-                                if (myLibs.Libraries[j].IsLoaded == false)
+                                if (myLibs.sdfer3wer[j].sdfsdfsd == false)
                                 {
-                                    myLibs.Libraries[j].Load();
+                                    myLibs.sdfer3wer[j].kjfgh34fgdhhgf();
                                 }
 
-                                myLibs.CurrentLibraryID = LibID;
-                                myLibs.UpdateCurrentLibrary();
+                                myLibs.sdfsdf32343232sdf32 = LibID;
+                                myLibs.dsfaszxcv232dsd();
 
-                                for (int k = 0; k < myLibs.Libraries[j].Notes.Count; k++)
+                                for (int k = 0; k < myLibs.sdfer3wer[j].sdf34e23fds.Count; k++)
                                 {
-                                    if (myLibs.Libraries[j].Notes[k].ID == NoteID)
+                                    if (myLibs.sdfer3wer[j].sdf34e23fds[k].adfs234dfsdfd == NoteID)
                                     {
-                                        if (myLibs.Libraries[j].Notes[k].IsLoaded == false)
+                                        if (myLibs.sdfer3wer[j].sdf34e23fds[k].hb4523dsdfds == false)
                                         {
-                                            myLibs.Libraries[j].Notes[k].Load();
+                                            myLibs.sdfer3wer[j].sdf34e23fds[k].fghfgh443rfgrnuy56tgh();
                                         }
 
-                                        myLibs.Libraries[j].CurrentNoteID = NoteID;
-                                        myLibs.Libraries[j].UpdateCurrentNote();
+                                        myLibs.sdfer3wer[j].y4543dsfs3432dfd = NoteID;
+                                        myLibs.sdfer3wer[j].rte4rtertre();
 
-                                        for (int L = 0; L < myLibs.Libraries[j].Notes[k].Tabs.Count; L++)
+                                        for (int L = 0; L < myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433.Count; L++)
                                         {
-                                            if (myLibs.Libraries[j].Notes[k].Tabs[L].ID == TabID)
+                                            if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].fdgs4dfgdfg == TabID)
                                             {
-                                                if (myLibs.Libraries[j].Notes[k].Tabs[L].IsLoaded == false)
+                                                if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgsdgdfgf == false)
                                                 {
-                                                    myLibs.Libraries[j].Notes[k].Tabs[L].Load();
+                                                    myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgshgddfgd();
                                                 }
 
-                                                myLibs.Libraries[j].Notes[k].CurrentTabID = TabID;
-                                                myLibs.Libraries[j].Notes[k].UpdateCurrentTab();
+                                                myLibs.sdfer3wer[j].sdf34e23fds[k].adf4ygfgh54fg = TabID;
+                                                myLibs.sdfer3wer[j].sdf34e23fds[k].fhfg546hggfh5654gfg();
 
                                                 for (int p = 0; p < IDList.Count; p++)
                                                 {
                                                     BookID = IDList[p][3];
 
-                                                    for (int M = 0; M < myLibs.Libraries[j].Notes[k].Tabs[L].Books.Count; M++)
+                                                    for (int M = 0; M < myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd.Count; M++)
                                                     {
-                                                        if (myLibs.Libraries[j].Notes[k].Tabs[L].Books[M].ID == BookID)
+                                                        if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M].dsf3r3d == BookID)
                                                         {
                                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                             {
                                                                 // Releasing page images and clearing the view's tag
                                                                 // stops an open view from keeping the book's images
                                                                 // or matching this ID later.
-                                                                for (int N = 0; N < myControl.BookViews.Count; N++)
+                                                                for (int N = 0; N < myControl.sfsdrfsdfrerewr.Count; N++)
                                                                 {
-                                                                    if (myControl.BookViews[N].Tag != null && myControl.BookViews[N].Tag.ToString() == BookID)
+                                                                    if (myControl.sfsdrfsdfrerewr[N].Tag != null && myControl.sfsdrfsdfrerewr[N].Tag.ToString() == BookID)
                                                                     {
-                                                                        for (int O = 0; O < myControl.BookViews[N].PageImages.Count; O++)
+                                                                        for (int O = 0; O < myControl.sfsdrfsdfrerewr[N].igosooerweoowg.Count; O++)
                                                                         {
-                                                                            myControl.BookViews[N].PageImages[O].Tag = null;
-                                                                            myControl.BookViews[N].PageImages[O].Source = null;
+                                                                            myControl.sfsdrfsdfrerewr[N].igosooerweoowg[O].Tag = null;
+                                                                            myControl.sfsdrfsdfrerewr[N].igosooerweoowg[O].Source = null;
                                                                         }
 
-                                                                        myControl.BookViews[N].IsLoaded = false;
-                                                                        myControl.BookViews[N].Tag = null;
+                                                                        myControl.sfsdrfsdfrerewr[N].sdfs3432dfgsdfsfd32sfds = false;
+                                                                        myControl.sfsdrfsdfrerewr[N].Tag = null;
                                                                         break;
                                                                     }
                                                                 }
                                                             }
 
-                                                            BookData.Book myBook = myLibs.Libraries[j].Notes[k].Tabs[L].Books[M];
+                                                            BookData.dfsdfderew myBook = myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M];
                                                             // The deleted flag is set and saved before resources
                                                             // are released, so the stored state marks the book
                                                             // deleted even if later steps fail.
-                                                            myBook.IsDeleted = true;
+                                                            myBook.fgfdgdfgfd = true;
 
-                                                            myBook.SaveDeletedState();
-                                                            myBook.ReleaseResources();
+                                                            myBook.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
+                                                            myBook.jkdfppo3por3kjldfksdf00342jdf00203();
 
-                                                            if (MainIndexManager.DeletedBookIDs.Contains(BookID) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(BookID) == false)
                                                             {
-                                                                MainIndexManager.DeletedBookIDs.Add(BookID);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(BookID);
                                                             }
 
                                                             // Clear any earlier removal entries for this book
                                                             // first, so the entries added below are the only
                                                             // ones queued for it and carry fresh time ticks.
-                                                            for (int l = MainIndexManager.RemoveFileList.Count - 1; l >= 0; l--)
+                                                            for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; l >= 0; l--)
                                                             {
-                                                                if (MainIndexManager.RemoveFileList[l].ID == myBook.ID)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[l].ID == myBook.dsf3r3d)
                                                                 {
-                                                                    MainIndexManager.RemoveFileList.RemoveAt(l);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(l);
                                                                 }
                                                             }
 
@@ -173,29 +173,29 @@ namespace SyleVia.Controls
                                                             // that guards it, because indexing work reads these
                                                             // lists. Every loop walks backward so RemoveAt does
                                                             // not skip the next element.
-                                                            lock (MainIndexManager.PendingBooksLock)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                             {
-                                                                if (MainIndexManager.PendingBooks.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                 {
-                                                                    for (int l = MainIndexManager.PendingBooks.Count - 1; l >= 0; l--)
+                                                                    for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; l >= 0; l--)
                                                                     {
-                                                                        if (MainIndexManager.PendingBooks[l].ID == BookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[l].dsf3r3d == BookID)
                                                                         {
-                                                                            MainIndexManager.PendingBooks.RemoveAt(l);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(l);
                                                                         }
                                                                     }
                                                                 }
                                                             }
 
-                                                            lock (MainIndexManager.PendingTokensLock)
+                                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                             {
-                                                                if (MainIndexManager.PendingTokens.Count > 0)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                 {
-                                                                    for (int l = MainIndexManager.PendingTokens.Count - 1; l >= 0; l--)
+                                                                    for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; l >= 0; l--)
                                                                     {
-                                                                        if (MainIndexManager.PendingTokens[l].indexBook.ID == BookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[l].indexBook.dsf3r3d == BookID)
                                                                         {
-                                                                            MainIndexManager.PendingTokens.RemoveAt(l);
+                                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(l);
                                                                         }
                                                                     }
                                                                 }
@@ -203,15 +203,15 @@ namespace SyleVia.Controls
 
                                                             // Only Index tasks for this book are removed. Other
                                                             // task types for the same book are left in the list.
-                                                            lock (IndexManager.AddOrRemoveTaskLock)
+                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                             {
-                                                                if (IndexManager.TaskList != null && IndexManager.TaskList.Count > 0)
+                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                 {
-                                                                    for (int l = IndexManager.TaskList.Count - 1; l >= 0; l--)
+                                                                    for (int l = BookSearchEngine.TaskList.Count - 1; l >= 0; l--)
                                                                     {
-                                                                        if (IndexManager.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && IndexManager.TaskList[l].BookToken != null && IndexManager.TaskList[l].BookToken.indexBook != null && IndexManager.TaskList[l].BookToken.indexBook.ID == BookID)
+                                                                        if (BookSearchEngine.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[l].BookToken != null && BookSearchEngine.TaskList[l].BookToken.indexBook != null && BookSearchEngine.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
                                                                         {
-                                                                            IndexManager.TaskList.RemoveAt(l);
+                                                                            BookSearchEngine.TaskList.RemoveAt(l);
                                                                         }
                                                                     }
                                                                 }
@@ -220,54 +220,54 @@ namespace SyleVia.Controls
                                                             // Queues the imported file itself, at
                                                             // BookRoot/Library/Note/Tab/FileName, for deletion
                                                             // by the removal timer.
-                                                            string filepath = MainIndexManager.BookRootPath;
-                                                            filepath = Path.Combine(filepath, myBook.LibraryFolder);
-                                                            filepath = Path.Combine(filepath, myBook.NoteFolder);
-                                                            filepath = Path.Combine(filepath, myBook.TabFolder);
-                                                            filepath = Path.Combine(filepath, myBook.FileName);
+                                                            string filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                                            filepath = Path.Combine(filepath, myBook.kyuhj5efdrkj43234df23);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjhk54x45342543fdg3nyhj);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjg43543s435u6fhrf);
+                                                            filepath = Path.Combine(filepath, myBook.gfhgf5645654fghgf);
                                                             RemoveFileInfo ItemFile = new RemoveFileInfo();
                                                             ItemFile.filename = filepath;
                                                             ItemFile.ID = BookID;
                                                             ItemFile.fileType = RemoveFileInfo.RemoveFileType.Book;
                                                             ItemFile.TimeTick = DateTime.Now.Ticks;
-                                                            if (MainIndexManager.RemoveFileList.Contains(ItemFile) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ItemFile) == false)
                                                             {
-                                                                MainIndexManager.RemoveFileList.Add(ItemFile);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ItemFile);
                                                             }
 
                                                             // Queues the per-book search XML, named by book ID
                                                             // and not file name, under the same library, note
                                                             // and tab folders in the search root.
-                                                            filepath = MainIndexManager.SearchRootPath;
-                                                            filepath = Path.Combine(filepath, myBook.LibraryFolder);
-                                                            filepath = Path.Combine(filepath, myBook.NoteFolder);
-                                                            filepath = Path.Combine(filepath, myBook.TabFolder);
-                                                            filepath = Path.Combine(filepath, myBook.ID + ".xml");
+                                                            filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                            filepath = Path.Combine(filepath, myBook.kyuhj5efdrkj43234df23);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjhk54x45342543fdg3nyhj);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjg43543s435u6fhrf);
+                                                            filepath = Path.Combine(filepath, myBook.dsf3r3d + ".xml");
                                                             RemoveFileInfo ItemSearchFile = new RemoveFileInfo();
                                                             ItemSearchFile.filename = filepath;
                                                             ItemSearchFile.ID = BookID;
                                                             ItemSearchFile.fileType = RemoveFileInfo.RemoveFileType.File;
                                                             ItemSearchFile.TimeTick = DateTime.Now.Ticks;
-                                                            if (MainIndexManager.RemoveFileList.Contains(ItemSearchFile) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ItemSearchFile) == false)
                                                             {
-                                                                MainIndexManager.RemoveFileList.Add(ItemSearchFile);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ItemSearchFile);
                                                             }
 
                                                             // Queues the book's search directory, which has the
                                                             // same path as the XML without the extension.
-                                                            filepath = MainIndexManager.SearchRootPath;
-                                                            filepath = Path.Combine(filepath, myBook.LibraryFolder);
-                                                            filepath = Path.Combine(filepath, myBook.NoteFolder);
-                                                            filepath = Path.Combine(filepath, myBook.TabFolder);
-                                                            filepath = Path.Combine(filepath, myBook.ID);
+                                                            filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                            filepath = Path.Combine(filepath, myBook.kyuhj5efdrkj43234df23);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjhk54x45342543fdg3nyhj);
+                                                            filepath = Path.Combine(filepath, myBook.jkhjg43543s435u6fhrf);
+                                                            filepath = Path.Combine(filepath, myBook.dsf3r3d);
                                                             RemoveFileInfo ItemSearchFileDir = new RemoveFileInfo();
                                                             ItemSearchFileDir.filename = filepath;
                                                             ItemSearchFileDir.ID = BookID;
                                                             ItemSearchFileDir.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                             ItemSearchFileDir.TimeTick = DateTime.Now.Ticks;
-                                                            if (MainIndexManager.RemoveFileList.Contains(ItemSearchFileDir) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ItemSearchFileDir) == false)
                                                             {
-                                                                MainIndexManager.RemoveFileList.Add(ItemSearchFileDir);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ItemSearchFileDir);
                                                             }
 
                                                             // Entries with a null filename stand for removal
@@ -278,16 +278,16 @@ namespace SyleVia.Controls
                                                             ItemSearch.ID = BookID;
                                                             ItemSearch.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
                                                             ItemSearch.TimeTick = DateTime.Now.Ticks;
-                                                            if (MainIndexManager.RemoveFileList.Contains(ItemSearch) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ItemSearch) == false)
                                                             {
-                                                                MainIndexManager.RemoveFileList.Add(ItemSearch);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ItemSearch);
                                                             }
                                                             // Adding the ID to the searcher's deleted set hides
                                                             // the book from results right away, before the
                                                             // queued index removal runs.
-                                                            if (MainIndexManager.BookSearcher.DeletedBookIDs.Contains(BookID) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(BookID) == false)
                                                             {
-                                                                MainIndexManager.BookSearcher.DeletedBookIDs.Add(BookID);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(BookID);
                                                             }
 
                                                             RemoveFileInfo ItemNoteSearch = new RemoveFileInfo();
@@ -295,9 +295,9 @@ namespace SyleVia.Controls
                                                             ItemNoteSearch.ID = BookID;
                                                             ItemNoteSearch.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
                                                             ItemNoteSearch.TimeTick = DateTime.Now.Ticks;
-                                                            if (MainIndexManager.RemoveFileList.Contains(ItemNoteSearch) == false)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ItemNoteSearch) == false)
                                                             {
-                                                                MainIndexManager.RemoveFileList.Add(ItemNoteSearch);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ItemNoteSearch);
                                                             }
                                                             if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(BookID) == false)
                                                             {
@@ -307,17 +307,17 @@ namespace SyleVia.Controls
                                                             // The timer is created once and reused. Each Undo
                                                             // only makes sure it is running, so queued removals
                                                             // are processed in 5-second ticks.
-                                                            if (MainIndexManager.RemoveTimer == null)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                             {
-                                                                MainIndexManager.RemoveTimer = new System.Windows.Threading.DispatcherTimer();
-                                                                MainIndexManager.RemoveTimer.Interval = TimeSpan.FromSeconds(5);
-                                                                MainIndexManager.RemoveTimer.Tick += new EventHandler(MainIndexManager.RemoveTimer_Tick);
-                                                                MainIndexManager.RemoveTimer.Start();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                             }
-                                                            else if (MainIndexManager.RemoveTimer.IsEnabled == false)
+                                                            else if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled == false)
                                                             {
-                                                                MainIndexManager.RemoveTimer.IsEnabled = true;
-                                                                MainIndexManager.RemoveTimer.Start();
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                             }
 
                                                             // Drop any older snapshot of this book before adding
@@ -325,7 +325,7 @@ namespace SyleVia.Controls
                                                             // that was just removed rather than a stale copy.
                                                             for (int l = RedoBooks.Count - 1; l >= 0; l--)
                                                             {
-                                                                if (RedoBooks[l].ID == BookID)
+                                                                if (RedoBooks[l].dsf3r3d == BookID)
                                                                 {
                                                                     RedoBooks.RemoveAt(l);
                                                                 }
@@ -335,27 +335,27 @@ namespace SyleVia.Controls
                                                             // for Redo. A restored book then starts indexing
                                                             // from page zero instead of resuming from progress
                                                             // that was thrown away.
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Books[M].IsIndexing = false;
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Books[M].IndexedPageCount = 0;
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Books[M].IndexProgress = 0;
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Books[M].IndexedPages.Clear();
-                                                            if (RedoBooks.Contains(myLibs.Libraries[j].Notes[k].Tabs[L].Books[M]) == false)
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M].fghfdg54645ghfg = false;
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M].dfgdf4534dfg7456bv43534dfg345re = 0;
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M].dfgt457645dfgd43 = 0;
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M].dfgredg43534gfh453634534.Clear();
+                                                            if (RedoBooks.Contains(myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M]) == false)
                                                             {
-                                                                RedoBooks.Add(myLibs.Libraries[j].Notes[k].Tabs[L].Books[M]);
+                                                                RedoBooks.Add(myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdf34dsfsd[M]);
                                                             }
 
                                                             // The book leaves the tab's model only after every
                                                             // queue and index entry has been cleared. Redo later
                                                             // finds the book through RedoBooks, not through the
                                                             // tab.
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].RemoveBook(BookID);
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Save();
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dgf43dfg435324fdgd(BookID);
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgdsfg454fdg454();
 
                                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                             {
-                                                                for (int n = 0; n < (Application.Current.MainWindow as mainWindow).allControls.RightTabControls.Count; n++)
+                                                                for (int n = 0; n < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; n++)
                                                                 {
-                                                                    RightTabControl ThisTabControl = (Application.Current.MainWindow as mainWindow).allControls.RightTabControls[n];
+                                                                    RightTabControl ThisTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[n];
                                                                     if (ThisTabControl != null && ThisTabControl.Tag != null && ThisTabControl.Tag.ToString() == TabID)
                                                                     {
                                                                         for (int l = 0; l < ThisTabControl.Items.Count; l++)
@@ -379,10 +379,10 @@ namespace SyleVia.Controls
 
                                                             // Records the tab's current book and page after the
                                                             // removal, for use when the display is refreshed.
-                                                            CurrentBookCenterID = myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBookID;
-                                                            if (myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBook != null)
+                                                            CurrentBookCenterID = myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].fdsg435hjghf56fgf;
+                                                            if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdfgfds54fggdfgdfg454fgf != null)
                                                             {
-                                                                CurrentCurrentPage = myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBook.CurrentPage;
+                                                                CurrentCurrentPage = myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                             }
 
                                                             break;
@@ -406,30 +406,30 @@ namespace SyleVia.Controls
                     // The location is read back from the collection's current state, which the
                     // loops above set. If no library matched, the previous current location is
                     // shown.
-                    LibID = myLibs.CurrentLibraryID;
-                    if (myLibs.CurrentLibrary != null)
+                    LibID = myLibs.sdfsdf32343232sdf32;
+                    if (myLibs.dsfoo32ro32o90s3 != null)
                     {
-                        NoteID = myLibs.CurrentLibrary.CurrentNoteID;
-                        if (myLibs.CurrentLibrary.CurrentNote != null)
+                        NoteID = myLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            TabID = myLibs.CurrentLibrary.CurrentNote.CurrentTabID;
-                            if (myLibs.CurrentLibrary.CurrentNote.CurrentTab != null)
+                            TabID = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                CurrentBookCenterID = myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBookID;
-                                if (myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBook != null)
+                                CurrentBookCenterID = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    CurrentCurrentPage = myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBook.CurrentPage;
+                                    CurrentCurrentPage = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowLocation(LibID, NoteID, TabID, CurrentBookCenterID, CurrentCurrentPage);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentBookID = CurrentBookCenterID;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NotePanel != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(LibID, NoteID, TabID, CurrentBookCenterID, CurrentCurrentPage);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = CurrentBookCenterID;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NotePanel.RefreshNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -444,10 +444,10 @@ namespace SyleVia.Controls
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.NotePanel != null)
+                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.NotePanel.HideSearch();
-                                (Application.Current.MainWindow as mainWindow).allControls.NotePanel.HideDigitPopup();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -458,7 +458,7 @@ namespace SyleVia.Controls
 
                 // The removal list is persisted on every call, even when nothing matched, so
                 // queued deletions survive a restart.
-                MainIndexManager.SaveRemoveList();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -475,51 +475,51 @@ namespace SyleVia.Controls
 
                 // Redo reads the registry before checking the window type. Undo does that check
                 // first.
-                ControlRegistry myControl = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe myControl = (Application.Current.MainWindow as mainWindow).allControls;
                 if (Application.Current.MainWindow is mainWindow && myControl != null && (Application.Current.MainWindow as mainWindow).allLibs != null && IDList.Count > 0)
                 {
-                    BookData.LibraryCollection myLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                    BookData.adsdsae21q323 myLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                     LibID = IDList[0][0];
                     NoteID = IDList[0][1];
                     TabID = IDList[0][2];
 
                     if (LibID != null && NoteID != null && TabID != null)
                     {
-                        for (int j = 0; j < myLibs.Libraries.Count; j++)
+                        for (int j = 0; j < myLibs.sdfer3wer.Count; j++)
                         {
-                            if (myLibs.Libraries[j].ID == LibID)
+                            if (myLibs.sdfer3wer[j].dsfsfsdf == LibID)
                             {
-                                if (myLibs.Libraries[j].IsLoaded == false)
+                                if (myLibs.sdfer3wer[j].sdfsdfsd == false)
                                 {
-                                    myLibs.Libraries[j].Load();
+                                    myLibs.sdfer3wer[j].kjfgh34fgdhhgf();
                                 }
 
-                                myLibs.CurrentLibraryID = LibID;
-                                myLibs.UpdateCurrentLibrary();
+                                myLibs.sdfsdf32343232sdf32 = LibID;
+                                myLibs.dsfaszxcv232dsd();
 
-                                for (int k = 0; k < myLibs.Libraries[j].Notes.Count; k++)
+                                for (int k = 0; k < myLibs.sdfer3wer[j].sdf34e23fds.Count; k++)
                                 {
-                                    if (myLibs.Libraries[j].Notes[k].ID == NoteID)
+                                    if (myLibs.sdfer3wer[j].sdf34e23fds[k].adfs234dfsdfd == NoteID)
                                     {
-                                        if (myLibs.Libraries[j].Notes[k].IsLoaded == false)
+                                        if (myLibs.sdfer3wer[j].sdf34e23fds[k].hb4523dsdfds == false)
                                         {
-                                            myLibs.Libraries[j].Notes[k].Load();
+                                            myLibs.sdfer3wer[j].sdf34e23fds[k].fghfgh443rfgrnuy56tgh();
                                         }
 
-                                        myLibs.Libraries[j].CurrentNoteID = NoteID;
-                                        myLibs.Libraries[j].UpdateCurrentNote();
+                                        myLibs.sdfer3wer[j].y4543dsfs3432dfd = NoteID;
+                                        myLibs.sdfer3wer[j].rte4rtertre();
 
-                                        for (int L = 0; L < myLibs.Libraries[j].Notes[k].Tabs.Count; L++)
+                                        for (int L = 0; L < myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433.Count; L++)
                                         {
-                                            if (myLibs.Libraries[j].Notes[k].Tabs[L].ID == TabID)
+                                            if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].fdgs4dfgdfg == TabID)
                                             {
-                                                if (myLibs.Libraries[j].Notes[k].Tabs[L].IsLoaded == false)
+                                                if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgsdgdfgf == false)
                                                 {
-                                                    myLibs.Libraries[j].Notes[k].Tabs[L].Load();
+                                                    myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgshgddfgd();
                                                 }
 
-                                                myLibs.Libraries[j].Notes[k].CurrentTabID = TabID;
-                                                myLibs.Libraries[j].Notes[k].UpdateCurrentTab();
+                                                myLibs.sdfer3wer[j].sdf34e23fds[k].adf4ygfgh54fg = TabID;
+                                                myLibs.sdfer3wer[j].sdf34e23fds[k].fhfg546hggfh5654gfg();
 
                                                 for (int p = 0; p < IDList.Count; p++)
                                                 {
@@ -530,110 +530,110 @@ namespace SyleVia.Controls
                                                     // tab's model.
                                                     for (int M = 0; M < RedoBooks.Count; M++)
                                                     {
-                                                        if (RedoBooks[M].ID == BookID)
+                                                        if (RedoBooks[M].dsf3r3d == BookID)
                                                         {
                                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                             {
-                                                                for (int N = 0; N < myControl.BookViews.Count; N++)
+                                                                for (int N = 0; N < myControl.sfsdrfsdfrerewr.Count; N++)
                                                                 {
-                                                                    if (myControl.BookViews[N].Tag != null && myControl.BookViews[N].Tag.ToString() == BookID)
+                                                                    if (myControl.sfsdrfsdfrerewr[N].Tag != null && myControl.sfsdrfsdfrerewr[N].Tag.ToString() == BookID)
                                                                     {
-                                                                        for (int O = 0; O < myControl.BookViews[N].PageImages.Count; O++)
+                                                                        for (int O = 0; O < myControl.sfsdrfsdfrerewr[N].igosooerweoowg.Count; O++)
                                                                         {
-                                                                            myControl.BookViews[N].PageImages[O].Tag = null;
-                                                                            myControl.BookViews[N].PageImages[O].Source = null;
+                                                                            myControl.sfsdrfsdfrerewr[N].igosooerweoowg[O].Tag = null;
+                                                                            myControl.sfsdrfsdfrerewr[N].igosooerweoowg[O].Source = null;
                                                                         }
 
-                                                                        myControl.BookViews[N].IsLoaded = false;
-                                                                        myControl.BookViews[N].Tag = null;
+                                                                        myControl.sfsdrfsdfrerewr[N].sdfs3432dfgsdfsfd32sfds = false;
+                                                                        myControl.sfsdrfsdfrerewr[N].Tag = null;
                                                                         break;
                                                                     }
                                                                 }
                                                             }
 
-                                                            BookData.Book ExistBook = RedoBooks[M];
+                                                            BookData.dfsdfderew ExistBook = RedoBooks[M];
                                                             // Reverses Undo's bookkeeping in the same places:
                                                             // the global deleted set, the removal queue and both
                                                             // searchers' deleted sets. All four must be cleared,
                                                             // or the book stays hidden or its files get deleted.
-                                                            if (MainIndexManager.DeletedBookIDs.Contains(BookID) == true)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(BookID) == true)
                                                             {
-                                                                MainIndexManager.DeletedBookIDs.Remove(BookID);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(BookID);
                                                             }
 
                                                             // Removing every queued entry for this ID cancels
                                                             // the pending deletion of the book file, its search
                                                             // XML, its search directory and both search-index
                                                             // entries before the timer can process them.
-                                                            for (int l = MainIndexManager.RemoveFileList.Count - 1; l >= 0; l--)
+                                                            for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; l >= 0; l--)
                                                             {
-                                                                if (MainIndexManager.RemoveFileList[l].ID == ExistBook.ID)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[l].ID == ExistBook.dsf3r3d)
                                                                 {
-                                                                    MainIndexManager.RemoveFileList.RemoveAt(l);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(l);
                                                                 }
                                                             }
-                                                            if (true == MainIndexManager.BookSearcher.DeletedBookIDs.Contains(BookID))
+                                                            if (true == jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(BookID))
                                                             {
-                                                                MainIndexManager.BookSearcher.DeletedBookIDs.Remove(BookID);
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(BookID);
                                                             }
                                                             if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(BookID) == true)
                                                             {
                                                                 SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(BookID);
                                                             }
 
-                                                            ExistBook.IsDeleted = false;
-                                                            ExistBook.SaveRestoredState();
+                                                            ExistBook.fgfdgdfgfd = false;
+                                                            ExistBook.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                             // Re-indexing is queued only for a book that has a
                                                             // file and is missing either the search index or the
                                                             // note index. A fully indexed book is restored
                                                             // without work.
-                                                            if ((ExistBook.FileName != null && ExistBook.IsSearchIndexed == false) || (ExistBook.FileName != null && ExistBook.IsNoteIndexed == false))
+                                                            if ((ExistBook.gfhgf5645654fghgf != null && ExistBook.fgh43486bgrd4 == false) || (ExistBook.gfhgf5645654fghgf != null && ExistBook.fgh5776gf33 == false))
                                                             {
-                                                                ExistBook.IsIndexing = false;
-                                                                ExistBook.IndexedPageCount = 0;
-                                                                ExistBook.IndexProgress = 0;
-                                                                ExistBook.IndexedPages.Clear();
+                                                                ExistBook.fghfdg54645ghfg = false;
+                                                                ExistBook.dfgdf4534dfg7456bv43534dfg345re = 0;
+                                                                ExistBook.dfgt457645dfgd43 = 0;
+                                                                ExistBook.dfgredg43534gfh453634534.Clear();
 
                                                                 // Stale pending books, tokens and index tasks are
                                                                 // purged under their own locks before queuing again,
                                                                 // so ImportBooks does not index this book twice.
-                                                                lock (MainIndexManager.PendingBooksLock)
+                                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                                 {
-                                                                    if (MainIndexManager.PendingBooks.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                                     {
-                                                                        for (int l = MainIndexManager.PendingBooks.Count - 1; l >= 0; l--)
+                                                                        for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; l >= 0; l--)
                                                                         {
-                                                                            if (MainIndexManager.PendingBooks[l].ID == BookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[l].dsf3r3d == BookID)
                                                                             {
-                                                                                MainIndexManager.PendingBooks.RemoveAt(l);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(l);
                                                                             }
                                                                         }
                                                                     }
                                                                 }
 
-                                                                lock (MainIndexManager.PendingTokensLock)
+                                                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                                 {
-                                                                    if (MainIndexManager.PendingTokens.Count > 0)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                                     {
-                                                                        for (int l = MainIndexManager.PendingTokens.Count - 1; l >= 0; l--)
+                                                                        for (int l = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; l >= 0; l--)
                                                                         {
-                                                                            if (MainIndexManager.PendingTokens[l].indexBook.ID == BookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[l].indexBook.dsf3r3d == BookID)
                                                                             {
-                                                                                MainIndexManager.PendingTokens.RemoveAt(l);
+                                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(l);
                                                                             }
                                                                         }
                                                                     }
                                                                 }
 
-                                                                lock (IndexManager.AddOrRemoveTaskLock)
+                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (IndexManager.TaskList != null && IndexManager.TaskList.Count > 0)
+                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                                     {
-                                                                        for (int l = IndexManager.TaskList.Count - 1; l >= 0; l--)
+                                                                        for (int l = BookSearchEngine.TaskList.Count - 1; l >= 0; l--)
                                                                         {
-                                                                            if (IndexManager.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && IndexManager.TaskList[l].BookToken != null && IndexManager.TaskList[l].BookToken.indexBook != null && IndexManager.TaskList[l].BookToken.indexBook.ID == BookID)
+                                                                            if (BookSearchEngine.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[l].BookToken != null && BookSearchEngine.TaskList[l].BookToken.indexBook != null && BookSearchEngine.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
                                                                             {
-                                                                                IndexManager.TaskList.RemoveAt(l);
+                                                                                BookSearchEngine.TaskList.RemoveAt(l);
                                                                             }
                                                                         }
                                                                     }
@@ -641,24 +641,24 @@ namespace SyleVia.Controls
 
                                                                 // ImportBooks receives a single-book argument per
                                                                 // restored book, so each book is queued on its own.
-                                                                MainIndexManager.ImportBooks(new Tab.Right.ImportFileArg() { BookList = { ExistBook } });
+                                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new Tab.Right.ImportFileArg() { BookList = { ExistBook } });
                                                             }
 
                                                             // The book is added back to the tab before Save, so
                                                             // the saved tab lists it again.
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].AddBook(ExistBook);
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dsgdf43543fgfd(ExistBook);
 
                                                             if (M == 0)
                                                             {
-                                                                myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBookID = ExistBook.ID;
+                                                                myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].fdsg435hjghf56fgf = ExistBook.dsf3r3d;
                                                             }
-                                                            myLibs.Libraries[j].Notes[k].Tabs[L].Save();
+                                                            myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].dfgdsfg454fdg454();
 
                                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                             {
-                                                                for (int l = 0; l < (Application.Current.MainWindow as mainWindow).allControls.RightTabControls.Count; l++)
+                                                                for (int l = 0; l < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; l++)
                                                                 {
-                                                                    RightTabControl ThisTabControl = (Application.Current.MainWindow as mainWindow).allControls.RightTabControls[l];
+                                                                    RightTabControl ThisTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[l];
                                                                     if (ThisTabControl != null && ThisTabControl.Tag != null && ThisTabControl.Tag.ToString() == TabID)
                                                                     {
                                                                         // The UI item is reinserted at the position recorded
@@ -670,10 +670,10 @@ namespace SyleVia.Controls
                                                                 }
                                                             }
 
-                                                            CurrentBookCenterID = myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBookID;
-                                                            if (myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBook != null)
+                                                            CurrentBookCenterID = myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].fdsg435hjghf56fgf;
+                                                            if (myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdfgfds54fggdfgdfg454fgf != null)
                                                             {
-                                                                CurrentCurrentPage = myLibs.Libraries[j].Notes[k].Tabs[L].CurrentBook.CurrentPage;
+                                                                CurrentCurrentPage = myLibs.sdfer3wer[j].sdf34e23fds[k].dfgdf43dfg433[L].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                             }
 
                                                             break;
@@ -694,30 +694,30 @@ namespace SyleVia.Controls
                         }
                     }
 
-                    LibID = myLibs.CurrentLibraryID;
-                    if (myLibs.CurrentLibrary != null)
+                    LibID = myLibs.sdfsdf32343232sdf32;
+                    if (myLibs.dsfoo32ro32o90s3 != null)
                     {
-                        NoteID = myLibs.CurrentLibrary.CurrentNoteID;
-                        if (myLibs.CurrentLibrary.CurrentNote != null)
+                        NoteID = myLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            TabID = myLibs.CurrentLibrary.CurrentNote.CurrentTabID;
-                            if (myLibs.CurrentLibrary.CurrentNote.CurrentTab != null)
+                            TabID = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                CurrentBookCenterID = myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBookID;
-                                if (myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBook != null)
+                                CurrentBookCenterID = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    CurrentCurrentPage = myLibs.CurrentLibrary.CurrentNote.CurrentTab.CurrentBook.CurrentPage;
+                                    CurrentCurrentPage = myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowLocation(LibID, NoteID, TabID, CurrentBookCenterID, CurrentCurrentPage);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentBookID = CurrentBookCenterID;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.NotePanel != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(LibID, NoteID, TabID, CurrentBookCenterID, CurrentCurrentPage);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = CurrentBookCenterID;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.NotePanel.RefreshNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -730,10 +730,10 @@ namespace SyleVia.Controls
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.NotePanel != null)
+                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.NotePanel.HideSearch();
-                                (Application.Current.MainWindow as mainWindow).allControls.NotePanel.HideDigitPopup();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -744,7 +744,7 @@ namespace SyleVia.Controls
 
                 // Persists the removal list after the queued entries have been withdrawn, so a
                 // restart does not delete restored files.
-                MainIndexManager.SaveRemoveList();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -104,45 +104,45 @@ namespace SyleVia.Controls
                                 // Marks the ID as deleted in the saved settings before the files
                                 // are queued for deletion, so other code that checks DeletedLibIDs
                                 // skips this library while its files still exist.
-                                if (!GlobalSettings.DeletedLibIDs.Contains(id)) GlobalSettings.DeletedLibIDs.Add(id);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(id);
 
                                 // Index tasks, pending books and pending tokens are pruned under
                                 // their own locks because background indexing reads and changes
                                 // these lists. Each loop walks backwards so RemoveAt does not
                                 // shift entries that have not been checked yet.
-                                lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                 {
-                                    if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                     {
-                                        for (int ijj = IndexTaskManager.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        for (int ijj = BookSearchEngine.TaskList.Count - 1; ijj >= 0; ijj--)
                                         {
-                                            if (IndexTaskManager.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
-                                                && IndexTaskManager.TaskList[ijj].BookToken != null
-                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook != null
-                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook.LibID == id)
-                                                IndexTaskManager.TaskList.RemoveAt(ijj);
+                                            if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && BookSearchEngine.TaskList[ijj].BookToken != null
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                BookSearchEngine.TaskList.RemoveAt(ijj);
                                         }
                                     }
                                 }
-                                lock (GlobalSettings.PendingBooksLock)
+                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                 {
-                                    if (GlobalSettings.PendingBooks.Count > 0)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                     {
-                                        for (int k = GlobalSettings.PendingBooks.Count - 1; k >= 0; k--)
+                                        for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (GlobalSettings.PendingBooks[k].LibID == id)
-                                                GlobalSettings.PendingBooks.RemoveAt(k);
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].LibID == id)
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(k);
                                         }
                                     }
                                 }
-                                lock (GlobalSettings.PendingTokensLock)
+                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                 {
-                                    if (GlobalSettings.PendingTokens.Count > 0)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                     {
-                                        for (int k = GlobalSettings.PendingTokens.Count - 1; k >= 0; k--)
+                                        for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (GlobalSettings.PendingTokens[k].indexBook.LibID == id)
-                                                GlobalSettings.PendingTokens.RemoveAt(k);
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.LibID == id)
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(k);
                                         }
                                     }
                                 }
@@ -151,7 +151,7 @@ namespace SyleVia.Controls
                                 // file, its XML file in the HTML folder, its folder in the HTML
                                 // folder, and the book and note search indexes. The timer deletes
                                 // them later, which lets Redo cancel them first.
-                                bookPath = GlobalSettings.LibFolder;
+                                bookPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                                 bookPath = Path.Combine(bookPath, currentLib.FileName);
                                 RemoveFileInfo libFileInfo = new RemoveFileInfo();
                                 libFileInfo.filename = bookPath;
@@ -161,27 +161,27 @@ namespace SyleVia.Controls
                                 // Contains relies on RemoveFileInfo equality. Each entry gets a
                                 // fresh TimeTick, so it prevents a duplicate only if that equality
                                 // ignores the tick.
-                                if (!GlobalSettings.RemoveFileList.Contains(libFileInfo)) GlobalSettings.RemoveFileList.Add(libFileInfo);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(libFileInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(libFileInfo);
 
 
-                                htmlPath = GlobalSettings.HtmlFolder;
+                                htmlPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                 htmlPath = Path.Combine(htmlPath, currentLib.ID + ".xml");
                                 RemoveFileInfo xmlFileInfo = new RemoveFileInfo();
                                 xmlFileInfo.filename = htmlPath;
                                 xmlFileInfo.ID = id;
                                 xmlFileInfo.fileType = RemoveFileInfo.RemoveFileType.File;
                                 xmlFileInfo.TimeTick = DateTime.Now.Ticks;
-                                if (!GlobalSettings.RemoveFileList.Contains(xmlFileInfo)) GlobalSettings.RemoveFileList.Add(xmlFileInfo);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(xmlFileInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(xmlFileInfo);
 
 
-                                htmlPath = GlobalSettings.HtmlFolder;
+                                htmlPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                 htmlPath = Path.Combine(htmlPath, currentLib.ID);
                                 RemoveFileInfo directoryInfo = new RemoveFileInfo();
                                 directoryInfo.filename = htmlPath;
                                 directoryInfo.ID = id;
                                 directoryInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                 directoryInfo.TimeTick = DateTime.Now.Ticks;
-                                if (!GlobalSettings.RemoveFileList.Contains(directoryInfo)) GlobalSettings.RemoveFileList.Add(directoryInfo);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(directoryInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(directoryInfo);
 
 
                                 RemoveFileInfo searchLibInfo = new RemoveFileInfo();
@@ -189,37 +189,37 @@ namespace SyleVia.Controls
                                 searchLibInfo.ID = id;
                                 searchLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchLib;
                                 searchLibInfo.TimeTick = DateTime.Now.Ticks;
-                                if (!GlobalSettings.RemoveFileList.Contains(searchLibInfo)) GlobalSettings.RemoveFileList.Add(searchLibInfo);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchLibInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchLibInfo);
 
                                 // Searchers stop returning hits from this library at once, before
                                 // the queued index removal actually runs.
-                                if (!GlobalSettings.BookSearcher.DeletedLibIDs.Contains(id))
-                                    GlobalSettings.BookSearcher.DeletedLibIDs.Add(id);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(id);
 
                                 RemoveFileInfo searchNoteLibInfo = new RemoveFileInfo();
                                 searchNoteLibInfo.filename = null;
                                 searchNoteLibInfo.ID = id;
                                 searchNoteLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteLib;
                                 searchNoteLibInfo.TimeTick = DateTime.Now.Ticks;
-                                if (!GlobalSettings.RemoveFileList.Contains(searchNoteLibInfo)) GlobalSettings.RemoveFileList.Add(searchNoteLibInfo);
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchNoteLibInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchNoteLibInfo);
 
-                                if (!MyNoteSearcher.DeletedLibIDs.Contains(id))
-                                    MyNoteSearcher.DeletedLibIDs.Add(id);
+                                if (!SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    SearchControl.MyNoteSearcher.DeletedLibIDs.Add(id);
 
                                 // The timer is created once and shared. Later Undo calls only
                                 // restart it if it has been stopped, so one five-second tick
                                 // drains RemoveFileList for every removed library.
-                                if (GlobalSettings.RemoveFilesTimer == null)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                 {
-                                    GlobalSettings.RemoveFilesTimer = new System.Windows.Threading.DispatcherTimer();
-                                    GlobalSettings.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
-                                    GlobalSettings.RemoveFilesTimer.Tick += GlobalSettings.RemoveFilesTimer_Tick;
-                                    GlobalSettings.RemoveFilesTimer.Start();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                 }
-                                else if (!GlobalSettings.RemoveFilesTimer.IsEnabled)
+                                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                 {
-                                    GlobalSettings.RemoveFilesTimer.IsEnabled = true;
-                                    GlobalSettings.RemoveFilesTimer.Start();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                 }
 
                                 // Clears any earlier snapshot with the same ID before adding the
@@ -311,7 +311,7 @@ namespace SyleVia.Controls
                 }
                 // Settings are saved even when nothing was removed, which persists DeletedLibIDs
                 // and RemoveFileList for the next start.
-                GlobalSettings.SaveSettings();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
         public override void Redo()
@@ -356,41 +356,41 @@ namespace SyleVia.Controls
                                 // Redo undoes the deleted markers and repeats the index-queue
                                 // pruning, so stale queued work for this ID is cleared before the
                                 // library is opened again.
-                                if (GlobalSettings.DeletedLibIDs.Contains(id)) GlobalSettings.DeletedLibIDs.Remove(id);
-                                lock (IndexTaskManager.AddOrRemoveTaskLock)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
+                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                 {
-                                    if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                     {
-                                        for (int ijj = IndexTaskManager.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        for (int ijj = BookSearchEngine.TaskList.Count - 1; ijj >= 0; ijj--)
                                         {
-                                            if (IndexTaskManager.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
-                                                && IndexTaskManager.TaskList[ijj].BookToken != null
-                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook != null
-                                                && IndexTaskManager.TaskList[ijj].BookToken.indexBook.LibID == id)
-                                                IndexTaskManager.TaskList.RemoveAt(ijj);
+                                            if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && BookSearchEngine.TaskList[ijj].BookToken != null
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                BookSearchEngine.TaskList.RemoveAt(ijj);
                                         }
                                     }
                                 }
 
-                                lock (GlobalSettings.PendingBooksLock)
+                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                 {
-                                    if (GlobalSettings.PendingBooks.Count > 0)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                     {
-                                        for (int k = GlobalSettings.PendingBooks.Count - 1; k >= 0; k--)
+                                        for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (GlobalSettings.PendingBooks[k].LibID == id)
-                                                GlobalSettings.PendingBooks.RemoveAt(k);
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].LibID == id)
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(k);
                                         }
                                     }
                                 }
-                                lock (GlobalSettings.PendingTokensLock)
+                                lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                 {
-                                    if (GlobalSettings.PendingTokens.Count > 0)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                     {
-                                        for (int k = GlobalSettings.PendingTokens.Count - 1; k >= 0; k--)
+                                        for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (GlobalSettings.PendingTokens[k].indexBook.LibID == id)
-                                                GlobalSettings.PendingTokens.RemoveAt(k);
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.LibID == id)
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(k);
                                         }
                                     }
                                 }
@@ -398,18 +398,18 @@ namespace SyleVia.Controls
                                 // file, folder and search-index deletions Undo queued, so the
                                 // timer will not delete data of a library that is back in the
                                 // collection.
-                                for (int kkkks = GlobalSettings.RemoveFileList.Count - 1; kkkks >= 0; kkkks--)
+                                for (int kkkks = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; kkkks >= 0; kkkks--)
                                 {
-                                    if (GlobalSettings.RemoveFileList[kkkks].ID == id)
-                                        GlobalSettings.RemoveFileList.RemoveAt(kkkks);
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[kkkks].ID == id)
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(kkkks);
                                 }
                                 // Lets both searchers return results from this library again,
                                 // undoing what Undo added.
-                                if (GlobalSettings.BookSearcher.DeletedLibIDs.Contains(id))
-                                    GlobalSettings.BookSearcher.DeletedLibIDs.Remove(id);
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
 
-                                if (MyNoteSearcher.DeletedLibIDs.Contains(id))
-                                    MyNoteSearcher.DeletedLibIDs.Remove(id);
+                                if (SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    SearchControl.MyNoteSearcher.DeletedLibIDs.Remove(id);
 
                                 // IsDeleted is cleared before AddLib and Open, then Save, Open and
                                 // LoadData run in that order, so the library is back in the
@@ -477,7 +477,7 @@ namespace SyleVia.Controls
                     }
                 }
                 // Saves the settings so the cleared DeletedLibIDs and removal entries persist.
-                GlobalSettings.SaveSettings();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 

@@ -27,15 +27,15 @@ namespace SyleVia.Controls
         /// Holds the imported entries. After Undo each slot holds the live object that was removed,
         /// so Redo re-adds that same instance.
         /// </summary>
-        private List<SubCategory> UndoSubCats = new List<SubCategory>(); 
+        private List<dsfgsedfsdfds343> UndoSubCats = new List<dsfgsedfsdfds343>(); 
 
 
-        public ImportSubCatCommandItem(FileCommandStack commandStack, List<SubCategory> lst)
+        public ImportSubCatCommandItem(FileCommandStack commandStack, List<dsfgsedfsdfds343> lst)
             : base(commandStack)
         {
             // Copied so that later changes to the caller's list do not change what this step
             // undoes or redoes.
-            UndoSubCats = new List<SubCategory>(lst); 
+            UndoSubCats = new List<dsfgsedfsdfds343>(lst); 
             this.RedoHint = Strings.RedoFileImport;
             this.UndoHint = Strings.UndoFileImport;
         }
@@ -72,13 +72,13 @@ namespace SyleVia.Controls
                     ((System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null) &&
                     (UndoSubCats.Count > 0))
                 {
-                    LibraryCollection lib = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 lib = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
                     // Every entry is taken to belong to the book and category of the first one;
                     // only these two ids are used for the lookup.
-                    book = UndoSubCats[0].BookId;
-                    spec = UndoSubCats[0].SpecId;
+                    book = UndoSubCats[0].dfgsddfsgdgfd;
+                    spec = UndoSubCats[0].dfgs4354fgdfgdfgfd;
 
-                    ControlCollection CurControl = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                    fdserwezdsfe CurControl = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
 
 
                     // Returns before the save at the end, so nothing is written when any of these
@@ -90,35 +90,35 @@ namespace SyleVia.Controls
 
                     if ((book != null) && (spec != null))
                     {
-                        for (int i = 0; i < lib.Books.Count; i++)
+                        for (int i = 0; i < lib.sdfer3wer.Count; i++)
                         {
 
-                            if (lib.Books[i].Id == book)
+                            if (lib.sdfer3wer[i].dsfsfsdf == book)
                             {
                                 // The book must be loaded before its categories can be searched.
-                                if (!lib.Books[i].IsLoaded)
+                                if (!lib.sdfer3wer[i].sdfsdfsd)
                                 {
-                                    lib.Books[i].Load(); //Laden
+                                    lib.sdfer3wer[i].kjfgh34fgdhhgf(); //Laden
                                 }
                                 // Selects and collapses the book first so the view later navigates
                                 // to it.
-                                lib.CurrentBookId = book;
-                                lib.CollapseAll();
+                                lib.sdfsdf32343232sdf32 = book;
+                                lib.dsfaszxcv232dsd();
 
 
-                                for (int j = 0; j < lib.Books[i].Categories.Count; j++)
+                                for (int j = 0; j < lib.sdfer3wer[i].sdf34e23fds.Count; j++)
                                 {
-                                    if (lib.Books[i].Categories[j].Id == spec)
+                                    if (lib.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == spec)
                                     {
 
                                         // The category must be loaded before its sub-category list
                                         // holds the imported entries.
-                                        if (!lib.Books[i].Categories[j].IsLoaded)
+                                        if (!lib.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                         {
-                                            lib.Books[i].Categories[j].Load(); //Laden
+                                            lib.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh(); //Laden
                                         }
-                                        lib.Books[i].CurrentCategoryId = spec;
-                                        lib.Books[i].CollapseAll();
+                                        lib.sdfer3wer[i].y4543dsfs3432dfd = spec;
+                                        lib.sdfer3wer[i].rte4rtertre();
 
 
 
@@ -128,15 +128,15 @@ namespace SyleVia.Controls
                                         // 4, B at 3, A at 2, leaving PosInt at 2.
                                         for (int k = UndoSubCats.Count - 1; k >= 0; k--)
                                         {
-                                            sub = UndoSubCats[k].Id;
-                                            for (int ll = 0; ll < lib.Books[i].Categories[j].SubCategories.Count; ll++)
+                                            sub = UndoSubCats[k].fdgs4dfgdfg;
+                                            for (int ll = 0; ll < lib.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; ll++)
                                             {
                                                 // Only entries still in the category are handled; an
                                                 // id that is no longer there is skipped without
                                                 // change.
-                                                if (lib.Books[i].Categories[j].SubCategories[ll].Id == sub)
+                                                if (lib.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[ll].fdgs4dfgdfg == sub)
                                                 {
-                                                    SubCategory newitem = lib.Books[i].Categories[j].SubCategories[ll];
+                                                    dsfgsedfsdfds343 newitem = lib.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[ll];
 
 
 
@@ -144,17 +144,17 @@ namespace SyleVia.Controls
                                                     #region Index auf gelöscht setzen
                                                     // Guarded so the id appears only once even if Undo
                                                     // runs again after a Redo.
-                                                    if (!GlobalData.DeletedSubCategoryIds.Contains(sub))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(sub))
                                                     {
-                                                        GlobalData.DeletedSubCategoryIds.Add(sub);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(sub);
                                                     }
 
                                                     // Flag and its saved info are written before the
                                                     // entry leaves the category.
-                                                    newitem.IsDeleted = true;
+                                                    newitem.dfg4354gdfgfd = true;
 
 
-                                                    newitem.SaveInfo();
+                                                    newitem.dfgs43gfgh45();
                                                     // Stores the live instance, not the one passed in at
                                                     // construction, so Redo restores the object the
                                                     // category actually held.
@@ -168,13 +168,13 @@ namespace SyleVia.Controls
                                                     // Clears the progress item that still tracks this id
                                                     // so it stops showing background work; only the
                                                     // first match is cleared.
-                                                    for (int zz = 0; zz < CurControl.ProgressItems.Count; zz++)
+                                                    for (int zz = 0; zz < CurControl.sfdsagrtytrytr.Count; zz++)
                                                     {
 
-                                                        if ((CurControl.ProgressItems[zz].Tag != null) && (CurControl.ProgressItems[zz].Tag.ToString() == sub))
+                                                        if ((CurControl.sfdsagrtytrytr[zz].Tag != null) && (CurControl.sfdsagrtytrytr[zz].Tag.ToString() == sub))
                                                         {
-                                                            CurControl.ProgressItems[zz].IsWorkingOnBackgroundUI = false;
-                                                            CurControl.ProgressItems[zz].Tag = null;
+                                                            CurControl.sfdsagrtytrytr[zz].IsWorkingOnBackgroundUI = false;
+                                                            CurControl.sfdsagrtytrytr[zz].Tag = null;
                                                             break;
                                                         }
                                                     }
@@ -187,12 +187,12 @@ namespace SyleVia.Controls
                                                     // before new ones are added, so the queue holds only
                                                     // the set created by this Undo. Walked backwards so
                                                     // RemoveAt does not skip the next element.
-                                                    for (int jj = GlobalData.RemoveFileList.Count - 1; jj >= 0; jj--)
+                                                    for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; jj >= 0; jj--)
                                                     {
 
-                                                        if (GlobalData.RemoveFileList[jj].ID == sub)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[jj].ID == sub)
                                                         {
-                                                            GlobalData.RemoveFileList.RemoveAt(jj);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(jj);
                                                         }
                                                     }
 
@@ -204,22 +204,22 @@ namespace SyleVia.Controls
                                                     // worker cannot pick one up halfway through. Only
                                                     // tasks of type Index for this id are dropped; other
                                                     // task types stay.
-                                                    object myLock = IndexTaskManager.AddOrRemoveTaskLock;
+                                                    object myLock = BookSearchEngine.AddOrRemoveTaskLock;
                                                     lock (myLock)
                                                     {
-                                                        if (IndexTaskManager.TaskList != null)
+                                                        if (BookSearchEngine.TaskList != null)
                                                         {
-                                                            if (IndexTaskManager.TaskList.Count > 0)
+                                                            if (BookSearchEngine.TaskList.Count > 0)
                                                             {
-                                                                for (int jj = IndexTaskManager.TaskList.Count - 1; jj >= 0; jj--)
+                                                                for (int jj = BookSearchEngine.TaskList.Count - 1; jj >= 0; jj--)
                                                                 {
-                                                                    if ((IndexTaskManager.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
-                                                                        (IndexTaskManager.TaskList[jj].BookToken != null) &&
-                                                                        (IndexTaskManager.TaskList[jj].BookToken.indexBook != null) &&
-                                                                        (IndexTaskManager.TaskList[jj].BookToken.indexBook.SubCategoryId == sub))
+                                                                    if ((BookSearchEngine.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
+                                                                        (BookSearchEngine.TaskList[jj].BookToken != null) &&
+                                                                        (BookSearchEngine.TaskList[jj].BookToken.indexBook != null) &&
+                                                                        (BookSearchEngine.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
                                                                     {
 
-                                                                        IndexTaskManager.TaskList.RemoveAt(jj);
+                                                                        BookSearchEngine.TaskList.RemoveAt(jj);
                                                                     }
                                                                 }
                                                             }
@@ -230,16 +230,16 @@ namespace SyleVia.Controls
 
                                                     // Queued index requests for this id are dropped
                                                     // under the queue's own lock for the same reason.
-                                                    lock (GlobalData.IndexQueueLock)
+                                                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                                     {
-                                                        if (GlobalData.IndexQueue.Count > 0)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                         {
-                                                            for (int jj = GlobalData.IndexQueue.Count - 1; jj >= 0; jj--)
+                                                            for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; jj >= 0; jj--)
                                                             {
-                                                                if (GlobalData.IndexQueue[jj].SubCategoryId == sub)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[jj].ghfghfg545 == sub)
                                                                 {
 
-                                                                    GlobalData.IndexQueue.RemoveAt(jj);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(jj);
                                                                 }
                                                             }
                                                         }
@@ -247,16 +247,16 @@ namespace SyleVia.Controls
 
                                                     // Book tokens for this id are dropped so no later
                                                     // indexing run uses them.
-                                                    lock (GlobalData.BookTokenLock)
+                                                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                                     {
-                                                        if (GlobalData.BookTokenList.Count > 0)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                         {
-                                                            for (int jj = GlobalData.BookTokenList.Count - 1; jj >= 0; jj--)
+                                                            for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; jj >= 0; jj--)
                                                             {
-                                                                if (GlobalData.BookTokenList[jj].indexBook.SubCategoryId == sub)
+                                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[jj].indexBook.ghfghfg545 == sub)
                                                                 {
 
-                                                                    GlobalData.BookTokenList.RemoveAt(jj);
+                                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(jj);
                                                                 }
                                                             }
                                                         }
@@ -268,10 +268,10 @@ namespace SyleVia.Controls
                                                     #region Remove FileSystem
                                                     // Data folder of the entry: DataPath, then book
                                                     // folder, category folder and the entry's folder.
-                                                    string defpath = GlobalData.DataPath;
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].BookFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].CategoryFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].Folder);
+                                                    string defpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].sdfsfd34dsfds);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].dsfsdf34dsdsfd);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].dfsgrd4534fdg56435fgfd);
 
                                                     RemoveFileInfo mynew1 = new RemoveFileInfo();
                                                     mynew1.filename = defpath;
@@ -283,19 +283,19 @@ namespace SyleVia.Controls
 
                                                     // Contains guards against adding the same removal
                                                     // twice.
-                                                    if (!GlobalData.RemoveFileList.Contains(mynew1))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(mynew1))
                                                     {
-                                                        GlobalData.RemoveFileList.Add(mynew1);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(mynew1);
                                                     }
 
 
                                                     // Index file of the entry: IndexPath, then book
                                                     // folder, category folder and the entry's id with
                                                     // ".xml".
-                                                    defpath = GlobalData.IndexPath;
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].BookFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].CategoryFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].Id + ".xml");
+                                                    defpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].sdfsfd34dsfds);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].dsfsdf34dsdsfd);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].fdgs4dfgdfg + ".xml");
 
                                                     RemoveFileInfo mynew2 = new RemoveFileInfo();
                                                     mynew2.filename = defpath;
@@ -303,9 +303,9 @@ namespace SyleVia.Controls
                                                     mynew2.fileType = RemoveFileInfo.RemoveFileType.File;
                                                     mynew2.TimeTick = DateTime.Now.Ticks;
 
-                                                    if (!GlobalData.RemoveFileList.Contains(mynew2))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(mynew2))
                                                     {
-                                                        GlobalData.RemoveFileList.Add(mynew2);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(mynew2);
                                                     }
 
 
@@ -313,10 +313,10 @@ namespace SyleVia.Controls
 
                                                     // Index folder of the entry, built like the data
                                                     // folder but under IndexPath.
-                                                    defpath = GlobalData.IndexPath;
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].BookFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].CategoryFolder);
-                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].Folder);
+                                                    defpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].sdfsfd34dsfds);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].dsfsdf34dsdsfd);
+                                                    defpath = System.IO.Path.Combine(defpath, UndoSubCats[k].dfsgrd4534fdg56435fgfd);
 
                                                     RemoveFileInfo mynew3 = new RemoveFileInfo();
                                                     mynew3.filename = defpath;
@@ -324,9 +324,9 @@ namespace SyleVia.Controls
                                                     mynew3.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                     mynew3.TimeTick = DateTime.Now.Ticks;
 
-                                                    if (!GlobalData.RemoveFileList.Contains(mynew3))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(mynew3))
                                                     {
-                                                        GlobalData.RemoveFileList.Add(mynew3);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(mynew3);
                                                     }
 
 
@@ -338,17 +338,17 @@ namespace SyleVia.Controls
                                                     mynew4.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
                                                     mynew4.TimeTick = DateTime.Now.Ticks;
 
-                                                    if (!GlobalData.RemoveFileList.Contains(mynew4))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(mynew4))
                                                     {
-                                                        GlobalData.RemoveFileList.Add(mynew4);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(mynew4);
                                                     }
 
                                                     // Adding the id here lets the book searcher leave
                                                     // out this entry's results before its search entries
                                                     // are actually removed.
-                                                    if (!GlobalData.BookSearcher.DeletedSubCatIDs.Contains(sub))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(sub))
                                                     {
-                                                        GlobalData.BookSearcher.DeletedSubCatIDs.Add(sub);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(sub);
                                                     }
 
 
@@ -360,9 +360,9 @@ namespace SyleVia.Controls
                                                     mynew5.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
                                                     mynew5.TimeTick = DateTime.Now.Ticks;
 
-                                                    if (!GlobalData.RemoveFileList.Contains(mynew5))
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(mynew5))
                                                     {
-                                                        GlobalData.RemoveFileList.Add(mynew5);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(mynew5);
                                                     }
 
                                                     if (!SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(sub))
@@ -374,20 +374,20 @@ namespace SyleVia.Controls
                                                     // The removal timer is created on first use with a 5
                                                     // second interval, or restarted if it was stopped,
                                                     // so the queued entries are processed by
-                                                    // GlobalData.RemoveFileTimer_Tick.
-                                                    if (GlobalData.RemoveFileTimer == null)
+                                                    // jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf.
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                     {
-                                                        GlobalData.RemoveFileTimer = new DispatcherTimer();
-                                                        GlobalData.RemoveFileTimer.Interval = TimeSpan.FromSeconds(5);
-                                                        GlobalData.RemoveFileTimer.Tick += new EventHandler(GlobalData.RemoveFileTimer_Tick);
-                                                        GlobalData.RemoveFileTimer.Start();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                     }
                                                     else
                                                     {
-                                                        if (!GlobalData.RemoveFileTimer.IsEnabled)
+                                                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                         {
-                                                            GlobalData.RemoveFileTimer.IsEnabled = true;
-                                                            GlobalData.RemoveFileTimer.Start();
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                         }
 
                                                     }
@@ -399,9 +399,9 @@ namespace SyleVia.Controls
 
                                                     // Reset runs before the entry is taken out, then the
                                                     // category is saved so the removal persists.
-                                                    newitem.Reset();
-                                                    lib.Books[i].Categories[j].RemoveSubCategory(sub);
-                                                    lib.Books[i].Categories[j].Save();
+                                                    newitem.dfgsdfgfd454fgf();
+                                                    lib.sdfer3wer[i].sdf34e23fds[j].dhfdghf5465454(sub);
+                                                    lib.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
 
                                                     // Without the control collection the tab update is
@@ -414,9 +414,9 @@ namespace SyleVia.Controls
                                                     }
 
                                                     #region Change GUI
-                                                    for (int kk = 0; kk < CurControl.TabControls.Count; kk++)
+                                                    for (int kk = 0; kk < CurControl.dfgdf345435.Count; kk++)
                                                     {
-                                                        CustomTabControl myGUIControl = CurControl.TabControls[kk];
+                                                        CustomTabControl myGUIControl = CurControl.dfgdf345435[kk];
 
                                                         // The tab control for the category is found by its
                                                         // Tag holding the category id, and the tab by its
@@ -471,14 +471,14 @@ namespace SyleVia.Controls
                                         }
                                         // After all removals the category's current sub-category
                                         // is activated so it has a valid current path and page.
-                                        sub = lib.Books[i].Categories[j].CurrentSubCategoryId;
-                                        if (lib.Books[i].Categories[j].CurrentSubCategory != null)
+                                        sub = lib.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg;
+                                        if (lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd != null)
                                         {
-                                            lib.Books[i].Categories[j].CurrentSubCategory.Activate();
-                                            sub_path = lib.Books[i].Categories[j].CurrentSubCategory.CurrentPath;
-                                            if (lib.Books[i].Categories[j].CurrentSubCategory.CurrentPage != null)
+                                            lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.dfgshgddfgd();
+                                            sub_path = lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                            if (lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                             {
-                                                pos = lib.Books[i].Categories[j].CurrentSubCategory.CurrentPage.Position;
+                                                pos = lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
                                         }
 
@@ -496,19 +496,19 @@ namespace SyleVia.Controls
                     // current selection, replacing what the loop found, so navigation follows what
                     // is now selected. When nothing is selected these stay null or 0 and
                     // navigation gets those values.
-                    book = lib.CurrentBookId;
-                    if (lib.CurrentBook != null)
+                    book = lib.sdfsdf32343232sdf32;
+                    if (lib.dsfoo32ro32o90s3 != null)
                     {
-                        spec = lib.CurrentBook.CurrentCategoryId;
-                        if (lib.CurrentBook.CurrentCategory != null)
+                        spec = lib.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            sub = lib.CurrentBook.CurrentCategory.CurrentSubCategoryId;
-                            if (lib.CurrentBook.CurrentCategory.CurrentSubCategory != null)
+                            sub = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                sub_path = lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPath;
-                                if (lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPage != null)
+                                sub_path = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    pos = lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPage.Position;
+                                    pos = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
@@ -518,12 +518,12 @@ namespace SyleVia.Controls
                     if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                         ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Navigate(book, spec, sub, sub_path, pos);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.CurrentPath = sub_path;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(book, spec, sub, sub_path, pos);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = sub_path;
 
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer != null)
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.ReloadNotes();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
 
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -543,10 +543,10 @@ namespace SyleVia.Controls
 
 
                             if (((System.Windows.Application.Current.MainWindow is mainWindow) && ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null) &&
-                                (((System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer) != null)))
+                                (((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432) != null)))
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.ClearHighlights();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -556,7 +556,7 @@ namespace SyleVia.Controls
                 }
 
                 // Saved whenever the command stack exists, even if no entry was found.
-                GlobalData.SaveState();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -591,7 +591,7 @@ namespace SyleVia.Controls
                 }
 
 
-                ControlCollection CurControl = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe CurControl = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
 
                 // Nothing is restored if the controls, the library or the stored entries are
                 // missing; the state is still saved.
@@ -599,38 +599,38 @@ namespace SyleVia.Controls
                     (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null
                     && (UndoSubCats.Count > 0))
                 {
-                    LibraryCollection lib = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 lib = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
                     // As in Undo, only the first entry's book and category ids are used.
-                    book = UndoSubCats[0].BookId;
-                    spec = UndoSubCats[0].SpecId;
+                    book = UndoSubCats[0].dfgsddfsgdgfd;
+                    spec = UndoSubCats[0].dfgs4354fgdfgdfgfd;
 
 
                     if ((book != null) && (spec != null))
                     {
-                        for (int i = 0; i < lib.Books.Count; i++)
+                        for (int i = 0; i < lib.sdfer3wer.Count; i++)
                         {
 
-                            if (lib.Books[i].Id == book)
+                            if (lib.sdfer3wer[i].dsfsfsdf == book)
                             {
-                                if (!lib.Books[i].IsLoaded)
+                                if (!lib.sdfer3wer[i].sdfsdfsd)
                                 {
-                                    lib.Books[i].Load(); //Laden
+                                    lib.sdfer3wer[i].kjfgh34fgdhhgf(); //Laden
                                 }
-                                lib.CurrentBookId = book;
-                                lib.CollapseAll();
+                                lib.sdfsdf32343232sdf32 = book;
+                                lib.dsfaszxcv232dsd();
 
 
-                                for (int j = 0; j < lib.Books[i].Categories.Count; j++)
+                                for (int j = 0; j < lib.sdfer3wer[i].sdf34e23fds.Count; j++)
                                 {
-                                    if (lib.Books[i].Categories[j].Id == spec)
+                                    if (lib.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == spec)
                                     {
 
-                                        if (!lib.Books[i].Categories[j].IsLoaded)
+                                        if (!lib.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                         {
-                                            lib.Books[i].Categories[j].Load(); //Laden
+                                            lib.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh(); //Laden
                                         }
-                                        lib.Books[i].CurrentCategoryId = spec;
-                                        lib.Books[i].CollapseAll();
+                                        lib.sdfer3wer[i].y4543dsfs3432dfd = spec;
+                                        lib.sdfer3wer[i].rte4rtertre();
 
                                         #region Change GUI
 
@@ -641,18 +641,18 @@ namespace SyleVia.Controls
                                         for (int k = UndoSubCats.Count - 1; k >= 0; k--)
                                         {
 
-                                            sub = UndoSubCats[k].Id;
+                                            sub = UndoSubCats[k].fdgs4dfgdfg;
 
                                             if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                                                 (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                             {
-                                                for (int jj = 0; jj < CurControl.ProgressItems.Count; jj++)
+                                                for (int jj = 0; jj < CurControl.sfdsagrtytrytr.Count; jj++)
                                                 {
 
-                                                    if ((CurControl.ProgressItems[jj].Tag != null) && (CurControl.ProgressItems[jj].Tag.ToString() == sub))
+                                                    if ((CurControl.sfdsagrtytrytr[jj].Tag != null) && (CurControl.sfdsagrtytrytr[jj].Tag.ToString() == sub))
                                                     {
-                                                        CurControl.ProgressItems[jj].IsWorkingOnBackgroundUI = false;
-                                                        CurControl.ProgressItems[jj].Tag = null;
+                                                        CurControl.sfdsagrtytrytr[jj].IsWorkingOnBackgroundUI = false;
+                                                        CurControl.sfdsagrtytrytr[jj].Tag = null;
                                                         break;
                                                     }
                                                 }
@@ -661,27 +661,27 @@ namespace SyleVia.Controls
 
                                             // Removes the id from the deleted list so the entry
                                             // counts as present again.
-                                            if (GlobalData.DeletedSubCategoryIds.Contains(sub))
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(sub))
                                             {
-                                                GlobalData.DeletedSubCategoryIds.Remove(sub);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Remove(sub);
                                             }
 
 
-                                            SubCategory newitem = UndoSubCats[k];
+                                            dsfgsedfsdfds343 newitem = UndoSubCats[k];
                                             // The deleted flag is cleared before the entry is
                                             // added back, so the category never holds it while
                                             // marked deleted.
-                                            newitem.IsDeleted = false;
+                                            newitem.dfg4354gdfgfd = false;
 
-                                            lib.Books[i].Categories[j].AddSubCategory(newitem);
+                                            lib.sdfer3wer[i].sdf34e23fds[j].fdghfd56455445gfh54(newitem);
 
                                             if (k == 0)
                                             {
                                                 // The current sub-category is set on every pass, so
                                                 // after the loop it is the entry at index 0.
-                                                lib.Books[i].Categories[j].CurrentSubCategoryId = newitem.Id;
+                                                lib.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = newitem.fdgs4dfgdfg;
                                             }
-                                            lib.Books[i].Categories[j].CurrentSubCategoryId = newitem.Id;
+                                            lib.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = newitem.fdgs4dfgdfg;
 
 
 
@@ -689,23 +689,23 @@ namespace SyleVia.Controls
                                             #region Delete Indices
                                             // Any index work still queued for this id is dropped
                                             // under the same locks Undo uses.
-                                            object myLock = IndexTaskManager.AddOrRemoveTaskLock;
+                                            object myLock = BookSearchEngine.AddOrRemoveTaskLock;
                                             lock (myLock)
                                             {
 
-                                                if (IndexTaskManager.TaskList != null)
+                                                if (BookSearchEngine.TaskList != null)
                                                 {
-                                                    if (IndexTaskManager.TaskList.Count > 0)
+                                                    if (BookSearchEngine.TaskList.Count > 0)
                                                     {
-                                                        for (int jj = IndexTaskManager.TaskList.Count - 1; jj >= 0; jj--)
+                                                        for (int jj = BookSearchEngine.TaskList.Count - 1; jj >= 0; jj--)
                                                         {
-                                                            if ((IndexTaskManager.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
-                                                                (IndexTaskManager.TaskList[jj].BookToken != null) &&
-                                                                (IndexTaskManager.TaskList[jj].BookToken.indexBook != null) &&
-                                                                (IndexTaskManager.TaskList[jj].BookToken.indexBook.SubCategoryId == sub))
+                                                            if ((BookSearchEngine.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
+                                                                (BookSearchEngine.TaskList[jj].BookToken != null) &&
+                                                                (BookSearchEngine.TaskList[jj].BookToken.indexBook != null) &&
+                                                                (BookSearchEngine.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
                                                             {
 
-                                                                IndexTaskManager.TaskList.RemoveAt(jj);
+                                                                BookSearchEngine.TaskList.RemoveAt(jj);
                                                             }
                                                         }
                                                     }
@@ -716,32 +716,32 @@ namespace SyleVia.Controls
 
 
 
-                                            lock (GlobalData.IndexQueueLock)
+                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                                             {
-                                                if (GlobalData.IndexQueue.Count > 0)
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                                                 {
-                                                    for (int jj = GlobalData.IndexQueue.Count - 1; jj >= 0; jj--)
+                                                    for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; jj >= 0; jj--)
                                                     {
-                                                        if (GlobalData.IndexQueue[jj].SubCategoryId == sub)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[jj].ghfghfg545 == sub)
                                                         {
 
-                                                            GlobalData.IndexQueue.RemoveAt(jj);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(jj);
                                                         }
                                                     }
                                                 }
                                             }
 
 
-                                            lock (GlobalData.BookTokenLock)
+                                            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                                             {
-                                                if (GlobalData.BookTokenList.Count > 0)
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                                                 {
-                                                    for (int jj = GlobalData.BookTokenList.Count - 1; jj >= 0; jj--)
+                                                    for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; jj >= 0; jj--)
                                                     {
-                                                        if (GlobalData.BookTokenList[jj].indexBook.SubCategoryId == sub)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[jj].indexBook.ghfghfg545 == sub)
                                                         {
 
-                                                            GlobalData.BookTokenList.RemoveAt(jj);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(jj);
                                                         }
                                                     }
                                                 }
@@ -756,12 +756,12 @@ namespace SyleVia.Controls
                                             // entries, provided the timer has not processed them
                                             // yet. Walked backwards so RemoveAt does not skip the
                                             // next element.
-                                            for (int jj = GlobalData.RemoveFileList.Count - 1; jj >= 0; jj--)
+                                            for (int jj = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; jj >= 0; jj--)
                                             {
 
-                                                if (GlobalData.RemoveFileList[jj].ID == newitem.Id)
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[jj].ID == newitem.fdgs4dfgdfg)
                                                 {
-                                                    GlobalData.RemoveFileList.RemoveAt(jj);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(jj);
                                                 }
                                             }
 
@@ -770,9 +770,9 @@ namespace SyleVia.Controls
 
                                             // Taking the id out of both searchers' lists lets
                                             // their results include this entry again.
-                                            if (GlobalData.BookSearcher.DeletedSubCatIDs.Contains(sub))
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(sub))
                                             {
-                                                GlobalData.BookSearcher.DeletedSubCatIDs.Remove(sub);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Remove(sub);
                                             }
 
 
@@ -786,14 +786,14 @@ namespace SyleVia.Controls
 
                                             // Reset, then pages and notes are read back in so the
                                             // restored entry shows its content.
-                                            newitem.Reset();
-                                            newitem.LoadPages();
-                                            newitem.LoadNotes();
+                                            newitem.dfgsdfgfd454fgf();
+                                            newitem.sgff45fdgfd();
+                                            newitem.fdg4543hdxcr342();
 
 
                                             // The category is saved after each entry is added, so
                                             // every re-added entry is persisted.
-                                            lib.Books[i].Categories[j].Save();
+                                            lib.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
 
 
@@ -801,9 +801,9 @@ namespace SyleVia.Controls
                                             if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                             {
-                                                for (int kK = 0; kK < CurControl.TabControls.Count; kK++)
+                                                for (int kK = 0; kK < CurControl.dfgdf345435.Count; kK++)
                                                 {
-                                                    CustomTabControl myGUIControl = CurControl.TabControls[kK];
+                                                    CustomTabControl myGUIControl = CurControl.dfgdf345435[kK];
 
                                                     if ((myGUIControl != null) && (myGUIControl.Tag != null) && (myGUIControl.Tag.ToString() == spec))
                                                     {
@@ -833,13 +833,13 @@ namespace SyleVia.Controls
 
                                         // Activating the current sub-category gives it a valid
                                         // current page before the view is rebuilt.
-                                        if (lib.Books[i].Categories[j].CurrentSubCategory != null)
+                                        if (lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd != null)
                                         {
-                                            lib.Books[i].Categories[j].CurrentSubCategory.Activate();
-                                            if (lib.Books[i].Categories[j].CurrentSubCategory.CurrentPage != null)
+                                            lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.dfgshgddfgd();
+                                            if (lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                             {
-                                                sub_path = lib.Books[i].Categories[j].CurrentSubCategory.CurrentPage.FilePath;
-                                                pos = lib.Books[i].Categories[j].CurrentSubCategory.CurrentPage.Position;
+                                                sub_path = lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
+                                                pos = lib.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
                                         }
 
@@ -854,19 +854,19 @@ namespace SyleVia.Controls
 
                     // As in Undo, the values used for navigation are read again from the library's
                     // current selection and replace those found in the loop.
-                    book = lib.CurrentBookId;
-                    if (lib.CurrentBook != null)
+                    book = lib.sdfsdf32343232sdf32;
+                    if (lib.dsfoo32ro32o90s3 != null)
                     {
-                        spec = lib.CurrentBook.CurrentCategoryId;
-                        if (lib.CurrentBook.CurrentCategory != null)
+                        spec = lib.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            sub = lib.CurrentBook.CurrentCategory.CurrentSubCategoryId;
-                            if (lib.CurrentBook.CurrentCategory.CurrentSubCategory != null)
+                            sub = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                sub_path = lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPath;
-                                if (lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPage != null)
+                                sub_path = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    pos = lib.CurrentBook.CurrentCategory.CurrentSubCategory.CurrentPage.Position;
+                                    pos = lib.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
@@ -875,12 +875,12 @@ namespace SyleVia.Controls
                     if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                         ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Navigate(book, spec, sub, sub_path, pos);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.CurrentPath = sub_path;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(book, spec, sub, sub_path, pos);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = sub_path;
 
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer != null)
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.ReloadNotes();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
 
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -900,10 +900,10 @@ namespace SyleVia.Controls
 
 
                             if (((System.Windows.Application.Current.MainWindow is mainWindow) && ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null) &&
-                               (((System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer) != null)))
+                               (((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432) != null)))
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.ClearHighlights();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -913,7 +913,7 @@ namespace SyleVia.Controls
                 }
 
                 // Saved whenever the command stack exists and the main window check passed above.
-                GlobalData.SaveState();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -1,6 +1,5 @@
 using SyleVia.BookData;
 using SyleVia.Tab.Left;
-using SearchControl;
 using System.Collections.Generic;
 using System.Windows;
 using System;
@@ -237,9 +236,9 @@ namespace SyleVia.Controls
                                             // Adding the ID here hides the chapter from note
                                             // search right away, before the queued deletion runs.
                                             // Redo removes it again.
-                                            if (!MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
+                                            if (!SearchControl.MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
                                             {
-                                                MyNoteSearcher.DeletedTopCatIDs.Add(topCatId);
+                                                SearchControl.MyNoteSearcher.DeletedTopCatIDs.Add(topCatId);
                                             }
 
                                             // One shared timer with a 5 second interval. It is
@@ -511,18 +510,18 @@ namespace SyleVia.Controls
                                             // Drops only queued Index tasks for this chapter.
                                             // Other task types and tasks missing a book token are
                                             // left.
-                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                                             {
-                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                                 {
-                                                    for (int m = mdsiowoeroriee.TaskList.Count - 1; m >= 0; m--)
+                                                    for (int m = BookSearchEngine.TaskList.Count - 1; m >= 0; m--)
                                                     {
-                                                        if (mdsiowoeroriee.TaskList[m].IndexTaskType == IndexTask.TaskType.Index
-                                                            && mdsiowoeroriee.TaskList[m].BookToken != null
-                                                            && mdsiowoeroriee.TaskList[m].BookToken.indexBook != null
-                                                            && mdsiowoeroriee.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatId)
+                                                        if (BookSearchEngine.TaskList[m].IndexTaskType == IndexTask.TaskType.Index
+                                                            && BookSearchEngine.TaskList[m].BookToken != null
+                                                            && BookSearchEngine.TaskList[m].BookToken.indexBook != null
+                                                            && BookSearchEngine.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatId)
                                                         {
-                                                            mdsiowoeroriee.TaskList.RemoveAt(m);
+                                                            BookSearchEngine.TaskList.RemoveAt(m);
                                                         }
                                                     }
                                                 }
@@ -545,9 +544,9 @@ namespace SyleVia.Controls
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Remove(topCatId);
                                             }
 
-                                            if (MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
+                                            if (SearchControl.MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
                                             {
-                                                MyNoteSearcher.DeletedTopCatIDs.Remove(topCatId);
+                                                SearchControl.MyNoteSearcher.DeletedTopCatIDs.Remove(topCatId);
                                             }
 
                                             // The chapter is inserted first, then renumbered and

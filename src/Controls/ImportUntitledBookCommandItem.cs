@@ -126,7 +126,7 @@ namespace SyleVia.Controls {
 													// the file's ID under RecyleFoldersPath, and the
 													// search-index entry. Redo drops all of them at once
 													// by matching on ID.
-													path = RecyleBin.RecyleBinPath;
+													path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 													path = System.IO.Path.Combine(path, removedBook.BookFolder);
 													path = System.IO.Path.Combine(path, removedBook.IndexFolder);
 													path = System.IO.Path.Combine(path, removedBook.PageFolder);
@@ -139,11 +139,11 @@ namespace SyleVia.Controls {
 													// Contains keeps a repeated Undo from queuing the
 													// same entry twice, as far as RemoveFileInfo
 													// equality tells entries apart.
-													if (!RecyleBin.BinItems.Contains(bookInfo)) {
-														RecyleBin.BinItems.Add(bookInfo);
+													if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(bookInfo)) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(bookInfo);
 													}
 
-													path = RecyleBin.RecyleFoldersPath;
+													path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 													path = System.IO.Path.Combine(path, removedBook.BookFolder);
 													path = System.IO.Path.Combine(path, removedBook.IndexFolder);
 													path = System.IO.Path.Combine(path, removedBook.PageFolder);
@@ -153,8 +153,8 @@ namespace SyleVia.Controls {
 													folderInfo.ID = paraID;
 													folderInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
 													folderInfo.TimeTick = DateTime.Now.Ticks;
-													if (!RecyleBin.BinItems.Contains(folderInfo)) {
-														RecyleBin.BinItems.Add(folderInfo);
+													if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(folderInfo)) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(folderInfo);
 													}
 
 													RemoveFileInfo searchInfo = new RemoveFileInfo();
@@ -162,15 +162,15 @@ namespace SyleVia.Controls {
 													searchInfo.ID = paraID;
 													searchInfo.fileType = RemoveFileInfo.RemoveFileType.SearchBook;
 													searchInfo.TimeTick = DateTime.Now.Ticks;
-													if (!RecyleBin.BinItems.Contains(searchInfo)) {
-														RecyleBin.BinItems.Add(searchInfo);
+													if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchInfo)) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchInfo);
 													}
 													// The ID goes into DeletedIDs and the note
 													// searcher's DeletedBookIDs as well as the bin. Redo
 													// removes it from all three, so these steps must
 													// stay paired.
-													if (!RecyleBin.State.DeletedIDs.Contains(paraID)) {
-														RecyleBin.State.DeletedIDs.Add(paraID);
+													if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(paraID)) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(paraID);
 													}
 
 													RemoveFileInfo noteSearchInfo = new RemoveFileInfo();
@@ -178,8 +178,8 @@ namespace SyleVia.Controls {
 													noteSearchInfo.ID = paraID;
 													noteSearchInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteBook;
 													noteSearchInfo.TimeTick = DateTime.Now.Ticks;
-													if (!RecyleBin.BinItems.Contains(noteSearchInfo)) {
-														RecyleBin.BinItems.Add(noteSearchInfo);
+													if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(noteSearchInfo)) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(noteSearchInfo);
 													}
 													if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(paraID)) {
 														SearchControl.MyNoteSearcher.DeletedBookIDs.Add(paraID);
@@ -187,14 +187,14 @@ namespace SyleVia.Controls {
 													// The bin timer is created on first use and
 													// otherwise re-enabled, with a 5-second interval;
 													// queued bin items are processed only while it runs.
-													if (RecyleBin.RecyleBinTimer == null) {
-														RecyleBin.RecyleBinTimer = new System.Windows.Threading.DispatcherTimer();
-														RecyleBin.RecyleBinTimer.Interval = new TimeSpan(0, 0, 5);
-														RecyleBin.RecyleBinTimer.Tick += RecyleBin.RecyleBinTimer_Tick;
-														RecyleBin.RecyleBinTimer.Start();
-													} else if (!RecyleBin.RecyleBinTimer.IsEnabled) {
-														RecyleBin.RecyleBinTimer.IsEnabled = true;
-														RecyleBin.RecyleBinTimer.Start();
+													if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = new TimeSpan(0, 0, 5);
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
+													} else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled) {
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
 													}
 													for (int pi = 0; pi < AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries.Count; pi++) {
 														if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[pi].ID == UndoBook.ID) {
@@ -266,7 +266,7 @@ namespace SyleVia.Controls {
 				}
 				// This runs even when no matching file was found, as long as the command stack
 				// exists.
-				RecyleBin.InvokeRecyleFileTimer();
+				jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
 			}
 		}
 
@@ -359,35 +359,35 @@ namespace SyleVia.Controls {
 															// queue, the index queue and the index task list
 															// before a fresh import starts, so two imports never
 															// run for one document.
-															lock (RecyleBin.ImportQueueLock) {
-																if (RecyleBin.ImportQueue.Count > 0) {
+															lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud) {
+																if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0) {
 																	// Each purge walks backwards so that RemoveAt does
 																	// not shift entries that are still to be checked;
 																	// every match is removed, not only the first.
-																	for (int i2 = RecyleBin.ImportQueue.Count - 1; i2 >= 0; i2--) {
-																		if (RecyleBin.ImportQueue[i2].ID == paraID) {
-																			RecyleBin.ImportQueue.RemoveAt(i2);
+																	for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i2 >= 0; i2--) {
+																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i2].ID == paraID) {
+																			jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i2);
 																		}
 																	}
 																}
 															}
-															lock (RecyleBin.IndexQueueLock) {
-																if (RecyleBin.IndexQueue.Count > 0) {
-																	for (int i3 = RecyleBin.IndexQueue.Count - 1; i3 >= 0; i3--) {
-																		if (RecyleBin.IndexQueue[i3].indexBook.ID == paraID) {
-																			RecyleBin.IndexQueue.RemoveAt(i3);
+															lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd) {
+																if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0) {
+																	for (int i3 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i3 >= 0; i3--) {
+																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i3].indexBook.ID == paraID) {
+																			jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i3);
 																		}
 																	}
 																}
 															}
-															lock (IndexTaskManager.AddOrRemoveTaskLock) {
-																if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0) {
-																	for (int i4 = IndexTaskManager.TaskList.Count - 1; i4 >= 0; i4--) {
-																		if (IndexTaskManager.TaskList[i4].IndexTaskType == IndexTask.TaskType.Index &&
-																			IndexTaskManager.TaskList[i4].BookToken != null &&
-																			IndexTaskManager.TaskList[i4].BookToken.indexBook != null &&
-																			IndexTaskManager.TaskList[i4].BookToken.indexBook.ID == paraID) {
-																			IndexTaskManager.TaskList.RemoveAt(i4);
+															lock (BookSearchEngine.AddOrRemoveTaskLock) {
+																if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0) {
+																	for (int i4 = BookSearchEngine.TaskList.Count - 1; i4 >= 0; i4--) {
+																		if (BookSearchEngine.TaskList[i4].IndexTaskType == IndexTask.TaskType.Index &&
+																			BookSearchEngine.TaskList[i4].BookToken != null &&
+																			BookSearchEngine.TaskList[i4].BookToken.indexBook != null &&
+																			BookSearchEngine.TaskList[i4].BookToken.indexBook.ID == paraID) {
+																			BookSearchEngine.TaskList.RemoveAt(i4);
 																		}
 																	}
 																}
@@ -399,7 +399,7 @@ namespace SyleVia.Controls {
 															restoredBook.ImportPercent = 0;
 															restoredBook.ImportedCount = 0;
 															restoredBook.ImportItems.Clear();
-															RecyleBin.StartImport(new SyleVia.Tab.Right.ImportFileArg { BookList = { restoredBook } });
+															jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new SyleVia.Tab.Right.ImportFileArg { BookList = { restoredBook } });
 														}
 														for (int k22 = 0; k22 < AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries.Count; k22++) {
 															if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[k22].ID == paraID) {
@@ -410,13 +410,13 @@ namespace SyleVia.Controls {
 														// Every bin item carrying this ID is removed, which
 														// cancels the file, folder and search deletions
 														// queued by Undo.
-														for (int k23 = RecyleBin.BinItems.Count - 1; k23 >= 0; k23--) {
-															if (RecyleBin.BinItems[k23].ID == restoredBook.ID) {
-																RecyleBin.BinItems.RemoveAt(k23);
+														for (int k23 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; k23 >= 0; k23--) {
+															if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[k23].ID == restoredBook.ID) {
+																jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(k23);
 															}
 														}
-														if (RecyleBin.State.DeletedIDs.Contains(paraID)) {
-															RecyleBin.State.DeletedIDs.Remove(paraID);
+														if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(paraID)) {
+															jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Remove(paraID);
 														}
 														if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(paraID)) {
 															SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(paraID);
@@ -475,7 +475,7 @@ namespace SyleVia.Controls {
 						}
 					}
 				}
-				RecyleBin.InvokeRecyleFileTimer();
+				jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
 			}
 		}
 	}

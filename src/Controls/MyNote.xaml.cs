@@ -1,5 +1,4 @@
 using SyleVia.BookData;
-using SyleVia.CustomWindows;
 using SyleVia.Resources.Languages;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using SyleVia.Data;
 using System.Windows;
 using SyleVia.BookData;
 namespace SyleVia.Controls
@@ -87,11 +86,11 @@ namespace SyleVia.Controls
 
                                 // First drop any pending deletions queued under this ID, so only
                                 // the three entries added below remain, each with a new TimeTick.
-                                for (int k = UtilityHelper.RemoveFileList.Count - 1; k >= 0; k--)
+                                for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; k >= 0; k--)
                                 {
-                                    if (UtilityHelper.RemoveFileList[k].ID == curID)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[k].ID == curID)
                                     {
-                                        UtilityHelper.RemoveFileList.RemoveAt(k);
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(k);
                                     }
                                 }
                                 drfreew strt = allLibs.sdfer3wer[i];
@@ -99,7 +98,7 @@ namespace SyleVia.Controls
                                 // adds back exactly the object that was removed.
                                 UndoLibs[j] = strt;
                                 // Queue 1: a folder under the temp root, named by sdf3432gfsdf.
-                                string filename = UtilityHelper.TempRootFilePath;
+                                string filename = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 
                                 #region 加入移除列表
                                 filename = System.IO.Path.Combine(filename, strt.sdf3432gfsdf);
@@ -111,40 +110,40 @@ namespace SyleVia.Controls
                                 // Older entries with this ID were already removed above, so this
                                 // check only matters if the same path is queued twice in this
                                 // pass.
-                                if (!UtilityHelper.RemoveFileList.Contains(ri))
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri))
                                 {
-                                    UtilityHelper.RemoveFileList.Add(ri);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri);
                                 }
                                 #endregion
 
                                 #region 加入移除列表
                                 // Queue 2: the library's "<ID>.xml" file under LibFilePath. For
                                 // example, ID "a1" gives LibFilePath\a1.xml.
-                                filename = UtilityHelper.LibFilePath;
+                                filename = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                 filename = System.IO.Path.Combine(filename, strt.dsfsfsdf + ".xml");
                                 RemoveFileInfo ri1 = new RemoveFileInfo();
                                 ri1.filename = filename;
                                 ri1.ID = curID;
                                 ri1.fileType = RemoveFileInfo.RemoveFileType.File;
                                 ri1.TimeTick = DateTime.Now.Ticks;
-                                if (!UtilityHelper.RemoveFileList.Contains(ri1))
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri1))
                                 {
-                                    UtilityHelper.RemoveFileList.Add(ri1);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri1);
                                 }
                                 #endregion
 
                                 #region 加入移除列表
                                 // Queue 3: the folder of the same name under LibFilePath.
-                                filename = UtilityHelper.LibFilePath;
+                                filename = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                                 filename = System.IO.Path.Combine(filename, strt.sdf3432gfsdf);
                                 RemoveFileInfo ri2 = new RemoveFileInfo();
                                 ri2.filename = filename;
                                 ri2.ID = curID;
                                 ri2.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                 ri2.TimeTick = DateTime.Now.Ticks;
-                                if (!UtilityHelper.RemoveFileList.Contains(ri2))
+                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(ri2))
                                 {
-                                    UtilityHelper.RemoveFileList.Add(ri2);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(ri2);
                                 }
                                 #endregion
 
@@ -152,17 +151,17 @@ namespace SyleVia.Controls
                                 // second DispatcherTimer. Redo takes the entries back off the
                                 // queue, so the files survive as long as the timer has not handled
                                 // them yet.
-                                if (UtilityHelper.RemoveFileTimer == null)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                 {
-                                    UtilityHelper.RemoveFileTimer = new System.Windows.Threading.DispatcherTimer();
-                                    UtilityHelper.RemoveFileTimer.Interval = System.TimeSpan.FromSeconds(5.0);
-                                    UtilityHelper.RemoveFileTimer.Tick += UtilityHelper.Remover_Tick;
-                                    UtilityHelper.RemoveFileTimer.Start();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = System.TimeSpan.FromSeconds(5.0);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                 }
-                                else if (!UtilityHelper.RemoveFileTimer.IsEnabled)
+                                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                 {
-                                    UtilityHelper.RemoveFileTimer.IsEnabled = true;
-                                    UtilityHelper.RemoveFileTimer.Start();
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                 }
 
                                 // The library is taken out of allLibs only after its files are
@@ -281,7 +280,7 @@ namespace SyleVia.Controls
 
                 // This runs whenever the stack exists, even if the main window or libraries were
                 // not found.
-                UtilityHelper.sfajk3j249ifsokk3jkd9fisfs();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -339,11 +338,11 @@ namespace SyleVia.Controls
                         allLibs.sdfsdf32343232sdf32 = strt.dsfsfsdf;
                         // Cancel the deletions queued by Undo for this ID. Entries that
                         // Remover_Tick has already processed are not covered here.
-                        for (int n = UtilityHelper.RemoveFileList.Count - 1; n >= 0; n--)
+                        for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                         {
-                            if (UtilityHelper.RemoveFileList[n].ID == strt.dsfsfsdf)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == strt.dsfsfsdf)
                             {
-                                UtilityHelper.RemoveFileList.RemoveAt(n);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                             }
                         }
 
@@ -422,7 +421,7 @@ namespace SyleVia.Controls
                     }
                 }
 
-                UtilityHelper.sfajk3j249ifsokk3jkd9fisfs();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -24,14 +24,14 @@ namespace SyleVia.Controls
         /// Undo replaces entries here with the live instances it removes, so Redo re-adds those
         /// same objects with the state they had at removal.
         /// </summary>
-        private List<SyleVia.BookData.SubCategoryData> UndoSubCats = new List<SyleVia.BookData.SubCategoryData>();
+        private List<SyleVia.BookData.dsfgsedfsdfds343> UndoSubCats = new List<SyleVia.BookData.dsfgsedfsdfds343>();
 
-        public NewSubCatCommandItem(FileCommandStack commandStack, System.Collections.Generic.List<SyleVia.BookData.SubCategoryData> lst)
+        public NewSubCatCommandItem(FileCommandStack commandStack, System.Collections.Generic.List<SyleVia.BookData.dsfgsedfsdfds343> lst)
             : base(commandStack)
         {
             // Copies the list, so later changes to the caller's list do not alter what this step
             // undoes.
-            this.UndoSubCats = new System.Collections.Generic.List<SyleVia.BookData.SubCategoryData>(lst);
+            this.UndoSubCats = new System.Collections.Generic.List<SyleVia.BookData.dsfgsedfsdfds343>(lst);
 
             this.RedoHint = SyleVia.Resources.Languages.Strings.RedoNewItem;
             this.UndoHint = SyleVia.Resources.Languages.Strings.UndoNewItem;
@@ -68,40 +68,40 @@ namespace SyleVia.Controls
                    (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null
                    && this.UndoSubCats.Count > 0)
                 {
-                    SyleVia.BookData.LibraryCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    SyleVia.BookData.adsdsae21q323 allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
 
-                    sharedFolderID = this.UndoSubCats[0].SharedFolderID;
-                    libID = this.UndoSubCats[0].LibraryID;
-                    UIControlsManager allControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                    sharedFolderID = this.UndoSubCats[0].dfgsddfsgdgfd;
+                    libID = this.UndoSubCats[0].dfgs4354fgdfgdfgfd;
+                    fdserwezdsfe allControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
                     // Leaves early without reaching the SavePendingChanges call at the end.
                     if (sharedFolderID == null || libID == null || allControls == null)
                         return;
 
                     if (sharedFolderID != null && libID != null)
                     {
-                        for (int i = 0; i < allLibs.SharedFolders.Count; i++)
+                        for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                         {
-                            if (allLibs.SharedFolders[i].ID == sharedFolderID)
+                            if (allLibs.sdfer3wer[i].dsfsfsdf == sharedFolderID)
                             {
-                                if (!allLibs.SharedFolders[i].IsLoaded)
-                                    allLibs.SharedFolders[i].Load();
+                                if (!allLibs.sdfer3wer[i].sdfsdfsd)
+                                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
 
                                 // Makes the owning shared folder current and persists that before
                                 // its libraries are touched.
-                                allLibs.CurrentSharedFolderID = sharedFolderID;
-                                allLibs.Save();
+                                allLibs.sdfsdf32343232sdf32 = sharedFolderID;
+                                allLibs.dsfaszxcv232dsd();
 
-                                for (int jj = 0; jj < allLibs.SharedFolders[i].Libraries.Count; jj++)
+                                for (int jj = 0; jj < allLibs.sdfer3wer[i].sdf34e23fds.Count; jj++)
                                 {
-                                    if (allLibs.SharedFolders[i].Libraries[jj].ID == libID)
+                                    if (allLibs.sdfer3wer[i].sdf34e23fds[jj].adfs234dfsdfd == libID)
                                     {
-                                        if (!allLibs.SharedFolders[i].Libraries[jj].IsLoaded)
-                                            allLibs.SharedFolders[i].Libraries[jj].Load();
+                                        if (!allLibs.sdfer3wer[i].sdf34e23fds[jj].hb4523dsdfds)
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].fghfgh443rfgrnuy56tgh();
 
                                         // Makes the owning library current and persists that
                                         // before its subcategories are removed.
-                                        allLibs.SharedFolders[i].CurrentLibraryID = libID;
-                                        allLibs.SharedFolders[i].Save();
+                                        allLibs.sdfer3wer[i].y4543dsfs3432dfd = libID;
+                                        allLibs.sdfer3wer[i].rte4rtertre();
 
 
 
@@ -110,14 +110,14 @@ namespace SyleVia.Controls
                                         // last.
                                         for (int x = this.UndoSubCats.Count - 1; x >= 0; x--)
                                         {
-                                            subID = this.UndoSubCats[x].SubCategoryID;
+                                            subID = this.UndoSubCats[x].fdgs4dfgdfg;
 
-                                            for (int j = 0; j < allLibs.SharedFolders[i].Libraries[jj].SubCategories.Count; j++)
+                                            for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds[jj].dfgdf43dfg433.Count; j++)
                                             {
-                                                if (allLibs.SharedFolders[i].Libraries[jj].SubCategories[j].SubCategoryID == subID)
+                                                if (allLibs.sdfer3wer[i].sdf34e23fds[jj].dfgdf43dfg433[j].fdgs4dfgdfg == subID)
                                                 {
-                                                    if (!allLibs.SharedFolders[i].Libraries[jj].SubCategories[j].IsLoaded)
-                                                        allLibs.SharedFolders[i].Libraries[jj].SubCategories[j].Load();
+                                                    if (!allLibs.sdfer3wer[i].sdf34e23fds[jj].dfgdf43dfg433[j].dfgsdgdfgf)
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[jj].dfgdf43dfg433[j].dfgshgddfgd();
 
                                                     if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                                                   (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
@@ -125,13 +125,13 @@ namespace SyleVia.Controls
                                                         // Releases the background control tagged with this
                                                         // subcategory ID, so it no longer works on UI for a
                                                         // subcategory that is going away.
-                                                        for (int xxx = 0; xxx < allControls.BackgroundControls.Count; xxx++)
+                                                        for (int xxx = 0; xxx < allControls.sfdsagrtytrytr.Count; xxx++)
                                                         {
-                                                            if (allControls.BackgroundControls[xxx].Tag != null &&
-                                                                allControls.BackgroundControls[xxx].Tag.ToString() == subID)
+                                                            if (allControls.sfdsagrtytrytr[xxx].Tag != null &&
+                                                                allControls.sfdsagrtytrytr[xxx].Tag.ToString() == subID)
                                                             {
-                                                                allControls.BackgroundControls[xxx].IsWorkingOnBackgroundUI = false;
-                                                                allControls.BackgroundControls[xxx].Tag = null;
+                                                                allControls.sfdsagrtytrytr[xxx].IsWorkingOnBackgroundUI = false;
+                                                                allControls.sfdsagrtytrytr[xxx].Tag = null;
                                                                 break;
                                                             }
                                                         }
@@ -142,14 +142,14 @@ namespace SyleVia.Controls
                                                     // Drops any earlier removal entries for this ID
                                                     // first, so the three entries queued below replace
                                                     // them with fresh time ticks instead of piling up.
-                                                    for (int d = GlobalVariables.PendingRemovals.Count - 1; d >= 0; d--)
+                                                    for (int d = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; d >= 0; d--)
                                                     {
-                                                        if (GlobalVariables.PendingRemovals[d].ID == subID)
-                                                            GlobalVariables.PendingRemovals.RemoveAt(d);
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[d].ID == subID)
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(d);
                                                     }
 
                                                     //保持数据
-                                                    SyleVia.BookData.SubCategoryData replaceItem = allLibs.SharedFolders[i].Libraries[jj].SubCategories[j];
+                                                    SyleVia.BookData.dsfgsedfsdfds343 replaceItem = allLibs.sdfer3wer[i].sdf34e23fds[jj].dfgdf43dfg433[j];
                                                     // Keeps the live instance taken from the library,
                                                     // not the one passed to the constructor, so Redo
                                                     // restores the current data.
@@ -158,12 +158,12 @@ namespace SyleVia.Controls
                                                     //删除想关的数据
 
 
-                                                    string rd = GlobalVariables.DataRootPath;
+                                                    string rd = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                                                     // Data folder path is DataRootPath / shared folder
                                                     // dir / library dir / subcategory dir.
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SharedFolderDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.LibraryDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SubCategoryDirName);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.sdfsfd34dsfds);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.dsfsdf34dsdsfd);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.dfsgrd4534fdg56435fgfd);
 
                                                     // All three removal entries carry the subcategory
                                                     // ID, so Redo can cancel them with a single pass
@@ -175,72 +175,72 @@ namespace SyleVia.Controls
                                                     rm.TimeTick = DateTime.Now.Ticks;
                                                     // Added only if the list does not already contain an
                                                     // equal entry, as RemoveFileInfo defines equality.
-                                                    if (!GlobalVariables.PendingRemovals.Contains(rm))
-                                                        GlobalVariables.PendingRemovals.Add(rm);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rm))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rm);
 
 
 
                                                     // Settings file path is SettingsRootPath / shared
                                                     // folder dir / library dir / <SubCategoryID>.xml. It
                                                     // is named by ID, not by directory name.
-                                                    rd = GlobalVariables.SettingsRootPath;
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SharedFolderDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.LibraryDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SubCategoryID + ".xml");
+                                                    rd = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.sdfsfd34dsfds);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.dsfsdf34dsdsfd);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.fdgs4dfgdfg + ".xml");
 
                                                     RemoveFileInfo rmsetting = new RemoveFileInfo();
                                                     rmsetting.filename = rd;
                                                     rmsetting.ID = subID;
                                                     rmsetting.fileType = RemoveFileInfo.RemoveFileType.File;
                                                     rmsetting.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalVariables.PendingRemovals.Contains(rmsetting))
-                                                        GlobalVariables.PendingRemovals.Add(rmsetting);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rmsetting))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rmsetting);
 
 
 
                                                     // Settings folder path uses the same roots as the
                                                     // settings file but ends in the subcategory
                                                     // directory name.
-                                                    rd = GlobalVariables.SettingsRootPath;
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SharedFolderDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.LibraryDirName);
-                                                    rd = System.IO.Path.Combine(rd, replaceItem.SubCategoryDirName);
+                                                    rd = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.sdfsfd34dsfds);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.dsfsdf34dsdsfd);
+                                                    rd = System.IO.Path.Combine(rd, replaceItem.dfsgrd4534fdg56435fgfd);
 
                                                     RemoveFileInfo rmWeb = new RemoveFileInfo();
                                                     rmWeb.filename = rd;
                                                     rmWeb.ID = subID;
                                                     rmWeb.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                     rmWeb.TimeTick = DateTime.Now.Ticks;
-                                                    if (!GlobalVariables.PendingRemovals.Contains(rmWeb))
-                                                        GlobalVariables.PendingRemovals.Add(rmWeb);
+                                                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rmWeb))
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rmWeb);
 
                                                     // Deletion is deferred to a shared dispatcher timer
                                                     // that ticks every 5 seconds. It is created once and
                                                     // re-enabled if it has stopped, so Redo still has
                                                     // time to cancel the queued entries.
-                                                    if (GlobalVariables.RemovalTimer == null)
+                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                     {
 
-                                                        GlobalVariables.RemovalTimer = new System.Windows.Threading.DispatcherTimer();
-                                                        GlobalVariables.RemovalTimer.Interval = new TimeSpan(0, 0, 5);
-                                                        GlobalVariables.RemovalTimer.Tick += new EventHandler(GlobalVariables.RemovalTimer_Tick);
-                                                        GlobalVariables.RemovalTimer.Start();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = new TimeSpan(0, 0, 5);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                     }
                                                     else
                                                     {
-                                                        if (!GlobalVariables.RemovalTimer.IsEnabled)
+                                                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                         {
-                                                            GlobalVariables.RemovalTimer.IsEnabled = true;
-                                                            GlobalVariables.RemovalTimer.Start();
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                         }
                                                     }
 
                                                     //修改数据
 
-                                                    allLibs.SharedFolders[i].Libraries[jj].RemoveSubCategory(subID);
+                                                    allLibs.sdfer3wer[i].sdf34e23fds[jj].dhfdghf5465454(subID);
                                                     // The library is saved after each subcategory is
                                                     // removed, not once after the loop.
-                                                    allLibs.SharedFolders[i].Libraries[jj].Save();
+                                                    allLibs.sdfer3wer[i].sdf34e23fds[jj].fhfg546hggfh5654gfg();
 
 
 
@@ -252,9 +252,9 @@ namespace SyleVia.Controls
                                                         // Only the tab control whose Tag equals the library
                                                         // ID is searched. Its tab item whose Tag equals the
                                                         // subcategory ID is removed.
-                                                        for (int yy = 0; yy < allControls.TabControls.Count; yy++)
+                                                        for (int yy = 0; yy < allControls.dfgdf345435.Count; yy++)
                                                         {
-                                                            SyleVia.Interface.Tab.CustomTabControl qytabcontrol = allControls.TabControls[yy];
+                                                            SyleVia.Interface.Tab.CustomTabControl qytabcontrol = allControls.dfgdf345435[yy];
                                                             if (qytabcontrol != null && qytabcontrol.Tag != null && qytabcontrol.Tag.ToString() == libID)
                                                             {
                                                                 for (int ii = 0; ii < qytabcontrol.Items.Count; ii++)
@@ -294,17 +294,17 @@ namespace SyleVia.Controls
                                         // subcategory after the removals, and that is where the
                                         // view navigates. It can be null if no subcategory is
                                         // current.
-                                        subID = allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategoryID;
-                                        if (allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory != null)
+                                        subID = allLibs.sdfer3wer[i].sdf34e23fds[jj].adf4ygfgh54fg;
+                                        if (allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd != null)
                                         {
-                                            allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.Load();
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.dfgshgddfgd();
                                             // The bookmark comes from the subcategory's stored
                                             // title. Redo takes it from the current page title
                                             // instead.
-                                            bookmarkTitle = allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentBookmarkTitle;
+                                            bookmarkTitle = allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.fdsg435hjghf56fgf;
 
-                                            if (allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentPage != null)
-                                                pageFileIndex = allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentPage.PageFileIndex;
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
+                                                pageFileIndex = allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                         }
                                         break;
                                     }
@@ -319,10 +319,10 @@ namespace SyleVia.Controls
                     if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                         (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NavigateTo(sharedFolderID, libID, subID, bookmarkTitle, pageFileIndex);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.CurrentBookmarkTitle = bookmarkTitle;
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer != null)
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.ReloadNotes();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(sharedFolderID, libID, subID, bookmarkTitle, pageFileIndex);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = bookmarkTitle;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                         // Search clearing and popup hiding are best effort. Any exception is
@@ -333,10 +333,10 @@ namespace SyleVia.Controls
                                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
 
                             if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null &&
-                               (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer != null)
+                               (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.HideSearchResults();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -348,7 +348,7 @@ namespace SyleVia.Controls
                 }
 
                 // Runs whenever a command stack is set, even when nothing above matched.
-                GlobalVariables.SavePendingChanges();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -367,7 +367,7 @@ namespace SyleVia.Controls
                 int pageFileIndex = 0;
 
 
-                UIControlsManager allControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe allControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
 
 
                 // Unlike Undo, this also needs allControls to be present before anything is
@@ -377,33 +377,33 @@ namespace SyleVia.Controls
                    && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null
                    && this.UndoSubCats.Count > 0)
                 {
-                    SyleVia.BookData.LibraryCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    SyleVia.BookData.adsdsae21q323 allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
 
-                    sharedFolderID = this.UndoSubCats[0].SharedFolderID;
-                    libID = this.UndoSubCats[0].LibraryID;
+                    sharedFolderID = this.UndoSubCats[0].dfgsddfsgdgfd;
+                    libID = this.UndoSubCats[0].dfgs4354fgdfgdfgfd;
 
 
                     if (sharedFolderID != null && libID != null)
                     {
-                        for (int i = 0; i < allLibs.SharedFolders.Count; i++)
+                        for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                         {
-                            if (allLibs.SharedFolders[i].ID == sharedFolderID)
+                            if (allLibs.sdfer3wer[i].dsfsfsdf == sharedFolderID)
                             {
-                                if (!allLibs.SharedFolders[i].IsLoaded)
-                                    allLibs.SharedFolders[i].Load();
+                                if (!allLibs.sdfer3wer[i].sdfsdfsd)
+                                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
 
-                                allLibs.CurrentSharedFolderID = sharedFolderID;
-                                allLibs.Save();
+                                allLibs.sdfsdf32343232sdf32 = sharedFolderID;
+                                allLibs.dsfaszxcv232dsd();
 
-                                for (int jj = 0; jj < allLibs.SharedFolders[i].Libraries.Count; jj++)
+                                for (int jj = 0; jj < allLibs.sdfer3wer[i].sdf34e23fds.Count; jj++)
                                 {
-                                    if (allLibs.SharedFolders[i].Libraries[jj].ID == libID)
+                                    if (allLibs.sdfer3wer[i].sdf34e23fds[jj].adfs234dfsdfd == libID)
                                     {
-                                        if (!allLibs.SharedFolders[i].Libraries[jj].IsLoaded)
-                                            allLibs.SharedFolders[i].Libraries[jj].Load();
+                                        if (!allLibs.sdfer3wer[i].sdf34e23fds[jj].hb4523dsdfds)
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].fghfgh443rfgrnuy56tgh();
 
-                                        allLibs.SharedFolders[i].CurrentLibraryID = libID;
-                                        allLibs.SharedFolders[i].Save();
+                                        allLibs.sdfer3wer[i].y4543dsfs3432dfd = libID;
+                                        allLibs.sdfer3wer[i].rte4rtertre();
 
 
 
@@ -412,18 +412,18 @@ namespace SyleVia.Controls
                                         // current subcategory.
                                         for (int x = this.UndoSubCats.Count - 1; x >= 0; x--)
                                         {
-                                            subID = this.UndoSubCats[x].SubCategoryID;
+                                            subID = this.UndoSubCats[x].fdgs4dfgdfg;
 
                                             if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                                                 (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                             {
-                                                for (int xxx = 0; xxx < allControls.BackgroundControls.Count; xxx++)
+                                                for (int xxx = 0; xxx < allControls.sfdsagrtytrytr.Count; xxx++)
                                                 {
-                                                    if (allControls.BackgroundControls[xxx].Tag != null &&
-                                                        allControls.BackgroundControls[xxx].Tag.ToString() == subID)
+                                                    if (allControls.sfdsagrtytrytr[xxx].Tag != null &&
+                                                        allControls.sfdsagrtytrytr[xxx].Tag.ToString() == subID)
                                                     {
-                                                        allControls.BackgroundControls[xxx].IsWorkingOnBackgroundUI = false;
-                                                        allControls.BackgroundControls[xxx].Tag = null;
+                                                        allControls.sfdsagrtytrytr[xxx].IsWorkingOnBackgroundUI = false;
+                                                        allControls.sfdsagrtytrytr[xxx].Tag = null;
                                                         break;
                                                     }
                                                 }
@@ -432,30 +432,30 @@ namespace SyleVia.Controls
 
                                             // This is the instance that Undo stored, loaded again
                                             // if it has since been unloaded.
-                                            SyleVia.BookData.SubCategoryData replaceItem = this.UndoSubCats[x];
-                                            if (!replaceItem.IsLoaded)
-                                                replaceItem.Load();
+                                            SyleVia.BookData.dsfgsedfsdfds343 replaceItem = this.UndoSubCats[x];
+                                            if (!replaceItem.dfgsdgdfgf)
+                                                replaceItem.dfgshgddfgd();
 
-                                            allLibs.SharedFolders[i].Libraries[jj].AddSubCategory(replaceItem);
-                                            allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategoryID = replaceItem.SubCategoryID;
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].fdghfd56455445gfh54(replaceItem);
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].adf4ygfgh54fg = replaceItem.fdgs4dfgdfg;
 
                                             // Removes every queued deletion with this ID (data
                                             // folder, settings file and settings folder) before
                                             // the library is saved.
-                                            for (int d = GlobalVariables.PendingRemovals.Count - 1; d >= 0; d--)
+                                            for (int d = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; d >= 0; d--)
                                             {
-                                                if (GlobalVariables.PendingRemovals[d].ID == replaceItem.SubCategoryID)
-                                                    GlobalVariables.PendingRemovals.RemoveAt(d);
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[d].ID == replaceItem.fdgs4dfgdfg)
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(d);
                                             }
-                                            allLibs.SharedFolders[i].Libraries[jj].Save();
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].fhfg546hggfh5654gfg();
 
                                             //修改UI
                                             if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                             {
-                                                for (int yy = 0; yy < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.TabControls.Count; yy++)
+                                                for (int yy = 0; yy < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfgdf345435.Count; yy++)
                                                 {
-                                                    SyleVia.Interface.Tab.CustomTabControl qytabcontrol = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.TabControls[yy];
+                                                    SyleVia.Interface.Tab.CustomTabControl qytabcontrol = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfgdf345435[yy];
                                                     if (qytabcontrol != null && qytabcontrol.Tag != null && qytabcontrol.Tag.ToString() == libID)
                                                     {
                                                         // Clamps the insert position to the range 0 to
@@ -480,21 +480,21 @@ namespace SyleVia.Controls
 
                                         // Loads the subcategory that the loop above made current,
                                         // before its page is read for navigation.
-                                        if (allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory != null)
+                                        if (allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd != null)
                                         {
-                                            allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.Load();
+                                            allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.dfgshgddfgd();
 
                                         }
 
-                                        if (allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory != null)
+                                        if (allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd != null)
                                         {
-                                            if (allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentPage !=null)
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf !=null)
                                             {
                                                 // If the current subcategory has no current page,
                                                 // the bookmark stays null and the page index stays
                                                 // 0.
-                                                bookmarkTitle = allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentPage.Title;
-                                                pageFileIndex = allLibs.SharedFolders[i].Libraries[jj].CurrentSubCategory.CurrentPage.PageFileIndex;
+                                                bookmarkTitle = allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
+                                                pageFileIndex = allLibs.sdfer3wer[i].sdf34e23fds[jj].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
 
                                         }
@@ -510,10 +510,10 @@ namespace SyleVia.Controls
                     if ((System.Windows.Application.Current.MainWindow is mainWindow) &&
                       (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NavigateTo(sharedFolderID, libID, subID, bookmarkTitle, pageFileIndex);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.CurrentBookmarkTitle = bookmarkTitle;
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer != null)
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.ReloadNotes();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(sharedFolderID, libID, subID, bookmarkTitle, pageFileIndex);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = bookmarkTitle;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
 
@@ -526,10 +526,10 @@ namespace SyleVia.Controls
                                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
 
                             if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null &&
-                               (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer != null)
+                               (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.HideSearchResults();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.DocumentViewer.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -540,16 +540,16 @@ namespace SyleVia.Controls
                         // SelectedIndex must fall within 0 to Count − 1. For example, PosInt 3
                         // with 3 tabs selects index 2. With no tabs the value is −1, which clears
                         // the selection.
-                        PosInt = Math.Min(Math.Max(0, PosInt), (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SubCategoryTabControl.Items.Count - 1);
+                        PosInt = Math.Min(Math.Max(0, PosInt), (System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe.Items.Count - 1);
 
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SubCategoryTabControl.SelectedIndex = PosInt;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe.SelectedIndex = PosInt;
 
                     }
 
                 }
 
                 // Persists the library and pending-removal changes, matching the end of Undo.
-                GlobalVariables.SavePendingChanges();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
 
 
             }

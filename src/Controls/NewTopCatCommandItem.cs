@@ -21,13 +21,13 @@ namespace SyleVia.Controls {
         /// </summary>
         public int PosInt = 0;
         //对应本身的信息 + 撤消本身的信息
-        private List<TopCatData> UndoTopCats = new List<TopCatData>();
+        private List<fds43r45342dd> UndoTopCats = new List<fds43r45342dd>();
         /// <summary>
         /// The list is copied so later changes to the caller's list do not alter what this command
         /// undoes.
         /// </summary>
-        public NewTopCatCommandItem(FileCommandStack commandStack, List<TopCatData> lst) : base(commandStack) {
-            UndoTopCats = new List<TopCatData>(lst);
+        public NewTopCatCommandItem(FileCommandStack commandStack, List<fds43r45342dd> lst) : base(commandStack) {
+            UndoTopCats = new List<fds43r45342dd>(lst);
             RedoHint = Resources.Languages.Strings.RedoNewItem;
             UndoHint = Resources.Languages.Strings.UndoNewItem;
         }
@@ -54,40 +54,40 @@ namespace SyleVia.Controls {
                 // batch is empty; the command state is still refreshed at the end.
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoTopCats.Count > 0)
                 {
-                    LibraryCollection mylib =  (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 mylib =  (Application.Current.MainWindow as mainWindow).allLibs;
                     //撤消时，根据撤消用的标题所在的库 过来
-                    currentlibID = UndoTopCats[0].LibraryID;
-                    AppControls control = (Application.Current.MainWindow as mainWindow).allControls;
+                    currentlibID = UndoTopCats[0].sdfsd32432ffd;
+                    fdserwezdsfe control = (Application.Current.MainWindow as mainWindow).allControls;
                     if (currentlibID == null || control == null)
                     {
                         return;
                     }
                     if (currentlibID != null)
                     {
-                        for (int i = 0; i < mylib.Libraries.Count; i++) {
-                            if (mylib.Libraries[i].ID == currentlibID) {
+                        for (int i = 0; i < mylib.sdfer3wer.Count; i++) {
+                            if (mylib.sdfer3wer[i].dsfsfsdf == currentlibID) {
                                 // The library must be loaded before its categories can be matched
                                 // by ID.
-                                if (!mylib.Libraries[i].IsLoaded) {
-                                    mylib.Libraries[i].Load();
+                                if (!mylib.sdfer3wer[i].sdfsdfsd) {
+                                    mylib.sdfer3wer[i].kjfgh34fgdhhgf();
                                 }
                                 //当前库的设置
-                                mylib.CurrentLibraryID = currentlibID;
-                                mylib.UpdateCurrentLibrary();
+                                mylib.sdfsdf32343232sdf32 = currentlibID;
+                                mylib.dsfaszxcv232dsd();
                                 // Walks the batch from last to first, so the last index recorded
                                 // in PosInt belongs to the first entry, which Redo then uses.
                                 for (int k = UndoTopCats.Count - 1; k >= 0; k--)
                                 {
-                                    currentTopCatID = UndoTopCats[k].ID;
-                                    for (int t = 0; t < mylib.Libraries[i].TopCats.Count; t++)
+                                    currentTopCatID = UndoTopCats[k].adfs234dfsdfd;
+                                    for (int t = 0; t < mylib.sdfer3wer[i].sdf34e23fds.Count; t++)
                                     {
-                                        if (mylib.Libraries[i].TopCats[t].ID == currentTopCatID)
+                                        if (mylib.sdfer3wer[i].sdf34e23fds[t].adfs234dfsdfd == currentTopCatID)
                                         {
                                             // Loaded before removal so the object saved back into
                                             // UndoTopCats carries its full content for Redo.
-                                            if (!mylib.Libraries[i].TopCats[t].IsLoaded)
+                                            if (!mylib.sdfer3wer[i].sdf34e23fds[t].hb4523dsdfds)
                                             {
-                                                mylib.Libraries[i].TopCats[t].Load();
+                                                mylib.sdfer3wer[i].sdf34e23fds[t].fghfgh443rfgrnuy56tgh();
                                             }
                                             //取消背景单元的意思
                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
@@ -95,34 +95,34 @@ namespace SyleVia.Controls {
                                                 // A background tab still tagged with this category
                                                 // is released so it is not reused for a category
                                                 // that no longer exists.
-                                                for (int ex = 0; ex < control.BackgroundTabs.Count; ex++)
+                                                for (int ex = 0; ex < control.dfgdf345435.Count; ex++)
                                                 {
-                                                    if (control.BackgroundTabs[ex].Tag != null && control.BackgroundTabs[ex].Tag.ToString() == currentTopCatID)
+                                                    if (control.dfgdf345435[ex].Tag != null && control.dfgdf345435[ex].Tag.ToString() == currentTopCatID)
                                                     {
-                                                        control.BackgroundTabs[ex].IsWorkingOnBackgroundUI = false;
-                                                        control.BackgroundTabs[ex].Tag = null;                                                        
+                                                        control.dfgdf345435[ex].IsWorkingOnBackgroundUI = false;
+                                                        control.dfgdf345435[ex].Tag = null;                                                        
                                                         break;
                                                     }
                                                 }
                                             }
                                             //移除文件删除列表中的部分
-                                            for (int re = InitApp.removeFileList.Count - 1; re >= 0; re--)
+                                            for (int re = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; re >= 0; re--)
                                             {
-                                                if (InitApp.removeFileList[re].ID == currentTopCatID)
+                                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[re].ID == currentTopCatID)
                                                 {
-                                                    InitApp.removeFileList.RemoveAt(re);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(re);
                                                 }
                                             }
-                                            TopCatData topCat = mylib.Libraries[i].TopCats[t];
+                                            fds43r45342dd topCat = mylib.sdfer3wer[i].sdf34e23fds[t];
                                             // Replaces the recorded entry with the live library
                                             // object, so Redo re-adds the exact instance that was
                                             // removed.
                                             UndoTopCats[k] = topCat;
                                             //添加文件删除列表
                                             //目录
-                                            string curpath = InitApp.removePath;
-                                            curpath = System.IO.Path.Combine(curpath, topCat.LibraryFolder);
-                                            curpath = System.IO.Path.Combine(curpath, topCat.Folder);
+                                            string curpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                            curpath = System.IO.Path.Combine(curpath, topCat.sdafsad243523dfdfs);
+                                            curpath = System.IO.Path.Combine(curpath, topCat.sdfsd324dvcv3);
                                             RemoveFileInfo rf1 = new RemoveFileInfo();
                                             rf1.filename = curpath;
                                             rf1.ID = currentTopCatID;
@@ -131,59 +131,59 @@ namespace SyleVia.Controls {
                                             // Contains relies on RemoveFileInfo equality; rf1, rf2
                                             // and rf3 are new objects, so duplicates are caught
                                             // only if that type compares by value.
-                                            if (!InitApp.removeFileList.Contains(rf1)) {
-                                                InitApp.removeFileList.Add(rf1);
+                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rf1)) {
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rf1);
                                             }
                                             //文件
-                                            curpath = InitApp.removeFilePath;
-                                            curpath = System.IO.Path.Combine(curpath, topCat.LibraryFolder);
-                                            curpath = System.IO.Path.Combine(curpath, topCat.ID + ".xml");
+                                            curpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                            curpath = System.IO.Path.Combine(curpath, topCat.sdafsad243523dfdfs);
+                                            curpath = System.IO.Path.Combine(curpath, topCat.adfs234dfsdfd + ".xml");
                                             RemoveFileInfo rf2 = new RemoveFileInfo();
                                             rf2.filename = curpath;
                                             rf2.ID = currentTopCatID;
                                             rf2.fileType = RemoveFileInfo.RemoveFileType.File;
                                             rf2.TimeTick = DateTime.Now.Ticks;
-                                            if (!InitApp.removeFileList.Contains(rf2))
+                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rf2))
                                             {
-                                                InitApp.removeFileList.Add(rf2);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rf2);
                                             }
                                             //目录
-                                            curpath = InitApp.removeFilePath;
-                                            curpath = System.IO.Path.Combine(curpath, topCat.LibraryFolder);
-                                            curpath = System.IO.Path.Combine(curpath, topCat.Folder);
+                                            curpath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                            curpath = System.IO.Path.Combine(curpath, topCat.sdafsad243523dfdfs);
+                                            curpath = System.IO.Path.Combine(curpath, topCat.sdfsd324dvcv3);
                                             RemoveFileInfo rf3 = new RemoveFileInfo();
                                             rf3.filename = curpath;
                                             rf3.ID = currentTopCatID;
                                             rf3.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                             rf3.TimeTick = DateTime.Now.Ticks;
-                                            if (!InitApp.removeFileList.Contains(rf3))
+                                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rf3))
                                             {
-                                                InitApp.removeFileList.Add(rf3);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rf3);
                                             }
 
                                             // The deletion timer checks the queue every 5 seconds.
                                             // It is created on first use and restarted if it was
                                             // stopped, so queued items are processed even when the
                                             // timer is idle.
-                                            if (InitApp.timerRemoveFileDirectory == null)
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                             {
-                                                InitApp.timerRemoveFileDirectory = new System.Windows.Threading.DispatcherTimer();
-                                                InitApp.timerRemoveFileDirectory.Interval = TimeSpan.FromSeconds(5);
-                                                InitApp.timerRemoveFileDirectory.Tick += InitApp.DealRemoveFileDirectoryTimerTick;
-                                                InitApp.timerRemoveFileDirectory.Start();
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                             }
-                                            else if (!InitApp.timerRemoveFileDirectory.IsEnabled)
+                                            else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                             {
-                                                InitApp.timerRemoveFileDirectory.IsEnabled = true;
-                                                InitApp.timerRemoveFileDirectory.Start();
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                             }
 
                                             //主分类
-                                            mylib.Libraries[i].RemoveTopCat(currentTopCatID);
-                                            mylib.Libraries[i].Save();
+                                            mylib.sdfer3wer[i].dsfsdf32fhfdg(currentTopCatID);
+                                            mylib.sdfer3wer[i].rte4rtertre();
                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null) {
-                                                for (int h = 0; h < control.LeftTabControls.Count; h++) {
-                                                    LeftTabControl lb = control.LeftTabControls[h];
+                                                for (int h = 0; h < control.sfsf3werwerew.Count; h++) {
+                                                    LeftTabControl lb = control.sfsf3werwerew[h];
                                                     // Only the left tab list tagged with this library's
                                                     // ID is changed; the outer break stops after it.
                                                     if (lb != null && lb.Tag != null && lb.Tag.ToString() == currentlibID) {
@@ -194,7 +194,7 @@ namespace SyleVia.Controls {
                                                                 // the category so Redo can put it back in the same
                                                                 // place.
                                                                 PosInt = u;
-                                                                UndoTopCats[k].Position = PosInt;
+                                                                UndoTopCats[k].sdfsdf32432 = PosInt;
                                                                 // IsWorkingOnData is set around the removal so the
                                                                 // list can tell this programmatic change from a user
                                                                 // action.
@@ -213,25 +213,25 @@ namespace SyleVia.Controls {
                                     }
                                 }
                                 //显示此时的次级分类的内容
-                                currentTopCatID = mylib.Libraries[i].CurrentTopCatID;
-                                if (mylib.Libraries[i].CurrentTopCat != null) {
-                                    mylib.Libraries[i].CurrentTopCat.Load();
+                                currentTopCatID = mylib.sdfer3wer[i].y4543dsfs3432dfd;
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds != null) {
+                                    mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                                 }
                                 else {
                                     break;
                                 }                                
-                                currentSubCatID = mylib.Libraries[i].CurrentTopCat.CurrentSubCatID;
-                                if (mylib.Libraries[i].CurrentTopCat.CurrentSubCat != null)
+                                currentSubCatID = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                                 {
-                                    mylib.Libraries[i].CurrentTopCat.CurrentSubCat.Load();
+                                    mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
                                 }
                                 else {
                                     break;
                                 }                                
-                                currentMetaDataID = mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaDataID;
-                                if (mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaData != null)
+                                currentMetaDataID = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    currentIndex = mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaData.CurrentIndex;
+                                    currentIndex = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                                 break;
                             }
@@ -241,10 +241,10 @@ namespace SyleVia.Controls {
                     // ShowContent runs even if the library was not found, using whichever IDs were
                     // gathered, possibly null.
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null) {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowContent(currentlibID, currentTopCatID, currentSubCatID, currentMetaDataID, currentIndex);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentMetaDataID = currentMetaDataID;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-                            (Application.Current.MainWindow as mainWindow).allControls.Viewer.LoadNotes();
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(currentlibID, currentTopCatID, currentSubCatID, currentMetaDataID, currentIndex);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = currentMetaDataID;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null) {
@@ -259,9 +259,9 @@ namespace SyleVia.Controls {
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-                                (Application.Current.MainWindow as mainWindow).allControls.Viewer.ClearHighlights();
-                                (Application.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -270,7 +270,7 @@ namespace SyleVia.Controls {
                     }
                 }
                 // Undo/redo availability is refreshed even when nothing was undone.
-                InitApp.UpdateCommandState();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
 
@@ -287,66 +287,66 @@ namespace SyleVia.Controls {
                 int currentIndex = 0;
                 // allControls is read before the main window type check, so this line assumes the
                 // main window is a mainWindow.
-                AppControls control = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe control = (Application.Current.MainWindow as mainWindow).allControls;
                 if (Application.Current.MainWindow is mainWindow && control != null && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoTopCats.Count > 0)
                 {
-                    LibraryCollection mylib = (Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 mylib = (Application.Current.MainWindow as mainWindow).allLibs;
                     //取库ID
-                    currentlibID = UndoTopCats[0].LibraryID;
+                    currentlibID = UndoTopCats[0].sdfsd32432ffd;
                     if (currentlibID != null)
                     {
-                        for (int i = 0; i < mylib.Libraries.Count; i++)
+                        for (int i = 0; i < mylib.sdfer3wer.Count; i++)
                         {
-                            if (mylib.Libraries[i].ID == currentlibID)
+                            if (mylib.sdfer3wer[i].dsfsfsdf == currentlibID)
                             {
-                                if (!mylib.Libraries[i].IsLoaded)
+                                if (!mylib.sdfer3wer[i].sdfsdfsd)
                                 {
-                                    mylib.Libraries[i].Load();
+                                    mylib.sdfer3wer[i].kjfgh34fgdhhgf();
                                 }
                                 //当前库的设置
-                                mylib.CurrentLibraryID = currentlibID;
-                                mylib.UpdateCurrentLibrary();
+                                mylib.sdfsdf32343232sdf32 = currentlibID;
+                                mylib.dsfaszxcv232dsd();
                                 // Same reverse order as Undo; each re-added category becomes
                                 // current in turn, so after the loop the first entry is current.
                                 for (int k = UndoTopCats.Count - 1; k >= 0; k--)
                                 {
                                     //取回主分类ID
-                                    currentTopCatID = UndoTopCats[k].ID;
+                                    currentTopCatID = UndoTopCats[k].adfs234dfsdfd;
                                     //取消背景单元的意思
                                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                     {
-                                        for (int ex = 0; ex < control.BackgroundTabs.Count; ex++)
+                                        for (int ex = 0; ex < control.dfgdf345435.Count; ex++)
                                         {
-                                            if (control.BackgroundTabs[ex].Tag != null && control.BackgroundTabs[ex].Tag.ToString() == currentTopCatID)
+                                            if (control.dfgdf345435[ex].Tag != null && control.dfgdf345435[ex].Tag.ToString() == currentTopCatID)
                                             {
-                                                control.BackgroundTabs[ex].IsWorkingOnBackgroundUI = false;
-                                                control.BackgroundTabs[ex].Tag = null;
+                                                control.dfgdf345435[ex].IsWorkingOnBackgroundUI = false;
+                                                control.dfgdf345435[ex].Tag = null;
                                                 break;
                                             }
                                         }
                                     }
-                                    TopCatData topCat = UndoTopCats[k];                                    
+                                    fds43r45342dd topCat = UndoTopCats[k];                                    
                                     // Load runs before AddTopCat so the library receives a
                                     // category with its content in place.
-                                    if (!topCat.IsLoaded) {
-                                        topCat.Load();                                        
+                                    if (!topCat.hb4523dsdfds) {
+                                        topCat.fghfgh443rfgrnuy56tgh();                                        
                                     }
-                                    mylib.Libraries[i].AddTopCat(topCat);
-                                    mylib.Libraries[i].CurrentTopCatID = topCat.ID;
+                                    mylib.sdfer3wer[i].j56453srted(topCat);
+                                    mylib.sdfer3wer[i].y4543dsfs3432dfd = topCat.adfs234dfsdfd;
                                     //从文件删除列表中去除
-                                    for (int re = InitApp.removeFileList.Count - 1; re >= 0; re--) {
-                                        if (InitApp.removeFileList[re].ID == topCat.ID) {
-                                            InitApp.removeFileList.RemoveAt(re);
+                                    for (int re = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; re >= 0; re--) {
+                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[re].ID == topCat.adfs234dfsdfd) {
+                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(re);
                                         }
                                     }
                                     //这部分未删除
-                                    mylib.Libraries[i].Save();
+                                    mylib.sdfer3wer[i].rte4rtertre();
                                     //添加到原来的位置
                                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                     {
-                                        for (int h = 0; h < (Application.Current.MainWindow as mainWindow).allControls.LeftTabControls.Count; h++)
+                                        for (int h = 0; h < (Application.Current.MainWindow as mainWindow).allControls.sfsf3werwerew.Count; h++)
                                         {
-                                            LeftTabControl lb = (Application.Current.MainWindow as mainWindow).allControls.LeftTabControls[h];
+                                            LeftTabControl lb = (Application.Current.MainWindow as mainWindow).allControls.sfsf3werwerew[h];
                                             if (lb != null && lb.Tag != null && lb.Tag.ToString() == currentlibID)
                                             {
                                                 // PosInt is clamped to the valid insert range
@@ -363,32 +363,32 @@ namespace SyleVia.Controls {
                                 }
                                 //显示此时的次级分类的内容
                                 currentTopCatID = null;
-                                if (mylib.Libraries[i] != null) {
-                                    currentTopCatID = mylib.Libraries[i].CurrentTopCatID;
+                                if (mylib.sdfer3wer[i] != null) {
+                                    currentTopCatID = mylib.sdfer3wer[i].y4543dsfs3432dfd;
                                 }
                                 else {
                                     break;
                                 }
-                                if (mylib.Libraries[i].CurrentTopCat != null)
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds != null)
                                 {
-                                    mylib.Libraries[i].CurrentTopCat.Load();
+                                    mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                                 }
                                 else {
                                     break;
                                 }
                                 
-                                currentSubCatID = mylib.Libraries[i].CurrentTopCat.CurrentSubCatID;
-                                if (mylib.Libraries[i].CurrentTopCat.CurrentSubCat != null)
+                                currentSubCatID = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                                 {
-                                    mylib.Libraries[i].CurrentTopCat.CurrentSubCat.Load();
+                                    mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
                                 }
                                 else {
                                     break;
                                 }                                
-                                currentMetaDataID = mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaDataID;
-                                if (mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaData != null)
+                                currentMetaDataID = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    currentIndex = mylib.Libraries[i].CurrentTopCat.CurrentSubCat.CurrentMetaData.CurrentIndex;
+                                    currentIndex = mylib.sdfer3wer[i].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                                 break;
                             }
@@ -397,11 +397,11 @@ namespace SyleVia.Controls {
 
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.ShowContent(currentlibID, currentTopCatID, currentSubCatID, currentMetaDataID, currentIndex);
-                        (Application.Current.MainWindow as mainWindow).allControls.CurrentMetaDataID = currentMetaDataID;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.Viewer != null)
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(currentlibID, currentTopCatID, currentSubCatID, currentMetaDataID, currentIndex);
+                        (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = currentMetaDataID;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.Viewer.LoadNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
 
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -416,10 +416,10 @@ namespace SyleVia.Controls {
                             {
                                 (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.Viewer != null)
+                            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.Viewer.ClearHighlights();
-                                (Application.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch
@@ -429,11 +429,11 @@ namespace SyleVia.Controls {
                         // Clamps to 0..Count-1 of the main tab control. With 3 tabs and PosInt 5
                         // it selects index 2; with no tabs the result is -1, which clears the
                         // selection.
-                        PosInt = Math.Min(Math.Max(0, PosInt), (Application.Current.MainWindow as mainWindow).allControls.MainTabControl.Items.Count - 1);
-                        (Application.Current.MainWindow as mainWindow).allControls.MainTabControl.SelectedIndex = PosInt;
+                        PosInt = Math.Min(Math.Max(0, PosInt), (Application.Current.MainWindow as mainWindow).allControls.dfd967856dfg.Items.Count - 1);
+                        (Application.Current.MainWindow as mainWindow).allControls.dfd967856dfg.SelectedIndex = PosInt;
                     }
                 }
-                InitApp.UpdateCommandState();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using SyleVia.BookData;
-using SyleVia.COMM.Utility;
 
 namespace SyleVia.Controls
 {

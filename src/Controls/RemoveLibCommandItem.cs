@@ -37,7 +37,7 @@ namespace SyleVia.Controls
                 // Only a library whose id is not yet in the static asnmnjhj388d78fs8384sdf3 list
                 // is marked here, so a library that is already listed is not marked a second time.
                 // A null id skips the marking step but still contributes its snapshots.
-                if (lst[i].dsfsfsdf != null && !mainWindow.asnmnjhj388d78fs8384sdf3.Contains(lst[i].dsfsfsdf))
+                if (lst[i].dsfsfsdf != null && !jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(lst[i].dsfsfsdf))
                 {
                     lst[i].dfgdsas3423fgfd();
 
@@ -48,7 +48,7 @@ namespace SyleVia.Controls
 
                     // The id is added last, so the Contains check above stays true for this
                     // library on any later pass.
-                    mainWindow.asnmnjhj388d78fs8384sdf3.Add(lst[i].dsfsfsdf);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Add(lst[i].dsfsfsdf);
                 }
             }
 
@@ -96,7 +96,7 @@ namespace SyleVia.Controls
             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoLibs.Count > 0)
             {
                 BookData.adsdsae21q323 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
-                Controls.fdserwezdsfe window = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe window = (Application.Current.MainWindow as mainWindow).allControls;
                 if (allLibs == null || window == null)
                     return;
                 // Libraries are walked from last to first, and Undo uses the same order. Each
@@ -129,9 +129,9 @@ namespace SyleVia.Controls
 
                             // Redo can run again after Undo, so ids are added only when absent,
                             // which keeps this list free of duplicates.
-                            if (!mainWindow.asnmnjhj388d78fs8384sdf3.Contains(id))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(id))
                             {
-                                mainWindow.asnmnjhj388d78fs8384sdf3.Add(id);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Add(id);
                             }
 
                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
@@ -154,11 +154,11 @@ namespace SyleVia.Controls
                             // TimeTick values in the entries added below, the Contains checks
                             // would probably not find older entries anyway, so without this step a
                             // repeated Redo could leave stale entries in the queue.
-                            for (int m = mainWindow.sdfajkj324993osoo3s.Count - 1; m >= 0; m--)
+                            for (int m = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; m >= 0; m--)
                             {
-                                if (mainWindow.sdfajkj324993osoo3s[m].ID == id)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[m].ID == id)
                                 {
-                                    mainWindow.sdfajkj324993osoo3s.RemoveAt(m);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(m);
                                 }
                             }
 
@@ -167,7 +167,7 @@ namespace SyleVia.Controls
                             // under asdfsajk3jkjisjdfij3jkjskdfs, and the search and note-search
                             // indexes. Undo removes all of them by ID.
                             string path = null;
-                            path = mainWindow.mcmnjernj3948dfjisjdkjj3s3d;
+                            path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                             path = System.IO.Path.Combine(path, lib.sdf3432gfsdf);
                             RemoveFileInfo libinfo = new RemoveFileInfo();
                             libinfo.filename = path;
@@ -176,25 +176,25 @@ namespace SyleVia.Controls
                             // TimeTick is the queueing time. For example, every entry queued by
                             // one Redo call carries DateTime.Now.Ticks from within that call.
                             libinfo.TimeTick = DateTime.Now.Ticks;
-                            if (!mainWindow.sdfajkj324993osoo3s.Contains(libinfo))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(libinfo))
                             {
-                                mainWindow.sdfajkj324993osoo3s.Add(libinfo);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(libinfo);
                             }
 
-                            path = mainWindow.asdfsajk3jkjisjdfij3jkjskdfs;
+                            path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                             path = System.IO.Path.Combine(path, lib.dsfsfsdf + ".xml");
                             RemoveFileInfo xmlinfo = new RemoveFileInfo();
                             xmlinfo.filename = path;
                             xmlinfo.ID = id;
                             xmlinfo.fileType = RemoveFileInfo.RemoveFileType.File;
                             xmlinfo.TimeTick = DateTime.Now.Ticks;
-                            if (!mainWindow.sdfajkj324993osoo3s.Contains(xmlinfo))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(xmlinfo))
                             {
-                                mainWindow.sdfajkj324993osoo3s.Add(xmlinfo);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(xmlinfo);
                             }
 
                             // Add the docslib directory into deleting list
-                            path = mainWindow.asdfsajk3jkjisjdfij3jkjskdfs;
+                            path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                             path = System.IO.Path.Combine(path, lib.sdf3432gfsdf);
 
                             RemoveFileInfo docslibInfo = new RemoveFileInfo();
@@ -202,9 +202,9 @@ namespace SyleVia.Controls
                             docslibInfo.ID = id;
                             docslibInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
                             docslibInfo.TimeTick = DateTime.Now.Ticks;
-                            if (!mainWindow.sdfajkj324993osoo3s.Contains(docslibInfo))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(docslibInfo))
                             {
-                                mainWindow.sdfajkj324993osoo3s.Add(docslibInfo);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(docslibInfo);
                             }
 
                             // Add the search lib into the delete list
@@ -214,16 +214,16 @@ namespace SyleVia.Controls
                             searchLibInfo.ID = id;
                             searchLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchLib;
                             searchLibInfo.TimeTick = DateTime.Now.Ticks;
-                            if (!mainWindow.sdfajkj324993osoo3s.Contains(searchLibInfo))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchLibInfo))
                             {
-                                mainWindow.sdfajkj324993osoo3s.Add(searchLibInfo);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchLibInfo);
                             }
 
                             // The id is also added to asdfjiskjk3ijsdfs.sdfsdfjoewoowoow, and to
                             // DeletedLibIDs just below; Undo takes it back out of both lists.
-                            if (!mainWindow.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
                             {
-                                mainWindow.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(id);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(id);
                             }
 
                             RemoveFileInfo searchNoteLibInfo = new RemoveFileInfo();
@@ -231,9 +231,9 @@ namespace SyleVia.Controls
                             searchNoteLibInfo.ID = id;
                             searchNoteLibInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteLib;
                             searchNoteLibInfo.TimeTick = DateTime.Now.Ticks;
-                            if (!mainWindow.sdfajkj324993osoo3s.Contains(searchNoteLibInfo))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchNoteLibInfo))
                             {
-                                mainWindow.sdfajkj324993osoo3s.Add(searchNoteLibInfo);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchNoteLibInfo);
                             }
 
                             if (!SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
@@ -244,17 +244,17 @@ namespace SyleVia.Controls
                             // The timer is created once and shared. It ticks every 5 seconds into
                             // skjkksdjfiiiii399dsf8934sdf. If it already exists but is stopped, it
                             // is only restarted, so the handler is never attached twice.
-                            if (mainWindow.xjmnjje388dusfji343d == null)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                             {
-                                mainWindow.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
-                                mainWindow.xjmnjje388dusfji343d.Interval = System.TimeSpan.FromSeconds(5);
-                                mainWindow.xjmnjje388dusfji343d.Tick += new EventHandler(mainWindow.skjkksdjfiiiii399dsf8934sdf);
-                                mainWindow.xjmnjje388dusfji343d.Start();
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new System.Windows.Threading.DispatcherTimer();
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = System.TimeSpan.FromSeconds(5);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                             }
-                            else if (mainWindow.xjmnjje388dusfji343d.IsEnabled == false)
+                            else if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled == false)
                             {
-                                mainWindow.xjmnjje388dusfji343d.IsEnabled = true;
-                                mainWindow.xjmnjje388dusfji343d.Start();
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                             }
 
                             // The library is taken out of the set only after everything above has
@@ -371,7 +371,7 @@ namespace SyleVia.Controls
             }
 
             // This runs even when the guard skipped the removal.
-            mainWindow.sfajk3j249ifsokk3jkd9fisfs();
+            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
         }
 
         #endregion Redo
@@ -397,7 +397,7 @@ namespace SyleVia.Controls
 
             // window is read before the type check on the next line, so a main window that is not
             // a mainWindow would throw here.
-            Controls.fdserwezdsfe window = (Application.Current.MainWindow as mainWindow).allControls;
+            fdserwezdsfe window = (Application.Current.MainWindow as mainWindow).allControls;
 
             if (Application.Current.MainWindow is mainWindow && window != null && (Application.Current.MainWindow as mainWindow).allLibs != null && UndoLibs.Count > 0)
             {
@@ -426,9 +426,9 @@ namespace SyleVia.Controls
                     }
 
                     // The id is dropped, so a later Redo or construction can add it again.
-                    if (mainWindow.asnmnjhj388d78fs8384sdf3.Contains(id))
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(id))
                     {
-                        mainWindow.asnmnjhj388d78fs8384sdf3.Remove(id);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Remove(id);
                     }
                     #endregion Index
 
@@ -443,7 +443,7 @@ namespace SyleVia.Controls
                         snapshotLst.AddRange(lstTemp);
                     }
 
-                    List<RemoveFileInfo> lstItems = mainWindow.sdfajkj324993osoo3s;
+                    List<RemoveFileInfo> lstItems = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s;
                     // Every queued entry with this ID is dropped, whatever its type: both folders,
                     // the xml file and both search indexes. The list is walked backwards so that
                     // RemoveAt does not skip entries.
@@ -454,9 +454,9 @@ namespace SyleVia.Controls
                             lstItems.RemoveAt(j);
                         }
                     }
-                    if (mainWindow.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
                     {
-                        mainWindow.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
                     }
                     if (SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
                     {
@@ -553,7 +553,7 @@ namespace SyleVia.Controls
                 }
             }
 
-            mainWindow.sfajk3j249ifsokk3jkd9fisfs();
+            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
         }
 
         #endregion Undo

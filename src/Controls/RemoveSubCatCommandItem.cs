@@ -1,8 +1,5 @@
 using SyleVia.BookData;
-using SyleVia.Commands;
-using SyleVia.Controls.Import.ImportFiles;
 using SyleVia.Resources.Languages;
-using SyleVia.Themes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,17 +26,17 @@ namespace SyleVia.Controls
         /// Holds the removed subcategories. Redo overwrites each entry with the live object found
         /// in the category, and Undo reinserts these objects as they are.
         /// </summary>
-        private List<SubCategory> UndoSubCats = new List<SubCategory>();
+        private List<dsfgsedfsdfds343> UndoSubCats = new List<dsfgsedfsdfds343>();
 
         /// <summary>
         /// Does the first removal at once, so constructing the item is the removal itself. Redo
         /// runs later only after an Undo. The list is copied, so changes the caller makes to it
         /// later do not reach the undo state.
         /// </summary>
-        public RemoveSubCatCommandItem(FileCommandStack commandStack, List<SubCategory> lst)
+        public RemoveSubCatCommandItem(FileCommandStack commandStack, List<dsfgsedfsdfds343> lst)
             : base(commandStack)
         {
-            UndoSubCats = new List<SubCategory>(lst);
+            UndoSubCats = new List<dsfgsedfsdfds343>(lst);
             RedoHint = Strings.RedoFileRemove;
             UndoHint = Strings.UndoFileRemove;
 
@@ -48,21 +45,21 @@ namespace SyleVia.Controls
             {
                 // Snapshot ids are gathered for every subcategory, even ones already marked
                 // deleted, and all of them are removed in one call at the end.
-                List<string> ids = lst[i].GetSnapshotIds();
+                List<string> ids = lst[i].fdgdf454fdre();
                 if (ids != null && ids.Count > 0)
                 {
                     remids.AddRange(ids);
                 }
                 // Skips subcategories with no ID and ones already in DeletedIDs, so a second
                 // removal does not release, commit or add the same ID twice.
-                if (lst[i].ID != null && !ApplicationFiles.DeletedIDs.Contains(lst[i].ID))
+                if (lst[i].fdgs4dfgdfg != null && !jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(lst[i].fdgs4dfgdfg))
                 {
                     // Release comes before IsDeleted is set and committed, the same order Redo
                     // uses below.
-                    lst[i].Release();
-                    lst[i].IsDeleted = true;
-                    lst[i].Commit();
-                    ApplicationFiles.DeletedIDs.Add(lst[i].ID);
+                    lst[i].dfgsdfgfd454fgf();
+                    lst[i].dfg4354gdfgfd = true;
+                    lst[i].dfgs43gfgh45();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Add(lst[i].fdgs4dfgdfg);
                 }
             }
             // A cast that fails gives null, so this throws when the main window is not a
@@ -101,10 +98,10 @@ namespace SyleVia.Controls
             if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null
                 && UndoSubCats.Count > 0)
             {
-                BookDatas alllibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
-                book = UndoSubCats[0].BookID;
-                Cat = UndoSubCats[0].CatID;
-                MainControls tc = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                adsdsae21q323 alllibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                book = UndoSubCats[0].dfgsddfsgdgfd;
+                Cat = UndoSubCats[0].dfgs4354fgdfgdfgfd;
+                fdserwezdsfe tc = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
                 // The first subcategory decides the target. A missing book, category or controls
                 // object leaves without saving state.
                 if (book == null || Cat == null || tc == null)
@@ -112,57 +109,57 @@ namespace SyleVia.Controls
                 // Always true after the return above.
                 if (book != null && Cat != null)
                 {
-                    for (int i = 0; i < alllibs.Books.Count; i++)
+                    for (int i = 0; i < alllibs.sdfer3wer.Count; i++)
                     {
-                        if (alllibs.Books[i].ID == book)
+                        if (alllibs.sdfer3wer[i].dsfsfsdf == book)
                         {
-                            if (!alllibs.Books[i].IsLoaded)
+                            if (!alllibs.sdfer3wer[i].sdfsdfsd)
                             {
-                                alllibs.Books[i].Load();
+                                alllibs.sdfer3wer[i].kjfgh34fgdhhgf();
                             }
                             // The owning book and category are made the selected ones and saved
                             // before any subcategory is touched, so the view that follows shows
                             // this category.
-                            alllibs.SelectedBookID = book;
-                            alllibs.Save();
-                            for (int j = 0; j < alllibs.Books[i].Cats.Count; j++)
+                            alllibs.sdfsdf32343232sdf32 = book;
+                            alllibs.dsfaszxcv232dsd();
+                            for (int j = 0; j < alllibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
-                                if (alllibs.Books[i].Cats[j].ID == Cat)
+                                if (alllibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == Cat)
                                 {
-                                    if (!alllibs.Books[i].Cats[j].IsLoaded)
+                                    if (!alllibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                     {
-                                        alllibs.Books[i].Cats[j].Load();
+                                        alllibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                     }
-                                    alllibs.Books[i].SelectedCatID = Cat;
-                                    alllibs.Books[i].Save();
+                                    alllibs.sdfer3wer[i].y4543dsfs3432dfd = Cat;
+                                    alllibs.sdfer3wer[i].rte4rtertre();
                                     // Goes backwards through the list, so the last tab index saved
                                     // in PosInt comes from the first subcategory in the list.
                                     for (int z = UndoSubCats.Count - 1; z >= 0; z--)
                                     {
-                                        subCatID = UndoSubCats[z].ID;
-                                        for (int k = 0; k < alllibs.Books[i].Cats[j].SubCats.Count; k++)
+                                        subCatID = UndoSubCats[z].fdgs4dfgdfg;
+                                        for (int k = 0; k < alllibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                         {
-                                            if (alllibs.Books[i].Cats[j].SubCats[k].ID == subCatID)
+                                            if (alllibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == subCatID)
                                             {
                                                 // DeletedIDs may still hold the ID if Undo did not
                                                 // clear it. Checking first keeps the list free of
                                                 // duplicates.
-                                                if (!ApplicationFiles.DeletedIDs.Contains(subCatID))
+                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(subCatID))
                                                 {
-                                                    ApplicationFiles.DeletedIDs.Add(subCatID);
-                                                    alllibs.Books[i].Cats[j].SubCats[k].IsDeleted = true;
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Add(subCatID);
+                                                    alllibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfg4354gdfgfd = true;
                                                 }
                                                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls !=
                                                     null)
                                                 {
                                                     // Stops background work linked to this subcategory.
                                                     // Only the first matching item is cleared.
-                                                    for (int m = 0; m < tc.BackgroundItems.Count; m++)
+                                                    for (int m = 0; m < tc.sfdsagrtytrytr.Count; m++)
                                                     {
-                                                        if (tc.BackgroundItems[m].Tag != null && tc.BackgroundItems[m].Tag.ToString() == subCatID)
+                                                        if (tc.sfdsagrtytrytr[m].Tag != null && tc.sfdsagrtytrytr[m].Tag.ToString() == subCatID)
                                                         {
-                                                            tc.BackgroundItems[m].IsWorkingOnBackgroundUI = false;
-                                                            tc.BackgroundItems[m].Tag = null;
+                                                            tc.sfdsagrtytrytr[m].IsWorkingOnBackgroundUI = false;
+                                                            tc.sfdsagrtytrytr[m].Tag = null;
                                                             break;
                                                         }
                                                     }
@@ -170,17 +167,17 @@ namespace SyleVia.Controls
                                                 // Old delete records for this ID are dropped first,
                                                 // so the records added below are the only ones left
                                                 // for it, with fresh ticks.
-                                                for (int m = ApplicationFiles.DeletedFileInfos.Count - 1; m >= 0; m--)
-                                                { if (ApplicationFiles.DeletedFileInfos[m].ID == subCatID) ApplicationFiles.DeletedFileInfos.RemoveAt(m); }
+                                                for (int m = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; m >= 0; m--)
+                                                { if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[m].ID == subCatID) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(m); }
 
 
-                                                SubCategory URcat = alllibs.Books[i].Cats[j].SubCats[k];
-                                                URcat.IsDeleted = true;
-                                                URcat.Release();
-                                                URcat.Commit();
+                                                dsfgsedfsdfds343 URcat = alllibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k];
+                                                URcat.dfg4354gdfgfd = true;
+                                                URcat.dfgsdfgfd454fgf();
+                                                URcat.dfgs43gfgh45();
                                                 
                                                 List<string> remdids = new List<string>();
-                                                remdids = URcat.GetSnapshotIds();
+                                                remdids = URcat.fdgdf454fdre();
                                                 if (remdids != null && remdids.Count > 0)
                                                 {
                                                     remids.AddRange(remdids);
@@ -193,10 +190,10 @@ namespace SyleVia.Controls
                                                 // Data folder path, e.g.
                                                 // DataFolderPath\BookFolder\CatFolder\SubCatFolder,
                                                 // queued as a directory to delete.
-                                                string fl = ApplicationFiles.DataFolderPath;
-                                                fl = System.IO.Path.Combine(fl, URcat.BookFolder);
-                                                fl = System.IO.Path.Combine(fl, URcat.CatFolder);
-                                                fl = System.IO.Path.Combine(fl, URcat.SubCatFolder); 
+                                                string fl = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
+                                                fl = System.IO.Path.Combine(fl, URcat.sdfsfd34dsfds);
+                                                fl = System.IO.Path.Combine(fl, URcat.dsfsdf34dsdsfd);
+                                                fl = System.IO.Path.Combine(fl, URcat.dfsgrd4534fdg56435fgfd); 
 
                                                 RemoveFileInfo inf = new RemoveFileInfo();
                                                 inf.filename = fl;
@@ -207,20 +204,20 @@ namespace SyleVia.Controls
                                                 // not shown here. Since the old records for this ID
                                                 // were just removed, these checks mostly guard
                                                 // against a repeat within this pass.
-                                                bool exists = ApplicationFiles.DeletedFileInfos.Contains(inf);
+                                                bool exists = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(inf);
 
                                                 if (!exists)
-                                                    ApplicationFiles.DeletedFileInfos.Add(inf);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(inf);
 
 
 
                                                 // The subcategory's own xml under the book folder
                                                 // path:
                                                 // BookFolderPath\BookFolder\CatFolder\<ID>.xml.
-                                                fl = ApplicationFiles.BookFolderPath;
-                                                fl = System.IO.Path.Combine(fl, URcat.BookFolder);
-                                                fl = System.IO.Path.Combine(fl, URcat.CatFolder);
-                                                fl = System.IO.Path.Combine(fl, URcat.ID + ".xml");
+                                                fl = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                fl = System.IO.Path.Combine(fl, URcat.sdfsfd34dsfds);
+                                                fl = System.IO.Path.Combine(fl, URcat.dsfsdf34dsdsfd);
+                                                fl = System.IO.Path.Combine(fl, URcat.fdgs4dfgdfg + ".xml");
 
 
                                                 RemoveFileInfo inf1 = new RemoveFileInfo();
@@ -228,26 +225,26 @@ namespace SyleVia.Controls
                                                 inf1.ID = subCatID;
                                                 inf1.fileType = RemoveFileInfo.RemoveFileType.File;
                                                 inf1.TimeTick = System.DateTime.Now.Ticks;
-                                                bool exists1 = ApplicationFiles.DeletedFileInfos.Contains(inf1);
+                                                bool exists1 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(inf1);
                                                 if (!exists1)
-                                                    ApplicationFiles.DeletedFileInfos.Add(inf1);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(inf1);
 
                                                 // The subcategory folder under the book folder path,
                                                 // queued apart from the data folder above.
-                                                fl = ApplicationFiles.BookFolderPath;
-                                                fl = System.IO.Path.Combine(fl, URcat.BookFolder);
-                                                fl = System.IO.Path.Combine(fl, URcat.CatFolder); 
-                                                fl = System.IO.Path.Combine(fl, URcat.SubCatFolder);
+                                                fl = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
+                                                fl = System.IO.Path.Combine(fl, URcat.sdfsfd34dsfds);
+                                                fl = System.IO.Path.Combine(fl, URcat.dsfsdf34dsdsfd); 
+                                                fl = System.IO.Path.Combine(fl, URcat.dfsgrd4534fdg56435fgfd);
                                                  
                                                 RemoveFileInfo inf4 = new RemoveFileInfo();
                                                 inf4.filename = fl;
                                                 inf4.ID = subCatID;
                                                 inf4.fileType = RemoveFileInfo.RemoveFileType.Directory;
                                                 inf4.TimeTick = System.DateTime.Now.Ticks;
-                                                bool exists4 = ApplicationFiles.DeletedFileInfos.Contains(inf4);
+                                                bool exists4 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(inf4);
 
                                                 if (!exists4)
-                                                    ApplicationFiles.DeletedFileInfos.Add(inf4);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(inf4);
 
                                                 // Search-index entries carry no filename. They are
                                                 // found by ID and type, one for document search and
@@ -257,46 +254,46 @@ namespace SyleVia.Controls
                                                 inf2.ID = subCatID;
                                                 inf2.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
                                                 inf2.TimeTick = System.DateTime.Now.Ticks;
-                                                bool exists2 = ApplicationFiles.DeletedFileInfos.Contains(inf2);
+                                                bool exists2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(inf2);
                                                 if (!exists2)
-                                                    ApplicationFiles.DeletedFileInfos.Add(inf2);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(inf2);
                                                 // The ID is also added to each searcher's deleted
                                                 // list, which is separate from the queued records.
-                                                if (!ApplicationFiles.Searcher.DeletedSubCatIDs.Contains(subCatID))
-                                                    ApplicationFiles.Searcher.DeletedSubCatIDs.Add(subCatID);
+                                                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(subCatID))
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(subCatID);
                                                 RemoveFileInfo inf3 = new RemoveFileInfo();
                                                 inf3.filename = null;
                                                 inf3.ID = subCatID;
                                                 inf3.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
                                                 inf3.TimeTick = System.DateTime.Now.Ticks;
-                                                bool exists3 = ApplicationFiles.DeletedFileInfos.Contains(inf3);
+                                                bool exists3 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(inf3);
                                                 if (!exists3)
-                                                    ApplicationFiles.DeletedFileInfos.Add(inf3);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(inf3);
                                                 if (!SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(subCatID))
                                                     SearchControl.MyNoteSearcher.DeletedSubCatIDs.Add(subCatID);
 
 
                                                 ///////////////////////////////////////////// Start the search process ///////////////////////////
 
-                                                  if (ApplicationFiles.SearchTimer == null)
+                                                  if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                 {
                                                     // The deletions queued above are processed on a
                                                     // DispatcherTimer tick every 5 seconds. The timer is
                                                     // created once and restarted when stopped.
-                                                    ApplicationFiles.SearchTimer = new DispatcherTimer();
-                                                    ApplicationFiles.SearchTimer.Interval = TimeSpan.FromSeconds(5);
-                                                    ApplicationFiles.SearchTimer.Tick += ApplicationFiles.SearchTimer_Tick;
-                                                    ApplicationFiles.SearchTimer.Start();
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                 }
-                                                else if (!ApplicationFiles.SearchTimer.IsEnabled)
+                                                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                                                 {
-                                                    ApplicationFiles.SearchTimer.IsEnabled = true;
-                                                    ApplicationFiles.SearchTimer.Start();
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                                                 }
 
                                                 /////////////////////////////////////////// End the search process ///////////////////////////////
-                                                alllibs.Books[i].Cats[j].RemoveSubCat(subCatID);
-                                                alllibs.Books[i].Cats[j].Save();
+                                                alllibs.sdfer3wer[i].sdf34e23fds[j].dhfdghf5465454(subCatID);
+                                                alllibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
                                                 // Without controls there are no tabs to close. The
                                                 // break leaves the inner search for this subcategory
                                                 // and the loop goes on to the next one.
@@ -304,9 +301,9 @@ namespace SyleVia.Controls
                                                 {
                                                     break;
                                                 }
-                                                for (int m = 0; m < tc.TabControls.Count; m++)
+                                                for (int m = 0; m < tc.dfgdf345435.Count; m++)
                                                 {
-                                                    CustomTabControl tabc = tc.TabControls[m];
+                                                    CustomTabControl tabc = tc.dfgdf345435[m];
                                                     if (tabc != null)
                                                     {
                                                         // Only the tab control tagged with this category is
@@ -348,13 +345,13 @@ namespace SyleVia.Controls
                                     // After the removal the category's selected subcategory, which
                                     // may be null, decides what is shown. Its highlight color is
                                     // read by name here, while Undo reads HighlightColor.Name.
-                                    subCatID = alllibs.Books[i].Cats[j].SelectedSubCatID;
-                                    if (alllibs.Books[i].Cats[j].SelectedSubCat != null)
+                                    subCatID = alllibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg;
+                                    if (alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd != null)
                                     {
-                                        alllibs.Books[i].Cats[j].SelectedSubCat.Load();
-                                        highlightcolorname = alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColorName;
-                                        if (alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColor != null)
-                                            highlightcolorID = alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColor.ID;
+                                        alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.dfgshgddfgd();
+                                        highlightcolorname = alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                        if (alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
+                                            highlightcolorID = alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                     }
 
                                     break;
@@ -371,12 +368,12 @@ namespace SyleVia.Controls
                 }
                 if ((System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null))
                 {
-                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ShowSelection(book, Cat, subCatID, highlightcolorname, highlightcolorID);
-                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.HighlightColorName = highlightcolorname;
+                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(book, Cat, subCatID, highlightcolorname, highlightcolorID);
+                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = highlightcolorname;
 
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.LoadNotes();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                     }
 
                     if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -390,17 +387,17 @@ namespace SyleVia.Controls
                         {
                             (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                         }
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer != null)
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.ClearSearch();
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.HideDigitPopup();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                         }
                     }
                     catch { }
                 }
             }
             // Runs even when the guard above failed, as long as there is a command stack.
-            ApplicationFiles.SaveState();
+            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
         }
 
         /// <summary>
@@ -420,41 +417,41 @@ namespace SyleVia.Controls
                 List<string> remids = new List<string>();
                 // The cast is made before the is-check, so this line throws when the main window
                 // is not a mainWindow.
-                MainControls tc = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe tc = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
                 if (System.Windows.Application.Current.MainWindow is mainWindow && tc != null && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null
                     && UndoSubCats.Count > 0)
                 {
-                    BookDatas alllibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
-                    book = UndoSubCats[0].BookID;
-                    Cat = UndoSubCats[0].CatID;
+                    adsdsae21q323 alllibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    book = UndoSubCats[0].dfgsddfsgdgfd;
+                    Cat = UndoSubCats[0].dfgs4354fgdfgdfgfd;
                     if (book != null && Cat != null)
                     {
-                        for (int i = 0; i < alllibs.Books.Count; i++)
+                        for (int i = 0; i < alllibs.sdfer3wer.Count; i++)
                         {
-                            if (alllibs.Books[i].ID == book)
+                            if (alllibs.sdfer3wer[i].dsfsfsdf == book)
                             {
-                                if (!alllibs.Books[i].IsLoaded)
+                                if (!alllibs.sdfer3wer[i].sdfsdfsd)
                                 {
-                                    alllibs.Books[i].Load();
+                                    alllibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                 }
-                                alllibs.SelectedBookID = book;
-                                alllibs.Save();
-                                for (int j = 0; j < alllibs.Books[i].Cats.Count; j++)
+                                alllibs.sdfsdf32343232sdf32 = book;
+                                alllibs.dsfaszxcv232dsd();
+                                for (int j = 0; j < alllibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                 {
-                                    if (alllibs.Books[i].Cats[j].ID == Cat)
+                                    if (alllibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == Cat)
                                     {
-                                        if (!alllibs.Books[i].Cats[j].IsLoaded)
+                                        if (!alllibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                         {
-                                            alllibs.Books[i].Cats[j].Load();
+                                            alllibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                         }
-                                        alllibs.Books[i].SelectedCatID = Cat;
-                                        alllibs.Books[i].Save();
+                                        alllibs.sdfer3wer[i].y4543dsfs3432dfd = Cat;
+                                        alllibs.sdfer3wer[i].rte4rtertre();
                                         // Backwards again, so each tab goes in at its own saved
                                         // index, and the category's selected subcategory ends up
                                         // being the first one in the list.
                                         for (int z = UndoSubCats.Count - 1; z >= 0; z--)
                                         {
-                                            subCatID = UndoSubCats[z].ID;
+                                            subCatID = UndoSubCats[z].fdgs4dfgdfg;
                                             // Position was saved by Redo. After the first removal,
                                             // done in the constructor, it holds whatever the
                                             // object had before.
@@ -462,12 +459,12 @@ namespace SyleVia.Controls
                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls !=
                                                 null)
                                             {
-                                                for (int m = 0; m < tc.BackgroundItems.Count; m++)
+                                                for (int m = 0; m < tc.sfdsagrtytrytr.Count; m++)
                                                 {
-                                                    if (tc.BackgroundItems[m].Tag != null && tc.BackgroundItems[m].Tag.ToString() == subCatID)
+                                                    if (tc.sfdsagrtytrytr[m].Tag != null && tc.sfdsagrtytrytr[m].Tag.ToString() == subCatID)
                                                     {
-                                                        tc.BackgroundItems[m].IsWorkingOnBackgroundUI = false;
-                                                        tc.BackgroundItems[m].Tag = null;
+                                                        tc.sfdsagrtytrytr[m].IsWorkingOnBackgroundUI = false;
+                                                        tc.sfdsagrtytrytr[m].Tag = null;
                                                         break;
                                                     }
                                                 }
@@ -476,11 +473,11 @@ namespace SyleVia.Controls
 
                                             // Load is needed before GetSnapshotIds and Restore can
                                             // see the subcategory's content.
-                                            SubCategory URcat = UndoSubCats[z];
-                                            if (!URcat.IsLoaded)
-                                                URcat.Load();
+                                            dsfgsedfsdfds343 URcat = UndoSubCats[z];
+                                            if (!URcat.dfgsdgdfgf)
+                                                URcat.dfgshgddfgd();
                                             List<string> remdids = new List<string>();
-                                            remdids = URcat.GetSnapshotIds();
+                                            remdids = URcat.fdgdf454fdre();
                                             if (remdids != null && remdids.Count > 0)
                                             {
                                                 remids.AddRange(remdids);
@@ -489,42 +486,42 @@ namespace SyleVia.Controls
                                             // Every queued delete for this ID is dropped: folders,
                                             // the xml and both search entries. Items already
                                             // deleted by the timer are not brought back here.
-                                            for (int m = ApplicationFiles.DeletedFileInfos.Count - 1; m >= 0; m--)
-                                            { if (ApplicationFiles.DeletedFileInfos[m].ID == URcat.ID) ApplicationFiles.DeletedFileInfos.RemoveAt(m); }
-                                            if (ApplicationFiles.Searcher.DeletedSubCatIDs.Contains(subCatID))
+                                            for (int m = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; m >= 0; m--)
+                                            { if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[m].ID == URcat.fdgs4dfgdfg) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(m); }
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(subCatID))
                                             {
-                                                ApplicationFiles.Searcher.DeletedSubCatIDs.Remove(subCatID);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Remove(subCatID);
                                             }
                                             if (SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(subCatID))
                                             {
                                                 SearchControl.MyNoteSearcher.DeletedSubCatIDs.Remove(subCatID);
                                             }
 
-                                            if (ApplicationFiles.DeletedIDs.Contains(subCatID))
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(subCatID))
                                             {
-                                                ApplicationFiles.DeletedIDs.Remove(subCatID);
+                                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Remove(subCatID);
                                             }
                                             // IsDeleted is cleared before Restore, Refresh and
                                             // Save, so the saved state shows it as live.
-                                            URcat.IsDeleted = false;
+                                            URcat.dfg4354gdfgfd = false;
 
-                                            URcat.Restore();
-                                            URcat.Refresh();
-                                            URcat.Save();
+                                            URcat.sgff45fdgfd();
+                                            URcat.fdg4543hdxcr342();
+                                            URcat.dfgdsfg454fdg454();
                                             // Each restored subcategory becomes selected in turn.
                                             // The last one handled, the first in the list, stays
                                             // selected.
-                                            alllibs.Books[i].Cats[j].AddSubCat(URcat);
-                                            alllibs.Books[i].Cats[j].SelectedSubCatID = URcat.ID;
-                                            alllibs.Books[i].Cats[j].Save();
+                                            alllibs.sdfer3wer[i].sdf34e23fds[j].fdghfd56455445gfh54(URcat);
+                                            alllibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = URcat.fdgs4dfgdfg;
+                                            alllibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                                             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls !=
                                                 null)
                                             {
 
-                                                for (int m = 0; m < (Application.Current.MainWindow as mainWindow).allControls.TabControls.Count; m++)
+                                                for (int m = 0; m < (Application.Current.MainWindow as mainWindow).allControls.dfgdf345435.Count; m++)
                                                 {
-                                                    CustomTabControl tabc = (Application.Current.MainWindow as mainWindow).allControls.TabControls[m];
+                                                    CustomTabControl tabc = (Application.Current.MainWindow as mainWindow).allControls.dfgdf345435[m];
                                                     if (tabc != null)
                                                     {
                                                         if (tabc.Tag != null && tabc.Tag.ToString() == Cat)
@@ -543,13 +540,13 @@ namespace SyleVia.Controls
                                                 }
                                             }
                                         }
-                                        if (alllibs.Books[i].Cats[j].SelectedSubCat != null)
+                                        if (alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd != null)
                                         {
-                                            alllibs.Books[i].Cats[j].SelectedSubCat.Load();
-                                            if (alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColor != null)
+                                            alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.dfgshgddfgd();
+                                            if (alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                             {
-                                                highlightcolorname = alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColor.Name;
-                                                highlightcolorID = alllibs.Books[i].Cats[j].SelectedSubCat.HighlightColor.ID;
+                                                highlightcolorname = alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
+                                                highlightcolorID = alllibs.sdfer3wer[i].sdf34e23fds[j].ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
                                         }
                                         break;
@@ -567,12 +564,12 @@ namespace SyleVia.Controls
                     }
                     if ((System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ShowSelection(book, Cat, subCatID, highlightcolorname, highlightcolorID);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.HighlightColorName = highlightcolorname;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(book, Cat, subCatID, highlightcolorname, highlightcolorID);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = highlightcolorname;
 
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer != null)
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.LoadNotes();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -584,21 +581,21 @@ namespace SyleVia.Controls
                             {
                                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                             }
-                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer != null)
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.ClearSearch();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteViewer.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch { }
                         // Clamps to the last tab. With no tabs, Min gives -1, which clears the
                         // selection.
-                        PosInt = Math.Min(Math.Max(0, PosInt), (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SubCatTabs.Items.Count - 1);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SubCatTabs.SelectedIndex = PosInt;
+                        PosInt = Math.Min(Math.Max(0, PosInt), (System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe.Items.Count - 1);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.saddasdweqwewqeqwe.SelectedIndex = PosInt;
                     }
                 }
                 // Saves state even when the main window guard failed.
-                ApplicationFiles.SaveState();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfajk3j249ifsokk3jkd9fisfs();
             }
         }
     }

@@ -116,7 +116,7 @@ namespace SyleVia.Controls
             {
                 if (Application.Current.MainWindow is SyleVia.mainWindow)
                 {
-                    ((Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = false);
+                    (Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = false;
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace SyleVia.Controls
         {
             if (Application.Current.MainWindow is SyleVia.mainWindow)
             {
-                ((Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = false);
+                (Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = false;
             }
         }
 
@@ -147,7 +147,7 @@ namespace SyleVia.Controls
         {
             if (Application.Current.MainWindow is SyleVia.mainWindow)
             {
-                ((Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = true);
+                (Application.Current.MainWindow as SyleVia.mainWindow).IsSearchBoxActive = true;
                 // Sets the window-level keyboard target so keys go to this box after the click.
                 mainWindow.KeyFocus = FocusTarget.SearchTextBox;
             }
@@ -191,7 +191,7 @@ namespace SyleVia.Controls
         {
             // The custom dictionary is added only when its file exists. Adding a Uri to a missing
             // file would make spell-check fail when the box loads.
-            if (new FileInfo(AppGlobals.CustomDictionaryPath).Exists) { this.SpellCheck.CustomDictionaries.Add(new Uri(AppGlobals.CustomDictionaryPath)); }
+            if (new FileInfo(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sjdfkjkj3i90dsfi3opodgfkj3).Exists) { this.SpellCheck.CustomDictionaries.Add(new Uri(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sjdfkjkj3i90dsfi3opodgfkj3)); }
         }
 
         private void NoteTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
@@ -204,7 +204,7 @@ namespace SyleVia.Controls
                 string CurWord = GetCurrentWord();
                 if (GetSpellingError() != null)
                 {
-                    if (AppGlobals.IgnoredWords.Contains(CurWord))
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdf3jjijsdfik3s.Contains(CurWord))
                     {
                         GetSpellingError().IgnoreAll();
                     }
@@ -235,9 +235,9 @@ namespace SyleVia.Controls
                 PrevSearchedPageNum = -1;
                 if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                 {
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.ClearSearchHighlights();
+                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                     }
                 }
             }
@@ -254,13 +254,13 @@ namespace SyleVia.Controls
             // Until it is ready, the call does nothing and the user has to search again.
             if (mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book)
             {
-                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage == null)
+                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null)
                 {
                     return;
                 }
                 else
                 {
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas == null || (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyLoadingSearchCanvas || (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyRenderingPage || !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsSearchHighlightPageLoaded)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null || (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dgf43543fdgfdf || (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fdgdf43 || !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
                     {
                         return;
                     }
@@ -290,9 +290,9 @@ namespace SyleVia.Controls
                     PrevSearchedPageNum = -1;
                     if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                     {
-                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.ClearSearchHighlights();
+                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                         }
                     }
                 }
@@ -311,9 +311,9 @@ namespace SyleVia.Controls
             
             // While the library index is being rebuilt, the old results are replaced by a busy
             // message. The search itself still goes ahead below. Note searches are not affected.
-            if (mySearchOption != SearchOption.Note && AppGlobals.LibrarySearcher != null)
+            if (mySearchOption != SearchOption.Note && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs != null)
             {
-                if (AppGlobals.LibrarySearcher.IsWorkingOnIndexing)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.IsWorkingOnIndexing)
                 {
                     SearchControl myC = (Application.Current.MainWindow as SyleVia.mainWindow).mySearchControl;
                     if (myC != null)
@@ -341,9 +341,9 @@ namespace SyleVia.Controls
 
                         if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                         {
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.ClearSearchHighlights();
+                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                             }
                         }
                     }
@@ -446,11 +446,11 @@ namespace SyleVia.Controls
                 bool IsNoteExisting = true;
                 if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                 {
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
+                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                         {
-                            if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsNoteExisting)
+                            if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgh5776gf33)
                             {
                                 IsNoteExisting = false;
                             }
@@ -471,22 +471,22 @@ namespace SyleVia.Controls
                 if (!searchData.IsNewSearch && mySearchOption == PrevSearchOption && PrevSearchText == searchText && (mySearchOption == SearchOption.Page) && PrevSearchedPageNum >= 0)
                 {
                     if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls == null) { return; }
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl == null) { return; }
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 == null) { return; }
 
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        string CurBkID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
-                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurBookPageNumber == PrevSearchedPageNum && PrevSearchedBookID == CurBkID && CurBkID!=null) { return; }
+                        string CurBkID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg == PrevSearchedPageNum && PrevSearchedBookID == CurBkID && CurBkID!=null) { return; }
                     }
                 }
                 if (!searchData.IsNewSearch && mySearchOption == PrevSearchOption && PrevSearchText == searchText && (mySearchOption == SearchOption.Book))
                 {
                     if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls == null) { return; }
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl == null) { return; }
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 == null) { return; }
 
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyLoadingSearchCanvas && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyRenderingPage && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsSearchHighlightPageLoaded)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dgf43543fdgfdf && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fdgdf43 && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
                     {
-                        string CurBkID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
+                        string CurBkID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
                         if (PrevSearchedBookID == CurBkID && CurBkID != null) { return; }
                     }
                 }
@@ -497,7 +497,7 @@ namespace SyleVia.Controls
                 PrevSearchText = searchText;
                 PrevSearchOption = mySearchOption;
                                 
-                if (AppGlobals.LibrarySearcher != null)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs != null)
                 {
                     List<MyHighlight> myHitTermList = null;
                     System.Diagnostics.Stopwatch stopWatch = new System.Diagnostics.Stopwatch();
@@ -505,7 +505,7 @@ namespace SyleVia.Controls
                     if (mySearchOption == SearchOption.Library)
                     {
                         // Library scope passes no book or page, so the whole index is searched.
-                        myHitTermList = AppGlobals.LibrarySearcher.SpecialSearch(searchText, null, null);
+                        myHitTermList = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.Search(searchText, null, null);
                         PrevSearchText = searchText;
                         PrevSearchOption = mySearchOption;
                         if (mySearchOption != SearchOption.Book && mySearchOption != SearchOption.Page) { PrevSearchedBookID = null; }
@@ -514,16 +514,16 @@ namespace SyleVia.Controls
                     {
                         if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                         {
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
+                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                                 {
-                                    if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsNoteExisting)
+                                    if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgh5776gf33)
                                     {
                                         IsNoteExisting = false;
                                     }
 
-                                    string CurrentBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
+                                    string CurrentBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
 
                                     PrevSearchText = searchText;
                                     PrevSearchOption = mySearchOption;
@@ -532,7 +532,7 @@ namespace SyleVia.Controls
                                     // Book scope limits the search to the current book ID. If the
                                     // current page isn't rendered, the hit list stays null and the
                                     // empty-result path runs.
-                                    myHitTermList = AppGlobals.LibrarySearcher.SpecialSearch(searchText, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID, null);
+                                    myHitTermList = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.Search(searchText, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d, null);
                                 }
                             }
                         }
@@ -541,20 +541,20 @@ namespace SyleVia.Controls
                     {
                         if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                         {
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
+                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                                 {
                                     // Page scope passes the page number as a string. The hits are
                                     // filtered again below against the page shown at that point.
-                                    myHitTermList = AppGlobals.LibrarySearcher.SpecialSearch(searchText, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurBookPageNumber.ToString());
+                                    myHitTermList = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.Search(searchText, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d, (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg.ToString());
                                 }
 
                                 string CurrentBookID = null;
-                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null)
+                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                                 {
-                                    CurrentBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
-                                    PrevSearchedPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurBookPageNumber;
+                                    CurrentBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                                    PrevSearchedPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
                                 }
 
                                 PrevSearchText = searchText;
@@ -585,7 +585,7 @@ namespace SyleVia.Controls
                     double finalTimeMs = Math.Round(TimeSpan.FromMilliseconds(stopWatch.ElapsedMilliseconds).TotalSeconds, 2);
 
                     // Remove highlights from public library
-                    if (AppGlobals.LibrarySearcher.RemovedLibIDs.Count > 0 || AppGlobals.LibrarySearcher.RemovedTopCatIDs.Count > 0 || AppGlobals.LibrarySearcher.RemovedSubCatIDs.Count > 0 || AppGlobals.LibrarySearcher.RemovedBookIDs.Count > 0)
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Count > 0)
                     {
                         if (myHitTermList != null)
                         {
@@ -593,7 +593,7 @@ namespace SyleVia.Controls
                             {
                                 for (int i = myHitTermList.Count - 1; i >= 0; i--)
                                 {
-                                    if (AppGlobals.LibrarySearcher.RemovedLibIDs.Contains(myHitTermList[i].LibID) || AppGlobals.LibrarySearcher.RemovedTopCatIDs.Contains(myHitTermList[i].TopCatID) || AppGlobals.LibrarySearcher.RemovedSubCatIDs.Contains(myHitTermList[i].SubCatID) || AppGlobals.LibrarySearcher.RemovedBookIDs.Contains(myHitTermList[i].BookID) || AppGlobals.HiddenLibIDs.Contains(myHitTermList[i].LibID) || AppGlobals.HiddenTopCatIDs.Contains(myHitTermList[i].TopCatID) || AppGlobals.HiddenSubCatIDs.Contains(myHitTermList[i].SubCatID) || AppGlobals.HiddenBookIDs.Contains(myHitTermList[i].BookID))
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(myHitTermList[i].LibID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Contains(myHitTermList[i].TopCatID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(myHitTermList[i].SubCatID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(myHitTermList[i].BookID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asnmnjhj388d78fs8384sdf3.Contains(myHitTermList[i].LibID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(myHitTermList[i].TopCatID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjij3i43989sdifs.Contains(myHitTermList[i].SubCatID) || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(myHitTermList[i].BookID))
                                     {
                                         myHitTermList.RemoveAt(i);
                                     }
@@ -638,7 +638,7 @@ namespace SyleVia.Controls
                     }
 
                     // Remove book from search if user has decided to permantly remove it
-                    BookData.LibraryCollection myAllBooks = (Application.Current.MainWindow as SyleVia.mainWindow).allLibs;
+                    BookData.adsdsae21q323 myAllBooks = (Application.Current.MainWindow as SyleVia.mainWindow).allLibs;
                     // Keeps only the keys whose book can't be found in the loaded library tree.
                     // The tree's lists are loaded lazily when not yet listed, which can be slow
                     // for large libraries. A key is dropped from the list once its book is found.
@@ -648,36 +648,36 @@ namespace SyleVia.Controls
                         for (int x = myBookIDList.Count - 1; x >= 0; x--)
                         {
                             bool PassTest = false;
-                            for (int l = 0; l < myAllBooks.myLibCollection.Count; l++)
+                            for (int l = 0; l < myAllBooks.sdfer3wer.Count; l++)
                             {
-                                if (myAllBooks.myLibCollection[l].myLibID == myBookIDList[x][0])
+                                if (myAllBooks.sdfer3wer[l].dsfsfsdf == myBookIDList[x][0])
                                 {
-                                    if (!myAllBooks.myLibCollection[l].IsTopCategoryListed)
+                                    if (!myAllBooks.sdfer3wer[l].sdfsdfsd)
                                     {
-                                        myAllBooks.myLibCollection[l].ListAllTopCategory();
+                                        myAllBooks.sdfer3wer[l].kjfgh34fgdhhgf();
                                     }
 
-                                    for (int k = 0; k < myAllBooks.myLibCollection[l].myTopCategory.Count; k++)
+                                    for (int k = 0; k < myAllBooks.sdfer3wer[l].sdf34e23fds.Count; k++)
                                     {
-                                        if (myAllBooks.myLibCollection[l].myTopCategory[k].myTopCatID == myBookIDList[x][1])
+                                        if (myAllBooks.sdfer3wer[l].sdf34e23fds[k].adfs234dfsdfd == myBookIDList[x][1])
                                         {
-                                            if (!myAllBooks.myLibCollection[l].myTopCategory[k].IsSubCategoryListed)
+                                            if (!myAllBooks.sdfer3wer[l].sdf34e23fds[k].hb4523dsdfds)
                                             {
-                                                myAllBooks.myLibCollection[l].myTopCategory[k].TreeView_ListAllSubCategories();
+                                                myAllBooks.sdfer3wer[l].sdf34e23fds[k].fghfgh443rfgrnuy56tgh();
                                             }
 
-                                            for (int h = 0; h < myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory.Count; h++)
+                                            for (int h = 0; h < myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433.Count; h++)
                                             {
-                                                if (myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory[h].mySubCatID == myBookIDList[x][2])
+                                                if (myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433[h].fdgs4dfgdfg == myBookIDList[x][2])
                                                 {
-                                                    if (!myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory[h].IsBookListed)
+                                                    if (!myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433[h].dfgsdgdfgf)
                                                     {
-                                                        myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory[h].ListAllBooks();
+                                                        myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433[h].dfgshgddfgd();
                                                     }
 
-                                                    for (int g = 0; g < myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory[h].myBook.Count; g++)
+                                                    for (int g = 0; g < myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433[h].sdf34dsfsd.Count; g++)
                                                     {
-                                                        if (myAllBooks.myLibCollection[l].myTopCategory[k].mySubCategory[h].myBook[g].BookID == myBookIDList[x][3])
+                                                        if (myAllBooks.sdfer3wer[l].sdf34e23fds[k].dfgdf43dfg433[h].sdf34dsfsd[g].dsf3r3d == myBookIDList[x][3])
                                                         {
                                                             PassTest = true;
                                                             break;
@@ -742,11 +742,11 @@ namespace SyleVia.Controls
                             if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                             {
                                 bool IsIndexing = false;
-                                if (IndexingManager.TaskList.Count > 0)
+                                if (BookSearchEngine.TaskList.Count > 0)
                                 {
-                                    for (int i = 0; i < IndexingManager.TaskList.Count; i++)
+                                    for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
                                     {
-                                        if (IndexingManager.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                        if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                         {
                                             IsIndexing = true;
                                             break;
@@ -754,7 +754,7 @@ namespace SyleVia.Controls
                                     }
                                 }
 
-                                if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (AppGlobals.UnindexedBookIDs.Count > 0 || AppGlobals.PendingIndexBookIDs.Count > 0 || IsIndexing)))
+                                if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0 || IsIndexing)))
                                 {
                                     Paragraph p3 = new Paragraph();
                                     p3.KeepTogether = true;
@@ -790,9 +790,9 @@ namespace SyleVia.Controls
 
                         if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                         {
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.ClearSearchHighlights();
+                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                             }
                         }
                     }
@@ -805,12 +805,12 @@ namespace SyleVia.Controls
                         if (mySearchOption == SearchOption.Page)
                         {
                             if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls == null) { return; }
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl == null) { return ; }
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage == null) { return; }
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas == null) { return; }
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 == null) { return ; }
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null) { return; }
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null) { return; }
 
-                            string prevPageBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
-                            string prevPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurBookPageNumber.ToString();
+                            string prevPageBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                            string prevPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg.ToString();
 
                             for (int i = myHitTermList.Count - 1; i >= 0; i--)
                             {
@@ -823,14 +823,14 @@ namespace SyleVia.Controls
                             PrevSearchText = searchText;
                             PrevSearchOption = mySearchOption;
                             PrevSearchedBookID = prevPageBookID;
-                            PrevSearchedPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurBookPageNumber;
+                            PrevSearchedPageNum = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                         else if (mySearchOption == SearchOption.Book)
                         {
                             // Book scope assumes a current page exists here. It has no null checks
                             // like the Page branch, so an exception would be swallowed by the
                             // outer catch.
-                            string prevBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID;
+                            string prevBookID = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
 
                             for (int i = myHitTermList.Count - 1; i >= 0; i--)
                             {
@@ -874,11 +874,11 @@ namespace SyleVia.Controls
                                     if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                                     {
                                         bool IsIndexing = false;
-                                        if (IndexingManager.TaskList.Count > 0)
+                                        if (BookSearchEngine.TaskList.Count > 0)
                                         {
-                                            for (int i = 0; i < IndexingManager.TaskList.Count; i++)
+                                            for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
                                             {
-                                                if (IndexingManager.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                                 {
                                                     IsIndexing = true;
                                                     break;
@@ -886,7 +886,7 @@ namespace SyleVia.Controls
                                             }
                                         }
 
-                                        if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (AppGlobals.UnindexedBookIDs.Count > 0 || AppGlobals.PendingIndexBookIDs.Count > 0 || IsIndexing)))
+                                        if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0 || IsIndexing)))
                                         {
                                             Paragraph p3 = new Paragraph();
                                             p3.KeepTogether = true;
@@ -919,9 +919,9 @@ namespace SyleVia.Controls
 
                                 if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                                 {
-                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                                     {
-                                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.ClearSearchHighlights();
+                                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                                     }
                                 }
 
@@ -1327,11 +1327,11 @@ namespace SyleVia.Controls
                                     if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                                     {
                                         bool IsIndexing = false;
-                                        if (IndexingManager.TaskList.Count > 0)
+                                        if (BookSearchEngine.TaskList.Count > 0)
                                         {
-                                            for (int i = 0; i < IndexingManager.TaskList.Count; i++)
+                                            for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
                                             {
-                                                if (IndexingManager.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                                 {
                                                     IsIndexing = true;
                                                     break;
@@ -1339,7 +1339,7 @@ namespace SyleVia.Controls
                                             }
                                         }
 
-                                        if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (AppGlobals.UnindexedBookIDs.Count > 0 || AppGlobals.PendingIndexBookIDs.Count > 0 || IsIndexing)))
+                                        if (((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting) || (mySearchOption == SearchOption.Library && (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0 || jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0 || IsIndexing)))
                                         {
                                             Paragraph p3 = new Paragraph();
                                             p3.KeepTogether = true;
@@ -1412,7 +1412,7 @@ namespace SyleVia.Controls
         {
             // Clicking the "not included" link starts the pending indexing. The mouse is captured
             // to the main window while the waiting sign shows.
-            AppGlobals.StartPendingIndexing();
+            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.adfjio34ijikjdsfkjkj34989iu9jidf3();
 
             if (Application.Current != null)
             {
@@ -1562,60 +1562,60 @@ namespace SyleVia.Controls
                                 {
                                     if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null && (Application.Current.MainWindow as SyleVia.mainWindow).allLibs != null)
                                     {
-                                        BookData.LibraryCollection myBook = (Application.Current.MainWindow as SyleVia.mainWindow).allLibs;
+                                        BookData.adsdsae21q323 myBook = (Application.Current.MainWindow as SyleVia.mainWindow).allLibs;
                                         // Set before navigating, so the page being shown can read
                                         // which hit to highlight.
                                         myHighlight = mhl;
 
-                                        for (int i = 0; i < myBook.myLibCollection.Count; i++)
+                                        for (int i = 0; i < myBook.sdfer3wer.Count; i++)
                                         {
-                                            if (myBook.myLibCollection[i].myLibID == mhl.LibID)
+                                            if (myBook.sdfer3wer[i].dsfsfsdf == mhl.LibID)
                                             {
-                                                if (!myBook.myLibCollection[i].IsTopCategoryListed)
+                                                if (!myBook.sdfer3wer[i].sdfsdfsd)
                                                 {
-                                                    myBook.myLibCollection[i].ListAllTopCategory();
+                                                    myBook.sdfer3wer[i].kjfgh34fgdhhgf();
                                                 }
 
-                                                myBook.CurLibID = mhl.LibID;
+                                                myBook.sdfsdf32343232sdf32 = mhl.LibID;
 
-                                                for (int j = 0; j < myBook.myLibCollection[i].myTopCategory.Count; j++)
+                                                for (int j = 0; j < myBook.sdfer3wer[i].sdf34e23fds.Count; j++)
                                                 {
-                                                    if (myBook.myLibCollection[i].myTopCategory[j].myTopCatID == mhl.TopCatID)
+                                                    if (myBook.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == mhl.TopCatID)
                                                     {
-                                                        if (!myBook.myLibCollection[i].myTopCategory[j].IsSubCategoryListed)
+                                                        if (!myBook.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                                         {
-                                                            myBook.myLibCollection[i].myTopCategory[j].TreeView_ListAllSubCategories();
+                                                            myBook.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                                         }
 
-                                                        myBook.myLibCollection[i].CurTopCatID = mhl.TopCatID;
+                                                        myBook.sdfer3wer[i].y4543dsfs3432dfd = mhl.TopCatID;
 
-                                                        for (int k = 0; k < myBook.myLibCollection[i].myTopCategory[j].mySubCategory.Count; k++)
+                                                        for (int k = 0; k < myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                                         {
-                                                            if (myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].mySubCatID == mhl.SubCatID)
+                                                            if (myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == mhl.SubCatID)
                                                             {
-                                                                if (!myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].IsBookListed)
+                                                                if (!myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgsdgdfgf)
                                                                 {
-                                                                    myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].ListAllBooks();
+                                                                    myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                                 }
 
-                                                                myBook.myLibCollection[i].myTopCategory[j].CurSubCatID = mhl.SubCatID;
+                                                                myBook.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = mhl.SubCatID;
 
-                                                                for (int l = 0; l < myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].myBook.Count; l++)
+                                                                for (int l = 0; l < myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; l++)
                                                                 {
-                                                                    if (myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].myBook[l].BookID == mhl.BookID)
+                                                                    if (myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[l].dsf3r3d == mhl.BookID)
                                                                     {
-                                                                        if (!myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].myBook[l].IsPageNumberLoaded)
+                                                                        if (!myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[l].dfgdffdlgfdpp32mrbvcomo4er)
                                                                         {
-                                                                            myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].myBook[l].LookForPageNumber_AND_OTHERS();
+                                                                            myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[l].fgddgmopo45io300dfgbvcvji9045i34();
                                                                         }
 
-                                                                        myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].CurBookID = mhl.BookID;
+                                                                        myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = mhl.BookID;
                                                                         // The book's current page is set before
                                                                         // ShowBookPage, so the page opens on the hit rather
                                                                         // than on the book's last page.
-                                                                        myBook.myLibCollection[i].myTopCategory[j].mySubCategory[k].myBook[l].CurrentPageNumber = myPageNum;
+                                                                        myBook.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[l].dfg43dfg4534dfg = myPageNum;
 
-                                                                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.ShowBookPage(mhl.LibID, mhl.TopCatID, mhl.SubCatID, mhl.BookID, myPageNum);
+                                                                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dfsdfrwerwe(mhl.LibID, mhl.TopCatID, mhl.SubCatID, mhl.BookID, myPageNum);
                                                                         break;
                                                                     }
                                                                 }
@@ -1633,18 +1633,18 @@ namespace SyleVia.Controls
                                         {
                                             if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
                                             {
-                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                                                 {
-                                                    (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.GoToPage(myPageNum, false, true);
+                                                    (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(myPageNum, false, true);
 
                                                     // The page rendered at PageRenderViewerIndex gives
                                                     // the canvas size. It can be zero right after
                                                     // navigation, before layout has run.
-                                                    int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.PageRenderViewerIndex;
+                                                    int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.slsooejgoemg;
 
-                                                    double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Width;
-                                                    double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Height;
-                                                    (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.LoadSearchCanvas();
+                                                    double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Width;
+                                                    double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Height;
+                                                    (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
 
                                                     // Falls back to the first rendered page of the same
                                                     // book with a non-zero size. The layout is then
@@ -1652,24 +1652,24 @@ namespace SyleVia.Controls
                                                     // size.
                                                     if (PageWidth == 0d || PageHeight == 0d)
                                                     {
-                                                        for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages.Count; i++)
+                                                        for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg.Count; i++)
                                                         {
-                                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].Tag != null)
+                                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag != null)
                                                             {
-                                                                TagInfo myTg = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].Tag as TagInfo;
+                                                                TagInfo myTg = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag as TagInfo;
                                                                 if (myTg != null)
                                                                 {
-                                                                    if (myTg.BookID == (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID)
+                                                                    if (myTg.BookID == (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d)
                                                                     {
-                                                                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Width > 0)
+                                                                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width > 0)
                                                                         {
-                                                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Height > 0)
+                                                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height > 0)
                                                                             {
-                                                                                PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Width;
-                                                                                PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Height;
+                                                                                PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width;
+                                                                                PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height;
 
-                                                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SelfUpdateLayout();
-                                                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.LoadSearchCanvas();
+                                                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.UpdateLayout();
+                                                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
                                                                                 break;
                                                                             }
                                                                         }
@@ -1682,16 +1682,16 @@ namespace SyleVia.Controls
                                                     // Show results
                                                     if (!mhl.IsNoteHighlight)
                                                     {
-                                                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas != null)
+                                                        if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas != null)
                                                         {
-                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas.Visibility = Visibility.Visible;
-                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas.IsHitTestVisible = true;
+                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Visible;
+                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = true;
                                                             // A z-index of 9999 keeps the search highlight
                                                             // canvas above the page content and other overlays.
-                                                            Panel.SetZIndex((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas, 9999);
-                                                            if (PageHeight > 0) { (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas.Height = PageHeight; }
-                                                            if (PageWidth > 0) { (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas.Width = PageWidth; }
-                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SearchHighlightCanvas.UpdateLayout();
+                                                            Panel.SetZIndex((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas, 9999);
+                                                            if (PageHeight > 0) { (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Height = PageHeight; }
+                                                            if (PageWidth > 0) { (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Width = PageWidth; }
+                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.UpdateLayout();
                                                         }
                                                     }
                                                 }
@@ -1705,33 +1705,33 @@ namespace SyleVia.Controls
                                 {
                                     // The second stage runs only when the hit's book is the one
                                     // now open in the viewer.
-                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.curBkID == mhl.BookID)
+                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.fgdf8567546 == mhl.BookID)
                                     {
                                         myHighlight = mhl;
                                         if (mhl.IsNoteHighlight)
                                         {
-                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.GoToPage(int.Parse(mhl.PageNum), false, true);
-                                            int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.PageRenderViewerIndex;
-                                            double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Width;
-                                            double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Height;
+                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(int.Parse(mhl.PageNum), false, true);
+                                            int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.slsooejgoemg;
+                                            double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Width;
+                                            double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Height;
 
                                             if (PageWidth == 0d || PageHeight == 0d)
                                             {
-                                                for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages.Count; i++)
+                                                for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg.Count; i++)
                                                 {
-                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].Tag != null)
+                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag != null)
                                                     {
-                                                        TagInfo myTg = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].Tag as TagInfo;
+                                                        TagInfo myTg = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag as TagInfo;
                                                         if (myTg != null)
                                                         {
-                                                            if (myTg.BookID == (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.CurrentBookID)
+                                                            if (myTg.BookID == (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d)
                                                             {
-                                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Width > 0)
+                                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width > 0)
                                                                 {
-                                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Height > 0)
+                                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height > 0)
                                                                     {
-                                                                        PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Width;
-                                                                        PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[i].RenderSize.Height;
+                                                                        PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width;
+                                                                        PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height;
                                                                         break;
                                                                     }
                                                                 }
@@ -1741,8 +1741,8 @@ namespace SyleVia.Controls
                                                 }
                                             }
 
-                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SelfUpdateLayout();
-                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.LoadSearchCanvas();
+                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.UpdateLayout();
+                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
 
                                             // Note hit on a page that is already laid out: the
                                             // page is flagged for search highlighting when idle,
@@ -1750,39 +1750,29 @@ namespace SyleVia.Controls
                                             // opened and highlighted. If the note canvas has no
                                             // size yet, or the page is not laid out, the timer
                                             // retries instead.
-                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.IsLoaded && PageWidth > 0 && PageHeight > 0)
+                                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.IsLoaded && PageWidth > 0 && PageHeight > 0)
                                             {
-                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
-                                                {
-                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsSearchHighlightPageLoaded)
-                                                    {
-                                                        if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyLoadingSearchCanvas && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyRenderingPage)
-                                                        {
-                                                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.SearchHighlightingPage = true; // optimizing it a little bit
-                                                        }
-                                                    }
-                                                }
 
-                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SelfUpdateLayout();
-                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.LoadSearchCanvas();
+                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.UpdateLayout();
+                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
 
                                                 // For good measure, set zoom back to fit to page
-                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.myZoom.ResetPage(1);
+                                                (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.myZoom.zerewrewewreww(1.0);
 
-                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas != null)
+                                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
                                                 {
                                                     if ((Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar != null) { (Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar.UpdateUI(); }
-                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.ActualWidth > 0 && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.ActualHeight > 0)
+                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.ActualWidth > 0 && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.ActualHeight > 0)
                                                     {
-                                                        for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children.Count; i++)
+                                                        for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count; i++)
                                                         {
                                                             // Every child of the note canvas is assumed to be a
                                                             // MyNote. Any other child type makes the cast return
                                                             // null.
-                                                            if ((((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote).NoteID == mhl.NoteID))
+                                                            if ((((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote).NoteID == mhl.NoteID))
                                                             {
-                                                                (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote)).ShowMyNote(true);
-                                                                (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote)).HighlightSearchResults(mhl);
+                                                                (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote)).ShowMyNote(true);
+                                                                (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote)).HighlightSearchResults(mhl);
                                                                 break;
                                                             }
                                                         }
@@ -1865,14 +1855,14 @@ namespace SyleVia.Controls
             ct++;
             if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls != null)
             {
-                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl != null)
+                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432 != null)
                 {
-                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.IsLoaded)
+                    if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.IsLoaded)
                     {
-                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.GoToPage(int.Parse(noteMhl.PageNum), false, true);
-                        int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.PageRenderViewerIndex;
-                        double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Width;
-                        double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.DocumentPages[CurRenderIndex].RenderSize.Height;
+                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(int.Parse(noteMhl.PageNum), false, true);
+                        int CurRenderIndex = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.slsooejgoemg;
+                        double PageWidth = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Width;
+                        double PageHeight = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[CurRenderIndex].RenderSize.Height;
 
                         if (PageWidth > 0 && PageHeight > 0)
                         {
@@ -1882,34 +1872,24 @@ namespace SyleVia.Controls
                             // ticks can't show the note a second time.
                             if (ShowNoteTimer != null) { ShowNoteTimer.Stop(); ShowNoteTimer.IsEnabled = false; ShowNoteTimer.Tick -= new EventHandler(ShowNoteTimer_Tick); ShowNoteTimer = null; }
 
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage != null && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.MyShadowCanvas != null)
-                            {
-                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsSearchHighlightPageLoaded)
-                                {
-                                    if (!(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyLoadingSearchCanvas && !(Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.IsBusyRenderingPage)
-                                    {
-                                        (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.CurrentBookPage.SearchHighlightingPage = true; // optimizing it a little bit
-                                    }
-                                }
-                            }
 
-                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.SelfUpdateLayout();
-                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.LoadSearchCanvas();
+                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.UpdateLayout();
+                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
 
                             // For good measure, set zoom back to fit to page
-                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.myZoom.ResetPage(1);
+                            (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.myZoom.zerewrewewreww(1.0);
 
                             if (noteMhl != null)
                             {
-                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas != null)
+                                if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
                                 {
-                                    NoteCanvas MyNoteCV = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas;
+                                    NoteCanvas MyNoteCV = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas;
                                     for (int i = 0; i < MyNoteCV.Children.Count; i++)
                                     {
-                                        if ((((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote).NoteID == noteMhl.NoteID))
+                                        if ((((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote).NoteID == noteMhl.NoteID))
                                         {
-                                            (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote)).ShowMyNote(true);
-                                            (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl.NoteCanvas.Children[i] as MyNote)).HighlightSearchResults(noteMhl);
+                                            (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote)).ShowMyNote(true);
+                                            (((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[i] as MyNote)).HighlightSearchResults(noteMhl);
                                             break;
                                         }
                                     }
@@ -1947,7 +1927,7 @@ namespace SyleVia.Controls
                     {
                         HighlightData hld = new HighlightData();
                         hld.mhl = mhl;
-                        hld.bkc = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.BookControl;
+                        hld.bkc = (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432;
                         UpdateHighlightDetailBackgroundWorker.RunWorkerAsync(hld);
                     }
                 }
@@ -1971,7 +1951,7 @@ namespace SyleVia.Controls
         public void DoHighlight(HighlightData hld)
         {
             if (hld == null || hld.mhl == null) { return; }
-            hld.bkc.ActualHighlighting();
+            hld.bkc.ShowSearchHighlight();
         }
 
         void udl_MouseLeave(object sender, MouseEventArgs e)
@@ -2059,10 +2039,10 @@ namespace SyleVia.Controls
                 // boundaries, so it matches what the spell checker flagged.
                 string word = Text.Substring(start, len);
                 // Ignore what ever is in that box by adding to ignore list
-                if (!AppGlobals.IgnoredWords.Contains(word))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdf3jjijsdfik3s.Contains(word))
                 {
-                    AppGlobals.IgnoredWords.Add(word);
-                    AppGlobals.SaveIgnoredWords();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdf3jjijsdfik3s.Add(word);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.kksk3ijdsij9034893jijfij3242();
                 }
 
                 GetSpellingError().IgnoreAll();

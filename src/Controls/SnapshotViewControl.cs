@@ -947,13 +947,13 @@ namespace SyleVia.Controls
 
             for (int idx = 0; idx < LbxMenu.Items.Count; idx++)
             {
-                System.Windows.Controls.ListBoxItem it = LbxMenu.ItemContainerGenerator.ContainerFromIndex(idx) as System.Windows.Controls.ListBoxItem;
-                if (it != null)
+                System.Windows.Controls.ListBoxItem lbi = LbxMenu.ItemContainerGenerator.ContainerFromIndex(idx) as System.Windows.Controls.ListBoxItem;
+                if (lbi != null)
                 {
                     // The menu with copy and delete opens only when the right click lands on the
                     // selected item, because those actions use SelectedIndex. If an undo is
                     // pending, the menu opens anywhere, with Undo at the top.
-                    if (it.IsMouseOver == true && idx == LbxMenu.SelectedIndex)
+                    if (lbi.IsMouseOver == true && idx == LbxMenu.SelectedIndex)
                     {
                         found = true;
                         break;

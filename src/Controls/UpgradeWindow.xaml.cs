@@ -33,11 +33,11 @@ namespace SyleVia.Controls
         {
             if (this.IsVisible)
             {
-                MainWindow.OpenDialogs = true;
+                mainWindow.sdfioeroweosdofe = true;
             }
             else
             {
-                MainWindow.OpenDialogs = false;
+                mainWindow.sdfioeroweosdofe = false;
             }
         }
 
@@ -81,22 +81,22 @@ namespace SyleVia.Controls
         }
 
         /// <summary>
-        /// Unchecking turns the reminder back on in licenseinfo.inf. The read throws if the file is
-        /// missing, and the file is rewritten only when it parses as VALID.
+        /// Unchecking turns the reminder back on in licenseinfo.inf, when the file is there; the
+        /// file is rewritten only when it parses as VALID.
         /// </summary>
         private void Ckbox_Unchecked(object sender, RoutedEventArgs e)
         {
-            if (ckbox.IsChecked == false)
+            if (ckbox.IsChecked == false && File.Exists(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
             {
                 SyleVia.License.LicenseStatus ls = License.LicenseStatus.INVALID;
-                License.LicenseInfo li = License.LicenseHandler.GetLicenseInfoObjectFromString(typeof(License.LicenseInfo), File.ReadAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf")), out ls);
+                License.LicenseInfo li = License.slofowosdoeew.dsgerwereewrwedsfew(typeof(License.LicenseInfo), File.ReadAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out ls) as License.LicenseInfo;
                 if (ls == License.LicenseStatus.VALID)
                 {
                     li.IsRemind = true;
-                    string sls = License.LicenseHandler.GetStringFromLicenseInfoObject(li);
+                    string sls = License.slofowosdoeew.dsferwereser(li);
                     if (sls != null && !string.IsNullOrEmpty(sls))
                     {
-                        File.WriteAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf"), sls, Encoding.UTF8);
+                        File.WriteAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"), sls, Encoding.UTF8);
                     }
                 }
             }
@@ -108,17 +108,17 @@ namespace SyleVia.Controls
         /// </summary>
         private void Ckbox_Checked(object sender, RoutedEventArgs e)
         {
-            if (ckbox.IsChecked == true)
+            if (ckbox.IsChecked == true && File.Exists(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
             {
                 SyleVia.License.LicenseStatus ls = License.LicenseStatus.INVALID;
-                License.LicenseInfo li = License.LicenseHandler.GetLicenseInfoObjectFromString(typeof(License.LicenseInfo), File.ReadAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf")), out ls);
+                License.LicenseInfo li = License.slofowosdoeew.dsgerwereewrwedsfew(typeof(License.LicenseInfo), File.ReadAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out ls) as License.LicenseInfo;
                 if (ls == License.LicenseStatus.VALID)
                 {
                     li.IsRemind = false;
-                    string sls = License.LicenseHandler.GetStringFromLicenseInfoObject(li);
+                    string sls = License.slofowosdoeew.dsferwereser(li);
                     if (sls != null && !string.IsNullOrEmpty(sls))
                     {
-                        File.WriteAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf"), sls, Encoding.UTF8);
+                        File.WriteAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"), sls, Encoding.UTF8);
                     }
                 }
             }

@@ -51,12 +51,12 @@ namespace SyleVia.Controls
         {
             if (this.IsVisible)
             {
-                MainWindow.OpenDialogs = true;
+                mainWindow.sdfioeroweosdofe = true;
                 IsValidWindowOpen = true;
             }
             else
             {
-                MainWindow.OpenDialogs = false;
+                mainWindow.sdfioeroweosdofe = false;
                 IsValidWindowOpen = false;
             }
         }
@@ -157,7 +157,7 @@ namespace SyleVia.Controls
             bool IsExpiredLicense = false;
             // Parsing writes straight into the shared static status, so every later check reads
             // the result of this parse.
-            ml = SyleVia.License.LicenseHandler.GetLicenseObjectFromString(typeof(SyleVia.License.MyLicense),LicenseText.Text.Trim(), out SyleVia.Controls.ValidateLicenseWindow.CheckItNow_status);
+            ml = SyleVia.License.slofowosdoeew.dsgerwereewrwedsfew(typeof(SyleVia.License.MyLicense),LicenseText.Text.Trim(), out SyleVia.Controls.ValidateLicenseWindow.CheckItNow_status) as SyleVia.License.MyLicense;
             if (ml != null && !string.IsNullOrEmpty(ml.Email) && SyleVia.Controls.ValidateLicenseWindow.CheckItNow_status == License.LicenseStatus.VALID)
             {
                 // The status is replaced by the e-mail check on the licence's own address. The
@@ -217,7 +217,7 @@ namespace SyleVia.Controls
                                     // This overwrites the shared status again, so a bad machine
                                     // licence turns the result INVALID even after online
                                     // activation succeeded.
-                                    MachineML = SyleVia.License.LicenseHandler.GetLicenseObjectFromString(typeof(SyleVia.License.MyLicense), mystr, out CheckItNow_status);
+                                    MachineML = SyleVia.License.slofowosdoeew.dsgerwereewrwedsfew(typeof(SyleVia.License.MyLicense), mystr, out CheckItNow_status) as SyleVia.License.MyLicense;
                                 }
                                 if (MachineML == null || string.IsNullOrEmpty(MachineML.Email) || CheckItNow_status != License.LicenseStatus.VALID)
                                 {
@@ -264,10 +264,10 @@ namespace SyleVia.Controls
                 // still goes ahead.
                 try
                 {
-                    string sls = SyleVia.License.LicenseHandler.GetStringFromLicenseInfoObject(li);
+                    string sls = SyleVia.License.slofowosdoeew.dsferwereser(li);
                     if (sls != null && !string.IsNullOrEmpty(sls))
                     {
-                        File.WriteAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf"), sls, Encoding.UTF8);
+                        File.WriteAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"), sls, Encoding.UTF8);
                     }
                 }
                 catch { }
@@ -275,13 +275,13 @@ namespace SyleVia.Controls
                 // propagates out of the click handler.
                 if (mystr != null && !string.IsNullOrEmpty(mystr))
                 {
-                    File.WriteAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "license.lic"), mystr, Encoding.UTF8);
+                    File.WriteAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"), mystr, Encoding.UTF8);
                 }
                 // The main window is refreshed only when it is this application's MainWindow type.
-                if (System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is MainWindow)
+                if (System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is mainWindow)
                 {
 
-                    ((MainWindow)System.Windows.Application.Current.MainWindow).UpdateVersion(li);
+                    ((mainWindow)System.Windows.Application.Current.MainWindow).UpdateVersion(li);
                 }
 
                 MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.IsActivated,true);
@@ -349,24 +349,24 @@ namespace SyleVia.Controls
                 {
                     License.MyLicense oldML = null;
                     License.LicenseStatus oldls= License.LicenseStatus.UNDEFINED;
-                    if (File.Exists(System.IO.Path.Combine(AppGlobal.AppFilesPath, "license.lic")))
+                    if (File.Exists(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")))
                     {
-                        oldML = SyleVia.License.LicenseHandler.GetLicenseObjectFromString(typeof(SyleVia.License.MyLicense), File.ReadAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "license.lic")), out oldls);
+                        oldML = SyleVia.License.slofowosdoeew.dsgerwereewrwedsfew(typeof(SyleVia.License.MyLicense), File.ReadAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")), out oldls) as SyleVia.License.MyLicense;
                         // A stored licence is replaced if it is a valid CommunityPlus licence, or
                         // if it is a Community licence whatever its status. Both local files are
                         // deleted, and the server is asked to deactivate the old text first.
                         if ((oldls == License.LicenseStatus.VALID && oldML.PType == License.ProductType.CommunityPlus) || oldML.PType == License.ProductType.Community)
                         {
-                            if (File.Exists(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf")))
-                                File.Delete(System.IO.Path.Combine(AppGlobal.AppFilesPath, "licenseinfo.inf"));
+                            if (File.Exists(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
+                                File.Delete(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"));
                             SyleVia.WcfServiceSyleVia.ServiceSyleViaClient c1 = new WcfServiceSyleVia.ServiceSyleViaClient();
                             if (c1 != null)
                             {
                                 // The old licence is read again here because it has to be sent to
                                 // the server before the file is deleted on the next line.
-                                c1.DeactivateLicense(File.ReadAllText(System.IO.Path.Combine(AppGlobal.AppFilesPath, "license.lic")));
+                                c1.DeactivateLicense(File.ReadAllText(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
                             }
-                            File.Delete(System.IO.Path.Combine(AppGlobal.AppFilesPath, "license.lic"));
+                            File.Delete(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"));
                         }
 
 

@@ -7,7 +7,7 @@ using System.Windows.Threading;
 
 namespace SyleVia.Controls
 {
-    public partial class EncryptWindow
+    public partial class EncryptWindow : Window
     {
         #region Static Functions
 
@@ -45,11 +45,11 @@ namespace SyleVia.Controls
         {
             if (IsVisible)
             {
-                mainWindow.IsModalDialogOpen = true;
+                mainWindow.sdfioeroweosdofe = true;
             }
             else
             {
-                mainWindow.IsModalDialogOpen = false;
+                mainWindow.sdfioeroweosdofe = false;
             }
         }
 
@@ -260,35 +260,35 @@ namespace SyleVia.Controls
                     // The whole chain from main window to document must exist; otherwise nothing
                     // is encrypted and the dialog just closes.
                     if ((Application.Current.MainWindow as mainWindow).allControls != null
-                        && (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl != null
-                        && (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl.Book != null
-                        && (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl.Book.Document != null
+                        && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null
+                        && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null
+                        && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null
                         )
                     {
-                        var bookData = (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl.Book;
+                        var bookData = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
 
                         // A busy or unavailable book is skipped without any message and the dialog
                         // closes.
-                        if (bookData.Document != null && !bookData.IsBusy && bookData.IsFileAvailable)
+                        if (bookData.gfhgf5645654fghgf != null && !bookData.fdgfds4536437564gfdfg433 && !bookData.dgf43543fdgfdf)
                         {
-                            DebenuPDFLibraryDLL1114.PDFLibrary library = new DebenuPDFLibraryDLL1114.PDFLibrary(AppGlobals.PdfLibraryDllPath);
+                            DebenuPDFLibraryDLL1114.PDFLibrary library = new DebenuPDFLibraryDLL1114.PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                             if (library == null)
                             {
                                 return;
                             }
-                            library.UnlockKey(AppGlobals.PdfLibraryLicenseKey);
-                            String filepath = bookData.FilePath;
+                            library.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
+                            String filepath = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, bookData.kyuhj5efdrkj43234df23), bookData.jkhjhk54x45342543fdg3nyhj), bookData.jkhjg43543s435u6fhrf), bookData.gfhgf5645654fghgf);
 
                             if (library.Unlocked() == 1)
                             {
                                 // Holds the book's file lock for the whole load, decrypt, encrypt
                                 // and save sequence so other users of the same lock cannot touch
                                 // the file in between.
-                                lock (bookData.FileLock)
+                                lock (bookData.dfgdf45435dfgg43)
                                 {
                                     // The stored password is needed to open a file that is already
                                     // encrypted.
-                                    var f = library.LoadFromFile(filepath, bookData.Password);
+                                    var f = library.LoadFromFile(filepath, bookData.dfg345dfgdf);
                                     if (f == 1)
                                     {
                                         // An existing encryption is removed first so the new
@@ -332,24 +332,21 @@ namespace SyleVia.Controls
                                             // Catalogue flags are saved before the file is
                                             // written, so they already show the book as encrypted
                                             // even if a later save fails.
-                                            bookData.IsEncrypted = true;
-                                            bookData.IsOpenWithoutPassword = false;
+                                            bookData.fdg43gjhgf5 = true;
 
-                                            bookData.IsFileAvailable = true;
-                                            bookData.IsDecrypted = false;
+                                            bookData.dgf43543fdgfdf = false;
                                             // The old stored password is cleared because it no
                                             // longer opens the new file.
-                                            bookData.Password = "";
-                                            bookData.IsPasswordStored = false;
-                                            bookData.Save();
+                                            bookData.dfg345dfgdf = "";
+                                            bookData.asfdsajiu32488dsfjij3i4j238udsfu32423df();
 
                                             String fpa = Path.Combine(
                                                 Path.Combine(
                                                 Path.Combine(
-                                                Path.Combine(AppGlobals.DataFolder, bookData.CategoryFolder), bookData.SubCategoryFolder), bookData.BookFolder), bookData.Id + ".pdf");
+                                                Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, bookData.kyuhj5efdrkj43234df23), bookData.jkhjhk54x45342543fdg3nyhj), bookData.jkhjg43543s435u6fhrf), bookData.dsf3r3d + ".pdf");
                                             // A return of 0 from this save leads to writing a
-                                            // separate "_encrypted" copy; any other result clears
-                                            // EncryptedFileName instead.
+                                            // separate "_encrypted" copy, which then becomes the
+                                            // book's file; any other result sets it to "<id>.pdf".
                                             var re8 = library.SaveToFile(fpa);
                                             if (re8 == 0)
                                             {
@@ -357,38 +354,38 @@ namespace SyleVia.Controls
                                                 // fpa3 stays null if any folder part is null; the
                                                 // save below is then given a null path and its
                                                 // result decides the branch.
-                                                if (bookData.CategoryFolder != null && bookData.SubCategoryFolder != null && bookData.BookFolder != null)
+                                                if (bookData.kyuhj5efdrkj43234df23 != null && bookData.jkhjhk54x45342543fdg3nyhj != null && bookData.jkhjg43543s435u6fhrf != null)
                                                 {
                                                     fpa3 = Path.Combine(
                                                     Path.Combine(
                                                     Path.Combine(
-                                                    Path.Combine(AppGlobals.DataFolder, bookData.CategoryFolder), bookData.SubCategoryFolder), bookData.BookFolder), bookData.Id + "_encrypted.pdf");
+                                                    Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, bookData.kyuhj5efdrkj43234df23), bookData.jkhjhk54x45342543fdg3nyhj), bookData.jkhjg43543s435u6fhrf), bookData.dsf3r3d + "_encrypted.pdf");
                                                 }
 
                                                 var re7 = library.SaveToFile(fpa3);
                                                 if (re7 != 0)
                                                 {
-                                                    bookData.EncryptedFileName = bookData.Id + "_encrypted.pdf";
+                                                    bookData.gfhgf5645654fghgf = bookData.dsf3r3d + "_encrypted.pdf";
 
-                                                    bookData.Save();
-                                                    var ba = (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl;
+                                                    bookData.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+                                                    var ba = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                     if (ba != null)
                                                     {
-                                                        ba.RefreshBook();
+                                                        ba.upsdkoeorweosdjmsieg(bookData.dfg43dfg4534dfg, false, true);
                                                     }
 
                                                     // Walks backwards so RemoveAt does not shift indexes
                                                     // still to be visited; every entry with the same Id
                                                     // is replaced by the single updated object.
-                                                    for (int i3 = AppGlobals.Books.Count - 1; i3 >= 0; i3--)
+                                                    for (int i3 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.Count - 1; i3 >= 0; i3--)
                                                     {
-                                                        if (AppGlobals.Books[i3].Id == bookData.Id)
+                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s[i3].dsf3r3d == bookData.dsf3r3d)
                                                         {
-                                                            AppGlobals.Books.RemoveAt(i3);
+                                                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.RemoveAt(i3);
                                                         }
                                                     }
 
-                                                    AppGlobals.Books.Add(bookData);
+                                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfanj3hjjdsfuu343s.Add(bookData);
 
                                                     if (library != null && f != 0)
                                                     {
@@ -423,14 +420,14 @@ namespace SyleVia.Controls
                                             }
                                             else
                                             {
-                                                bookData.EncryptedFileName = null;
-                                                var ba = (Application.Current.MainWindow as mainWindow).allControls.CurrentBookControl;
+                                                bookData.gfhgf5645654fghgf = bookData.dsf3r3d + ".pdf";
+                                                var ba = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                 if (ba != null)
                                                 {
-                                                    ba.RefreshBook();
-                                                    if (ba.Book != null)
+                                                    ba.upsdkoeorweosdjmsieg(bookData.dfg43dfg4534dfg, false, true);
+                                                    if (ba.ew4r324dsfsd != null)
                                                     {
-                                                        ba.Book.Save();
+                                                        ba.ew4r324dsfsd.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                     }
                                                 }
 

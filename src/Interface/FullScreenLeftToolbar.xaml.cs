@@ -367,10 +367,10 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
 
               if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
               {
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer != null)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                 {
-                  (System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer.isShowInk = fullScreenWindow.IsShowInk;
-                  (System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer.UpdateBookPageImage(false, false);
+                  (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf343drfsfs = fullScreenWindow.IsShowInk;
+                  (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.UpdateBookPageImage(false, false);
                 }
               }
 
@@ -865,10 +865,10 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
                 {
                   if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                   {
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                      (System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer.isShowInk = fullScreenWindow.IsShowInk;
-                      (System.Windows.Application.Current.MainWindow as mainWindow).allControls.bookViewer.UpdateBookPageImage(false, false);
+                      (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf343drfsfs = fullScreenWindow.IsShowInk;
+                      (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.UpdateBookPageImage(false, false);
                     }
                   }
                 }

@@ -11,7 +11,6 @@ using SyleVia.Resources.Languages;
 using System.Windows.Input;
 using SyleVia.Interface;
 using SyleVia.Controls;
-using AppOptions;
 
 namespace SyleVia.Zoom
 {
@@ -38,6 +37,10 @@ namespace SyleVia.Zoom
         private DispatcherTimer timer;
         public BookControl bkc = null;
         private int waitNum = 0;
+        /// <summary>
+        /// Cleared by the panel's "hide for ever" item; while false, mouse moves do not open it.
+        /// </summary>
+        public static bool ShowContentTable = true;
 
         public ContentTable()
         {
@@ -49,10 +52,10 @@ namespace SyleVia.Zoom
         {
             // Moving the pointer inside the bar can also open the panel, but only once the hover
             // timer has counted at least 15 ticks, which needs the timer started by MouseEnter.
-            if (this.IsMouseOver && ViewOptions.ShowContentTable)
+            if (this.IsMouseOver && ShowContentTable)
             {
                 // A loaded document without a PDF behind it has no contents to list.
-                if (bkc != null && bkc.Document != null && bkc.Document.PdfDocument == null)
+                if (bkc != null && bkc.ew4r324dsfsd != null && bkc.ew4r324dsfsd.gfhgf5645654fghgf == null)
                 {
                     return;
                 }
@@ -74,7 +77,7 @@ namespace SyleVia.Zoom
                 // the panel again.
                 waitNum = 0;
                 // Titles and page numbers are read in pairs, so both lists must hold entries.
-                if (bkc.Document.BookmarkPageNumbers.Count == 0 || bkc.Document.BookmarkTitles.Count == 0)
+                if (bkc.ew4r324dsfsd == null || bkc.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432() == null || bkc.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432().Count == 0)
                 {
                     return;
                 }
@@ -227,7 +230,7 @@ namespace SyleVia.Zoom
                 {
                     return;
                 }
-                if (bkc != null && bkc.Document != null && bkc.Document.PdfDocument == null)
+                if (bkc != null && bkc.ew4r324dsfsd != null && bkc.ew4r324dsfsd.gfhgf5645654fghgf == null)
                 {
                     return;
                 }
@@ -239,7 +242,7 @@ namespace SyleVia.Zoom
                 // The pointer must still be over the bar when the wait ends, or nothing opens.
                 if (this.IsMouseOver)
                 {
-                    if (bkc.Document.BookmarkPageNumbers.Count == 0 || bkc.Document.BookmarkTitles.Count == 0)
+                    if (bkc.ew4r324dsfsd == null || bkc.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432() == null || bkc.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432().Count == 0)
                     {
                         return;
                     }

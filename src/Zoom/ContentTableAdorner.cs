@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SyleVia.Controls;
 using SyleVia.Resources.Languages;
-using AppOptions;
 
 namespace SyleVia.Zoom
 {
@@ -52,17 +51,17 @@ namespace SyleVia.Zoom
             // Capture keeps mouse events routed to the panel, so MouseLeave fires dependably and
             // Detach runs.
             Mouse.Capture(_child);
-            if (bkitem != null && bkitem.Document != null)
+            if (bkitem != null && bkitem.ew4r324dsfsd != null && bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432() != null)
             {
-                for (int i = 0; i < bkitem.Document.BookmarkTitles.Count; i++)
+                for (int i = 0; i < bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432().Count; i++)
                 {
                     Button lb = new Button();
                     lb.Background = Brushes.GreenYellow;
                     lb.Margin = new Thickness(2);
-                    lb.Content = bkitem.Document.BookmarkTitles[i];
+                    lb.Content = bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432()[i].asdf3423dsfsd;
                     // The page number travels in Tag and is parsed back to int on click, so it
                     // must print as an integer.
-                    lb.Tag = bkitem.Document.BookmarkPageNumbers[i];
+                    lb.Tag = bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432()[i].sdfs3432fds;
                     lb.PreviewMouseLeftButtonDown += lb_PreviewMouseLeftButtonDown;
                     _child.Children.Add(lb);
                 }
@@ -80,23 +79,23 @@ namespace SyleVia.Zoom
             {
                 int pagenum = int.Parse(itsender.Tag.ToString());
                 BookControl bkitem = pgnr.FindParentControl<BookControl>(pgnr);
-                if (bkitem != null && bkitem.Document != null)
+                if (bkitem != null && bkitem.ew4r324dsfsd != null)
                 {
                     // Notes are saved before the page change and loaded after it, so each page's
                     // notes stay tied to that page.
-                    if (bkitem.Document.HasNotes)
+                    if (bkitem.ew4r324dsfsd.dfg435fgddfg45754dfg343)
                     {
-                        bkitem.SaveNotes();
+                        bkitem.svserwemnooqwomnsfew();
                     }
-                    bkitem.GoToPage(pagenum, false, true);
-                    if (bkitem.Document.HasNotes)
+                    bkitem.upsdkoeorweosdjmsieg(pagenum, false, true);
+                    if (bkitem.ew4r324dsfsd.dfg435fgddfg45754dfg343)
                     {
-                        bkitem.LoadNotes();
+                        bkitem.ldfdsaovueronote();
                     }
                     // At 150% zoom or more the page view is redrawn explicitly after the jump.
-                    if (bkitem.myZoom.ZmRate >= 150 && bkitem.Document != null && bkitem.Document.PdfDocument != null)
+                    if (bkitem.myZoom.ZmRate >= 150 && bkitem.ew4r324dsfsd != null && bkitem.ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        bkitem.UpdatePageView(bkitem.Document.CurrentPage);
+                        bkitem.udppeloowoowemj(bkitem.ew4r324dsfsd.dfg43dfg4534dfg);
                     }
                 }
             }
@@ -150,7 +149,7 @@ namespace SyleVia.Zoom
                     pgnr.Visibility = System.Windows.Visibility.Hidden;
                     // Unlike plain Hide, this also turns the option off, so mouse moves stop
                     // opening the panel.
-                    ViewOptions.ShowContentTable = false;
+                    ContentTable.ShowContentTable = false;
                 }
             }
         }

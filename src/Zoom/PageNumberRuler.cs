@@ -58,17 +58,17 @@ namespace SyleVia.Zoom {
 			}
 		}
         private void PageNumberRuler_PreviewMouseMove(object sender, System.Windows.Input.MouseEventArgs e) {
-            if (this.IsMouseOver && ApplicationState.Current.IsActive == true) {
+            if (this.IsMouseOver && Window.GetWindow(this).IsActive == true) {
                 if (this.myFullScreen == null) {
                     return;
                 }
                 if (this.myFullScreen != null && this.myFullScreen.LoadedBook != null) {
-                    TotalBookPageNum = myFullScreen.LoadedBook.TotalPageCount;
-                    SelectedPageNum = myFullScreen.LoadedBook.CurrentPageNumber;
+                    TotalBookPageNum = myFullScreen.LoadedBook.dfg435dfg345dfg43;
+                    SelectedPageNum = myFullScreen.LoadedBook.dfg43dfg4534dfg;
                 }
                 // A loaded book with no Pages collection gets no overlay. Without a loaded book,
                 // the last page numbers read are kept.
-                if (myFullScreen != null && myFullScreen.LoadedBook != null && myFullScreen.LoadedBook.Pages == null)
+                if (myFullScreen != null && myFullScreen.LoadedBook != null && myFullScreen.LoadedBook.gfhgf5645654fghgf == null)
                     return;
                 // Fewer than five pages gives no chooser.
                 if (TotalBookPageNum < 5)
@@ -182,10 +182,10 @@ namespace SyleVia.Zoom {
                 this.timer = null;
 
                 if (myFullScreen != null && myFullScreen.LoadedBook != null) {
-                    TotalBookPageNum = myFullScreen.LoadedBook.TotalPageCount;
-                    SelectedPageNum = myFullScreen.LoadedBook.CurrentPageNumber;
+                    TotalBookPageNum = myFullScreen.LoadedBook.dfg435dfg345dfg43;
+                    SelectedPageNum = myFullScreen.LoadedBook.dfg43dfg4534dfg;
                 }
-                if (myFullScreen != null && myFullScreen.LoadedBook != null && myFullScreen.LoadedBook.Pages == null)
+                if (myFullScreen != null && myFullScreen.LoadedBook != null && myFullScreen.LoadedBook.gfhgf5645654fghgf == null)
                     return;
                 if (TotalBookPageNum < 5)
                     return;

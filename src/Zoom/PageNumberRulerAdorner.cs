@@ -118,11 +118,11 @@ namespace SyleVia.Zoom
                     //
                     // アノテーションを保存する
                     //----------------------------------
-                    if (pgnr.myFullScreen.LoadedBook.IsNoteInkLoaded)
+                    if (pgnr.myFullScreen.IsShowInk)
                         pgnr.myFullScreen.SaveNoteInk();
                     //----------------------------------
 
-                    pgnr.myFullScreen.LoadedBook.CurrentlyShownPage = pgn3;
+                    pgnr.myFullScreen.LoadedBook.dfg43dfg4534dfg = pgn3;
                     //
                     // 指定したページを表示する
                     //----------------------------------
@@ -131,7 +131,7 @@ namespace SyleVia.Zoom
                     //
                     // アノテーションを読み込む
                     //----------------------------------
-                    if (pgnr.myFullScreen.LoadedBook.IsNoteInkLoaded)
+                    if (pgnr.myFullScreen.IsShowInk)
                         pgnr.myFullScreen.LoadNoteInk();
                     //----------------------------------
 
@@ -150,15 +150,15 @@ namespace SyleVia.Zoom
                         }
 
                         // This reads the cache entry for the page that was just made current, not
-                        // for pgn3 directly. The two only match because CurrentlyShownPage was set
+                        // for pgn3 directly. The two only match because dfg43dfg4534dfg was set
                         // just above.
-                        SyleVia.BookData.PageCacheData pgData = pgnr.myFullScreen.LoadedBook.FindPageCacheData(pgnr.myFullScreen.LoadedBook.CurrentlyShownPage, true, true, false, false, false, false, false);
+                        SyleVia.BookData.sdfjmsi3io2jijdkfjds pgData = pgnr.myFullScreen.LoadedBook.sdjfhj32829389dsfjhji2384df32dsf(pgnr.myFullScreen.LoadedBook.dfg43dfg4534dfg, true, true, false, false, false, false, false);
 
                         if (pgData != null)
                         {
-                            if (pgData.imgData != null)
+                            if (pgData.sdfsd34235fgrs33 != null)
                             {
-                                using (MemoryStream strm = new MemoryStream(pgData.imgData))
+                                using (MemoryStream strm = new MemoryStream(pgData.sdfsd34235fgrs33))
                                 {
                                     BitmapImage bmpImg = new BitmapImage();
                                     bmpImg.BeginInit();
@@ -174,7 +174,7 @@ namespace SyleVia.Zoom
                                         pgnr.myFullScreen.imgList[pgnr.myFullScreen.SelectedImageIndex].Source = bmpImg;
                                         // The cached bytes are dropped once decoded, so the image
                                         // is not held twice, as raw bytes and as a bitmap.
-                                        pgData.imgData = null;
+                                        pgData.sdfsd34235fgrs33 = null;
                                         pgData = null;
                                         bmpImg.StreamSource = null;
                                         if (bmpImg.CanFreeze)
@@ -188,7 +188,7 @@ namespace SyleVia.Zoom
                             // This marks the slot as holding the Big image for this book and page.
                             // The type check above then skips reloading it on the next click
                             // unless the Tag is cleared again.
-                            pgnr.myFullScreen.imgList[pgnr.myFullScreen.SelectedImageIndex].Tag = new TagInfo(pgnr.myFullScreen.LoadedBook.BookId, pgnr.myFullScreen.LoadedBook.CurrentlyShownPage, ImageType.Big);
+                            pgnr.myFullScreen.imgList[pgnr.myFullScreen.SelectedImageIndex].Tag = new TagInfo(pgnr.myFullScreen.LoadedBook.dsf3r3d, pgnr.myFullScreen.LoadedBook.dfg43dfg4534dfg, ImageType.Big);
                         }
                     }
                     //
@@ -198,13 +198,13 @@ namespace SyleVia.Zoom
                     {
                         // The page cache is trimmed only after the new page is shown, so the entry
                         // being displayed has already been read.
-                        pgnr.myFullScreen.LoadedBook.DeleteCachedPages();
+                        pgnr.myFullScreen.LoadedBook.ClearCaches();
                     }
                     //----------------------------------
                     if (BookControl.GcCounter > 0)
                     {
 
-                        MemoryHelper.CollectGarbage();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                         BookControl.GcCounter = 0;
                     }
                     else

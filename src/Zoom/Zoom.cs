@@ -12,8 +12,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Documents;
 using SyleVia.Interface;
-using SyleVia.Data;
-using Pen;
 using System.Windows.Threading;
 
 namespace SyleVia.Zoom
@@ -91,7 +89,7 @@ namespace SyleVia.Zoom
         private Point SnapShotStartPoin;
         public bool IsSnapShotDragged;
         public bool IsLenAdornerWorking;
-        private bool IsUpDatingUI;
+        public bool IsUpDatingUI;
 
         /// <summary>
         /// Only the full-screen window is released. The finaliser path also calls it, so it may run
@@ -323,7 +321,7 @@ namespace SyleVia.Zoom
             sdferweuiwp();
             (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
             (Application.Current.MainWindow as mainWindow).Topmost = false;
-            (Application.Current.MainWindow as mainWindow).IsInFullScreen = true;
+            (Application.Current.MainWindow as mainWindow).idfisfer = true;
 
             Point curPos = e.GetPosition(this);
             // The Win32 cursor position is in screen pixels, which is what Screen.FromPoint needs
@@ -476,7 +474,7 @@ namespace SyleVia.Zoom
                         {
                             (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
                         }
-                        (Application.Current.MainWindow as mainWindow).myLeftToolBar.udpswooewseowscad();
+                        (Application.Current.MainWindow as mainWindow).myLeftToolBar.UpdateDrawingAttributes();
                         if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                         {
                             (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fgddfg45754dfg343 = true;
@@ -590,7 +588,7 @@ namespace SyleVia.Zoom
             if (MouseUpElement.Name != "mainCanvasContentPresenter")
                 return;
 
-            SyleVia.Controls.PageNumberDigitsControl PageNumberDigitsControlForClose = this.Template.FindName("PART_PageNumberDigitsControl", this) as SyleVia.Controls.PageNumberDigitsControl;
+            SyleVia.Zoom.PageNumberDigitsControl PageNumberDigitsControlForClose = this.Template.FindName("PART_PageNumberDigitsControl", this) as SyleVia.Zoom.PageNumberDigitsControl;
             if (PageNumberDigitsControlForClose != null)
             {
                 PageNumberDigitsControlForClose.ClosePopup();
@@ -1138,7 +1136,7 @@ namespace SyleVia.Zoom
                 {
                     (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
                 }
-                (Application.Current.MainWindow as mainWindow).myLeftToolBar.udpswooewseowscad();
+                (Application.Current.MainWindow as mainWindow).myLeftToolBar.UpdateDrawingAttributes();
                 if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                 {
                     (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf343drfsfs = true;
@@ -1186,7 +1184,7 @@ namespace SyleVia.Zoom
                 {
                     (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
                 }
-                (Application.Current.MainWindow as mainWindow).myLeftToolBar.udpswooewseowscad();
+                (Application.Current.MainWindow as mainWindow).myLeftToolBar.UpdateDrawingAttributes();
                 if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
                 {
                     (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf343drfsfs = true;
@@ -1798,7 +1796,7 @@ namespace SyleVia.Zoom
                                             {
                                                 if (ti.BookID == booKControl.ew4r324dsfsd.dsf3r3d && ti.PageNum == page)
                                                 {
-                                                    if (ti.imgType == ImageType.Normal || ti.imgType == ImageType.Super2)
+                                                    if (ti.imgType == ImageType.Super || ti.imgType == ImageType.Super2)
                                                     {
                                                         isImageExist = true;
                                                         break;
@@ -1944,7 +1942,7 @@ namespace SyleVia.Zoom
                                             {
                                                 if (ti.BookID == booKControl.ew4r324dsfsd.dsf3r3d && ti.PageNum == page)
                                                 {
-                                                    if (ti.imgType == ImageType.Normal || ti.imgType == ImageType.Super2)
+                                                    if (ti.imgType == ImageType.Super || ti.imgType == ImageType.Super2)
                                                     {
                                                         isImageExist = true;
                                                         break;

@@ -92,30 +92,30 @@ namespace SyleVia.Zoom
                 if (ZmBox != null)
                 {
                     BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-                    if (bc != null && bc.IsVisible && bc.IsEnabled && bc.PageParam != null && bc.PageParam.ZoomPageInfo != null)
+                    if (bc != null && bc.IsVisible && bc.IsEnabled && bc.ew4r324dsfsd != null && bc.ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
                         DateTime dt = DateTime.Now;
                         // Records when the page was last viewed. If this is the same book, the
                         // update status is reset only when the page number changed; for a
                         // different book, the book, page and status are all replaced.
-                        if (bc.PageParam.PageTypeIndex == bc.TargetPageTypeIndex.BookID)
+                        if (bc.ew4r324dsfsd.dsf3r3d == bc.df45324654rdfgddfgd.BookID)
                         {
                             dt = DateTime.Now;
-                            bc.TargetPageTypeIndex.ctime = dt.Ticks;
+                            bc.df45324654rdfgddfgd.ctime = dt.Ticks;
 
-                            if (bc.TargetPageTypeIndex.PageNum != bc.PageParam.Index)
+                            if (bc.df45324654rdfgddfgd.PageNum != bc.ew4r324dsfsd.dfg43dfg4534dfg)
                             {
-                                bc.TargetPageTypeIndex.updatestatus = PageUpdateStatus.None;
-                                bc.TargetPageTypeIndex.PageNum = bc.PageParam.Index;
+                                bc.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                bc.df45324654rdfgddfgd.PageNum = bc.ew4r324dsfsd.dfg43dfg4534dfg;
                             }
                         }
                         else
                         {
                             dt = DateTime.Now;
-                            bc.TargetPageTypeIndex.ctime = dt.Ticks;
-                            bc.TargetPageTypeIndex.BookID = bc.PageParam.PageTypeIndex;
-                            bc.TargetPageTypeIndex.updatestatus = PageUpdateStatus.None;
-                            bc.TargetPageTypeIndex.PageNum = bc.PageParam.Index;
+                            bc.df45324654rdfgddfgd.ctime = dt.Ticks;
+                            bc.df45324654rdfgddfgd.BookID = bc.ew4r324dsfsd.dsf3r3d;
+                            bc.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                            bc.df45324654rdfgddfgd.PageNum = bc.ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                     }
                     // The list is rebuilt from a new ZoomList each time the pointer enters the
@@ -152,7 +152,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -181,7 +181,7 @@ namespace SyleVia.Zoom
             {
                 if((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                 {
-                    if((System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam.ZoomPageInfo == null)
+                    if((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null)
                     {
                         e.Handled = true;
                         return;
@@ -200,7 +200,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -208,27 +208,27 @@ namespace SyleVia.Zoom
             if (ZmBox != null)
             {
                 bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-                if (bc != null && bc.IsVisible && bc.IsEnabled && bc.PageParam != null && bc.PageParam.ZoomPageInfo != null)
+                if (bc != null && bc.IsVisible && bc.IsEnabled && bc.ew4r324dsfsd != null && bc.ew4r324dsfsd.gfhgf5645654fghgf != null)
                 {
                     DateTime dt = DateTime.Now;
-                    if (bc.PageParam.PageTypeIndex == bc.TargetPageTypeIndex.BookID)
+                    if (bc.ew4r324dsfsd.dsf3r3d == bc.df45324654rdfgddfgd.BookID)
                     {
                         dt = DateTime.Now;
-                        bc.TargetPageTypeIndex.ctime = dt.Ticks;
+                        bc.df45324654rdfgddfgd.ctime = dt.Ticks;
 
-                        if (bc.TargetPageTypeIndex.PageNum != bc.PageParam.Index)
+                        if (bc.df45324654rdfgddfgd.PageNum != bc.ew4r324dsfsd.dfg43dfg4534dfg)
                         {
-                            bc.TargetPageTypeIndex.updatestatus = PageUpdateStatus.None;
-                            bc.TargetPageTypeIndex.PageNum = bc.PageParam.Index;
+                            bc.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                            bc.df45324654rdfgddfgd.PageNum = bc.ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                     }
                     else
                     {
                         dt = DateTime.Now;
-                        bc.TargetPageTypeIndex.ctime = dt.Ticks;
-                        bc.TargetPageTypeIndex.BookID = bc.PageParam.PageTypeIndex;
-                        bc.TargetPageTypeIndex.updatestatus = PageUpdateStatus.None;
-                        bc.TargetPageTypeIndex.PageNum = bc.PageParam.Index;
+                        bc.df45324654rdfgddfgd.ctime = dt.Ticks;
+                        bc.df45324654rdfgddfgd.BookID = bc.ew4r324dsfsd.dsf3r3d;
+                        bc.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                        bc.df45324654rdfgddfgd.PageNum = bc.ew4r324dsfsd.dfg43dfg4534dfg;
                     }
                 }
             }
@@ -262,7 +262,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -296,7 +296,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -362,12 +362,12 @@ namespace SyleVia.Zoom
         /// </summary>
         private void Pp_Opened(object sender, EventArgs e)
         {
-            mainWindow.IsZoomPopupOpen = true;
+            mainWindow.sdfikioeorowe = true;
         }
 
         private void Pp_Closed(object sender, EventArgs e)
         {
-            mainWindow.IsZoomPopupOpen = false;
+            mainWindow.sdfikioeorowe = false;
         }
 
         void combTextBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -384,7 +384,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -458,7 +458,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -484,9 +484,9 @@ namespace SyleVia.Zoom
                     this.ZmBox = (Zoom)ParentFE;
                 }
             }
-            if (ZmBox == null || ZmBox.IsZoomUpdating) return;
+            if (ZmBox == null || ZmBox.IsUpDatingUI) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -502,7 +502,7 @@ namespace SyleVia.Zoom
                 {
                     // With no active book page the key is marked handled, yet the checks below
                     // still run.
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam.ZoomPageInfo == null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null)
                     {
                         e.Handled = true;
                     }
@@ -520,7 +520,7 @@ namespace SyleVia.Zoom
             }
             if (ZmBox == null) return;
             BookControl bc = ZmBox.FindParentControl<BookControl>(ZmBox);
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -553,7 +553,7 @@ namespace SyleVia.Zoom
                     // With no active book page, any selection is forced back to the "100%" item
                     // and nothing is applied. Setting SelectedIndex raises this handler again,
                     // which takes the same path and stops once the index is unchanged.
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.ActiveBookControl.PageParam.ZoomPageInfo == null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null)
                     {
                         if (!(sender is ComboBox)) return;
                         for (int i = 0; i < this.Items.Count; i++)
@@ -570,13 +570,13 @@ namespace SyleVia.Zoom
             }
             // A selection change raised while the Zoom is already updating is dropped, so setting
             // the text or selection from inside a zoom update does not start a second one.
-            if (ZmBox != null && ZmBox.IsZoomUpdating) return;
+            if (ZmBox != null && ZmBox.IsUpDatingUI) return;
             BookControl bc = null;
             if (ZmBox != null) bc = ZmBox.FindParentControl<BookControl>(ZmBox);
             // The same guard is used throughout this class: input is swallowed when there is no
             // BookControl, no page parameters or zoom page info, the main page is not loaded or is
             // hidden, or the zoom page is marked loaded.
-            if (bc == null || (bc != null && (bc.PageParam == null || bc.PageParam.ZoomPageInfo == null || !bc.PageParam.blmainLoaded || bc.PageParam.blmainishidden || bc.PageParam.blzoomLoaded)))
+            if (bc == null || (bc != null && (bc.ew4r324dsfsd == null || bc.ew4r324dsfsd.gfhgf5645654fghgf == null || !bc.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 || bc.ew4r324dsfsd.dgf43543fdgfdf || bc.ew4r324dsfsd.dfg435fdgdf43)))
             {
                 e.Handled = true;
                 return;
@@ -606,16 +606,12 @@ namespace SyleVia.Zoom
                 }
                 // The updating flag is checked again after the Zoom lookup because ZmBox may have
                 // been found only just now.
-                if (ZmBox != null && ZmBox.IsZoomUpdating) return;
+                if (ZmBox != null && ZmBox.IsUpDatingUI) return;
                 if (item != null && ZmBox != null)
                 {
-                    // Picking a value from the list turns automatic zoom off before the new text
-                    // is shown and the zoom is applied.
-                    ZmBox.IsAutoZoom = false;
+                    // ComboBoxZoom applies the picked zoom and gives back the text to show.
                     string str = item;
                     updateText(ZmBox.ComboBoxZoom(str));
-
-                    ZmBox.ApplyZoom();
                 }
             }
         }

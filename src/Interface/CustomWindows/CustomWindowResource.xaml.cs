@@ -37,7 +37,7 @@ namespace SyleVia.Interface.CustomWindows {
         private void Popup_Opened(object sender, EventArgs e) {
             // One shared flag, not a count: any popup closing sets it back to false, even while
             // another popup is still open.
-            mainWindow.isPopupOpen = true;
+            mainWindow.sdfikioeorowe = true;
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace SyleVia.Interface.CustomWindows {
         /// <param name="sender">The popup control</param>
         /// <param name="e">The event argument</param>
         private void Popup_Closed(object sender, EventArgs e) {
-            mainWindow.isPopupOpen = false;
+            mainWindow.sdfikioeorowe = false;
         }
 
         #endregion

@@ -9,18 +9,12 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.IO;
 using System.Text.RegularExpressions;
-using SyleVia.Model;
 using SyleVia.Tab.Left;
-using SyleVia.Dict;
 using SyleVia.Controls;
 using System.Timers;
 using System.Management; 
 using SyleVia.BookData;
 using System.ComponentModel;
-using SyleVia.Control;
-using SyleVia.Control.Favorites;
-using SyleVia.Control.LeftIndex;
-using SyleVia.Interface.Page;
 using SyleVia.Interface.Tab;
 
 namespace SyleVia.Interface.LeftTopTab
@@ -167,7 +161,7 @@ namespace SyleVia.Interface.LeftTopTab
             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).MyFileCommandStack != null)
             {
                 if (allControls != null && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.CanUndo
-                    && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlUndoHint == Controls.TabControlType.TabControl)
+                    && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlUndoHint == Controls.TabControlType.LeftTopTabControl)
                 {
                     IsMenuItemAdded = true;
 
@@ -187,7 +181,7 @@ namespace SyleVia.Interface.LeftTopTab
                     contextmenu.Items.Add(itemundo2);
                 }
                 if (allControls != null && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.CanRedo
-                    && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlRedoHint == Controls.TabControlType.TabControl)
+                    && (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlRedoHint == Controls.TabControlType.LeftTopTabControl)
                 {
                     IsMenuItemAdded = true;
 
@@ -425,24 +419,24 @@ namespace SyleVia.Interface.LeftTopTab
             #region item.Tag.Equals("first")
             if (item.Tag.Equals("first"))
             {
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 // The old order is captured from the UI before anything moves, as name and ID
                 // pairs. The undo command needs it, together with the working library ID, to
                 // restore the order.
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                 if (allLibs != null)
                 {
-                    WorkingLibID = allLibs.WorkingLibID;
+                    WorkingLibID = allLibs.sdfsdf32343232sdf32;
                 }
                 #endregion string WorkingLibID = null;
 
@@ -460,18 +454,18 @@ namespace SyleVia.Interface.LeftTopTab
                     // The stored library list is rebuilt from the tab order on screen, then saved,
                     // so the data order always follows the UI. Entries already present by equality
                     // are skipped.
-                    allLibs.LibNameList.Clear();
+                    allLibs.sdf3ersdsd.Clear();
                     for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
-                        if (!allLibs.LibNameList.Contains(nameID))
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
+                        if (!allLibs.sdf3ersdsd.Contains(nameID))
                         {
-                            allLibs.LibNameList.Add(nameID);
+                            allLibs.sdf3ersdsd.Add(nameID);
                         }
                     }
-                    allLibs.Save();
+                    allLibs.dsfaszxcv232dsd();
                 }
                 #endregion Update AllLibs
 
@@ -498,21 +492,21 @@ namespace SyleVia.Interface.LeftTopTab
             #region item.Tag.Equals("last")
             else if (item.Tag.Equals("last"))
             {
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                 if (allLibs != null)
                 {
-                    WorkingLibID = allLibs.WorkingLibID;
+                    WorkingLibID = allLibs.sdfsdf32343232sdf32;
                 }
                 #endregion string WorkingLibID = null;
 
@@ -527,18 +521,18 @@ namespace SyleVia.Interface.LeftTopTab
                 #region Update AllLibs
                 if (allLibs != null)
                 {
-                    allLibs.LibNameList.Clear();
+                    allLibs.sdf3ersdsd.Clear();
                     for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
-                        if (!allLibs.LibNameList.Contains(nameID))
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
+                        if (!allLibs.sdf3ersdsd.Contains(nameID))
                         {
-                            allLibs.LibNameList.Add(nameID);
+                            allLibs.sdf3ersdsd.Add(nameID);
                         }
                     }
-                    allLibs.Save();
+                    allLibs.dsfaszxcv232dsd();
                 }
                 #endregion Update AllLibs
 
@@ -585,14 +579,14 @@ namespace SyleVia.Interface.LeftTopTab
                 {
                     return;
                 }
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
@@ -637,7 +631,7 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
                         if (!sortLibs.LibNameList.Contains(nameID))
                         {
                             sortLibs.LibNameList.Add(nameID);
@@ -752,12 +746,12 @@ namespace SyleVia.Interface.LeftTopTab
                 // The saved import info from settings is copied into a new list and passed to the
                 // folder picker. A missing setting gives an empty list.
                 List<string> InfoString = new List<string>();
-                if (Globals.Settings.ImportInfo != null &&
-                    Globals.Settings.ImportInfo.InfoString != null)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null &&
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
                 {
-                    for (int i = 0; i < Globals.Settings.ImportInfo.InfoString.Length; i++)
+                    for (int i = 0; i < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; i++)
                     {
-                        InfoString.Add(Globals.Settings.ImportInfo.InfoString[i]);
+                        InfoString.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[i]);
                     }
                 }
 
@@ -824,13 +818,13 @@ namespace SyleVia.Interface.LeftTopTab
                 return;
             }
 
-            // IsLoadingFiles is set before the early returns below, so those returns leave it set.
-            mainWindow.IsLoadingFiles = true;
+            // The busy flag is set before the early returns below, so those returns leave it set.
+            mainWindow.fdoeroweosdfjoerwo = true;
 
             if (allLibs == null)
             {
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
-                if (allLibs == null || allLibs.WorkingLibInfo == null)
+                if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null)
                 {
                     return;
                 }
@@ -843,10 +837,10 @@ namespace SyleVia.Interface.LeftTopTab
                     return;
                 }
             }
-            string libdir = Path.Combine(Globals.RootPath, allLibs.WorkingLibInfo.FolderName);
+            string libdir = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf);
             List<string> newid = new List<string>();
 
-            SyleVia.BookData.LibInfo newLibInfo = allLibs.WorkingLibInfo;
+            drfreew newLibInfo = allLibs.dsfoo32ro32o90s3;
             if (!newLibInfo.IsLoaded)
             {
                 newLibInfo.Load();
@@ -854,11 +848,11 @@ namespace SyleVia.Interface.LeftTopTab
             // The names of existing top categories seed the name list, so FindNextName can give
             // each imported folder a name that does not clash with those names or with names
             // chosen earlier in this batch.
-            for (int i = 0; i < newLibInfo.TopCats.Count; i++)
+            for (int i = 0; i < newLibInfo.sdf34e23fds.Count; i++)
             {
-                if (newLibInfo.TopCats[i].Name != null && !newid.Contains(newLibInfo.TopCats[i].Name))
+                if (newLibInfo.sdf34e23fds[i].sdf32432dsfsdf != null && !newid.Contains(newLibInfo.sdf34e23fds[i].sdf32432dsfsdf))
                 {
-                    newid.Add(newLibInfo.TopCats[i].Name);
+                    newid.Add(newLibInfo.sdf34e23fds[i].sdf32432dsfsdf);
                 }
             }
 
@@ -874,13 +868,13 @@ namespace SyleVia.Interface.LeftTopTab
             for (int i = 0; i < fullFileNames.Count; i++)
             {
                 // import book folder is in dir folder
-                if (fullFileNames[i] == Globals.RootPath)
+                if (fullFileNames[i] == jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d)
                 {
                     return;
                 }
             }
             // For the first path only, every ancestor is walked up to the drive root. If any
-            // ancestor equals Globals.RootPath, the whole import is refused, so a folder already
+            // ancestor equals jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, the whole import is refused, so a folder already
             // inside the data root cannot be imported into it. For example, with RootPath D:\Data,
             // importing D:\Data\Lib1\Cat checks D:\Data\Lib1\Cat, then D:\Data\Lib1, then D:\Data,
             // and stops there.
@@ -893,7 +887,7 @@ namespace SyleVia.Interface.LeftTopTab
                     while (fnd != null)
                     {
                         // import book folder is in dir folder
-                        if (fnd == Globals.RootPath)
+                        if (fnd == jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d)
                         {
                             return;
                         }
@@ -926,9 +920,9 @@ namespace SyleVia.Interface.LeftTopTab
             List<List<string>> AddInfoList = new List<List<string>>();
 
             // IsWorkingOnData on the left tab control brackets the creation of the categories.
-            if (allControls != null && allControls.MyLeftTabControl != null)
+            if (allControls != null && allControls.dfd967856dfg != null)
             {
-                allControls.MyLeftTabControl.IsWorkingOnData = true;
+                allControls.dfd967856dfg.IsWorkingOnData = true;
             }
             for (int i = 0; i < newFiles.Count; i++)
             {
@@ -946,14 +940,14 @@ namespace SyleVia.Interface.LeftTopTab
                 // The category is created in the library data before its files are copied. A null
                 // ID means creation failed, and that folder is left out of both the undo info and
                 // the copy list.
-                string id = allControls.MyLeftTabControl.ImportNewTopCat(name, tmpname, allLibs.WorkingLibInfo);
+                string id = allControls.dfd967856dfg.ImportNewTopCat(name, tmpname, allLibs.dsfoo32ro32o90s3);
 
                 if (id != null)
                 {
                     List<string> info = new List<string>();
                     // Each undo record is a [library ID, category ID] pair, which identifies what
                     // to remove on undo.
-                    info.Add(allLibs.WorkingLibID);
+                    info.Add(allLibs.sdfsdf32343232sdf32);
                     info.Add(id);
                     AddInfoList.Add(info);
 
@@ -963,9 +957,9 @@ namespace SyleVia.Interface.LeftTopTab
                     fileInfoArray.Add(fileinfo);
                 }
             }
-            if (allControls != null && allControls.MyLeftTabControl != null)
+            if (allControls != null && allControls.dfd967856dfg != null)
             {
-                allControls.MyLeftTabControl.IsWorkingOnData = false;
+                allControls.dfd967856dfg.IsWorkingOnData = false;
             }
 
             //后台文件操作
@@ -987,7 +981,7 @@ namespace SyleVia.Interface.LeftTopTab
 
                     #region 后台复制文件
                     // One worker per tab is created on first use and reused afterwards. While it
-                    // runs, it is listed in Globals.BackgroundWorkers.
+                    // runs, it is listed in jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.
                     if (MoveFileBackgroundWorker == null)
                     {
                         MoveFileBackgroundWorker = new BackgroundWorker();
@@ -997,12 +991,12 @@ namespace SyleVia.Interface.LeftTopTab
 
                     if (!MoveFileBackgroundWorker.IsBusy)
                     {
-                        if (!Globals.BackgroundWorkers.Contains(MoveFileBackgroundWorker))
-                        { Globals.BackgroundWorkers.Add(MoveFileBackgroundWorker); }
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker))
+                        { jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(MoveFileBackgroundWorker); }
 
                         if (Application.Current.MainWindow is mainWindow)
                         {
-                            mainWindow.IsLoadingFiles = true;
+                            mainWindow.fdoeroweosdfjoerwo = true;
                         }
                         if (Application.Current.MainWindow is mainWindow)
                         {
@@ -1020,7 +1014,7 @@ namespace SyleVia.Interface.LeftTopTab
             // copy started.
             if (fileInfoArray.Count > 0)
             {
-                allLibs.WorkingLibInfo.Save();
+                allLibs.dsfoo32ro32o90s3.Save();
             }
         }
 
@@ -1030,23 +1024,23 @@ namespace SyleVia.Interface.LeftTopTab
         /// </summary>
         private void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Globals.BackgroundWorkers.Contains(MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker))
             {
-                Globals.BackgroundWorkers.Remove(MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveFileBackgroundWorker);
             }
 
             List<string[]> fileInArray = e.Result as List<string[]>;
             // With an empty or missing result, the completion only drops the file-work flag. The
             // loading indicators are stopped only at the end of the full path.
-            if (fileInArray == null || fileInArray.Count == 0 || allLibs == null || allLibs.WorkingLibInfo == null || allControls == null)
+            if (fileInArray == null || fileInArray.Count == 0 || allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allControls == null)
             {
                 FileCommandStack.IsWorkingOnFiles = false;
                 return;
             }
 
-            if (allControls != null && allControls.MyLeftTabControl != null)
+            if (allControls != null && allControls.dfd967856dfg != null)
             {
-                allControls.MyLeftTabControl.IsWorkingOnData = true;
+                allControls.dfd967856dfg.IsWorkingOnData = true;
             }
             for (int i = 0; i < fileInArray.Count; i++)
             {
@@ -1055,7 +1049,7 @@ namespace SyleVia.Interface.LeftTopTab
                     string path = fileInArray[i][0];
                     string tmpname = fileInArray[i][2];
                     string id = fileInArray[i][3];
-                    allControls.MyLeftTabControl.ImportChildrenOfTopCat(tmpname, id, path, allLibs.WorkingLibInfo);
+                    allControls.dfd967856dfg.ImportChildrenOfTopCat(tmpname, id, path, allLibs.dsfoo32ro32o90s3);
 
                     // Only the first imported category is made the working one and displayed. The
                     // library is reloaded first, so it reflects what was just imported.
@@ -1063,19 +1057,19 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         BookData.TopCatInfo tocat = null;
 
-                        allLibs.WorkingLibInfo.Load();
-                        for (int j = 0; j < allLibs.WorkingLibInfo.TopCats.Count; j++)
+                        allLibs.dsfoo32ro32o90s3.Load();
+                        for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
                         {
-                            if (allLibs.WorkingLibInfo.TopCats[j].ID == id)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd == id)
                             {
-                                tocat = allLibs.WorkingLibInfo.TopCats[j];
+                                tocat = allLibs.dsfoo32ro32o90s3.sdf34e23fds[j];
                                 break;
                             }
                         }
                         if (tocat != null)
                         {
                             tocat.Load();
-                            allLibs.WorkingLibInfo.WorkingTopCatID = tocat.ID;
+                            allLibs.dsfoo32ro32o90s3.WorkingTopCatID = tocat.ID;
                             if (tocat.SubCats != null)
                             {
                                 tocat.SubCats.Load();
@@ -1086,20 +1080,20 @@ namespace SyleVia.Interface.LeftTopTab
                             }
                             if (tocat.ID != null && tocat.SubCats != null && tocat.SubCats.WorkingBook != null)
                             {
-                                allControls.SelectBook(allLibs.WorkingLibID, tocat.ID, tocat.WorkingSubCatID, tocat.SubCats.WorkingBookID, tocat.SubCats.WorkingBook.PageNum);
+                                allControls.SelectBook(allLibs.sdfsdf32343232sdf32, tocat.ID, tocat.WorkingSubCatID, tocat.SubCats.WorkingBookID, tocat.SubCats.WorkingBook.PageNum);
                             }
                         }
                     }
                 }
             }
-            if (allControls != null && allControls.MyLeftTabControl != null)
+            if (allControls != null && allControls.dfd967856dfg != null)
             {
-                allControls.MyLeftTabControl.IsWorkingOnData = false;
+                allControls.dfd967856dfg.IsWorkingOnData = false;
             }
 
             if (Application.Current.MainWindow is mainWindow)
             {
-                mainWindow.IsLoadingFiles = false;
+                mainWindow.fdoeroweosdfjoerwo = false;
                 (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
             }
             SyleVia.Controls.FileCommandStack.IsWorkingOnFiles = false;
@@ -1173,11 +1167,11 @@ namespace SyleVia.Interface.LeftTopTab
 
             if (allLibs != null)
             {
-                for (int i = 0; i < allLibs.LibInfoList.Count; i++)
+                for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                 {
-                    if (allLibs.LibInfoList[i].LibID == this.Tag.ToString())
+                    if (allLibs.sdfer3wer[i].dsfsfsdf == this.Tag.ToString())
                     {
-                        allLibs.WorkingLibID = this.Tag.ToString();
+                        allLibs.sdfsdf32343232sdf32 = this.Tag.ToString();
                     }
                 }
             }
@@ -1588,7 +1582,7 @@ namespace SyleVia.Interface.LeftTopTab
         public LeftTopEditableTextBoxAdorner editableTextBlockAdorner;
         public static LeftTopTabItem DropedTabItem = null;
         public static TabItemClickedSection tabItemClickedSection;
-        public static TabItemNeighbors DragItemRelatedToDropItem = TabItemNeighbors.NeitherNeighbors;
+        public static TabItemNeighbors DragItemRelatedToDropItem = TabItemNeighbors.None;
 
         LeftTopItemHighLightAdorner LeftTopTabHighLightAdorner;
         public bool IsHighLighted = false;
@@ -1674,31 +1668,31 @@ namespace SyleVia.Interface.LeftTopTab
             }
 
             //将当前页放入历史快照
-            if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.MyBookControl != null)
+            if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
             {
-                BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.MyBookControl;
-                if (currBookControl != null && currBookControl.IsVisible && currBookControl.IsEnabled && currBookControl.CurrentBook != null && currBookControl.CurrentBook.Document != null)
+                BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
+                if (currBookControl != null && currBookControl.IsVisible && currBookControl.IsEnabled && currBookControl.ew4r324dsfsd != null && currBookControl.ew4r324dsfsd.Document != null)
                 {
                     // This is the same snapshot rule as in the timer tick. It records the visible
                     // book's page as soon as the pointer enters any tab, even the selected one,
                     // before any preload can change the book.
-                    if (currBookControl.CurrentBook.BookID == currBookControl.SnapShot.BookID)
+                    if (currBookControl.ew4r324dsfsd.dsf3r3d == currBookControl.df45324654rdfgddfgd.BookID)
                     {
                         DateTime tm1 = DateTime.Now;
-                        currBookControl.SnapShot.ctime = tm1.Ticks;
-                        if (currBookControl.SnapShot.PageNum != currBookControl.CurrentBook.PageNum)
+                        currBookControl.df45324654rdfgddfgd.ctime = tm1.Ticks;
+                        if (currBookControl.df45324654rdfgddfgd.PageNum != currBookControl.ew4r324dsfsd.dfg43dfg4534dfg)
                         {
-                            currBookControl.SnapShot.updatestatus = PageUpdateStatus.None;
-                            currBookControl.SnapShot.PageNum = currBookControl.CurrentBook.PageNum;
+                            currBookControl.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                            currBookControl.df45324654rdfgddfgd.PageNum = currBookControl.ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                     }
                     else
                     {
                         DateTime tm1 = DateTime.Now;
-                        currBookControl.SnapShot.ctime = tm1.Ticks;
-                        currBookControl.SnapShot.BookID = currBookControl.CurrentBook.BookID;
-                        currBookControl.SnapShot.updatestatus = PageUpdateStatus.None;
-                        currBookControl.SnapShot.PageNum = currBookControl.CurrentBook.PageNum;
+                        currBookControl.df45324654rdfgddfgd.ctime = tm1.Ticks;
+                        currBookControl.df45324654rdfgddfgd.BookID = currBookControl.ew4r324dsfsd.dsf3r3d;
+                        currBookControl.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                        currBookControl.df45324654rdfgddfgd.PageNum = currBookControl.ew4r324dsfsd.dfg43dfg4534dfg;
                     }
                 }
             }
@@ -1810,9 +1804,9 @@ namespace SyleVia.Interface.LeftTopTab
                 return;
             }
 
-            // The preload runs under Globals.LoadBookLock, and the timer is stopped first, so one
+            // The preload runs under jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs, and the timer is stopped first, so one
             // hover produces at most one load request.
-            lock (Globals.LoadBookLock)
+            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs)
             {
                 if (LoadBookTimer != null)
                 {
@@ -1842,7 +1836,7 @@ namespace SyleVia.Interface.LeftTopTab
                 string subCatID = null;
                 string topCatID = null;
 
-                if (allLibs == null || allLibs.LibInfoList.Count == 0)
+                if (allLibs == null || allLibs.sdfer3wer.Count == 0)
                 {
                     IsEnterLoadBookTimer = false;
                     return;
@@ -1852,25 +1846,25 @@ namespace SyleVia.Interface.LeftTopTab
                 // Only the entry whose LibID equals this tab's Tag is used. Its working top
                 // category, sub-category list and working book are loaded on demand, and all three
                 // IDs must resolve or no preload is made.
-                for (int j = 0; j < allLibs.LibInfoList.Count; j++)
+                for (int j = 0; j < allLibs.sdfer3wer.Count; j++)
                 {
-                    if (allLibs.LibInfoList[j].LibID != null && allLibs.LibInfoList[j].LibID == this.Tag.ToString())
+                    if (allLibs.sdfer3wer[j].dsfsfsdf != null && allLibs.sdfer3wer[j].dsfsfsdf == this.Tag.ToString())
                     {
-                        allLibs.LibInfoList[j].Load();
-                        if (allLibs.LibInfoList[j].WorkingTopCat != null)
+                        allLibs.sdfer3wer[j].Load();
+                        if (allLibs.sdfer3wer[j].WorkingTopCat != null)
                         {
-                            allLibs.LibInfoList[j].WorkingTopCat.Load();
-                            if (allLibs.LibInfoList[j].WorkingTopCat.SubCats != null)
+                            allLibs.sdfer3wer[j].WorkingTopCat.Load();
+                            if (allLibs.sdfer3wer[j].WorkingTopCat.SubCats != null)
                             {
-                                allLibs.LibInfoList[j].WorkingTopCat.SubCats.Load();
+                                allLibs.sdfer3wer[j].WorkingTopCat.SubCats.Load();
                             }
                         }
-                        if (allLibs.LibInfoList[j].WorkingTopCat != null && allLibs.LibInfoList[j].WorkingTopCat.SubCats != null && allLibs.LibInfoList[j].WorkingTopCat.SubCats.WorkingBookID != null)
+                        if (allLibs.sdfer3wer[j].WorkingTopCat != null && allLibs.sdfer3wer[j].WorkingTopCat.SubCats != null && allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBookID != null)
                         {
-                            allLibs.LibInfoList[j].WorkingTopCat.SubCats.WorkingBook.Load();
-                            topCatID = allLibs.LibInfoList[j].WorkingTopCatID;
-                            subCatID = allLibs.LibInfoList[j].WorkingTopCat.WorkingSubCatID;
-                            bookID = allLibs.LibInfoList[j].WorkingTopCat.SubCats.WorkingBookID;
+                            allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBook.Load();
+                            topCatID = allLibs.sdfer3wer[j].WorkingTopCatID;
+                            subCatID = allLibs.sdfer3wer[j].WorkingTopCat.WorkingSubCatID;
+                            bookID = allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBookID;
                         }
                         break;
                     }
@@ -1908,34 +1902,34 @@ namespace SyleVia.Interface.LeftTopTab
                     // written into its snapshot. If it is still the same book, only the time is
                     // always refreshed, and the page and status are updated only when the page
                     // number has moved. A different book replaces BookID, page and status.
-                    if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.MyBookControl != null)
+                    if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.MyBookControl;
-                        if (currBookControl != null && currBookControl.CurrentBook != null && currBookControl.CurrentBook.Document != null && this.IsVisible && this.IsEnabled && currBookControl.IsVisible)
+                        BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
+                        if (currBookControl != null && currBookControl.ew4r324dsfsd != null && currBookControl.ew4r324dsfsd.Document != null && this.IsVisible && this.IsEnabled && currBookControl.IsVisible)
                         {
-                            if (currBookControl.CurrentBook.BookID == currBookControl.SnapShot.BookID)
+                            if (currBookControl.ew4r324dsfsd.dsf3r3d == currBookControl.df45324654rdfgddfgd.BookID)
                             {
                                 DateTime tm1 = DateTime.Now;
-                                currBookControl.SnapShot.ctime = tm1.Ticks;
-                                if (currBookControl.SnapShot.PageNum != currBookControl.CurrentBook.PageNum)
+                                currBookControl.df45324654rdfgddfgd.ctime = tm1.Ticks;
+                                if (currBookControl.df45324654rdfgddfgd.PageNum != currBookControl.ew4r324dsfsd.dfg43dfg4534dfg)
                                 {
-                                    currBookControl.SnapShot.updatestatus = PageUpdateStatus.None;
-                                    currBookControl.SnapShot.PageNum = currBookControl.CurrentBook.PageNum;
+                                    currBookControl.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                    currBookControl.df45324654rdfgddfgd.PageNum = currBookControl.ew4r324dsfsd.dfg43dfg4534dfg;
                                 }
                             }
                             else
                             {
                                 DateTime tm1 = DateTime.Now;
-                                currBookControl.SnapShot.ctime = tm1.Ticks;
-                                currBookControl.SnapShot.BookID = currBookControl.CurrentBook.BookID;
-                                currBookControl.SnapShot.updatestatus = PageUpdateStatus.None;
-                                currBookControl.SnapShot.PageNum = currBookControl.CurrentBook.PageNum;
+                                currBookControl.df45324654rdfgddfgd.ctime = tm1.Ticks;
+                                currBookControl.df45324654rdfgddfgd.BookID = currBookControl.ew4r324dsfsd.dsf3r3d;
+                                currBookControl.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                currBookControl.df45324654rdfgddfgd.PageNum = currBookControl.ew4r324dsfsd.dfg43dfg4534dfg;
                             }
                         }
                     }
                     #endregion 记入快照
                     inputDataNotes.ToBeLoadedBookControlIDs = tobeLoadedBookControlIDs;
-                    allControls.LoadBookControls(inputDataNotes);
+                    allControls.dfsgwdsf45324234(inputDataNotes);
                 }
                 #endregion
             }
@@ -1976,14 +1970,14 @@ namespace SyleVia.Interface.LeftTopTab
                         }
 
                         //undo
-                        SyleVia.BookData.LibInfo libInfo = null;
+                        drfreew libInfo = null;
                         if (allLibs != null)
                         {
-                            for (int i = 0; i < allLibs.LibInfoList.Count; i++)
+                            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                             {
-                                if (allLibs.LibInfoList[i].LibID == this.Tag.ToString())
+                                if (allLibs.sdfer3wer[i].dsfsfsdf == this.Tag.ToString())
                                 {
-                                    libInfo = allLibs.LibInfoList[i];
+                                    libInfo = allLibs.sdfer3wer[i];
                                     break;
                                 }
                             }
@@ -1992,14 +1986,14 @@ namespace SyleVia.Interface.LeftTopTab
                         {
                             return;
                         }
-                        string libID = libInfo.LibID;
+                        string libID = libInfo.dsfsfsdf;
                         // Cleanup entries already queued for this library are dropped before new
                         // ones are added. This keeps one current set per library ID.
-                        for (int ti = Globals.RemoveFileList.Count - 1; ti >= 0; ti--)
+                        for (int ti = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; ti >= 0; ti--)
                         {
-                            if (Globals.RemoveFileList[ti].ID == libID)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[ti].ID == libID)
                             {
-                                Globals.RemoveFileList.RemoveAt(ti);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(ti);
                             }
                         }
 
@@ -2010,40 +2004,40 @@ namespace SyleVia.Interface.LeftTopTab
                         // its history XML file, its history folder, and its entries in the book
                         // search index and the note search index. The library ID is also marked
                         // deleted in both searchers right away.
-                        string filename = Globals.RootPath;        //Directory of library
-                        filename = Path.Combine(filename, libInfo.FolderName);
+                        string filename = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;        //Directory of library
+                        filename = Path.Combine(filename, libInfo.sdf3432gfsdf);
                         RemoveFileInfo finf2 = new RemoveFileInfo();
                         finf2.filename = filename;
                         finf2.ID = libID;
                         finf2.fileType = RemoveFileInfo.RemoveFileType.Directory;
                         finf2.TimeTick = DateTime.Now.Ticks;
-                        if (!Globals.RemoveFileList.Contains(finf2))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(finf2))
                         {
-                            Globals.RemoveFileList.Add(finf2);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finf2);
                         }
                         #endregion Directory of library
 
                         #region History files
-                        filename = Path.Combine(Globals.HistoryPath, libInfo.LibID + ".xml");
+                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.dsfsfsdf + ".xml");
                         RemoveFileInfo finf3 = new RemoveFileInfo();
                         finf3.filename = filename;
                         finf3.ID = libID;
                         finf3.fileType = RemoveFileInfo.RemoveFileType.File;
                         finf3.TimeTick = DateTime.Now.Ticks;
-                        if (!Globals.RemoveFileList.Contains(finf3))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(finf3))
                         {
-                            Globals.RemoveFileList.Add(finf3);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finf3);
                         }
 
-                        filename = Path.Combine(Globals.HistoryPath, libInfo.FolderName);
+                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.sdf3432gfsdf);
                         RemoveFileInfo finf4 = new RemoveFileInfo();
                         finf4.filename = filename;
                         finf4.ID = libID;
                         finf4.fileType = RemoveFileInfo.RemoveFileType.Directory;
                         finf4.TimeTick = DateTime.Now.Ticks;
-                        if (!Globals.RemoveFileList.Contains(finf4))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(finf4))
                         {
-                            Globals.RemoveFileList.Add(finf4);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finf4);
                         }
                         #endregion History files
 
@@ -2053,13 +2047,13 @@ namespace SyleVia.Interface.LeftTopTab
                         finfLib.ID = libID;
                         finfLib.fileType = RemoveFileInfo.RemoveFileType.SearchLib;
                         finfLib.TimeTick = DateTime.Now.Ticks;
-                        if (!Globals.RemoveFileList.Contains(finfLib))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(finfLib))
                         {
-                            Globals.RemoveFileList.Add(finfLib);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finfLib);
                         }
-                        if (!Globals.Searcher.DeletedLibIDs.Contains(libID))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(libID))
                         {
-                            Globals.Searcher.DeletedLibIDs.Add(libID);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(libID);
                         }
                         //Note
                         RemoveFileInfo finfLibNote = new RemoveFileInfo();
@@ -2067,9 +2061,9 @@ namespace SyleVia.Interface.LeftTopTab
                         finfLibNote.ID = libID;
                         finfLibNote.fileType = RemoveFileInfo.RemoveFileType.SearchNoteLib;
                         finfLibNote.TimeTick = DateTime.Now.Ticks;
-                        if (!Globals.RemoveFileList.Contains(finfLibNote))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(finfLibNote))
                         {
-                            Globals.RemoveFileList.Add(finfLibNote);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finfLibNote);
                         }
 
                         if (!SyleVia.Controls.SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(libID))
@@ -2082,19 +2076,19 @@ namespace SyleVia.Interface.LeftTopTab
                         // Files are removed later by a 5 second timer. The timer is created on the
                         // first delete and only re-enabled after that, so there is one tick
                         // handler.
-                        if (Globals.RemoveFileTimer == null)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                         {
-                            Globals.RemoveFileTimer = new DispatcherTimer();
-                            Globals.RemoveFileTimer.Interval = TimeSpan.FromSeconds(5);
-                            Globals.RemoveFileTimer.Tick += new EventHandler(Globals.RemoveFileTimer_Tick);
-                            Globals.RemoveFileTimer.Start();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                         }
                         else
                         {
-                            if (!Globals.RemoveFileTimer.IsEnabled)
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                             {
-                                Globals.RemoveFileTimer.IsEnabled = true;
-                                Globals.RemoveFileTimer.Start();
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                             }
                         }
 
@@ -2120,21 +2114,21 @@ namespace SyleVia.Interface.LeftTopTab
                         // Each shared index list is pruned under its own lock, using Enter with a
                         // ref flag so the lock is released only if it was taken. The lists are
                         // walked backwards so RemoveAt does not skip entries.
-                        object obj = SyleVia.Model.IndexTaskManager.AddOrRemoveTaskLock;
+                        object obj = SyleVia.Model.BookSearchEngine.AddOrRemoveTaskLock;
                         bool gotLock = false;
                         try
                         {
                             System.Threading.Monitor.Enter(obj, ref gotLock);
-                            if (SyleVia.Model.IndexTaskManager.TaskList != null && SyleVia.Model.IndexTaskManager.TaskList.Count > 0)
+                            if (SyleVia.Model.BookSearchEngine.TaskList != null && SyleVia.Model.BookSearchEngine.TaskList.Count > 0)
                             {
-                                for (int i = SyleVia.Model.IndexTaskManager.TaskList.Count - 1; i >= 0; i--)
+                                for (int i = SyleVia.Model.BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
                                 {
-                                    if (SyleVia.Model.IndexTaskManager.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
-                                        SyleVia.Model.IndexTaskManager.TaskList[i].BookToken != null &&
-                                        SyleVia.Model.IndexTaskManager.TaskList[i].BookToken.indexBook != null &&
-                                        SyleVia.Model.IndexTaskManager.TaskList[i].BookToken.indexBook.LibID == libID)
+                                    if (SyleVia.Model.BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
+                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken != null &&
+                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken.indexBook != null &&
+                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken.indexBook.LibID == libID)
                                     {
-                                        SyleVia.Model.IndexTaskManager.TaskList.RemoveAt(i);
+                                        SyleVia.Model.BookSearchEngine.TaskList.RemoveAt(i);
                                     }
                                 }
                             }
@@ -2147,18 +2141,18 @@ namespace SyleVia.Interface.LeftTopTab
                             }
                         }
 
-                        object obj2 = Globals.IndexEngineLock;
+                        object obj2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud;
                         bool gotLock2 = false;
                         try
                         {
                             System.Threading.Monitor.Enter(obj2, ref gotLock2);
-                            if (Globals.IndexEngineList != null && Globals.IndexEngineList.Count > 0)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                             {
-                                for (int i = Globals.IndexEngineList.Count - 1; i >= 0; i--)
+                                for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i >= 0; i--)
                                 {
-                                    if (Globals.IndexEngineList[i].LibID == libID)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i].fgfdgdfgfddf == libID)
                                     {
-                                        Globals.IndexEngineList.RemoveAt(i);
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i);
                                     }
                                 }
                             }
@@ -2171,18 +2165,18 @@ namespace SyleVia.Interface.LeftTopTab
                             }
                         }
 
-                        object obj3 = Globals.IndexBookLock;
+                        object obj3 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd;
                         bool gotLock3 = false;
                         try
                         {
                             System.Threading.Monitor.Enter(obj3, ref gotLock3);
-                            if (Globals.IndexBookList != null && Globals.IndexBookList.Count > 0)
+                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                             {
-                                for (int i = Globals.IndexBookList.Count - 1; i >= 0; i--)
+                                for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i >= 0; i--)
                                 {
-                                    if (Globals.IndexBookList[i].indexBook.LibID == libID)
+                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i].indexBook.fgfdgdfgfddf == libID)
                                     {
-                                        Globals.IndexBookList.RemoveAt(i);
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i);
                                     }
                                 }
                             }
@@ -2196,7 +2190,7 @@ namespace SyleVia.Interface.LeftTopTab
                         }
 
                         #region 增加Undo的操作项目
-                        List<SyleVia.BookData.LibInfo> libsInfo = new List<SyleVia.BookData.LibInfo>();
+                        List<drfreew> libsInfo = new List<drfreew>();
                         if (libInfo != null)
                         {
                             libsInfo.Add(libInfo);
@@ -2212,7 +2206,7 @@ namespace SyleVia.Interface.LeftTopTab
                         rlci.PosInt = posInt;
                         if (libInfo != null)
                         {
-                            rlci.TabControlID = libInfo.LibID;
+                            rlci.TabControlID = libInfo.dsfsfsdf;
                         }
                         rlci.TabItemID = this.Tag.ToString();
                         (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(rlci);
@@ -2228,19 +2222,19 @@ namespace SyleVia.Interface.LeftTopTab
                             (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                         }
 
-                        if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.MyBookControl != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            if ((Application.Current.MainWindow as mainWindow).allControls.MyBookControl != null)
+                            if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.MyBookControl.SaveNote();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SaveNote();
                             }
                             if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             {
                                 (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                             }
 
-                            (Application.Current.MainWindow as mainWindow).allControls.MyBookControl.ClearSearch();
-                            (Application.Current.MainWindow as mainWindow).allControls.MyBookControl.HideDigitPopup();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearSearch();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                         }
 
                         SyleVia.BookData.AllLibs myAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;

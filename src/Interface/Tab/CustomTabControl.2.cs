@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
-using SyleVia.Xfdf;
 using Microsoft.Win32;
 using System.Security.Permissions;
 using System.Windows.Threading;
@@ -16,11 +15,9 @@ using System.Windows.Xps.Packaging;
 using System.IO;
 using SyleVia.Controls;
 using SyleVia.Utilities;
-using SyleVia.Model;
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
 using SyleVia.BookData;
-using SyleVia.Tab.Lib;
 using SyleVia.Interface.LeftTopTab;
 
 namespace SyleVia.Interface.Tab

@@ -7,25 +7,15 @@ using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using SyleVia.BookData;
-using SyleVia.Forms;
-using SyleVia.Forms.Dialogs;
-using SyleVia.Forms.Administrator;
 using System.IO;
-using SyleVia.Interface.Frames;
 using SyleVia.Controls;
 using System.Xml.Serialization;
-using SyleVia.Commands;
 using System.Security.Cryptography;
 using System.ComponentModel;
-using SyleVia.Commands.Toolbar;
 using SyleVia.Utilities;
 using System.Windows.Threading;
 using System.ServiceModel;
-using SyleVia.Controls.FileInformation;
-using SyleVia.Controls.SearchControl;
-using SyleVia.Controls.CustomControl;
-using SyleVia.Commands.Find;
-using SyleVia.Commands.Sort;
+using static SyleVia.Controls.SearchControl;
 using SyleVia.Tab.Right;
 using SyleVia.Tab.Left;
 using SyleVia.Interface.Tab;
@@ -37,7 +27,7 @@ namespace SyleVia.Interface.Tab
     {
         /// <summary>
         /// Moves the subcategories listed in ToBeCutList out of the category given by CutLibID and
-        /// CutTopCatID and into allLibs.customCurrentTopCat. The old data is queued for removal, an
+        /// CutTopCatID and into allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds. The old data is queued for removal, an
         /// undo command is pushed, and the folders are copied on a background worker. The shared
         /// cut and copy state of every tab control is cleared at the end.
         /// </summary>
@@ -45,7 +35,7 @@ namespace SyleVia.Interface.Tab
         {
             // This returns before IsWorkingOnData is set, so a missing control leaves everything
             // untouched.
-            if (allControls.myCustomControl == null || allControls.myCustomTabControl == null || allControls.myRightTabControl == null)
+            if (allControls.saddasdweqwewqeqwe == null || allControls.saddasdweqwewqeqwe == null || allControls.dsfssdf34r23423 == null)
             {
                 return;
             }
@@ -56,44 +46,44 @@ namespace SyleVia.Interface.Tab
 
             List<string> namelist = new List<string>();
 
-            allControls.myCustomTabControl.IsWorkingOnData = true;
+            allControls.saddasdweqwewqeqwe.IsWorkingOnData = true;
 
             CustomTabItem.MultiSelectedCustomItem.Clear();
 
 
-            List<SubCategory> adata = new List<SubCategory>();
+            List<dsfgsedfsdfds343> adata = new List<dsfgsedfsdfds343>();
             List<string> listallsubcatids = new List<string>();
 
-            if (allLibs != null && allLibs.customCurrentTopCat != null)
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.customCurrentTopCat.ClearTopCat();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ClearTopCat();
             }
             string libname = null;
             string topcatname = null;
-            List<SubCategory> dlist = new List<SubCategory>();
+            List<dsfgsedfsdfds343> dlist = new List<dsfgsedfsdfds343>();
             int tempubcatpos = 0;
-            for (int i = 0; i < allLibs.Books.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.Books[i].GUID == CutLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
-                    libname = allLibs.Books[i].LibFolderName;
-                    allLibs.Books[i].ClearTopCat();
-                    for (int j = 0; j < allLibs.Books[i].TopCategories.Count; j++)
+                    libname = allLibs.sdfer3wer[i].sdf3432gfsdf;
+                    allLibs.sdfer3wer[i].ClearTopCat();
+                    for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
-                        if (allLibs.Books[i].TopCategories[j].GUID == CutTopCatID)
+                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            topcatname = allLibs.Books[i].TopCategories[j].TopCategoryName;
-                            allLibs.Books[i].TopCategories[j].ClearCurrentSubCat();
-                            for (int k = 0; k < allLibs.Books[i].TopCategories[j].SubCategories.Count; k++)
+                            topcatname = allLibs.sdfer3wer[i].sdf34e23fds[j].sdf32432dsfsdf;
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].ClearCurrentSubCat();
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                             {
-                                if (ToBeCutList.Contains(allLibs.Books[i].TopCategories[j].SubCategories[k].ID))
+                                if (ToBeCutList.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg))
                                 {
-                                    allLibs.Books[i].TopCategories[j].SubCategories[k].DetachParent();
-                                    dlist.Add(allLibs.Books[i].TopCategories[j].SubCategories[k]);
-                                    adata.Add(allLibs.Books[i].TopCategories[j].SubCategories[k].CopyDataToCopySubCatData());
-                                    if (!listallsubcatids.Contains(allLibs.Books[i].TopCategories[j].SubCategories[k].ID))
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].DetachParent();
+                                    dlist.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k]);
+                                    adata.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].CopyDataToCopySubCatData());
+                                    if (!listallsubcatids.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg))
                                     {
-                                        listallsubcatids.Add(allLibs.Books[i].TopCategories[j].SubCategories[k].ID);
+                                        listallsubcatids.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg);
                                     }
                                     // Once every listed ID has been matched, the scan stops early.
                                     // A source category holding more matches than ToBeCutList
@@ -107,9 +97,9 @@ namespace SyleVia.Interface.Tab
                             // Finds the index of the source's current subcategory in DocIDs so the
                             // undo command can restore the selection. If there is no match, the
                             // index stays 0.
-                            for (int k = 0; k < allLibs.Books[i].TopCategories[j].DocIDs.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].DocIDs.Count; k++)
                             {
-                                if (allLibs.Books[i].TopCategories[j].DocIDs[k].ID == allLibs.Books[i].TopCategories[j].CurrentSubCatID)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].DocIDs[k].ID == allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg)
                                 {
                                     tempubcatpos = k;
                                     break;
@@ -147,15 +137,15 @@ namespace SyleVia.Interface.Tab
                     // Takes the same lock the index task manager uses, so queued index tasks are
                     // not changed while a worker reads them. The loop walks backwards so RemoveAt
                     // does not skip the next element.
-                    lock (IndexTaskManager.AddOrRemoveTaskLock)
+                    lock (BookSearchEngine.AddOrRemoveTaskLock)
                     {
-                        if (IndexTaskManager.TaskList != null && IndexTaskManager.TaskList.Count > 0)
+                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                         {
-                            for (int i = IndexTaskManager.TaskList.Count - 1; i >= 0; i--)
+                            for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
                             {
-                                if (IndexTaskManager.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && IndexTaskManager.TaskList[i].BookToken != null && IndexTaskManager.TaskList[i].BookToken.indexBook != null && IndexTaskManager.TaskList[i].BookToken.indexBook.ID == subid)
+                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.ID == subid)
                                 {
-                                    IndexTaskManager.TaskList.RemoveAt(i);
+                                    BookSearchEngine.TaskList.RemoveAt(i);
                                 }
                             }
                         }
@@ -163,28 +153,28 @@ namespace SyleVia.Interface.Tab
                     // Drops the cut IDs from the open-book list and, below, from the indexing
                     // list. This stops the background managers from touching books whose files are
                     // about to be removed.
-                    lock (bookopeningmanager.mybookslock)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                     {
-                        if (bookopeningmanager.mybooks.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                         {
-                            for (int i = bookopeningmanager.mybooks.Count - 1; i >= 0; i--)
+                            for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i >= 0; i--)
                             {
-                                if (bookopeningmanager.mybooks[i].ID == subid)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i].ghfghfg545 == subid)
                                 {
-                                    bookopeningmanager.mybooks.RemoveAt(i);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i);
                                 }
                             }
                         }
                     }
-                    lock (bookopeningmanager.MyIndexingBooksLock)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                     {
-                        if (bookopeningmanager.MyIndexingBooks.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                         {
-                            for (int i = bookopeningmanager.MyIndexingBooks.Count - 1; i >= 0; i--)
+                            for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i >= 0; i--)
                             {
-                                if (bookopeningmanager.MyIndexingBooks[i].indexBook.ID == subid)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i].indexBook.ghfghfg545 == subid)
                                 {
-                                    bookopeningmanager.MyIndexingBooks.RemoveAt(i);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i);
                                 }
                             }
                         }
@@ -194,9 +184,9 @@ namespace SyleVia.Interface.Tab
 
             for (int j = 0; j < dlist.Count; j++)
             {
-                SubCategory temp = dlist[j];
+                dsfgsedfsdfds343 temp = dlist[j];
 
-                string tempsubid = temp.ID;
+                string tempsubid = temp.fdgs4dfgdfg;
 
                 temp.IsCutUsed = true;
 
@@ -205,20 +195,20 @@ namespace SyleVia.Interface.Tab
 
                 // Older removal entries for this ID are dropped first, so only the entries queued
                 // below remain, each with a fresh TimeTick.
-                for (int k = bookopeningmanager.MyRemoveFilename.Count - 1; k >= 0; k--)
+                for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; k >= 0; k--)
                 {
-                    if (bookopeningmanager.MyRemoveFilename[k].ID == tempsubid)
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[k].ID == tempsubid)
                     {
-                        bookopeningmanager.MyRemoveFilename.RemoveAt(k);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(k);
                     }
                 }
 
                 // The book folder of the source:
                 // AbsoluteBookDataPath\LibFolderName\TopCategoryName\OldSubCatFolder.
-                string fn = bookopeningmanager.AbsoluteBookDataPath;
+                string fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
 
                 fn = Path.Combine(fn, temp.OldSubCatFolder);
 
@@ -229,19 +219,19 @@ namespace SyleVia.Interface.Tab
                 rm.fileType = RemoveFileInfo.RemoveFileType.SubCat;
                 rm.TimeTick = DateTime.Now.Ticks;
 
-                if (!bookopeningmanager.MyRemoveFilename.Contains(rm))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rm))
                 {
-                    bookopeningmanager.MyRemoveFilename.Add(rm);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rm);
                 }
 
                 // The XML data file of the source, named after the subcategory ID, for example
                 // "<id>.xml" under the library and category folders.
-                fn = bookopeningmanager.AbsoluteDataXMLFilePath;
+                fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
 
-                fn = Path.Combine(fn, temp.ID + ".xml");
+                fn = Path.Combine(fn, temp.fdgs4dfgdfg + ".xml");
 
                 RemoveFileInfo rmdata = new RemoveFileInfo();
 
@@ -250,19 +240,19 @@ namespace SyleVia.Interface.Tab
                 rmdata.fileType = RemoveFileInfo.RemoveFileType.File;
                 rmdata.TimeTick = DateTime.Now.Ticks;
 
-                if (!bookopeningmanager.MyRemoveFilename.Contains(rmdata))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rmdata))
                 {
-                    bookopeningmanager.MyRemoveFilename.Add(rmdata);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rmdata);
                 }
 
 
                 // The data directory of the source has the same location as the XML file but
                 // without the extension.
-                fn = bookopeningmanager.AbsoluteDataXMLFilePath;
+                fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
-                fn = Path.Combine(fn, temp.ID);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
+                fn = Path.Combine(fn, temp.fdgs4dfgdfg);
 
                 RemoveFileInfo rm2 = new RemoveFileInfo();
 
@@ -271,9 +261,9 @@ namespace SyleVia.Interface.Tab
                 rm2.fileType = RemoveFileInfo.RemoveFileType.Directory;
                 rm2.TimeTick = DateTime.Now.Ticks;
 
-                if (!bookopeningmanager.MyRemoveFilename.Contains(rm2))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rm2))
                 {
-                    bookopeningmanager.MyRemoveFilename.Add(rm2);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rm2);
                 }
 
                 //the searchdata folder must be removed as well.
@@ -285,15 +275,15 @@ namespace SyleVia.Interface.Tab
                 rmsearch.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
                 rmsearch.TimeTick = DateTime.Now.Ticks;
 
-                if (!bookopeningmanager.MyRemoveFilename.Contains(rmsearch))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rmsearch))
                 {
-                    bookopeningmanager.MyRemoveFilename.Add(rmsearch);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rmsearch);
                 }
 
                 // Records the ID in MyDeleteSubCatIDList as well as in the removal queue.
-                if (!bookopeningmanager.MyDeleteSubCatIDList.DbkOperateIDs.Contains(tempsubid))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(tempsubid))
                 {
-                    bookopeningmanager.MyDeleteSubCatIDList.DbkOperateIDs.Add(tempsubid);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(tempsubid);
                 }
 
                 RemoveFileInfo rmnote = new RemoveFileInfo();
@@ -303,9 +293,9 @@ namespace SyleVia.Interface.Tab
                 rmnote.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
                 rmnote.TimeTick = DateTime.Now.Ticks;
 
-                if (!bookopeningmanager.MyRemoveFilename.Contains(rmnote))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(rmnote))
                 {
-                    bookopeningmanager.MyRemoveFilename.Add(rmnote);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(rmnote);
                 }
 
                 // Records the ID so the note searcher can treat it as deleted.
@@ -318,34 +308,34 @@ namespace SyleVia.Interface.Tab
 
             // The removal queue is processed by CutAddingTimer every 5 seconds. The timer is
             // created once and restarted if it has stopped, so repeated pastes share one timer.
-            if (bookopeningmanager.CutAddingTimer == null)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
             {
-                bookopeningmanager.CutAddingTimer = new DispatcherTimer();
-                bookopeningmanager.CutAddingTimer.Interval = TimeSpan.FromSeconds(5);
-                bookopeningmanager.CutAddingTimer.Tick += bookopeningmanager.CutAddingTimer_Tick;
-                bookopeningmanager.CutAddingTimer.Start();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
             }
-            else if (!bookopeningmanager.CutAddingTimer.IsEnabled)
+            else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
             {
-                bookopeningmanager.CutAddingTimer.IsEnabled = true;
-                bookopeningmanager.CutAddingTimer.Start();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
             }
             List<string> allnames = new List<string>();
             bgwdata.SelectedLibID = allLibs.GUID;
-            if (allLibs.customCurrentTopCat != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                bgwdata.SelectedTopCatID = allLibs.customCurrentTopCat.GUID;
+                bgwdata.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
             }
 
             // allnames holds the IDs already in the target category so generateSubCatName can
             // avoid them. namelist holds the display names so FindNextName can make each pasted
             // name unique.
-            for (int i = 0; i < allLibs.customCurrentTopCat.CustomSubCategories.SubCategories.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count; i++)
             {
-                allnames.Add(allLibs.customCurrentTopCat.CustomSubCategories.SubCategories[i].ID);
-                if (!namelist.Contains(allLibs.customCurrentTopCat.CustomSubCategories.SubCategories[i].SubCategoryName))
+                allnames.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[i].fdgs4dfgdfg);
+                if (!namelist.Contains(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[i].fdg4dfsgdfgfd))
                 {
-                    namelist.Add(allLibs.customCurrentTopCat.CustomSubCategories.SubCategories[i].SubCategoryName);
+                    namelist.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[i].fdg4dfsgdfgfd);
                 }
             }
 
@@ -356,10 +346,10 @@ namespace SyleVia.Interface.Tab
                     string[] filespair = new string[3];
                     string[] datapair = new string[3];
 
-                    SubCategory temp = adata[i];
+                    dsfgsedfsdfds343 temp = adata[i];
                     // The ID is read before generateSubCatName because the old data directory is
-                    // addressed by the old ID, while the new one uses temp.ID.
-                    string oldsubid = temp.ID;
+                    // addressed by the old ID, while the new one uses temp.fdgs4dfgdfg.
+                    string oldsubid = temp.fdgs4dfgdfg;
 
                     temp.IsCopySubCat = true;
 
@@ -368,56 +358,56 @@ namespace SyleVia.Interface.Tab
                     // The pasted copy belongs to the current library and top category. Both the
                     // GUID and the folder name are set to that GUID.
                     temp.SourceLibGUID = allLibs.GUID;
-                    temp.LibFolderName = allLibs.GUID;
+                    temp.sdfsfd34dsfds = allLibs.GUID;
 
-                    if (allLibs.customCurrentTopCat != null)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        temp.SourceTopCatGUID = allLibs.customCurrentTopCat.GUID;
-                        temp.TopCategoryName = allLibs.customCurrentTopCat.GUID;
+                        temp.SourceTopCatGUID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                        temp.dsfsdf34dsdsfd = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                     }
 
                     temp.generateFolder();
 
                     temp.generateNullPageAndNote();
 
-                    if (!allnames.Contains(temp.ID))
+                    if (!allnames.Contains(temp.fdgs4dfgdfg))
                     {
-                        allnames.Add(temp.ID);
+                        allnames.Add(temp.fdgs4dfgdfg);
                     }
 
                     // Each pair holds a source path, a target path, and the new ID for the
                     // background worker. The book-data pairs go into FileInfoPairs and the
                     // XML-data pairs go into DataInfoPairs.
-                    filespair[0] = Path.Combine(bookopeningmanager.AbsoluteBookDataPath, Path.Combine(libname, Path.Combine(topcatname, temp.SubCatFolder)));
-                    filespair[1] = Path.Combine(bookopeningmanager.AbsoluteBookDataPath, Path.Combine(allLibs.customCurrentTopCat.LibFolderName, Path.Combine(allLibs.customCurrentTopCat.CustomSubCategories.TopCategoryName, temp.OldSubCatFolder)));
-                    filespair[2] = temp.ID;
+                    filespair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(libname, Path.Combine(topcatname, temp.dfsgrd4534fdg56435fgfd)));
+                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.OldSubCatFolder)));
+                    filespair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.FileInfoPairs.Add(filespair);
 
-                    datapair[0] = Path.Combine(bookopeningmanager.AbsoluteDataXMLFilePath, Path.Combine(libname, Path.Combine(topcatname, oldsubid)));
-                    datapair[1] = Path.Combine(bookopeningmanager.AbsoluteDataXMLFilePath, Path.Combine(allLibs.customCurrentTopCat.LibFolderName, Path.Combine(allLibs.customCurrentTopCat.CustomSubCategories.TopCategoryName, temp.ID)));
-                    datapair[2] = temp.ID;
+                    datapair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(libname, Path.Combine(topcatname, oldsubid)));
+                    datapair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.fdgs4dfgdfg)));
+                    datapair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.DataInfoPairs.Add(datapair);
 
                     // FindNextName is checked against namelist, and the result is added to it. Two
                     // pasted items with the same name therefore get different names.
-                    temp.SubCategoryName = SyleVia.Utilities.Utilities.FindNextName(temp.SubCategoryName, namelist);
+                    temp.fdg4dfsgdfgfd = SyleVia.Utilities.Utilities.FindNextName(temp.fdg4dfsgdfgfd, namelist);
 
-                    if (!namelist.Contains(temp.SubCategoryName))
+                    if (!namelist.Contains(temp.fdg4dfsgdfgfd))
                     {
-                        namelist.Add(temp.SubCategoryName);
+                        namelist.Add(temp.fdg4dfsgdfgfd);
                     }
 
 
-                    allLibs.customCurrentTopCat.CustomSubCategories.SubCategories.Add(temp);
-                    allLibs.customCurrentTopCat.CustomSubCategories.DocIDs.Add(new DocIDItem(temp.SubCategoryName, temp.ID));
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Add(temp);
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.DocIDs.Add(new DocIDItem(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
 
                     // If the target had no selection, or this is its only subcategory, the first
                     // subcategory becomes current.
-                    if (allLibs.customCurrentTopCat.CustomSubCategories.SubCategories.Count == 1 || allLibs.customCurrentTopCat.CustomSubCategories.CurrentSubCatID == null)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count == 1 || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg == null)
                     {
-                        allLibs.customCurrentTopCat.CustomSubCategories.CurrentSubCatID = allLibs.customCurrentTopCat.CustomSubCategories.SubCategories[0].ID;
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[0].fdgs4dfgdfg;
                     }
 
                     undoitems.AddRange(temp.CopyDataBackToReportDataInfo());
@@ -433,27 +423,27 @@ namespace SyleVia.Interface.Tab
 
             // The source rows are removed only after the copies are built. The navigation bar is
             // rebuilt before ResetCurrentSubCat runs on the reduced list.
-            for (int i = 0; i < allLibs.Books.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.Books[i].GUID == CutLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
-                    allLibs.Books[i].ClearTopCat();
-                    for (int j = 0; j < allLibs.Books[i].TopCategories.Count; j++)
+                    allLibs.sdfer3wer[i].ClearTopCat();
+                    for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
-                        if (allLibs.Books[i].TopCategories[j].GUID == CutTopCatID)
+                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            allLibs.Books[i].TopCategories[j].ClearCurrentSubCat();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].ClearCurrentSubCat();
 
                             for (int k = 0; k < listallsubcatids.Count; k++)
                             {
-                                allLibs.Books[i].TopCategories[j].RemoveDocDataRowByID(listallsubcatids[k]);
+                                allLibs.sdfer3wer[i].sdf34e23fds[j].RemoveDocDataRowByID(listallsubcatids[k]);
                             }
 
                             // RecreateNavBar receives the source category ID, so it is the
                             // source's bar that is rebuilt, not the target's.
                             allControls.RecreateNavBar(CutTopCatID);
 
-                            allLibs.Books[i].TopCategories[j].ResetCurrentSubCat();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].ResetCurrentSubCat();
 
                             break;
                         }
@@ -502,16 +492,16 @@ namespace SyleVia.Interface.Tab
                 // MyBackgroundWorkers once.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
-                    if (!bookopeningmanager.MyBackgroundWorkers.Contains(CutAndPasteDirectoryBackgroundWorker))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
                     {
-                        bookopeningmanager.MyBackgroundWorkers.Add(CutAndPasteDirectoryBackgroundWorker);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(CutAndPasteDirectoryBackgroundWorker);
                     }
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerAsync(bgwdata);
                     // The loading state is shown while the copy runs.
                     if (Application.Current.MainWindow is mainWindow)
                     {
-                        mainWindow.IsStillLoading = true;
-                        mainWindow.myMainWindowIsLoading = true;
+                        mainWindow.fdoeroweosdfjoerwo = true;
+                        mainWindow.sifwoeroweosdf = true;
                         (Application.Current.MainWindow as mainWindow).StartLoadingSigns();
                     }
 

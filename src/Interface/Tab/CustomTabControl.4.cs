@@ -10,11 +10,6 @@ using System.Windows;
 using System.Windows.Input;
 using SyleVia.Controls;
 using SyleVia.BookData;
-using SyleVia.Encryption;
-using SyleVia.Third_Party_Class.Drag_Drop_Helper;
-using SyleVia.Network;
-using SyleVia.Third_Party_Class.Hash_Bulk_Renamer;
-using SyleVia.Custom_UI;
 
 namespace SyleVia.Interface.Tab
 {

@@ -44,70 +44,70 @@ namespace SyleVia.Interface.Tab
 
                 // Without a selected library there is nothing to restore, and the method returns
                 // before either control is touched.
-                if (allLibs == null || allLibs.allLibraries == null 
-                    || allLibs.allLibraries.mySelectedLibrary == null) return;
+                if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null 
+                    || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null) return;
 
                 // Find SelectedRightTabControl
-                if (allLibs != null && allLibs.allLibraries != null)
+                if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    allLibs.allLibraries.SortMyLibraries();
-                    if (allLibs.allLibraries.mySelectedLibrary != null)
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        allLibs.allLibraries.mySelectedLibrary.SortMySubCategories();
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                     }
                 }
                 // Only the sub-category whose ID equals SelectedSubCatID is loaded. If none
                 // matches, both ID lists stay empty and a null selected ID is passed on to the
                 // controls.
-                for (int g = 0; g < allLibs.allLibraries.mySelectedLibrary.MySubCategories.Count; g++)
+                for (int g = 0; g < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count; g++)
                 {
-                    if (allLibs.allLibraries.mySelectedLibrary.MySubCategories[g].ID == allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[g].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg)
                     {
                         // LoadTabControlInputData
-                        tpcInputData.WorkingLibID = allLibs.SelectedLibID;
-                        tpcInputData.SelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
-                        tpcInputData.SelectedSubCatID = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
+                        tpcInputData.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                        tpcInputData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        tpcInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
-                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                         {
-                            tpcInputData.SelectedBookID = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.ID;
+                            tpcInputData.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                         }
 
                         // Right tab entries are laid out as [working directory, top category ID,
                         // sub-category ID].
                         String[] r = new string[3];
-                        r[0] = allLibs.allLibraries.WorkingDirectory;
-                        r[1] = allLibs.allLibraries.SelectedTopCatID;
-                        r[2] = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
+                        r[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                        r[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        r[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         ToBeLoadedRightTabControlIDs.Add(r);
-                        SelectedRightTabControlID = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
+                        SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
                         // LoadBookControlInputData
                         String[] t = new string[4];
-                        t[0]= allLibs.allLibraries.WorkingDirectory;
-                        t[1] = allLibs.allLibraries.SelectedTopCatID;
-                        t[2] = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
-                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
+                        t[0]= allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                        t[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        t[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                         {
-                            t[3] = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.ID;
+                            t[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                         }
 
                         allBooksIDs.Add(t);
 
-                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                         {
-                            bookControlInputData.SelectedBookID = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.ID;//For restoring
+                            bookControlInputData.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;//For restoring
                         }
                         
-                        bookControlInputData.SelectedSubCatID = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
-                        bookControlInputData.SelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
-                        bookControlInputData.WorkingLibID = allLibs.allLibraries.WorkingDirectory;
-                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null 
-                            && allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory != null)
+                        bookControlInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                        bookControlInputData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        bookControlInputData.WorkingLibID = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null 
+                            && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                         {
                             // The bookmark page is handed over so the book control can open the
                             // selected book at the page where reading stopped.
-                            bookControlInputData.TobePreLoadPageNum = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory.BookMarkPageNumber;
+                            bookControlInputData.TobePreLoadPageNum = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                         }
 
                         break;
@@ -117,68 +117,68 @@ namespace SyleVia.Interface.Tab
                 tpcInputData.ToBeLoadedRightTabControlIDs = ToBeLoadedRightTabControlIDs;
                 tpcInputData.SelectedRightTabControlID = SelectedRightTabControlID;
 
-                allControls.UpdateRightTabControlUI(tpcInputData);
-                allControls.SelectedSubCatID = SelectedRightTabControlID;
+                allControls.sdfdsfwqu65464dfg(tpcInputData);
+                allControls.dsfds86745vbcvcx = SelectedRightTabControlID;
                 
                 // Only this path marks the book control input as keying. The other path leaves the
                 // flag at its default.
                 bookControlInputData.IsKeying = true;
                 bookControlInputData.ToBeLoadedBookControlIDs = allBooksIDs;
-                allControls.RestoreBookControl(bookControlInputData);
-                allControls.SelectedBookID = bookControlInputData.SelectedBookID;
+                allControls.dfsgwdsf45324234(bookControlInputData);
+                allControls.fgdf8567546 = bookControlInputData.SelectedBookID;
                 return;
             }
             else
             {
                 // Update Book
-                if (allLibs.allLibraries != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    allLibs.allLibraries.SortMyLibraries();
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                     // Only the top category matching SelectedTopCatID is used. If none matches,
                     // the loop ends and neither control is updated.
-                    for (int v = 0; v < allLibs.allLibraries.MyTopCategories.Count; v++)
+                    for (int v = 0; v < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; v++)
                     {
-                        if (allLibs.allLibraries.MyTopCategories[v].ID == allLibs.allLibraries.SelectedTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.allLibraries.MyTopCategories[v].SortMySubCategories();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].fghfgh443rfgrnuy56tgh();
                             // A top category with no sub-categories clears both controls by
                             // passing null and resets the shared selected IDs.
-                            if (allLibs.allLibraries.MyTopCategories[v].MySubCategories.Count == 0)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433.Count == 0)
                             {
-                                allControls.UpdateRightTabControlUI(null);
-                                allControls.SelectedSubCatID = null;
-                                allControls.RestoreBookControl(null);
-                                allControls.SelectedBookID = null;
+                                allControls.sdfdsfwqu65464dfg(null);
+                                allControls.dsfds86745vbcvcx = null;
+                                allControls.dfsgwdsf45324234(null);
+                                allControls.fgdf8567546 = null;
                                 return;
                             }
 
-                            for (int w = 0; w < allLibs.allLibraries.MyTopCategories[v].MySubCategories.Count; w++)
+                            for (int w = 0; w < allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433.Count; w++)
                             {
-                                if (allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID == allLibs.allLibraries.MyTopCategories[v].SelectedSubCatID)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adf4ygfgh54fg)
                                 {
                                     // Collect data input to RightTabControl and BookControl
                                     List<string[]> ToBeLoadedRightTabControlIDs = new List<string[]>();
 
                                     String[] t = new string[3];
-                                    t[0] = allLibs.allLibraries.WorkingDirectory;
-                                    t[1] = allLibs.allLibraries.MyTopCategories[v].ID;
-                                    t[2] = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    t[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                                    t[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd;
+                                    t[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
 
                                     ToBeLoadedRightTabControlIDs.Add(t);
 
-                                    allControls.SelectedSubCatID = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
                                     LoadRightTabControlInputData tpcInputData = new LoadRightTabControlInputData();
-                                    tpcInputData.SelectedTopCatID = allLibs.allLibraries.MyTopCategories[v].ID;
-                                    tpcInputData.SelectedSubCatID = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    tpcInputData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd;
+                                    tpcInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
 
                                     // The right tab's book is the first book whose ParentSubCatID
                                     // matches this sub-category. The book control instead restores
                                     // the library's mySelectedBook, so the two can differ.
-                                    for (int q = 0; q < allLibs.allLibraries.MyTopCategories[v].MyBooks.Count; q++)
+                                    for (int q = 0; q < allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].sdf34dsfsd.Count; q++)
                                     {
-                                        if (allLibs.allLibraries.MyTopCategories[v].MyBooks[q].ParentSubCatID == allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID)
+                                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].sdf34dsfsd[q].ghfghfg545 == allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg)
                                         {
-                                            tpcInputData.SelectedBookID = allLibs.allLibraries.MyTopCategories[v].MyBooks[q].ID;
+                                            tpcInputData.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].sdf34dsfsd[q].dsf3r3d;
                                             break;
                                         }
                                     }
@@ -188,64 +188,51 @@ namespace SyleVia.Interface.Tab
                                     var allBooksIDs = new List<string[]>();
 
                                     String[] r = new string[4];
-                                    r[0] = allLibs.allLibraries.WorkingDirectory;
-                                    r[1] = allLibs.allLibraries.MyTopCategories[v].ID;
-                                    r[2] = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    r[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                                    r[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd;
+                                    r[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
 
-                                    if (allLibs.allLibraries.mySelectedLibrary != null)
+                                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                                     {
-                                        allLibs.allLibraries.mySelectedLibrary.SortMySubCategories();
-                                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
-                                        {
-                                            // Page counts are recomputed before the bookmark page
-                                            // is read, so the preloaded page is taken from the
-                                            // recomputed values.
-                                            allLibs.allLibraries.mySelectedLibrary.mySelectedBook.FindMaxPageCount();
-                                        }
-
-                                        if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null
-                                            && allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory != null)
-                                        {
-                                            allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory.FindMaxPageNum();
-                                        }
+                                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                                     }
 
-                                    if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
+                                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                     {
-                                        r[3] = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.ID;
+                                        r[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                                     }
 
                                     allBooksIDs.Add(r);
 
-                                    if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null)
+                                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                     {
                                         // For restoring
-                                        bookControlData.SelectedBookID = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.ID;
+                                        bookControlData.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                                     }
 
                                     // The sub-category here comes from the selected library, while
                                     // the top category comes from the matched top category.
-                                    bookControlData.SelectedSubCatID = allLibs.allLibraries.mySelectedLibrary.SelectedSubCatID;
-                                    bookControlData.SelectedTopCatID = allLibs.allLibraries.MyTopCategories[v].ID;
-                                    bookControlData.WorkingLibID = allLibs.allLibraries.WorkingDirectory;
-                                    if (allLibs.allLibraries.mySelectedLibrary.mySelectedBook != null
-                                        && allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory != null)
+                                    bookControlData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                    bookControlData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd;
+                                    bookControlData.WorkingLibID = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null
+                                        && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                     {
-                                        bookControlData.TobePreLoadPageNum = allLibs.allLibraries.mySelectedLibrary.mySelectedBook.MyReadingHistory.BookMarkPageNumber;
+                                        bookControlData.TobePreLoadPageNum = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                     }
 
                                     // Collect data for RightTabControl
                                     tpcInputData.ToBeLoadedRightTabControlIDs = ToBeLoadedRightTabControlIDs;
-                                    tpcInputData.SelectedRightTabControlID = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    tpcInputData.SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
 
-                                    allControls.UpdateRightTabControlUI(tpcInputData);
+                                    allControls.sdfdsfwqu65464dfg(tpcInputData);
 
-                                    allControls.SelectedSubCatID = allLibs.allLibraries.MyTopCategories[v].MySubCategories[w].ID;
+                                    allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[w].fdgs4dfgdfg;
                                     // Collect data for BookControl
                                     bookControlData.ToBeLoadedBookControlIDs = allBooksIDs;
 
-                                    allControls.RestoreBookControl(bookControlData);
-                                    allControls.SelectedBookID = bookControlData.SelectedBookID;
+                                    allControls.dfsgwdsf45324234(bookControlData);
+                                    allControls.fgdf8567546 = bookControlData.SelectedBookID;
                                     return;
                                 }
                             }
@@ -382,14 +369,14 @@ namespace SyleVia.Interface.Tab
             {
                 repeatLeft = Template.FindName("PART_TabRepeatLeft", this) as RepeatButton;
                 if (repeatLeft != null)
-                    repeatLeft.Click += (a, b) => { shuffSelectedItem(-1); SettingsManager.EaseBoth(); };
+                    repeatLeft.Click += (a, b) => { shuffSelectedItem(-1); jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34(); };
             }
 
             if (repeatRight == null)
             {
                 repeatRight = Template.FindName("PART_TabRepeatRight", this) as RepeatButton;
                 if (repeatRight != null)
-                    repeatRight.Click += (a, b) => { shuffSelectedItem(1); SettingsManager.EaseBoth(); };
+                    repeatRight.Click += (a, b) => { shuffSelectedItem(1); jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34(); };
             }
 
             if (cvt == null)
@@ -439,11 +426,11 @@ namespace SyleVia.Interface.Tab
         {
             // Files listed in the extra settings are passed to the dialog as already opened.
             List<string> OpendFiles = new List<string>();
-            if (SettingsManager.Instance.ExtraSettings != null && SettingsManager.Instance.ExtraSettings.InfoString != null)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
             {
-                for (int m = 0; m < SettingsManager.Instance.ExtraSettings.InfoString.Length; m++)
+                for (int m = 0; m < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; m++)
                 {
-                    OpendFiles.Add(SettingsManager.Instance.ExtraSettings.InfoString[m]);
+                    OpendFiles.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[m]);
                 }
             }
             var myPDFFile = SyleVia.Controls.MyFolderBrowser.ShowImportFile(OpendFiles, SyleVia.Controls.PathType.SubCatFoldersOnly);
@@ -463,46 +450,46 @@ namespace SyleVia.Interface.Tab
                 
                 // A library must exist before a top category can be added, so an empty library set
                 // is handled first.
-                if (allLibs.MyLibs.Count == 0)
+                if (allLibs.sdfer3wer.Count == 0)
                 {
                     SyleVia.Interface.LeftTopTab.LeftTopTabControl y = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                     if (y == null) return;
                     y.AddNewLib();
-                    allControls.myLeftTabControl.Tag = allLibs.SelectedLibID;
+                    allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
 
-                    allControls.SelectedLibID = allLibs.SelectedLibID;
+                    allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
                 }
                 
-                if (allLibs.allLibraries == null) return;
-                allLibs.allLibraries.SortMyLibraries();
+                if (allLibs.dsfoo32ro32o90s3 == null) return;
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 // The import needs a selected top category. One is created when there are none, or
                 // when none is selected.
-                if (allLibs.allLibraries.MyTopCategories.Count == 0 || allLibs.allLibraries.SelectedTopCatID == null)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 || allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
                 {
-                    allControls.myLeftTabControl.AddNewTopCat();
-                    allControls.myRightTabControl.Tag = allLibs.allLibraries.SelectedTopCatID;
+                    allControls.dfd967856dfg.AddNewTopCat();
+                    allControls.dsfssdf34r23423.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
 
-                    allControls.SelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
+                    allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                 }
 
                 // The import runs only when the selected left item is a LeftTabItem and this
                 // control's Tag is set. The Tag string names the target passed to ImportPDFFile.
-                if (allControls != null && allControls.myLeftTabControl != null && allControls.myLeftTabControl.SelectedItem != null 
-                    && myPDFFile != null && myPDFFile.Count > 0 && allControls.myLeftTabControl.SelectedItem is LeftTabItem && Tag != null)
+                if (allControls != null && allControls.dfd967856dfg != null && allControls.dfd967856dfg.SelectedItem != null 
+                    && myPDFFile != null && myPDFFile.Count > 0 && allControls.dfd967856dfg.SelectedItem is LeftTabItem && Tag != null)
                 {
-                    (allControls.myLeftTabControl.SelectedItem as LeftTabItem).ImportPDFFile(myPDFFile,
+                    (allControls.dfd967856dfg.SelectedItem as LeftTabItem).ImportPDFFile(myPDFFile,
                             SyleVia.Controls.TabControlType.CustomTabControl, Tag.ToString());
                 }
                     
                 // Save imported data
-                if (allLibs.allLibraries != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
                     // Both the key collection and the selected library's keys are written so the
                     // imported entries persist.
-                    allLibs.allLibraries.WriteKeysCollectionToXML();
-                    if (allLibs.allLibraries.mySelectedLibrary != null)
+                    allLibs.dsfoo32ro32o90s3.rte4rtertre();
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        allLibs.allLibraries.mySelectedLibrary.WriteLibKeysToXML();
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fhfg546hggfh5654gfg();
                     }
                 }
             }
@@ -525,25 +512,25 @@ namespace SyleVia.Interface.Tab
             }
             
             // A missing library is created first, because everything below reads
-            // allLibs.allLibraries.
-            if (allLibs.MyLibs.Count == 0 || allLibs.allLibraries == null)
+            // allLibs.dsfoo32ro32o90s3.
+            if (allLibs.sdfer3wer.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 SyleVia.Interface.LeftTopTab.LeftTopTabControl y = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                 if (y == null) return;
                 y.AddNewLib();
             }
 
-            List<Book> myAfds = new List<Book>();
+            List<dsfgsedfsdfds343> myAfds = new List<dsfgsedfsdfds343>();
 
-            if (allLibs.allLibraries != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.allLibraries.SortMyLibraries();
-                if (allLibs.allLibraries.MyTopCategories.Count == 0 || allLibs.allLibraries.SelectedTopCatID == null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 || allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
                 {
-                    allControls.myLeftTabControl.AddNewTopCat();
-                    this.Tag = allLibs.allLibraries.SelectedTopCatID;
+                    allControls.dfd967856dfg.AddNewTopCat();
+                    this.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
 
-                    allControls.SelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
+                    allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                 }
             }
             
@@ -566,28 +553,28 @@ namespace SyleVia.Interface.Tab
             TmpCreatedTabItem.TabItemTextBlock.Foreground = b;
 
             String WorkingSubFolder = null; int kindex = 0;
-            string SelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
-            for (int i = 0; i < allLibs.allLibraries.MyTopCategories.Count; i++)
+            string SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.allLibraries.MyTopCategories[i].ID == SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == SelectedTopCatID)
                 {
-                    allLibs.allLibraries.MyTopCategories[i].SortMySubCategories();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
                     // The new index comes from the selected top category. If no top category
                     // matches, kindex stays 0 and the tab is named "Untitled 0".
-                    kindex = allLibs.allLibraries.MyTopCategories[i].GenerateNewSubCatIndex();
-                    WorkingSubFolder = allLibs.allLibraries.MyTopCategories[i].TopCatFolderName;
+                    kindex = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fdkhgj546gfdhgh43df();
+                    WorkingSubFolder = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdfsd324dvcv3;
                     break;
                 }
             }
             
             String NewSubFolderName = Strings.Untitled + " " + kindex.ToString();
 
-            if (allLibs.allLibraries != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 // The generated key becomes the tab's Tag, which is then used as the TextBlock
                 // name, the folder name and the undo item's ID.
-                TmpCreatedTabItem.Tag = allLibs.allLibraries.GenerateNewKeyToUse(NewSubFolderName);
+                TmpCreatedTabItem.Tag = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfghfgd54654gfhfgf(NewSubFolderName);
             }
 
             TmpCreatedTabItem.TabItemTextBlock.Name = TmpCreatedTabItem.Tag.ToString();
@@ -605,12 +592,12 @@ namespace SyleVia.Interface.Tab
                 // The folder path is LibFolderName, then TopCatFolderName, then the key, and it is
                 // created under both RootPath and WorkingDirectory. Any exception here is
                 // swallowed.
-                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(SettingsManager.RootPath, allLibs.allLibraries.LibFolderName), WorkingSubFolder), TmpCreatedTabItem.Tag.ToString()));
+                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf), WorkingSubFolder), TmpCreatedTabItem.Tag.ToString()));
                 if (!di.Exists)
                 {
                     di.Create();
                 }
-                System.IO.DirectoryInfo di2 = new System.IO.DirectoryInfo(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(SettingsManager.WorkingDirectory, allLibs.allLibraries.LibFolderName), WorkingSubFolder), TmpCreatedTabItem.Tag.ToString()));
+                System.IO.DirectoryInfo di2 = new System.IO.DirectoryInfo(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf), WorkingSubFolder), TmpCreatedTabItem.Tag.ToString()));
                 if (!di2.Exists)
                 {
                     di2.Create();
@@ -638,25 +625,25 @@ namespace SyleVia.Interface.Tab
                 TabItemAdded(this, new TabItemEventArgs(TmpCreatedTabItem));
             }
 
-            // The first book already filed under the new key, if any, is kept for the undo record.
-            // For a fresh key the list is usually empty.
-            string cmpSelectedTopCatID = allLibs.allLibraries.SelectedTopCatID;
-            for (int v = 0; v < allLibs.allLibraries.MyTopCategories.Count; v++)
+            // The sub-category created under the new key is kept for the undo record.
+            // It is the only one with that key.
+            string cmpSelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+            for (int v = 0; v < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; v++)
             {
-                if (allLibs.allLibraries.MyTopCategories[v].ID == cmpSelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].adfs234dfsdfd == cmpSelectedTopCatID)
                 {
-                    allLibs.allLibraries.MyTopCategories[v].SortMySubCategories();
-                    for (int n = 0; n < allLibs.allLibraries.MyTopCategories[v].MyBooks.Count; n++)
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].fghfgh443rfgrnuy56tgh();
+                    for (int n = 0; n < allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433.Count; n++)
                     {
-                        if (TmpCreatedTabItem.Tag != null && TmpCreatedTabItem.Tag as String == allLibs.allLibraries.MyTopCategories[v].MyBooks[n].ParentSubCatID)
+                        if (TmpCreatedTabItem.Tag != null && TmpCreatedTabItem.Tag as String == allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[n].fdgs4dfgdfg)
                         {
-                            myAfds.Add(allLibs.allLibraries.MyTopCategories[v].MyBooks[n]);
+                            myAfds.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].dfgdf43dfg433[n]);
                             break;
                         }
                     }
 
                     // The top category's keys are saved so the new sub-category persists.
-                    allLibs.allLibraries.MyTopCategories[v].WriteLibKeysToXML();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[v].fhfg546hggfh5654gfg();
                     break;
                 }
             }
@@ -673,7 +660,7 @@ namespace SyleVia.Interface.Tab
             {
                 // TabControlID is the top category that was selected when the sub-category was
                 // created.
-                myCommandItem.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.SelectedTopCatID;
+                myCommandItem.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.sada5643543;
             }
 
             myCommandItem.TabItemID = TmpCreatedTabItem.Tag.ToString();
@@ -683,11 +670,11 @@ namespace SyleVia.Interface.Tab
         }
 
         /// <summary>
-        /// Adds a tab for an imported sub-category named name to tpc and returns the first book
-        /// filed under it after setting that book's original file name. Returns null when tpc is
-        /// null, the library model cannot be found, or no book matches.
+        /// Adds an imported sub-category named name to tpc and a tab for it, and returns the new
+        /// sub-category after setting its original folder name. Returns null when tpc is null,
+        /// the library model cannot be found, or the sub-category is not found.
         /// </summary>
-        public BookData.Book ImportNewSubCat(String name, String OriginalFileName, BookData.TopCategory tpc)
+        public dsfgsedfsdfds343 ImportNewSubCat(String name, String OriginalFileName, fds43r45342dd tpc)
         {
             if (tpc == null) return null;
             if (allLibs == null || allControls == null)
@@ -713,9 +700,8 @@ namespace SyleVia.Interface.Tab
 
             TmpCreatedTabItem.TabItemTextBlock.FontSize = 10.3;
 
-            // The key is registered in the top category's table, and the returned value becomes
-            // the tab's Tag and the ID the books are matched against.
-            TmpCreatedTabItem.Tag = tpc.WriteLibKeyIDAndValueToHashTable(name);
+            // The sub-category is created in the top category, and its ID becomes the tab's Tag.
+            TmpCreatedTabItem.Tag = tpc.dfghfgd54654gfhfgf(name);
 
             TmpCreatedTabItem.TabItemTextBlock.Name = TmpCreatedTabItem.Tag.ToString();
             TmpCreatedTabItem.IsTabStop = false;
@@ -727,17 +713,17 @@ namespace SyleVia.Interface.Tab
             // The adorner is created after the tab is added to Items.
             TmpCreatedTabItem.CreateHighLightAdorner();
 
-            BookData.Book deltreeNode = null;
+            dsfgsedfsdfds343 deltreeNode = null;
 
             if (tpc != null)
             {
-                tpc.SortMySubCategories();
-                for (int v = 0; v < tpc.MyBooks.Count; v++)
+                tpc.fghfgh443rfgrnuy56tgh();
+                for (int v = 0; v < tpc.dfgdf43dfg433.Count; v++)
                 {
-                    // Only the first book whose parent is the new sub-category is updated.
-                    if (tpc.MyBooks[v].ParentSubCatID == TmpCreatedTabItem.Tag.ToString())
+                    // Only the sub-category with the new key is updated.
+                    if (tpc.dfgdf43dfg433[v].fdgs4dfgdfg == TmpCreatedTabItem.Tag.ToString())
                     {
-                        deltreeNode = tpc.MyBooks[v];
+                        deltreeNode = tpc.dfgdf43dfg433[v];
                         break;
                     }
                 }
@@ -745,10 +731,9 @@ namespace SyleVia.Interface.Tab
 
             if (deltreeNode != null)
             {
-                deltreeNode.OriginalFileName = OriginalFileName;
-                // The book's properties are checked and assigned after its original file name is
-                // set.
-                deltreeNode.CheckValuesAndAssginProperties();
+                deltreeNode.sdfsty456gfhftgh = OriginalFileName;
+                // The sub-category is saved after its original folder name is set.
+                deltreeNode.dfgdsfg454fdg454();
             }
 
             if (TmpCreatedTabItem != null && TmpCreatedTabItem.Tag != null)

@@ -21,7 +21,7 @@ namespace SyleVia.Interface.Tab
 {
     public partial class CustomTabControl : TabControl, IDisposable
     {
-        public void ImportChildrenOfSubCat(string name, string id, string OriginalFileName, TopCat tpc)
+        public void ImportChildrenOfSubCat(string name, string id, string OriginalFileName, fds43r45342dd tpc)
         {
             if (tpc == null)
                 return;
@@ -34,25 +34,25 @@ namespace SyleVia.Interface.Tab
                 if (allLibs == null || allControls == null)
                     return;
             }
-            SubCat sb = null;
+            dsfgsedfsdfds343 sb = null;
             if (tpc != null)
             {
                 // The sub-category list is reloaded before the search, so IDs added since the last
                 // load are found.
-                tpc.GetSubCatOfTopCat();
-                for (int i = 0; i < tpc.SubCats.Count; i++)
+                tpc.fghfgh443rfgrnuy56tgh();
+                for (int i = 0; i < tpc.dfgdf43dfg433.Count; i++)
                 {
-                    if (tpc.SubCats[i].ID == id)
+                    if (tpc.dfgdf43dfg433[i].fdgs4dfgdfg == id)
                     {
-                        sb = tpc.SubCats[i];
+                        sb = tpc.dfgdf43dfg433[i];
                         break;
                     }
                 }
             }
             if (sb != null)
             {
-                sb.LoadData();
-                var PermittedLibraryLocationDir = new DirectoryInfo(Path.Combine(Path.Combine(AppPaths.LibraryLocation, tpc.Name, tpc.ID), sb.ID));
+                sb.dfgshgddfgd();
+                var PermittedLibraryLocationDir = new DirectoryInfo(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sb.sdfsfd34dsfds, sb.dsfsdf34dsdsfd), sb.dfsgrd4534fdg56435fgfd));
                 if ((PermittedLibraryLocationDir != null) && (PermittedLibraryLocationDir.Exists))
                 {
                     var SubBookFiles = PermittedLibraryLocationDir.GetFiles("*.pdf");
@@ -65,21 +65,21 @@ namespace SyleVia.Interface.Tab
                             // gives name "a" and ID "a.pdf".
                             var id1 = Path.GetFileName(SubBookFiles[i].FullName);
 
-                            RightSubBookInfo SubBookInfo1 = sb.AddNewRightSubBookData(OriginalFileName1, id1);
+                            dfsdfderew SubBookInfo1 = sb.fgdfgfddgfd(OriginalFileName1, id1);
                             if (SubBookInfo1 != null)
                             {
-                                SubBookInfo1.SaveData();
+                                SubBookInfo1.mnvjjewnj8328477328774328hdsjjs(false);
                             }
                         }
                         // The sub-category is saved once after all books are added, not after each
                         // book.
-                        sb.SaveData();
+                        sb.dfgdsfg454fdg454();
                     }
                 }
             }
         }
 
-        public void AddNewItem(SubCat sb, int PosInt)
+        public void AddNewItem(dsfgsedfsdfds343 sb, int PosInt)
         {
             if (sb == null)
                 return;
@@ -97,12 +97,12 @@ namespace SyleVia.Interface.Tab
                 if ((this.Items[i] != null)
                     && (this.Items[i] is CustomTabItem)
                     && ((this.Items[i] as CustomTabItem).Tag != null)
-                    && ((this.Items[i] as CustomTabItem).Tag.ToString() == sb.ID))
+                    && ((this.Items[i] as CustomTabItem).Tag.ToString() == sb.fdgs4dfgdfg))
                     return;
             }
             // A library is created first when none exists or no top category is selected. The
             // steps below assume a selected top category.
-            if ((allLibs.SubCatPool.Count == 0) || (allLibs.SelectedTopCat == null))
+            if ((allLibs.sdfer3wer.Count == 0) || (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null))
             {
                 LeftTopTabControl tc = App.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTabControl;
                 if (tc == null)
@@ -110,19 +110,19 @@ namespace SyleVia.Interface.Tab
                 tc.AddNewLib();
             }
             //refreshing violation treatment, or wrong user input
-            if (allLibs != null && allLibs.SelectedTopCat != null)
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.SelectedTopCat.Refresh();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
             }
             // With no sub-category records, or a top category without an ID, a new top category is
             // created. The control's Tag and the current top category ID are set to it so that the
             // UI and the data name the same top category.
-            if (allLibs.SelectedTopCat.AllSubCat.Count == 0 || allLibs.SelectedTopCat.ID == null)
+            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd == null)
             {
-                allControls.Cat.AddNewTopCat();
-                this.Tag = allLibs.SelectedTopCat.ID;
+                allControls.dfd967856dfg.AddNewTopCat();
+                this.Tag = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                 //sync UI and Data
-                allControls.CurrentTopCatID = allLibs.SelectedTopCat.ID;
+                allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
             }
             CustomTabItem item = new CustomTabItem();
             item.TabItemTextBlock = new TextBlock();
@@ -139,13 +139,13 @@ namespace SyleVia.Interface.Tab
             // interactive adds change what the user is looking at.
             if (!IsWorkingOnData)
                 item.TabItemTextBlock.Foreground = brush;
-            item.Tag = sb.ID;
+            item.Tag = sb.fdgs4dfgdfg;
             // The TextBlock is named after the sub-category ID. UpdateSelectedItemName finds the
             // header with UIChildFinder.FindChild(lti, Tag) and depends on this.
             item.TabItemTextBlock.Name = item.Tag.ToString();
             item.IsTabStop = false;
 
-            item.TabItemTextBlock.Text = sb.Name;
+            item.TabItemTextBlock.Text = sb.fdg4dfsgdfgfd;
             item.Header = item.TabItemTextBlock;
             // The insert position is clamped into 0..Count. With 3 tabs, 7 becomes 3 (append) and
             // -2 becomes 0.
@@ -209,49 +209,49 @@ namespace SyleVia.Interface.Tab
 
         public void UpdateAllSubCats()
         {
-            List<SubCatEntry> RemovedSubCats = new List<SubCatEntry>();
+            List<sdf3423dsfsd> RemovedSubCats = new List<sdf3423dsfsd>();
             // The reorder is skipped while either this control or the category control is working
             // on data, so the tabs are not read halfway through a change.
-            if (allControls.Cat.IsWorkingOnData || IsWorkingOnData)
+            if (allControls.dfd967856dfg.IsWorkingOnData || IsWorkingOnData)
                 return;
             //refreshing violation treatment, or wrong user input
-            if (allLibs == null || allLibs.SelectedTopCat == null)
+            if (allLibs == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null)
                 return;
-            if (allLibs.SelectedTopCat != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.SelectedTopCat.Refresh();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
             }
 
             //delete all items in current ui cat because it is empty
             if (this.Items.Count == 0)
             {
-                if (allLibs.SelectedTopCat != null && allLibs.SelectedTopCat.ID != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd != null)
                 {
-                    string SelectedID = allLibs.SelectedTopCat.ID;
+                    string SelectedID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
 
-                    for (int o = 0; o < allLibs.SelectedTopCat.AllSubCat.Count; o++)
+                    for (int o = 0; o < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; o++)
                     {
-                        if (allLibs.SelectedTopCat.AllSubCat[o].TopCatID == SelectedID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[o].adfs234dfsdfd == SelectedID)
                         {
-                            allLibs.SelectedTopCat.AllSubCat[o].SubCatEntries.Clear();
-                            allLibs.SelectedTopCat.AllSubCat[o].SubCats.Clear();
-                            allLibs.SelectedTopCat.AllSubCat[o].CurrentSelectedSubCatID = null;
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[o].dfg434dgdf.Clear();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[o].dfgdf43dfg433.Clear();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[o].adf4ygfgh54fg = null;
                         }
                     }
                 }
                 return;
             }
-            if (allLibs.SelectedTopCat != null && allLibs.SelectedTopCat.ID != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd != null)
             {
-                string EverRedGoesDeep = allLibs.SelectedTopCat.ID;
+                string EverRedGoesDeep = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
 
-                for (int p = 0; p < allLibs.SelectedTopCat.AllSubCat.Count; p++)
+                for (int p = 0; p < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; p++)
                 {
-                    if (allLibs.SelectedTopCat.AllSubCat[p].TopCatID == EverRedGoesDeep)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[p].adfs234dfsdfd == EverRedGoesDeep)
                     {
                         // The tabs are only reordered when the tab count equals the stored entry
                         // count. On any mismatch the method returns without touching the data.
-                        if (this.Items.Count != allLibs.SelectedTopCat.AllSubCat[p].SubCatEntries.Count)
+                        if (this.Items.Count != allLibs.dsfoo32ro32o90s3.sdf34e23fds[p].dfg434dgdf.Count)
                         {
                             return;
                         }
@@ -259,25 +259,25 @@ namespace SyleVia.Interface.Tab
                 }
             }
 
-            string Rainbow = allLibs.SelectedTopCat.ID;
+            string Rainbow = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
 
-            for (int j = 0; j < allLibs.SelectedTopCat.AllSubCat.Count; j++)
+            for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
             {
-                if (allLibs.SelectedTopCat.AllSubCat[j].TopCatID == Rainbow)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd == Rainbow)
                 {
-                    allLibs.SelectedTopCat.AllSubCat[j].GetSubCatOfTopCat();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                     //delete those items user removed
                     //loop thru SubtCat Obj and remove SubCat Obj
                     //use SubCat market ID of the ui items to remove the SubCat Obj
                     for (int x = 0; x < this.Items.Count; x++)
                     {
-                        for (int y = 0; y < allLibs.SelectedTopCat.AllSubCat[j].SubCatEntries.Count; y++)
+                        for (int y = 0; y < allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfg434dgdf.Count; y++)
                         {
                             if ((this.Items[x] as CustomTabItem).Tag != null
-                                && allLibs.SelectedTopCat.AllSubCat[j].SubCatEntries[y].ID == (this.Items[x] as CustomTabItem).Tag.ToString())
+                                && allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfg434dgdf[y].ID == (this.Items[x] as CustomTabItem).Tag.ToString())
                             {
-                                RemovedSubCats.Add(allLibs.SelectedTopCat.AllSubCat[j].SubCatEntries[y]);
-                                allLibs.SelectedTopCat.AllSubCat[j].SubCatEntries.RemoveAt(y);
+                                RemovedSubCats.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfg434dgdf[y]);
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfg434dgdf.RemoveAt(y);
                                 break;
                             }
                         }
@@ -289,31 +289,31 @@ namespace SyleVia.Interface.Tab
             // SubCatEntries is replaced by the collected list. Afterwards it holds only entries
             // that have a tab, in the same order as the tabs. If nothing matched, the stored
             // entries are left as they were.
-            if (RemovedSubCats.Count > 0 && allLibs.SelectedTopCat.ID != null)
+            if (RemovedSubCats.Count > 0 && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd != null)
             {
-                string Raaainbow = allLibs.SelectedTopCat.ID;
-                for (int i = 0; i < allLibs.SelectedTopCat.AllSubCat.Count; i++)
+                string Raaainbow = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
-                    if (allLibs.SelectedTopCat.AllSubCat[i].TopCatID == Raaainbow)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == Raaainbow)
                     {
-                        allLibs.SelectedTopCat.AllSubCat[i].GetSubCatOfTopCat();
-                        allLibs.SelectedTopCat.AllSubCat[i].SubCatEntries.Clear();
-                        allLibs.SelectedTopCat.AllSubCat[i].SubCatEntries.AddRange(RemovedSubCats);
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfg434dgdf.Clear();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfg434dgdf.AddRange(RemovedSubCats);
                         break;
                     }
                 }
             }
 
             // Sorting runs last, after any reorder has been written.
-            if (allLibs.SelectedTopCat.ID != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd != null)
             {
-                string ss = allLibs.SelectedTopCat.ID;
-                for (int s = 0; s < allLibs.SelectedTopCat.AllSubCat.Count; s++)
+                string ss = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                for (int s = 0; s < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; s++)
                 {
-                    if (allLibs.SelectedTopCat.AllSubCat[s].TopCatID == ss)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].adfs234dfsdfd == ss)
                     {
-                        allLibs.SelectedTopCat.AllSubCat[s].GetSubCatOfTopCat();
-                        allLibs.SelectedTopCat.AllSubCat[s].SortSubCats();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].fghfgh443rfgrnuy56tgh();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].fhfg546hggfh5654gfg();
                     }
                 }
             }
@@ -607,26 +607,26 @@ namespace SyleVia.Interface.Tab
         public void UpdateSelectedItemName(string OldName, CustomTabItem lti)
         {
             if (lti != null
-                    && allLibs != null && allLibs.SelectedTopCat != null)
+                    && allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.SelectedTopCat.Refresh();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
 
                 TextBlock newName = UIChildFinder.FindChild(lti, lti.Tag.ToString()) as TextBlock;
                 if (newName != null && lti.Tag != null)
                 {
-                    for (int j = 0; j < allLibs.SelectedTopCat.AllSubCat.Count; j++)
+                    for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
                     {
-                        if (allLibs.SelectedTopCat.AllSubCat[j].TopCatID == allLibs.SelectedTopCat.ID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd)
                         {
-                            allLibs.SelectedTopCat.AllSubCat[j].GetSubCatOfTopCat();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 
                             List<string> StringInFile = new List<string>();
-                            for (int x = 0; x < allLibs.SelectedTopCat.AllSubCat[j].SubCats.Count; x++)
+                            for (int x = 0; x < allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433.Count; x++)
                             {
                                 // These are the distinct existing names, which FindNextName uses
                                 // to make the new name unique within the top category.
-                                if (!StringInFile.Contains(allLibs.SelectedTopCat.AllSubCat[j].SubCats[x].Name))
-                                    StringInFile.Add(allLibs.SelectedTopCat.AllSubCat[j].SubCats[x].Name);
+                                if (!StringInFile.Contains(allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[x].fdg4dfsgdfgfd))
+                                    StringInFile.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[x].fdg4dfsgdfgfd);
                             }
 
                             if (newName.Text.Length > Utilities.Utilities.MAX_NAME_LENGTH)
@@ -640,13 +640,13 @@ namespace SyleVia.Interface.Tab
                             }
                             newName.Text = Utilities.Utilities.FindNextName(newName.Text, StringInFile);
 
-                            for (int k = 0; k < allLibs.SelectedTopCat.AllSubCat[j].SubCats.Count; k++)
+                            for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                             {
-                                if (allLibs.SelectedTopCat.AllSubCat[j].SubCats[k].ID == lti.Tag.ToString())
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == lti.Tag.ToString())
                                 {
-                                    allLibs.SelectedTopCat.AllSubCat[j].SubCats[k].LoadData();
-                                    allLibs.SelectedTopCat.AllSubCat[j].SubCats[k].Name = newName.Text;
-                                    allLibs.SelectedTopCat.AllSubCat[j].SubCats[k].SaveData();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].fdg4dfsgdfgfd = newName.Text;
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].dfgdsfg454fdg454();
                                     // IsWorkingOnFiles is true only while the rename command is
                                     // built and queued, and is reset right afterwards.
                                     SyleVia.Controls.FileCommandStack.IsWorkingOnFiles = true;
@@ -654,8 +654,8 @@ namespace SyleVia.Interface.Tab
                                     renamecommand.TabType = TabControlType.CustomTabControl;
                                     // The tick count records when the rename was made.
                                     renamecommand.CreatedTimeTick = DateTime.Now.Ticks;
-                                    renamecommand.LibID = allLibs.LibID;
-                                    renamecommand.TopCatID = allLibs.SelectedTopCat.AllSubCat[j].TopCatID;
+                                    renamecommand.LibID = allLibs.sdfsdf32343232sdf32;
+                                    renamecommand.TopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd;
                                     renamecommand.SubCatID = lti.Tag.ToString();
                                     renamecommand.RenamedName = newName.Text;
                                     // An empty original name is stored as a single space rather
@@ -679,20 +679,20 @@ namespace SyleVia.Interface.Tab
                     }
                     // The entry name is updated to match the object, then the list is sorted. The
                     // method returns after the first matching record.
-                    for (int i = 0; i < allLibs.SelectedTopCat.AllSubCat.Count; i++)
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                     {
-                        if (allLibs.SelectedTopCat.AllSubCat[i].TopCatID == allLibs.SelectedTopCat.ID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd)
                         {
-                            allLibs.SelectedTopCat.AllSubCat[i].GetSubCatOfTopCat();
-                            for (int j = 0; j < allLibs.SelectedTopCat.AllSubCat[i].SubCatEntries.Count; j++)
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                            for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfg434dgdf.Count; j++)
                             {
-                                if (allLibs.SelectedTopCat.AllSubCat[i].SubCatEntries[j].ID == lti.Tag.ToString())
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfg434dgdf[j].ID == lti.Tag.ToString())
                                 {
-                                    allLibs.SelectedTopCat.AllSubCat[i].SubCatEntries[j].Name = newName.Text;
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfg434dgdf[j].Name = newName.Text;
                                     break;
                                 }
                             }
-                            allLibs.SelectedTopCat.AllSubCat[i].SortSubCats();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
                             return;
                         }
                     }
@@ -747,19 +747,19 @@ namespace SyleVia.Interface.Tab
                 CustomTabItem.MultiSelectedCustomItem.Clear();
             }
 
-            if (allLibs != null && allLibs.SelectedTopCat != null && TopCatID != null)
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null && TopCatID != null)
             {
-                allLibs.SelectedTopCat.Refresh();
-                for (int s = 0; s < allLibs.SelectedTopCat.AllSubCat.Count; s++)
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+                for (int s = 0; s < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; s++)
                 {
-                    if (allLibs.SelectedTopCat.AllSubCat[s].TopCatID == TopCatID)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].adfs234dfsdfd == TopCatID)
                     {
-                        allLibs.SelectedTopCat.AllSubCat[s].GetSubCatOfTopCat();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].fghfgh443rfgrnuy56tgh();
 
                         bool ItemsUpToDate = true;
                         // The tabs count as current only when the count and the ID at every
                         // position match the stored entries. Otherwise the strip is rebuilt.
-                        if (allLibs.SelectedTopCat.AllSubCat[s].SubCats.Count != this.Items.Count)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfgdf43dfg433.Count != this.Items.Count)
                         {
                             ItemsUpToDate = false;
                         }
@@ -768,7 +768,7 @@ namespace SyleVia.Interface.Tab
                         {
                             for (int i = 0; i < this.Items.Count; i++)
                             {
-                                if ((this.Items[i] as CustomTabItem).Tag.ToString() != allLibs.SelectedTopCat.AllSubCat[s].SubCatEntries[i].ID)
+                                if ((this.Items[i] as CustomTabItem).Tag.ToString() != allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf[i].ID)
                                 {
                                     ItemsUpToDate = false;
                                     break;
@@ -780,11 +780,11 @@ namespace SyleVia.Interface.Tab
                             // The strip is rebuilt in stored order. The remembered selected ID
                             // decides which tab is selected.
                             this.Items.Clear();
-                            for (int i = 0; i < allLibs.SelectedTopCat.AllSubCat[s].SubCatEntries.Count; i++)
+                            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf.Count; i++)
                             {
-                                string name = allLibs.SelectedTopCat.AllSubCat[s].SubCatEntries[i].Name;
-                                string id = allLibs.SelectedTopCat.AllSubCat[s].SubCatEntries[i].ID;
-                                if (allLibs.SelectedTopCat.AllSubCat[s].SubCatEntries[i].ID == allLibs.SelectedTopCat.AllSubCat[s].CurrentSelectedSubCatID)
+                                string name = allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf[i].Name;
+                                string id = allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf[i].ID;
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf[i].ID == allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].adf4ygfgh54fg)
                                 {
                                     AddNewUIOnlySecondaryCat(name, id, true);
                                 }

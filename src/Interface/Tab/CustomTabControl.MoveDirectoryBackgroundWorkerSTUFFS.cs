@@ -1,12 +1,6 @@
 using SyleVia.BookData;
 using SyleVia.Controls;
-using SyleVia.MarkStyles;
-using SyleVia.Search;
-using SyleVia.Serialization.Loading;
-using SyleVia.Serialization.ToBeUpdated;
-using SyleVia.UserMarks;
 using SyleVia.Utilities;
-using SyleVia.Utilities.GiveHighLightMarksToHighLighterTools;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -38,26 +32,26 @@ namespace SyleVia.Interface.Tab
 
                 if (b != null && b.SelectedLibID != null)
                 {
-                    for (int i = 0; i < allLibs.AllWorkingLibraries.Count; i++)
+                    for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                     {
-                        if (allLibs.AllWorkingLibraries[i].ID == b.SelectedLibID)
+                        if (allLibs.sdfer3wer[i].dsfsfsdf == b.SelectedLibID)
                         {
-                            for (int j = 0; j < allLibs.AllWorkingLibraries[i].TopCatList.Count; j++)
+                            for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
-                                if (allLibs.AllWorkingLibraries[i].TopCatList[j].ID == b.SelectedTopCatID)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == b.SelectedTopCatID)
                                 {
                                     for (int k = 0; k < b.DataInfoPairs.Count; k++)
                                     {
-                                        for (int l = 0; l < allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList.Count; l++)
+                                        for (int l = 0; l < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; l++)
                                         {
                                             // Index 2 of each data pair holds the document ID.
                                             // Each moved data folder refreshes its document's
                                             // dates, page math and name.
-                                            if (allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[l].ID == b.DataInfoPairs[k][2])
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].fdgs4dfgdfg == b.DataInfoPairs[k][2])
                                             {
-                                                allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[l].UpdateLastReadDate();
-                                                allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[l].DoTheMathForFirstLastPagesMatch();
-                                                allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[l].ShouldThisDocumentNameBeChanged(true);
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].UpdateLastReadDate();
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].DoTheMathForFirstLastPagesMatch();
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].ShouldThisDocumentNameBeChanged(true);
 
                                                 // Only the first document with a matching ID is
                                                 // updated, so IDs are expected to be unique within a
@@ -71,11 +65,11 @@ namespace SyleVia.Interface.Tab
                                     // flagged; failed IDs from elsewhere are ignored.
                                     for (int m = 0; m < b.FailedDocumentIDs.Count; m++)
                                     {
-                                        for (int n = 0; n < allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList.Count; n++)
+                                        for (int n = 0; n < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; n++)
                                         {
-                                            if (allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[n].ID == b.FailedDocumentIDs[m])
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].fdgs4dfgdfg == b.FailedDocumentIDs[m])
                                             {
-                                                allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[n].CouldNotLoadDocument = true;
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].CouldNotLoadDocument = true;
                                                 break;
                                             }
                                         }
@@ -83,11 +77,11 @@ namespace SyleVia.Interface.Tab
 
                                     for (int m = 0; m < b.FailedDataIDs.Count; m++)
                                     {
-                                        for (int n = 0; n < allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList.Count; n++)
+                                        for (int n = 0; n < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; n++)
                                         {
-                                            if (allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[n].ID == b.FailedDataIDs[m])
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].fdgs4dfgdfg == b.FailedDataIDs[m])
                                             {
-                                                allLibs.AllWorkingLibraries[i].TopCatList[j].SubCatList[n].CouldNotLoadData = true;
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].CouldNotLoadData = true;
                                                 break;
                                             }
                                         }
@@ -110,16 +104,16 @@ namespace SyleVia.Interface.Tab
                 // so it covers only the rebuild.
                 IsWorkingOnData = true;
 
-                if (allLibs.SelectedTopCat.SelectedSubCat != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                 {
-                    allLibs.SelectedTopCat.SelectedSubCat.UpdateSubCatMarks();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.UpdateSubCatMarks();
                 }
 
                 string lastOne = null;
 
-                if (allLibs != null && allLibs.SelectedTopCat != null)
+                if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    lastOne = allLibs.SelectedTopCat.ID;
+                    lastOne = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                 }
 
                 // Tag holds the previously shown top category ID. The flyout menu is refreshed
@@ -138,16 +132,16 @@ namespace SyleVia.Interface.Tab
                 // ones.
                 List<string> HighLightTheseTabItems = new List<string>();
 
-                for (int i = 0; i < this.allLibs.SelectedTopCat.SelectedSubCat.SubCatList.Count; i++)
+                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList.Count; i++)
                 {
-                    String name = this.allLibs.SelectedTopCat.SelectedSubCat.SubCatList[i].Name;
-                    String id = this.allLibs.SelectedTopCat.SelectedSubCat.SubCatList[i].ID;
+                    String name = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].Name;
+                    String id = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID;
 
-                    HighLightTheseTabItems.Add(this.allLibs.SelectedTopCat.SelectedSubCat.SubCatList[i].ID);
+                    HighLightTheseTabItems.Add(this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID);
 
                     // LAS is the ID of the entry to reselect. Its tab is added as selected and its
                     // position is remembered.
-                    if (this.allLibs.SelectedTopCat.SelectedSubCat.SubCatList[i].ID == this.allLibs.SelectedTopCat.SelectedSubCat.LAS)
+                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID == this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
                     {
                         AddNewUIOnlySecondaryCat(name, id, true);
                         theChosenOne = i;
@@ -178,7 +172,7 @@ namespace SyleVia.Interface.Tab
                 // none points at a removed entry.
                 if (Items.Count == 0)
                 {
-                    allLibs.SelectedTopCat.SelectedSubCat.LAS = null;
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS = null;
 
                     allControls.UpdateWhenTopCatHolderSelectionChangesIn2WayBinding(null);
                     allControls.UpdateWhenSubCategoryHolderSelectionChanges(null);
@@ -188,60 +182,60 @@ namespace SyleVia.Interface.Tab
                     allControls.SelectedBookHolderID = null;
                 }
 
-                allControls.TheBigLeftHolder.IsWorkingOnData = false;
+                allControls.dfd967856dfg.IsWorkingOnData = false;
 
                 // An empty left holder leaves nothing to show in the top category holder.
-                if (allControls.TheBigLeftHolder.Items.Count == 0)
+                if (allControls.dfd967856dfg.Items.Count == 0)
                 {
                     allControls.SelectedTopCatHolder.Items.Clear();
                 }
 
                 // Restoring the right panels needs a selected book and a stored LAS. Without them
                 // the panels keep their current state.
-                if (allLibs.SelectedTopCat.SelectedSubCat != null && allLibs.SelectedTopCat.SelectedSubCat.SelectedBook != null && allLibs.SelectedTopCat.SelectedSubCat.LAS != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS != null)
                 {
-                    for (int k = 0; k < allControls.TheBigLeftHolder.Items.Count; k++)
+                    for (int k = 0; k < allControls.dfd967856dfg.Items.Count; k++)
                     {
                         // Tabs are matched by their Tag, which carries the entry ID. The found
                         // position k becomes this control's selected index.
-                        if ((allControls.TheBigLeftHolder.Items[k] as CustomTabItem).Tag != null && (allControls.TheBigLeftHolder.Items[k] as CustomTabItem).Tag.ToString() == allLibs.SelectedTopCat.SelectedSubCat.LAS)
+                        if ((allControls.dfd967856dfg.Items[k] as CustomTabItem).Tag != null && (allControls.dfd967856dfg.Items[k] as CustomTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
                         {
                             this.SelectedIndex = k;
 
                             LoadRightTabControlInputData r = new LoadRightTabControlInputData();
-                            r.SelectedTopCatID = allLibs.SelectedTopCat.ID;
-                            r.SelectedSubCatID = allLibs.SelectedTopCat.SelectedSubCat.LAS;
-                            r.SelectedBookID = allLibs.SelectedTopCat.SelectedSubCat.SelectedBook.ID;
+                            r.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                            r.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            r.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                             List<string[]> rtbs = new List<string[]>();
                             // Layout: [0] library ID, [1] top category ID, [2] entry ID.
                             string[] arr = new string[3];
-                            arr[0] = allLibs.SelectedLibID;
-                            arr[1] = allLibs.SelectedTopCat.ID;
-                            arr[2] = allLibs.SelectedTopCat.SelectedSubCat.LAS;
+                            arr[0] = allLibs.sdfsdf32343232sdf32;
+                            arr[1] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                            arr[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
                             rtbs.Add(arr);
 
                             r.ToBeLoadedRightTabControlIDs = rtbs;
 
-                            r.SelectedRightTabControlID = allLibs.SelectedTopCat.SelectedSubCat.LAS;
+                            r.SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
 
                             allControls.UpdateWhenSubCategoryHolderSelectionChanges(r);
 
-                            allControls.SelectedSubCategoryHolderID = allLibs.SelectedTopCat.SelectedSubCat.LAS;
+                            allControls.SelectedSubCategoryHolderID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
 
                             LoadBookControlInputData bookInputData = new LoadBookControlInputData();
-                            bookInputData.WorkingLibID = allLibs.SelectedLibID;
-                            bookInputData.SelectedBookID = allLibs.SelectedTopCat.SelectedSubCat.SelectedBook.ID;
-                            bookInputData.SelectedTopCatID = allLibs.SelectedTopCat.ID;
-                            bookInputData.SelectedSubCatID = allLibs.SelectedTopCat.SelectedSubCat.LAS;
+                            bookInputData.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                            bookInputData.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
+                            bookInputData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                            bookInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
 
                             List<string[]> btbs = new List<string[]>();
                             // Layout: [0] library ID, [1] top category ID, [2] entry ID, [3] book
                             // ID.
                             string[] bID = new string[4];
-                            bID[0] = allLibs.SelectedLibID;
-                            bID[1] = allLibs.SelectedTopCat.ID;
-                            bID[2] = allLibs.SelectedTopCat.SelectedSubCat.LAS;
-                            bID[3] = allLibs.SelectedTopCat.SelectedSubCat.SelectedBook.ID;
+                            bID[0] = allLibs.sdfsdf32343232sdf32;
+                            bID[1] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                            bID[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            bID[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                             btbs.Add(bID);
 
                             bookInputData.ToBeLoadedBookControlIDs = btbs;
@@ -259,18 +253,18 @@ namespace SyleVia.Interface.Tab
 
                 // Runs after the tabs and panels are rebuilt, so the top category updates its
                 // selected entry against the new state.
-                allLibs.SelectedTopCat.CallAfterMoveDirectoryWorkForUpdateOfSubCatListSelectedSubCatToBe();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.CallAfterMoveDirectoryWorkForUpdateOfSubCatListSelectedSubCatToBe();
 
-                if (allLibs.SelectedTopCat.SelectedSubCat != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                 {
-                    allLibs.SelectedTopCat.SelectedSubCat.UpdateWhatKindOfDefaultMarkISSelected();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.UpdateWhatKindOfDefaultMarkISSelected();
                 }
 
                 // The type check guards the cast, since the main window can be of another type
                 // during startup or shutdown.
                 if (Application.Current.MainWindow is mainWindow)
                 {
-                    mainWindow.IsWorkingOnSubCat = false;
+                    mainWindow.fdoeroweosdfjoerwo = false;
                     (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
                 }
 

@@ -14,26 +14,19 @@ using SyleVia.BookData;
 
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
-using SyleVia.Interface.Book;
 using SyleVia.Interface.LeftTopTab;
-using SyleVia.Tooltip;
 using SyleVia.Controls;
 
 using System.Security.Cryptography;
 
-using SyleVia.media;
-using SyleVia.Interface.ToolsPanel;
-using SyleVia.Interface.UserControl;
 using System.Printing;
 using System.ComponentModel;
-using PSU.Controls;
 using Lucene.Net;
 using Lucene.Net.Support;
 
 using System.Windows.Threading;
 
 using SyleVia.Tab;
-using SyleVia.BookData.NoteTagInterface;
 
 namespace SyleVia.Interface.Tab {
     public partial class CustomTabControl : TabControl, IDisposable {

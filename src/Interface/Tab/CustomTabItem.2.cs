@@ -26,6 +26,7 @@ namespace SyleVia.Interface.Tab
         {
             // Anything other than a MenuItem ends the handler. Nothing is refreshed in that case,
             // because the refresh at the end of the method is skipped along with everything else.
+            bool IsWorkingOnUI = false;
             MenuItem mm = sender as MenuItem;
             if (mm == null)
             { return; }
@@ -34,15 +35,15 @@ namespace SyleVia.Interface.Tab
                 // Stays false for undo, redo, copy and cut. Those commands reach the shared
                 // refresh step at the end of the method without setting it, so that step does not
                 // run for them.
-                bool IsWorkingOnUI = false;
+                IsWorkingOnUI = false;
                 if (mm.Tag.Equals("first"))
                 {
                     #region first
                     // tb and orj hold the current top category object and its stored item. They
                     // are read before anything moves, so the undo command can restore the exact
                     // state from before the move.
-                    BookLib tb = null;
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    drfreew tb = null;
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -61,7 +62,7 @@ namespace SyleVia.Interface.Tab
                     // undo.
                     for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                     {
-                        ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                        sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                         ll.Add(thhh);
                     }
                     IsWorkingOnUI = true;
@@ -111,7 +112,7 @@ namespace SyleVia.Interface.Tab
                                                 // [A,B,C], moving C gives [C,A,B].
                                                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID == this.Tag.ToString())
                                                 {
-                                                    ShowSubCat bb = new ShowSubCat(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
+                                                    sdf3423dsfsd bb = new sdf3423dsfsd(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.RemoveAt(j);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Insert(0, bb);
                                                     break;
@@ -188,7 +189,7 @@ namespace SyleVia.Interface.Tab
                     #region last
                     // Mirrors "first". Only the insert position and the tab selected afterwards
                     // differ.
-                    BookLib tb = null;
+                    drfreew tb = null;
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -201,11 +202,11 @@ namespace SyleVia.Interface.Tab
                             }
                         }
                     }
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     // Snapshots the order before the move so undo can rebuild it.
                     for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                     {
-                        ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                        sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                         ll.Add(thhh);
                     }
                     IsWorkingOnUI = true;
@@ -230,7 +231,7 @@ namespace SyleVia.Interface.Tab
                                             {
                                                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID == this.Tag.ToString())
                                                 {
-                                                    ShowSubCat bb = new ShowSubCat(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
+                                                    sdf3423dsfsd bb = new sdf3423dsfsd(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.RemoveAt(j);
                                                     // Insert at Count appends the entry. Example: for
                                                     // [A,B,C], moving A gives [B,C,A].
@@ -318,7 +319,7 @@ namespace SyleVia.Interface.Tab
                     // churn as programmatic.
                     IsWorkingOnUI = true;
                     allControls.saddasdweqwewqeqwe.IsWorkingOnData = true;
-                    BookLib tb = null;
+                    drfreew tb = null;
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -332,7 +333,7 @@ namespace SyleVia.Interface.Tab
                         }
                     }
                     // Collects the order before the sort, so undo can rebuild it.
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     if (allLibs != null )
                     {
                         if (allLibs.dsfoo32ro32o90s3 != null )
@@ -343,7 +344,7 @@ namespace SyleVia.Interface.Tab
                             string lii = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                             {
-                                ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                                sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                                 ll.Add(thhh);
                             }
                             for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
@@ -500,20 +501,20 @@ namespace SyleVia.Interface.Tab
                                 // Index tasks for each deleted ID are dropped under the queue's
                                 // own lock. The loop walks backwards so RemoveAt does not skip the
                                 // entry that follows.
-                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                                lock (BookSearchEngine.AddOrRemoveTaskLock)
                                 {
-                                    if (mdsiowoeroriee.TaskList != null)
+                                    if (BookSearchEngine.TaskList != null)
                                     {
-                                        if (mdsiowoeroriee.TaskList.Count > 0)
+                                        if (BookSearchEngine.TaskList.Count > 0)
                                         {
-                                            for (int x = mdsiowoeroriee.TaskList.Count - 1; x >= 0; x--)
+                                            for (int x = BookSearchEngine.TaskList.Count - 1; x >= 0; x--)
                                             {
-                                                if (mdsiowoeroriee.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
-                                                    mdsiowoeroriee.TaskList[x].BookToken != null &&
-                                                    mdsiowoeroriee.TaskList[x].BookToken.indexBook != null &&
-                                                    mdsiowoeroriee.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
+                                                if (BookSearchEngine.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
+                                                    BookSearchEngine.TaskList[x].BookToken != null &&
+                                                    BookSearchEngine.TaskList[x].BookToken.indexBook != null &&
+                                                    BookSearchEngine.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
                                                 {
-                                                    mdsiowoeroriee.TaskList.RemoveAt(x);
+                                                    BookSearchEngine.TaskList.RemoveAt(x);
                                                 }
                                             }
                                         }
@@ -871,20 +872,20 @@ namespace SyleVia.Interface.Tab
                         string dfu = aaaa[edfsdf];
                         if (dfu != null)
                         {
-                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                            lock (BookSearchEngine.AddOrRemoveTaskLock)
                             {
-                                if (mdsiowoeroriee.TaskList != null)
+                                if (BookSearchEngine.TaskList != null)
                                 {
-                                    if (mdsiowoeroriee.TaskList.Count > 0)
+                                    if (BookSearchEngine.TaskList.Count > 0)
                                     {
-                                        for (int x = mdsiowoeroriee.TaskList.Count - 1; x >= 0; x--)
+                                        for (int x = BookSearchEngine.TaskList.Count - 1; x >= 0; x--)
                                         {
-                                            if (mdsiowoeroriee.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
-                                                mdsiowoeroriee.TaskList[x].BookToken != null &&
-                                                mdsiowoeroriee.TaskList[x].BookToken.indexBook != null &&
-                                                mdsiowoeroriee.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
+                                            if (BookSearchEngine.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
+                                                BookSearchEngine.TaskList[x].BookToken != null &&
+                                                BookSearchEngine.TaskList[x].BookToken.indexBook != null &&
+                                                BookSearchEngine.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
                                             {
-                                                mdsiowoeroriee.TaskList.RemoveAt(x);
+                                                BookSearchEngine.TaskList.RemoveAt(x);
                                             }
                                         }
                                     }

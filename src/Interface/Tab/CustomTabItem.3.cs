@@ -1,21 +1,12 @@
 #region Using directives
 
 using SyleVia.BookData;
-using SyleVia.BookReader;
-using SyleVia.Home.Tab.CustomTab;
-using SyleVia.Interface.CustomControls;
-using SyleVia.Interface.CustomControls.CustomTabs;
-using SyleVia.Interface.Tab.CommandItems;
-using SyleVia.Properties;
 using SyleVia.Resources;
-using SyleVia.Resources.Databases;
 using SyleVia.Resources.Languages;
-using SyleVia.Resources.Strings;
 using SyleVia.Tab;
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
 using SyleVia.Utilities;
-using SyleVia.Watcher;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -881,7 +881,7 @@ namespace SyleVia.Interface.Tab
 
             if (_adornerLayer != null)
             {
-                _CustomRightTabInsertPreviewAdorner = new CustomRightTabInsertPreviewAdorner(this, 0.35, _adornerLayer);
+                _CustomRightTabInsertPreviewAdorner = new SyleVia.Tab.Left.LeftCustomTabItemInsertPreviewAdorner(this, 0.35, _adornerLayer);
 
                 if (_CustomRightTabInsertPreviewAdorner != null)
                 {
@@ -932,7 +932,7 @@ namespace SyleVia.Interface.Tab
                     {
                         if (adorner != null)
                         {
-                            if (adorner is CustomTabInsertAdorner || adorner is CustomRightTabInsertPreviewAdorner)
+                            if (adorner is CustomTabInsertAdorner || adorner is SyleVia.Tab.Left.LeftCustomTabItemInsertPreviewAdorner)
                             {
                                 _adornerLayer.Remove(adorner);
                             }

@@ -34,24 +34,24 @@ namespace SyleVia.Interface.Tab
             }
 
             if (Application.Current.MainWindow is mainWindow && ((Application.Current.MainWindow as mainWindow).allControls != null) &&
-                ((Application.Current.MainWindow as mainWindow).allControls.BookControl != null))
+                ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null))
             {
-                BookControl control = (Application.Current.MainWindow as mainWindow).allControls.BookControl;
+                BookControl control = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                 if (control != null && control.IsVisible && control.IsEnabled)
                 {
-                    if (control.BookLocalData != null && control.BookLocalData.Document != null)
+                    if (control.df45324654rdfgddfgd != null && control.df45324654rdfgddfgd.Document != null)
                     {
                         // When BookCtlLocalData already tracks the open book, only the access time
                         // is refreshed. The page number and update status are reset only if the
                         // shown page differs, so a page that is already up to date is not marked
                         // for redraw again.
-                        if (control.BookLocalData.BookID == control.BookCtlLocalData.BookID)
+                        if (control.df45324654rdfgddfgd.BookID == control.df45324654rdfgddfgd.BookID)
                         {
-                            control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
-                            if (control.BookCtlLocalData.PageNum != control.BookLocalData.ShowPage)
+                            control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
+                            if (control.df45324654rdfgddfgd.PageNum != control.df45324654rdfgddfgd.ShowPage)
                             {
-                                control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
-                                control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                                control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
                             }
                         }
                         else
@@ -59,10 +59,10 @@ namespace SyleVia.Interface.Tab
                             // The open book differs from the tracked one, so every tracked field
                             // is taken over from it. Resetting updatestatus to None makes the
                             // viewer treat the page as not yet rendered.
-                            control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
-                            control.BookCtlLocalData.BookID = control.BookLocalData.BookID;
-                            control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
-                            control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                            control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
+                            control.df45324654rdfgddfgd.BookID = control.df45324654rdfgddfgd.BookID;
+                            control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                            control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
                         }
                     }
                 }
@@ -198,7 +198,7 @@ namespace SyleVia.Interface.Tab
 
             // The preload shares LoadBookLock with other book loading. The timer is stopped first,
             // so that one hover produces at most one load.
-            lock (GlobalData.LoadBookLock)
+            lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs)
             {
                 if (LoadBookTimer != null)
                 {
@@ -276,35 +276,35 @@ namespace SyleVia.Interface.Tab
 
                 if (ToBeLoadedBookControlIDs.Count > 0)
                 {
-                    if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                    if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        BookControl control = (Application.Current.MainWindow as mainWindow).allControls.BookControl;
+                        BookControl control = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                         // The viewer's page state is synced again just before loading, because the
                         // reader may have turned pages during the hover delay.
-                        if (control != null && control.BookLocalData != null && control.BookLocalData.Document != null && 
+                        if (control != null && control.df45324654rdfgddfgd != null && control.df45324654rdfgddfgd.Document != null && 
                             this.IsVisible && this.IsEnabled && control.IsVisible)
                         {
-                            if (control.BookLocalData.BookID == control.BookCtlLocalData.BookID)
+                            if (control.df45324654rdfgddfgd.BookID == control.df45324654rdfgddfgd.BookID)
                             {
-                                control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
-                                if (control.BookCtlLocalData.PageNum != control.BookLocalData.ShowPage)
+                                control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
+                                if (control.df45324654rdfgddfgd.PageNum != control.df45324654rdfgddfgd.ShowPage)
                                 {
-                                    control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
-                                    control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                                    control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                    control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
                                 }
                             }
                             else
                             {
-                                control.BookCtlLocalData.ctime = DateTime.Now.Ticks;
-                                control.BookCtlLocalData.BookID = control.BookLocalData.BookID;
-                                control.BookCtlLocalData.updatestatus = PageUpdateStatus.None;
-                                control.BookCtlLocalData.PageNum = control.BookLocalData.ShowPage;
+                                control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
+                                control.df45324654rdfgddfgd.BookID = control.df45324654rdfgddfgd.BookID;
+                                control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
+                                control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
                             }
                         }
                     }
 
                     data.ToBeLoadedBookControlIDs = ToBeLoadedBookControlIDs;
-                    allControls.LoadBookControl(data);
+                    allControls.dfsgwdsf45324234(data);
                 }
             }
 
@@ -348,7 +348,7 @@ namespace SyleVia.Interface.Tab
                         allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
                     }
 
-                    SubCatViewModel customSubCatToBeRemoved = null;
+                    dsfgsedfsdfds343 customSubCatToBeRemoved = null;
 
                     if (allLibs != null && allLibs.AllLibsViewModel != null && allLibs.AllLibsViewModel.SelectedTopCatViewModel != null)
                     {
@@ -381,17 +381,17 @@ namespace SyleVia.Interface.Tab
                     // Earlier queued removals for this same ID are dropped first, so the entries
                     // below replace them and are not added next to them. The loop runs backwards
                     // so that RemoveAt does not shift indices it has yet to visit.
-                    for (int i = GlobalData.RemoveFileList.Count - 1; i >= 0; i--)
+                    for (int i = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; i >= 0; i--)
                     {
-                        if (GlobalData.RemoveFileList[i].ID == customSubCatUniqueIDToBeRemoved)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[i].ID == customSubCatUniqueIDToBeRemoved)
                         {
-                            GlobalData.RemoveFileList.RemoveAt(i);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(i);
                         }
                     }
 
                     // The book files folder is BookFilesRootDir / realFolderName / mainBookFolder
                     // / fileSubCatname.
-                    string topCatDir = GlobalData.BookFilesRootDir;
+                    string topCatDir = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                     topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.realFolderName);
                     topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.mainBookFolder);
                     topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.fileSubCatname);
@@ -402,14 +402,14 @@ namespace SyleVia.Interface.Tab
                     removeFileSubCatDir.fileType = RemoveFileInfo.RemoveFileType.Directory;
                     removeFileSubCatDir.TimeTick = DateTime.Now.Ticks;
 
-                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCatDir))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(removeFileSubCatDir))
                     {
-                        GlobalData.RemoveFileList.Add(removeFileSubCatDir);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(removeFileSubCatDir);
                     }
 
                     // The sub-category's catalog file is named after its unique ID and sits under
                     // CatalogRootDir, not BookFilesRootDir.
-                    string subCatFileToBeRemoved = GlobalData.CatalogRootDir;
+                    string subCatFileToBeRemoved = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                     subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
                     subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
                     subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.topSubcatNameuniqueID + ".xml");
@@ -420,12 +420,12 @@ namespace SyleVia.Interface.Tab
                     removeFileSubCatFile.fileType = RemoveFileInfo.RemoveFileType.File;
                     removeFileSubCatFile.TimeTick = DateTime.Now.Ticks;
 
-                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCatFile))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(removeFileSubCatFile))
                     {
-                        GlobalData.RemoveFileList.Add(removeFileSubCatFile);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(removeFileSubCatFile);
                     }
 
-                    string bookCatFileToBeRemoved = GlobalData.CatalogRootDir;
+                    string bookCatFileToBeRemoved = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                     bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
                     bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
                     bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.fileSubCatname);
@@ -436,9 +436,9 @@ namespace SyleVia.Interface.Tab
                     removeFileBookCatDir.fileType = RemoveFileInfo.RemoveFileType.Directory;
                     removeFileBookCatDir.TimeTick = DateTime.Now.Ticks;
 
-                    if (!GlobalData.RemoveFileList.Contains(removeFileBookCatDir))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(removeFileBookCatDir))
                     {
-                        GlobalData.RemoveFileList.Add(removeFileBookCatDir);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(removeFileBookCatDir);
                     }
 
                     // The search-index entry has no file name. It is matched by ID alone when the
@@ -449,9 +449,9 @@ namespace SyleVia.Interface.Tab
                     removeFileSubCat.fileType = RemoveFileInfo.RemoveFileType.SearchSubCat;
                     removeFileSubCat.TimeTick = DateTime.Now.Ticks;
 
-                    if (!GlobalData.RemoveFileList.Contains(removeFileSubCat))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(removeFileSubCat))
                     {
-                        GlobalData.RemoveFileList.Add(removeFileSubCat);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(removeFileSubCat);
                     }
 
                     // The ID is also recorded in the deleted-ID set. The book and note searchers
@@ -467,9 +467,9 @@ namespace SyleVia.Interface.Tab
                     removeFileNoteSubCat.fileType = RemoveFileInfo.RemoveFileType.SearchNoteSubCat;
                     removeFileNoteSubCat.TimeTick = DateTime.Now.Ticks;
 
-                    if (!GlobalData.RemoveFileList.Contains(removeFileNoteSubCat))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(removeFileNoteSubCat))
                     {
-                        GlobalData.RemoveFileList.Add(removeFileNoteSubCat);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(removeFileNoteSubCat);
                     }
 
                     if (!SearchControl.MyNoteSearcher.DeletedSubCatIDs.Contains(customSubCatUniqueIDToBeRemoved))
@@ -480,17 +480,17 @@ namespace SyleVia.Interface.Tab
                     // Queued removals are carried out by a shared timer every 5 s. It is created
                     // on first use and restarted only if stopped, so closing several tabs never
                     // adds a second Tick handler.
-                    if (GlobalData.RemoveFilesTimer == null)
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                     {
-                        GlobalData.RemoveFilesTimer = new DispatcherTimer();
-                        GlobalData.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
-                        GlobalData.RemoveFilesTimer.Tick += GlobalData.RemoveFilesTimer_Tick;
-                        GlobalData.RemoveFilesTimer.Start();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                     }
-                    else if (!GlobalData.RemoveFilesTimer.IsEnabled)
+                    else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                     {
-                        GlobalData.RemoveFilesTimer.IsEnabled = true;
-                        GlobalData.RemoveFilesTimer.Start();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                     }
 
                     int index = 0;
@@ -518,24 +518,24 @@ namespace SyleVia.Interface.Tab
                     // Pending index tasks for this ID are dropped under the task manager's lock,
                     // so a worker cannot run one for the deleted category. The loop goes backwards
                     // for the same reason as above.
-                    object lockObject = IndexTaskManager.AddOrRemoveTaskLock;
+                    object lockObject = BookSearchEngine.AddOrRemoveTaskLock;
                     lock (lockObject)
                     {
-                        if (IndexTaskManager.TaskList != null)
+                        if (BookSearchEngine.TaskList != null)
                         {
-                            if (IndexTaskManager.TaskList.Count > 0)
+                            if (BookSearchEngine.TaskList.Count > 0)
                             {
-                                for (int itask = IndexTaskManager.TaskList.Count - 1; itask >= 0; itask--)
+                                for (int itask = BookSearchEngine.TaskList.Count - 1; itask >= 0; itask--)
                                 {
-                                    if (IndexTaskManager.TaskList[itask].IndexTaskType == IndexTask.TaskType.Index)
+                                    if (BookSearchEngine.TaskList[itask].IndexTaskType == IndexTask.TaskType.Index)
                                     {
-                                        if (IndexTaskManager.TaskList[itask].BookToken != null)
+                                        if (BookSearchEngine.TaskList[itask].BookToken != null)
                                         {
-                                            if (IndexTaskManager.TaskList[itask].BookToken.indexBook != null)
+                                            if (BookSearchEngine.TaskList[itask].BookToken.indexBook != null)
                                             {
-                                                if (IndexTaskManager.TaskList[itask].BookToken.indexBook.BookID == Tag.ToString())
+                                                if (BookSearchEngine.TaskList[itask].BookToken.indexBook.BookID == Tag.ToString())
                                                 {
-                                                    IndexTaskManager.TaskList.RemoveAt(itask);
+                                                    BookSearchEngine.TaskList.RemoveAt(itask);
                                                 }
                                             }
                                         }
@@ -578,7 +578,7 @@ namespace SyleVia.Interface.Tab
                         }
                     }
 
-                    List<SubCatViewModel> TopSubCatsToBeRemoved = new List<SubCatViewModel>();
+                    List<dsfgsedfsdfds343> TopSubCatsToBeRemoved = new List<dsfgsedfsdfds343>();
                     if (customSubCatToBeRemoved != null)
                     {
                         TopSubCatsToBeRemoved.Add(customSubCatToBeRemoved);
@@ -595,7 +595,7 @@ namespace SyleVia.Interface.Tab
                     removeTopCommand.PosInt = index;
                     if ((Application.Current.MainWindow is mainWindow) && ((Application.Current.MainWindow as mainWindow).allControls != null))
                     {
-                        removeTopCommand.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.CustomTabControlID;
+                        removeTopCommand.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.sada5643543;
                     }
                     removeTopCommand.TabItemID = Tag.ToString();
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(removeTopCommand);
@@ -608,18 +608,18 @@ namespace SyleVia.Interface.Tab
                         (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                     }
 
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.BookControl != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.BookControl.ClearFavouriteIfIsFavourite();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearFavouriteIfIsFavourite();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
                             (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.BookControl.ClearSearch();
-                        (Application.Current.MainWindow as mainWindow).allControls.BookControl.HideDigitPopup();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearSearch();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                     }
 
                     // Right-side multi-selection belongs to the selected tab's contents, so it is
@@ -648,8 +648,8 @@ namespace SyleVia.Interface.Tab
                             {
                                 allControls.LoadNoteControl(null);
                                 allControls.NoteControl = null;
-                                allControls.LoadBookControl(null);
-                                allControls.LoadedBookControl = null;
+                                allControls.dfsgwdsf45324234(null);
+                                allControls.dsfwsdrfr3432 = null;
                             }
 
                             break;

@@ -1,6 +1,4 @@
 using SyleVia.Controls;
-using SyleVia.History;
-using SyleVia.Interface.AutoTagging;
 using SyleVia.Resources.Languages;
 using SyleVia.Tab;
 using SyleVia.Tab.Left;
@@ -19,8 +17,6 @@ using SyleVia.BookData;
 using System.ComponentModel;
 using Microsoft.Win32;
 using SyleVia.Tab.Right;
-using SyleVia.Settings;
-using SyleVia.Tab.BottomTab;
 using SyleVia.Interface.Tab;
 using System.Collections.Specialized;
 using Clipboard = System.Windows.Clipboard;
@@ -99,7 +95,7 @@ namespace SyleVia.Interface.Tab
                 RemoveCustomTabHighLightAdorner();
                 // The layer is taken from the whole custom tab control, not from this item, so the
                 // highlight is drawn in the control's adorner layer.
-                _adornerLayer = AdornerLayer.GetAdornerLayer(allControls.CustomTabs);
+                _adornerLayer = AdornerLayer.GetAdornerLayer(allControls.saddasdweqwewqeqwe);
                 if (_adornerLayer != null)
                 {
                     // The value 0.35 is passed to the adorner as given. This method does not
@@ -170,13 +166,13 @@ namespace SyleVia.Interface.Tab
                     // Keys are removed from the set while the items are scanned, and the loop
                     // stops early once the set is empty. The Clear below catches any key that
                     // matched no tab.
-                    for (int a = 0; a < allControls.CustomTabs.Items.Count; a++)
+                    for (int a = 0; a < allControls.saddasdweqwewqeqwe.Items.Count; a++)
                     {
-                        if (MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.CustomTabs.Items[a])
+                        if (MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[a])
                             .Tag.ToString()))
                         {
-                            var border = UIChildFinder.FindChild(allControls.CustomTabs.Items[a] as CustomTabItem, "Bd") as Border;
-                            var topBorder = UIChildFinder.FindChild(allControls.CustomTabs.Items[a] as CustomTabItem, "TopBdCustomTabItem") as Border;
+                            var border = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[a] as CustomTabItem, "Bd") as Border;
+                            var topBorder = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[a] as CustomTabItem, "TopBdCustomTabItem") as Border;
                             if (border != null)
                             {
                                 border.Background = scbGrey;
@@ -186,7 +182,7 @@ namespace SyleVia.Interface.Tab
                             if (topBorder != null)
                                 topBorder.Opacity = 0.1;
                             MultiSelectedCustomItem
-                                .Remove(((CustomTabItem)allControls.CustomTabs.Items[a])
+                                .Remove(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[a])
                                     .Tag.ToString());
                         }
                         else if (MultiSelectedCustomItem.Count == 0)
@@ -194,7 +190,7 @@ namespace SyleVia.Interface.Tab
                     }
 
                     // The panel is laid out again so that the restyled tabs show at once.
-                    CustomVirtualizingTabPanel panel = CustomTabControl.FindVirtualizingTabPanel(allControls.CustomTabs);
+                    CustomVirtualizingTabPanel panel = CustomTabControl.FindVirtualizingTabPanel(allControls.saddasdweqwewqeqwe);
                     if (panel != null)
                         panel.UpdateLayout();
 
@@ -206,20 +202,20 @@ namespace SyleVia.Interface.Tab
             if (allLibs != null)
             {
 
-                if (allLibs.CurrentLibrary != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
                     // The library is reloaded before the change so that the save writes over fresh
                     // data rather than a stale copy.
-                    allLibs.CurrentLibrary.Reload();
-                    for (int x = 0; x < allLibs.CurrentLibrary.TopCategories.Count; x++)
+                    allLibs.dsfoo32ro32o90s3.Reload();
+                    for (int x = 0; x < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; x++)
                     {
                         // Only the top category that is currently selected gets this tab as its
                         // selected sub category, and only while the tab is enabled.
-                        if (IsEnabled && allLibs.CurrentLibrary.TopCategories[x].ID ==
-                            allLibs.CurrentLibrary.SelectedTopCategoryID)
+                        if (IsEnabled && allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].adfs234dfsdfd ==
+                            allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID)
                         {
-                            allLibs.CurrentLibrary.TopCategories[x].SelectedSubCategoryID = this.Tag.ToString();
-                            allLibs.CurrentLibrary.TopCategories[x].Save();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].SelectedSubCategoryID = this.Tag.ToString();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].Save();
                             break;
                         }
                     }
@@ -229,7 +225,7 @@ namespace SyleVia.Interface.Tab
 
             // This always clears the control's working flag when a plain click completes. The
             // early return for the multi-selection path skips this line.
-            allControls.CustomTabs.IsWorkingOnData = false;
+            allControls.saddasdweqwewqeqwe.IsWorkingOnData = false;
         }
 
         /// <summary>
@@ -256,13 +252,13 @@ namespace SyleVia.Interface.Tab
                 SolidColorBrush scbGrey = (SolidColorBrush)bc.ConvertFromString("#7E7F7F"); ;
                 if (scbGrey.CanFreeze) scbGrey.Freeze();
 
-                for (int a = 0; a < allControls.CustomTabs.Items.Count; a++)
+                for (int a = 0; a < allControls.saddasdweqwewqeqwe.Items.Count; a++)
                 {
-                    if (MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.CustomTabs.Items[a])
+                    if (MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[a])
                         .Tag.ToString()))
                     {
-                        var border = UIChildFinder.FindChild(allControls.CustomTabs.Items[a] as CustomTabItem, "Bd") as Border;
-                        var topBorder = UIChildFinder.FindChild(allControls.CustomTabs.Items[a] as CustomTabItem, "TopBdCustomTabItem") as Border;
+                        var border = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[a] as CustomTabItem, "Bd") as Border;
+                        var topBorder = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[a] as CustomTabItem, "TopBdCustomTabItem") as Border;
                         if (border != null)
                         {
                             border.Background = scbGrey;
@@ -270,14 +266,14 @@ namespace SyleVia.Interface.Tab
                         if (topBorder != null)
                             topBorder.Opacity = 0.1;
                         MultiSelectedCustomItem
-                            .Remove(((CustomTabItem)allControls.CustomTabs.Items[a])
+                            .Remove(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[a])
                                 .Tag.ToString());
                     }
                     else if (MultiSelectedCustomItem.Count == 0)
                         break;
                 }
 
-                CustomVirtualizingTabPanel panel = CustomTabControl.FindVirtualizingTabPanel(allControls.CustomTabs);
+                CustomVirtualizingTabPanel panel = CustomTabControl.FindVirtualizingTabPanel(allControls.saddasdweqwewqeqwe);
                 if (panel != null)
                     panel.UpdateLayout();
 
@@ -298,7 +294,7 @@ namespace SyleVia.Interface.Tab
                 if (mainWindow.MyFileCommandStack != null)
                 {
 
-                    if (allControls != null && allControls.CustomTabs != null)
+                    if (allControls != null && allControls.saddasdweqwewqeqwe != null)
                     {
                         // Undo and redo entries appear only when the last command on the stack
                         // belongs to this tab control, matched by CustomTabControlID, or to this
@@ -306,7 +302,7 @@ namespace SyleVia.Interface.Tab
                         // label when it has one.
                         if (mainWindow.MyFileCommandStack.CanUndo == true && mainWindow.MyFileCommandStack.TabControlUndoHint ==
                             TabControlType.CustomTabControl && mainWindow.MyFileCommandStack.UndoTabControlID ==
-                            allControls.CustomTabControlID)
+                            allControls.sada5643543)
                         {
                             separated = true;
                             MenuItem mis = new MenuItem();
@@ -323,7 +319,7 @@ namespace SyleVia.Interface.Tab
 
                         if (mainWindow.MyFileCommandStack.CanRedo == true && mainWindow.MyFileCommandStack.TabControlRedoHint ==
                             TabControlType.CustomTabControl && mainWindow.MyFileCommandStack.RedoTabControlID ==
-                            allControls.CustomTabControlID)
+                            allControls.sada5643543)
                         {
                             separated = true;
                             MenuItem mis = new MenuItem();
@@ -460,17 +456,17 @@ namespace SyleVia.Interface.Tab
             {
                 if (allLibs != null)
                 {
-                    if (allLibs.CurrentLibrary != null)
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        allLibs.CurrentLibrary.Reload();
-                        for (int x = 0; x < allLibs.CurrentLibrary.TopCategories.Count; x++)
+                        allLibs.dsfoo32ro32o90s3.Reload();
+                        for (int x = 0; x < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; x++)
                         {
-                            if (allLibs.CurrentLibrary.TopCategories[x].ID ==
-                                allLibs.CurrentLibrary.SelectedTopCategoryID)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].adfs234dfsdfd ==
+                                allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID)
                             {
                                 if (CustomTabControl.ToBeCutList.Count > 0)
                                     if (CustomTabControl.CutTopCatID != null)
-                                        if (allLibs.CurrentLibrary.SelectedTopCategoryID !=
+                                        if (allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID !=
                                            CustomTabControl.CutTopCatID)
                                         {
                                             pasted = true;
@@ -532,7 +528,7 @@ namespace SyleVia.Interface.Tab
 
             separated = false;
             // Sort and the move entries need at least two tabs to make sense.
-            if (allControls.CustomTabs.Items.Count >= 2)
+            if (allControls.saddasdweqwewqeqwe.Items.Count >= 2)
             {
                 
                 separated = true;
@@ -542,19 +538,19 @@ namespace SyleVia.Interface.Tab
                 mi3.Tag = "sort";
                 ct.Items.Add(mi3);
 
-                if (allControls.CustomTabs != null)
+                if (allControls.saddasdweqwewqeqwe != null)
                 {
-                    int index = allControls.CustomTabs.Items.IndexOf(this);
+                    int index = allControls.saddasdweqwewqeqwe.Items.IndexOf(this);
                     bool hasTabItemWillMove = false;
                     // When every tab is selected, no order can change, so Move to First is hidden.
                     if (MultiSelectedCustomItem.Count > 0)
                     {
                         if (MultiSelectedCustomItem.Count ==
-                            allControls.CustomTabs.Items.Count)
+                            allControls.saddasdweqwewqeqwe.Items.Count)
                         {
                             hasTabItemWillMove = false;
                         }
-                        else if (allControls.CustomTabs.Items.Count >=
+                        else if (allControls.saddasdweqwewqeqwe.Items.Count >=
                                  MultiSelectedCustomItem.Count)
                         {
                             hasTabItemWillMove = false;
@@ -565,7 +561,7 @@ namespace SyleVia.Interface.Tab
                             // there shows the entry.
                             for (int i = 0; i < MultiSelectedCustomItem.Count; i++)
                             {
-                                if (!MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.CustomTabs.Items[i])
+                                if (!MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[i])
                                     .Tag.ToString()))
                                 {
                                     hasTabItemWillMove = true;
@@ -585,28 +581,28 @@ namespace SyleVia.Interface.Tab
                     }
                 }
 
-                if (allControls.CustomTabs != null)
+                if (allControls.saddasdweqwewqeqwe != null)
                 {
-                    int index = allControls.CustomTabs.Items.IndexOf(this);
+                    int index = allControls.saddasdweqwewqeqwe.Items.IndexOf(this);
                     bool hasTabItemWillMove = false;
                     if (MultiSelectedCustomItem.Count > 0)
                     {
                         if (MultiSelectedCustomItem.Count ==
-                            allControls.CustomTabs.Items.Count)
+                            allControls.saddasdweqwewqeqwe.Items.Count)
                         {
                             hasTabItemWillMove = false;
                         }
-                        else if (allControls.CustomTabs.Items.Count >=
+                        else if (allControls.saddasdweqwewqeqwe.Items.Count >=
                                  MultiSelectedCustomItem.Count)
                         {
                             hasTabItemWillMove = false;
 
                             // The mirror check for Move to Last looks at the final N positions.
                             // With 5 tabs and 2 selected, positions 3 and 4 are checked.
-                            for (int i = allControls.CustomTabs.Items.Count - MultiSelectedCustomItem.Count; i < allControls.CustomTabs.Items.Count;
+                            for (int i = allControls.saddasdweqwewqeqwe.Items.Count - MultiSelectedCustomItem.Count; i < allControls.saddasdweqwewqeqwe.Items.Count;
                                 i++)
                             {
-                                if (!MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.CustomTabs.Items[i])
+                                if (!MultiSelectedCustomItem.Contains(((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[i])
                                     .Tag.ToString()))
                                 {
                                     hasTabItemWillMove = true;
@@ -617,7 +613,7 @@ namespace SyleVia.Interface.Tab
                     }
                     // With no multi-selection, the entry shows unless this tab is already last.
                     if ((hasTabItemWillMove == true) || (MultiSelectedCustomItem.Count == 0 &&
-                        index != allControls.CustomTabs.Items.Count - 1))
+                        index != allControls.saddasdweqwewqeqwe.Items.Count - 1))
                     {
                         MenuItem mi6 = new MenuItem();
                         mi6.Header = Strings.Move_to_Last;
@@ -637,7 +633,7 @@ namespace SyleVia.Interface.Tab
             separated = false;
 
             // Select All is hidden once every tab is already selected.
-            if(allControls.CustomTabs.Items.Count >= 2 && MultiSelectedCustomItem.Count < allControls.CustomTabs.Items.Count)
+            if(allControls.saddasdweqwewqeqwe.Items.Count >= 2 && MultiSelectedCustomItem.Count < allControls.saddasdweqwewqeqwe.Items.Count)
             {
                 separated = true;
                 MenuItem mi4 = new MenuItem();
@@ -648,7 +644,7 @@ namespace SyleVia.Interface.Tab
 
                 
             }
-            if (allControls.CustomTabs.Items.Count >= 2)
+            if (allControls.saddasdweqwewqeqwe.Items.Count >= 2)
             {
                 separated = true;
                 MenuItem mi7 = new MenuItem();
@@ -696,17 +692,17 @@ namespace SyleVia.Interface.Tab
             // than using this instance directly.
             if (isDeselectedMultiSelection)
             {
-                for (int i = 0; i < allControls.CustomTabs.Items.Count; i++)
+                for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                 {
-                    if (((CustomTabItem)allControls.CustomTabs.Items[i]).Tag.ToString() ==
+                    if (((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[i]).Tag.ToString() ==
                         Tag.ToString())
                     {
-                        ((CustomTabItem)allControls.CustomTabs.Items[i]).ContextMenu = ct;
-                        ((CustomTabItem)allControls.CustomTabs.Items[i]).IsSelected = true;
-                        ((CustomTabItem) allControls.CustomTabs.Items[i]).ContextMenu.PreviewMouseMove 
+                        ((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[i]).ContextMenu = ct;
+                        ((CustomTabItem)allControls.saddasdweqwewqeqwe.Items[i]).IsSelected = true;
+                        ((CustomTabItem) allControls.saddasdweqwewqeqwe.Items[i]).ContextMenu.PreviewMouseMove 
                             += ContextMenu_PreviewMouseMove;
-                        (allControls.CustomTabs.Items[i] as CustomTabItem).ContextMenu.Focus();
-                        (allControls.CustomTabs.Items[i] as CustomTabItem).ContextMenu.CaptureMouse();
+                        (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).ContextMenu.Focus();
+                        (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).ContextMenu.CaptureMouse();
                         break;
                     }
                 }

@@ -44,8 +44,8 @@ namespace SyleVia.Interface.Tab
 		#endregion
 
 		private bool IsFirstTimeLoadBook = true;
-		private allLibsClass allLibs = null;
-		private allControlsClass allControls = null;
+		private adsdsae21q323 allLibs = null;
+		private fdserwezdsfe allControls = null;
 
 		// HomeWindow/ClickedBook...で使われる。
 		public DispatcherTimer LoadBookTimer = null;
@@ -94,7 +94,7 @@ namespace SyleVia.Interface.Tab
 
 		private BackgroundWorker MoveFilesBackgroundWorker = null;
 
-		private CustomRightTabInsertPreviewAdorner _CustomRightTabInsertPreviewAdorner = null;
+		private LeftCustomTabItemInsertPreviewAdorner _CustomRightTabInsertPreviewAdorner = null;
 
 		private static AdornerLayer _adornerLayer = null;
 		public CustomTabItemHighLightAdorner _CustomTabHighLightAdorner = null;
@@ -164,7 +164,7 @@ namespace SyleVia.Interface.Tab
 		}
 
 		/// <summary>
-		/// Keeps mainWindow.ContextMenuIsOpen in step with the visibility of the menu that raised
+		/// Keeps mainWindow.sdfikioeorowe in step with the visibility of the menu that raised
 		/// the event; a sender that is not a ContextMenu is ignored.
 		/// </summary>
 		private void Tabcm_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -177,11 +177,11 @@ namespace SyleVia.Interface.Tab
 				{
 					if (cm.IsVisible)
 					{
-						mainWindow.ContextMenuIsOpen = true;
+						mainWindow.sdfikioeorowe = true;
 					}
 					else
 					{
-						mainWindow.ContextMenuIsOpen = false;
+						mainWindow.sdfikioeorowe = false;
 					}
 				}
 			}
@@ -259,7 +259,7 @@ namespace SyleVia.Interface.Tab
 			{
 				RemoveCustomTabHighLightAdorner();
 
-				_adornerLayer = AdornerLayer.GetAdornerLayer(allControls.customTabControl);
+				_adornerLayer = AdornerLayer.GetAdornerLayer(allControls.saddasdweqwewqeqwe);
 
 				if (_adornerLayer != null)
 				{
@@ -282,7 +282,7 @@ namespace SyleVia.Interface.Tab
 			if ((!Keyboard.IsKeyDown(Key.LeftShift) &&
 				!Keyboard.IsKeyDown(Key.RightShift) &&
 				!Keyboard.IsKeyDown(Key.LeftCtrl) &&
-				!Keyboard.IsKeyDown(Key.RightCtrl)) && allControls.customTabControl.SelectedItem == this && allLibs != null && allLibs.allWindow != null)
+				!Keyboard.IsKeyDown(Key.RightCtrl)) && allControls.saddasdweqwewqeqwe.SelectedItem == this && allLibs != null && allLibs.allWindow != null)
 			{
 				for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
 				{
@@ -296,13 +296,13 @@ namespace SyleVia.Interface.Tab
 
 							int LoopCnt = 0;
 
-							for (int j = 0; j < allControls.customTabControl.Items.Count; j++)
+							for (int j = 0; j < allControls.saddasdweqwewqeqwe.Items.Count; j++)
 							{
-								if (allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Contains((allControls.customTabControl.Items[j] as CustomTabItem).Tag.ToString()))
+								if (allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Contains((allControls.saddasdweqwewqeqwe.Items[j] as CustomTabItem).Tag.ToString()))
 								{
 									LoopCnt += 1;
 
-									(allControls.customTabControl.Items[j] as CustomTabItem).CreateHighLightAdorner();
+									(allControls.saddasdweqwewqeqwe.Items[j] as CustomTabItem).CreateHighLightAdorner();
 
 									// The loop stops once as many tabs have been highlighted as
 									// there are tags, which saves scanning the rest of the list.
@@ -358,14 +358,14 @@ namespace SyleVia.Interface.Tab
 
 				#region 複数選択しているタブを元に戻す
 				// 現在の表示対象のものだけを選択/初期化する。
-				for (int i = 0; i < allControls.leftTabControl.Items.Count; i++)
+				for (int i = 0; i < allControls.dfd967856dfg.Items.Count; i++)
 				{
 					// 選択をVirtualizingStackPanelで制御
-					if (LeftTabItem.MultiSelectedLeftItem.Contains((allControls.leftTabControl.Items[i] as LeftTabItem).Tag.ToString()))
+					if (LeftTabItem.MultiSelectedLeftItem.Contains((allControls.dfd967856dfg.Items[i] as LeftTabItem).Tag.ToString()))
 					{
-						Border _Border = UIChildFinder.FindChild(allControls.leftTabControl.Items[i] as LeftTabItem, "LeftTabBd") as Border;
+						Border _Border = UIChildFinder.FindChild(allControls.dfd967856dfg.Items[i] as LeftTabItem, "LeftTabBd") as Border;
 
-						Border topBd = UIChildFinder.FindChild(allControls.leftTabControl.Items[i] as LeftTabItem, "TopBdCustomTabItem") as Border;
+						Border topBd = UIChildFinder.FindChild(allControls.dfd967856dfg.Items[i] as LeftTabItem, "TopBdCustomTabItem") as Border;
 
 						if (_Border != null)
 						{
@@ -378,7 +378,7 @@ namespace SyleVia.Interface.Tab
 						}
 
 						// コレクションから該当のタブを削除します。
-						LeftTabItem.MultiSelectedLeftItem.Remove((allControls.leftTabControl.Items[i] as LeftTabItem).Tag.ToString());
+						LeftTabItem.MultiSelectedLeftItem.Remove((allControls.dfd967856dfg.Items[i] as LeftTabItem).Tag.ToString());
 					}
 					else
 					{
@@ -391,7 +391,7 @@ namespace SyleVia.Interface.Tab
 				}
 
 
-				VirtualizingLeftTabPanel virtualizingLeftTabPanel = LeftHelper.FindVirtualizingTabPanel(allControls.leftTabControl);
+				VirtualizingLeftTabPanel virtualizingLeftTabPanel = LeftHelper.FindVirtualizingTabPanel(allControls.dfd967856dfg);
 
 				if (virtualizingLeftTabPanel != null)
 				{
@@ -415,14 +415,14 @@ namespace SyleVia.Interface.Tab
 
 				#region 複数選択しているタブを元に戻す
 				// 現在の表示対象のものだけを選択/初期化する。
-				for (int i = 0; i < allControls.rightTabControl.Items.Count; i++)
+				for (int i = 0; i < allControls.dsfssdf34r23423.Items.Count; i++)
 				{
 					// 選択をVirtualizingStackPanelで制御
-					if (RightTabItem.MultiSelectedRightItem.Contains((allControls.rightTabControl.Items[i] as RightTabItem).Tag.ToString()))
+					if (RightTabItem.MultiSelectedRightItem.Contains((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString()))
 					{
-						Border _Border = UIChildFinder.FindChild(allControls.rightTabControl.Items[i] as RightTabItem, "RightTabBd") as Border;
+						Border _Border = UIChildFinder.FindChild(allControls.dsfssdf34r23423.Items[i] as RightTabItem, "RightTabBd") as Border;
 
-						Border topBd = UIChildFinder.FindChild(allControls.rightTabControl.Items[i] as RightTabItem, "TopBdCustomTabItem") as Border;
+						Border topBd = UIChildFinder.FindChild(allControls.dsfssdf34r23423.Items[i] as RightTabItem, "TopBdCustomTabItem") as Border;
 
 						if (_Border != null)
 						{
@@ -435,7 +435,7 @@ namespace SyleVia.Interface.Tab
 						}
 
 						// コレクションから該当のタブを削除します。
-						RightTabItem.MultiSelectedRightItem.Remove((allControls.rightTabControl.Items[i] as RightTabItem).Tag.ToString());
+						RightTabItem.MultiSelectedRightItem.Remove((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString());
 					}
 					else
 					{
@@ -447,7 +447,7 @@ namespace SyleVia.Interface.Tab
 				}
 
 
-				VirtualizingRightTabPanel virtualizingRightTabPanel = RightHelper.FindVirtualizingTabPanel(allControls.rightTabControl);
+				VirtualizingRightTabPanel virtualizingRightTabPanel = RightHelper.FindVirtualizingTabPanel(allControls.dsfssdf34r23423);
 
 				if (virtualizingRightTabPanel != null)
 				{
@@ -528,14 +528,14 @@ namespace SyleVia.Interface.Tab
 
 				#region 複数選択しているタブを元に戻す
 				// 現在の表示対象のものだけを選択/初期化する。
-				for (int i = 0; i < allControls.customTabControl.Items.Count; i++)
+				for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
 				{
 					// 選択をVirtualizingStackPanelで制御
-					if (MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()))
+					if (MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()))
 					{
-						Border _Border = UIChildFinder.FindChild(allControls.customTabControl.Items[i] as CustomTabItem, "Bd") as Border;
+						Border _Border = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem, "Bd") as Border;
 
-						Border topBd = UIChildFinder.FindChild(allControls.customTabControl.Items[i] as CustomTabItem, "TopBdCustomTabItem") as Border;
+						Border topBd = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem, "TopBdCustomTabItem") as Border;
 
 						if (_Border != null)
 						{
@@ -548,7 +548,7 @@ namespace SyleVia.Interface.Tab
 						}
 
 						// コレクションから該当のタブを削除します。
-						MultiSelectedCustomItem.Remove((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+						MultiSelectedCustomItem.Remove((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 					}
 					else
 					{
@@ -559,7 +559,7 @@ namespace SyleVia.Interface.Tab
 					}
 				}
 
-				CustomVirtualizingTabPanel virtualizingTabPanel = CustomTabControl.FindVirtualizingTabPanel(allControls.customTabControl);
+				CustomVirtualizingTabPanel virtualizingTabPanel = CustomTabControl.FindVirtualizingTabPanel(allControls.saddasdweqwewqeqwe);
 
 				if (virtualizingTabPanel != null)
 				{
@@ -636,19 +636,19 @@ namespace SyleVia.Interface.Tab
 								// or the anchor tab that is met opens the range, the second closes
 								// it. With tabs A B C D E, anchor B and a click on D, the walk
 								// adds B, C and D, then breaks at D; A and E are never touched.
-								for (int i = 0; i < allControls.customTabControl.Items.Count; i++)
+								for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
 								{
 									// 今、クリックされたタブの一つ前にクリックされていたタブを選択
-									if ((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString() == this.Tag.ToString() ||
-										(allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString() == PrevMultiSelectedCustomTabItemID)
+									if ((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString() == this.Tag.ToString() ||
+										(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString() == PrevMultiSelectedCustomTabItemID)
 									{
 										// On the closing end IsFlagFirst is still true, so the
 										// closing tab is added here before the flag is turned off
 										// below.
-										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 										{
 											// 範囲選択されるタブの一番下
-											MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+											MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 										}
 
 										if (IsFlagFirst == true)
@@ -665,19 +665,19 @@ namespace SyleVia.Interface.Tab
 										// the opening tab is added here; the check after the if
 										// block then finds it already present and adds nothing
 										// twice.
-										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 										{
 											// 範囲選択されるタブの一番上
-											MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+											MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 										}
 									}
 
 									// Adds the tabs strictly between the two ends, and only while
 									// the range is open.
-									if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+									if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 									{
 										// タブの一番上と一番下の間のタブ
-										MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+										MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 									}
 
 									if (IsFlagSecond == true)
@@ -732,16 +732,16 @@ namespace SyleVia.Interface.Tab
 								bool IsFlagSecond = false;
 
 								Isrealcircleshape = true;
-								for (int i = 0; i < allControls.customTabControl.Items.Count; i++)
+								for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
 								{
 									// 今、クリックされたタブの一つ前にクリックされていたタブを選択
-									if ((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString() == this.Tag.ToString() ||
-										(allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString() == PrevMultiSelectedCustomTabItemID)
+									if ((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString() == this.Tag.ToString() ||
+										(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString() == PrevMultiSelectedCustomTabItemID)
 									{
-										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 										{
 											// 範囲選択されるタブの一番下
-											MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+											MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 										}
 
 										if (IsFlagFirst == true)
@@ -754,17 +754,17 @@ namespace SyleVia.Interface.Tab
 											IsFlagFirst = true;
 										}
 
-										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+										if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 										{
 											// 範囲選択されるタブの一番上
-											MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+											MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 										}
 									}
 
-									if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()) == false)
+									if (IsFlagFirst == true && MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()) == false)
 									{
 										// タブの一番上と一番下の間であり、未選択なタブ
-										MultiSelectedCustomItem.Add((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString());
+										MultiSelectedCustomItem.Add((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
 									}
 
 									if (IsFlagSecond == true)
@@ -799,19 +799,19 @@ namespace SyleVia.Interface.Tab
 					}
 				}
 
-				if (allControls.customTabControl != null)
+				if (allControls.saddasdweqwewqeqwe != null)
 				{
 					// 選択済みのタグをタブの表示順に並べ直す。
 					List<string> IsSelectedTags = new List<string>(MultiSelectedCustomItem);
 
 					List<string> IsNotSelectedTags = new List<string>();
 
-					for (int i = 0; i < allControls.customTabControl.Items.Count; i++)
+					for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
 					{
 						for (int k = 0; k < IsSelectedTags.Count; k++)
 						{
 							// Tagを比較して同じならば
-							if ((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString() == IsSelectedTags[k])
+							if ((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString() == IsSelectedTags[k])
 							{
 								IsNotSelectedTags.Add(IsSelectedTags[k]);
 								// Selectedの方を削除
@@ -840,7 +840,7 @@ namespace SyleVia.Interface.Tab
 				// the single-tab repaint below runs only for single toggles.
 				if (Isrealcircleshape)
 				{
-					if (allControls.customTabControl == null)
+					if (allControls.saddasdweqwewqeqwe == null)
 					{
 						return;
 					}
@@ -850,14 +850,14 @@ namespace SyleVia.Interface.Tab
 					br = (Brush)bc.ConvertFromString("#748085");// アクティブ🐘✨
 
 
-					for (int i = 0; i < allControls.customTabControl.Items.Count; i++)
+					for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
 					{
 						// 選択をVirtualizingStackPanelで制御
-						if (MultiSelectedCustomItem.Contains((allControls.customTabControl.Items[i] as CustomTabItem).Tag.ToString()))
+						if (MultiSelectedCustomItem.Contains((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString()))
 						{
-							Border _Border = UIChildFinder.FindChild(allControls.customTabControl.Items[i] as CustomTabItem, "Bd") as Border;
+							Border _Border = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem, "Bd") as Border;
 
-							Border topBd = UIChildFinder.FindChild(allControls.customTabControl.Items[i] as CustomTabItem, "TopBdCustomTabItem") as Border;
+							Border topBd = UIChildFinder.FindChild(allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem, "TopBdCustomTabItem") as Border;
 
 							if (_Border != null)
 							{

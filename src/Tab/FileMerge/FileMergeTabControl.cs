@@ -12,7 +12,6 @@ namespace SyleVia.Tab.FileMerge
     using SyleVia.Tab.Left;
     using SyleVia;
     using System.Windows.Media.Animation;
-    using SyleVia.Framework;
     using SyleVia.Tab.FileMerge;
     using System.Text.RegularExpressions;
     using System.Windows.Threading;
@@ -35,7 +34,7 @@ namespace SyleVia.Tab.FileMerge
 
         public static bool IsKeying = false;
 
-        public Controls.Direction KeyingDirection = SyleVia.Controls.Direction.none;
+        public Controls.Direction KeyingDirection = SyleVia.Controls.Direction.None;
 
         #region Dispose
 

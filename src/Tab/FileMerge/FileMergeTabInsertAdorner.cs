@@ -4,7 +4,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Input;
 using SyleVia.Tab.Left;
-using SyleVia.Framework;
 using System.Windows.Controls;
 using SyleVia.Tab.FileMerge;
 

@@ -2,10 +2,8 @@ namespace SyleVia.Tab.FileMerge
 {
     #region using directives
     using System.Windows.Forms;
-    using Utils;
     using Interface;
     using Controls;
-    using Utils.Message;
     #endregion
 
     /// <summary>

@@ -48,7 +48,7 @@ namespace SyleVia.Tab.Left
             _adornedElement = adornedElement;
             _adornerLayer = layer;
 
-            // Multiple selection: titles are collected in tab order from FileTabControl by
+            // Multiple selection: titles are collected in tab order from the sub category strip by
             // matching each tab's Tag string against the selection.
             if (SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem != null 
                 && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Count > 1)
@@ -60,9 +60,9 @@ namespace SyleVia.Tab.Left
 
                 List<string> stlstItems = new List<string>();
 
-                AllControlsHolder allControlsHolder = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe allControlsHolder = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
 
-                if (allControlsHolder == null || allControlsHolder.FileTabControl == null)
+                if (allControlsHolder == null || allControlsHolder.saddasdweqwewqeqwe == null)
                 {
                     return;
                 }
@@ -74,29 +74,29 @@ namespace SyleVia.Tab.Left
                 if (SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Count > 4)
                 {
                     int actItems = 0;
-                    for (int itemIndex = 0; itemIndex < allControlsHolder.FileTabControl.Items.Count; itemIndex++)
+                    for (int itemIndex = 0; itemIndex < allControlsHolder.saddasdweqwewqeqwe.Items.Count; itemIndex++)
                     {
                         if (stlstItems.Count == 5)
                         {
                             break;
                         }
-                        if ((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag != null
-                            && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Contains((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag.ToString()))
+                        if ((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag != null
+                            && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Contains((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag.ToString()))
                         {
                             if (actItems == 0)
                             {
                                 // A title already in the list is skipped, so tabs with equal
                                 // titles give fewer rows.
-                                if (!stlstItems.Contains((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
+                                if (!stlstItems.Contains((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
                                 {
-                                    stlstItems.Add((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
+                                    stlstItems.Add((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
                                 }
                             }
                             if (actItems == 1)
                             {
-                                if (!stlstItems.Contains((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
+                                if (!stlstItems.Contains((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
                                 {
-                                    stlstItems.Add((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
+                                    stlstItems.Add((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
                                     stlstItems.Add("......");
                                 }
                             }
@@ -104,9 +104,9 @@ namespace SyleVia.Tab.Left
                             if (actItems == SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Count - 2
                             || actItems == SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Count - 1)
                             {
-                                if (!stlstItems.Contains((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
+                                if (!stlstItems.Contains((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text))
                                 {
-                                    stlstItems.Add((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
+                                    stlstItems.Add((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
                                 }
                             }
                             actItems += 1;
@@ -115,7 +115,7 @@ namespace SyleVia.Tab.Left
                 }
                 else
                 {
-                    for (int itemIndex = 0; itemIndex < allControlsHolder.FileTabControl.Items.Count; itemIndex++)
+                    for (int itemIndex = 0; itemIndex < allControlsHolder.saddasdweqwewqeqwe.Items.Count; itemIndex++)
                     {
                         // With four or fewer selected, every selected title is listed, stopping
                         // once the list is as long as the selection.
@@ -123,10 +123,10 @@ namespace SyleVia.Tab.Left
                         {
                             break;
                         }
-                        if ((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag != null
-                            && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Contains((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag.ToString()))
+                        if ((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag != null
+                            && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Contains((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).Tag.ToString()))
                         {
-                            stlstItems.Add((allControlsHolder.FileTabControl.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
+                            stlstItems.Add((allControlsHolder.saddasdweqwewqeqwe.Items[itemIndex] as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text);
                         }
                     }
                 }
@@ -209,7 +209,7 @@ namespace SyleVia.Tab.Left
                 TextBlock AdornerTb = new TextBlock();
                 // Single tab: the title comes from DraggedCustomTabItem, which must be set before
                 // this adorner is built.
-                AdornerTb.Text = SyleVia.Interface.Tab.CustomTabItem.DraggedCustomTabItem.TabItemTextBlock.Text;
+                AdornerTb.Text = (SyleVia.Interface.Tab.CustomTabItem.DraggedCustomTabItem as SyleVia.Interface.Tab.CustomTabItem).TabItemTextBlock.Text;
                 AdornerTb.Foreground = Brushes.White;
                 AdornerTb.FontSize = 11;
                 AdornerTb.Width = adornedElement.RenderSize.Width - 10;

@@ -12,29 +12,17 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Linq;
 
-using TabControlExDemo;
 
 using SyleVia;
 using SyleVia.BookData;
-using SyleVia.Render;
 using SyleVia.Controls;
-using SyleVia.Commands;
 using SyleVia.Interface;
 using SyleVia.Interface.Tab;
-using SyleVia.Util;
-using SyleVia.IO;
 using SyleVia.Tab.Left;
 using SyleVia.Tab.Right;
-using SyleVia.Tab.Middle;
-using SyleVia.Database;
-using SyleVia.PDFTron;
 using SyleVia.Resources.Languages;
-using SyleVia.Tab.Left.Helpers;
-using SyleVia.Interface.Tab.GeneralTabPanel;
 using SyleVia.Interface.LeftTopTab;
-using SyleVia.Undo;
 using SyleVia.Utilities;
-using SyleVia.Database.Helpers;
 
 #pragma warning disable 1591
 
@@ -314,7 +302,7 @@ namespace SyleVia.Tab.Left
                             // With no library at all, a new one is created first so the folders
                             // have somewhere to go. The new root library is then selected in the
                             // shared controls.
-                            if (allLibs.MyLibs.Count == 0)
+                            if (allLibs.sdfer3wer.Count == 0)
                             {
                                 if (lttc == null)
                                 {
@@ -324,16 +312,16 @@ namespace SyleVia.Tab.Left
                                 lttc.AddNewLib();
 
                                 allControls.tbGenericName.Tag = allLibs.RootLibID;
-                                allControls.SelectedLibID = allLibs.RootLibID;
+                                allControls.xfsdfbngrteer = allLibs.RootLibID;
                             }
-                            if (allLibs.CurrentLibrary == null)
+                            if (allLibs.dsfoo32ro32o90s3 == null)
                             {
                                 return;
                             }
 
                             // The current top categories are written out before the import starts,
                             // so the import works from saved state.
-                            allLibs.CurrentLibrary.SaveTopCategories();
+                            allLibs.dsfoo32ro32o90s3.SaveTopCategories();
 
 
 
@@ -416,11 +404,11 @@ namespace SyleVia.Tab.Left
                 List<string> includes = new List<string>();
                 // Folders remembered in the settings are passed to the folder browser as its
                 // include list.
-                if (Globals.SettingsInfo.LeftTabControlImportFolders != null && Globals.SettingsInfo.LeftTabControlImportFolders.InfoString != null)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
                 {
-                    for (int k = 0; k < Globals.SettingsInfo.LeftTabControlImportFolders.InfoString.Length; k++)
+                    for (int k = 0; k < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; k++)
                     {
-                        includes.Add(Globals.SettingsInfo.LeftTabControlImportFolders.InfoString[k]);
+                        includes.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[k]);
                     }
                 }
                 // The browser may return null or an empty list when cancelled. In that case no
@@ -440,7 +428,7 @@ namespace SyleVia.Tab.Left
                         return;
                     }
                 }
-                if (allLibs.MyLibs.Count == 0)
+                if (allLibs.sdfer3wer.Count == 0)
                 {
                     if (lttc == null)
                     {
@@ -450,14 +438,14 @@ namespace SyleVia.Tab.Left
                     lttc.AddNewLib();
 
                     allControls.tbGenericName.Tag = allLibs.RootLibID;
-                    allControls.SelectedLibID = allLibs.RootLibID;
+                    allControls.xfsdfbngrteer = allLibs.RootLibID;
                 }
-                if (allLibs.CurrentLibrary == null)
+                if (allLibs.dsfoo32ro32o90s3 == null)
                 {
                     return;
                 }
 
-                allLibs.CurrentLibrary.SaveTopCategories();
+                allLibs.dsfoo32ro32o90s3.SaveTopCategories();
 
 
 
@@ -470,9 +458,9 @@ namespace SyleVia.Tab.Left
 
             // This runs only when a library is loaded. It keeps top category order consistent
             // after a create, paste or import.
-            if (needUpdateIndex && allLibs != null && allLibs.CurrentLibrary != null)
+            if (needUpdateIndex && allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.CurrentLibrary.UpdateTopCategorySortIndex();
+                allLibs.dsfoo32ro32o90s3.UpdateTopCategorySortIndex();
             }
         }
 
@@ -499,24 +487,24 @@ namespace SyleVia.Tab.Left
             string sourceTopCategoryInfoString = null;
             // Only the first library with the copied ID is used. Copied IDs that are no longer
             // present in it are skipped.
-            for (int i = 0; i < allLibs.MyLibs.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.MyLibs[i].LibID == CopiedLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == CopiedLibID)
                 {
                     // The source library is saved first so its info string and categories reflect
                     // the current state before copying.
-                    allLibs.MyLibs[i].SaveTopCategories();
-                    sourceTopCategoryInfoString = allLibs.MyLibs[i].LibInfoString;
+                    allLibs.sdfer3wer[i].SaveTopCategories();
+                    sourceTopCategoryInfoString = allLibs.sdfer3wer[i].LibInfoString;
                     for (int j = 0; j < ToBeCopiedList.Count; j++)
                     {
-                        for (int k = 0; k < allLibs.MyLibs[i].MyTopCategories.Count; k++)
+                        for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                         {
-                            if (allLibs.MyLibs[i].MyTopCategories[k].UniqueID == ToBeCopiedList[j])
+                            if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == ToBeCopiedList[j])
                             {
                                 // File eligibility for pasting is gathered on the source category
                                 // before the new instance is made from it.
-                                allLibs.MyLibs[i].MyTopCategories[k].GetAllFilesCanPaste();
-                                DocumentsN.Add(allLibs.MyLibs[i].MyTopCategories[k].GetNNewCopiedInstance());
+                                allLibs.sdfer3wer[i].sdf34e23fds[k].GetAllFilesCanPaste();
+                                DocumentsN.Add(allLibs.sdfer3wer[i].sdf34e23fds[k].GetNNewCopiedInstance());
                                 break;
                             }
                         }
@@ -540,13 +528,13 @@ namespace SyleVia.Tab.Left
             // Existing IDs in the target library are collected so each copy receives an ID that
             // does not clash with them.
             List<string> tuniqueIDs = new List<string>();
-            for (int i = 0; i < allLibs.CurrentLibrary.MyTopCategories.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                tuniqueIDs.Add(allLibs.CurrentLibrary.MyTopCategories[i].UniqueID);
+                tuniqueIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].UniqueID);
                 // Existing names are collected so copies can be renamed apart from them.
-                if (!AllNames.Contains(allLibs.CurrentLibrary.MyTopCategories[i].Name))
+                if (!AllNames.Contains(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf))
                 {
-                    AllNames.Add(allLibs.CurrentLibrary.MyTopCategories[i].Name);
+                    AllNames.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf);
                 }
             }
 
@@ -582,8 +570,8 @@ namespace SyleVia.Tab.Left
                     // Each entry holds the source folder, the target folder and the new category
                     // ID. The worker reports failures by that ID, and the completed handler
                     // matches categories by it.
-                    fileInfo[0] = Path.Combine(Globals.RootDir, Path.Combine(sourceTopCategoryInfoString, documentN.SourceInfoString));
-                    fileInfo[1] = Path.Combine(Globals.RootDir, Path.Combine(allLibs.CurrentLibrary.LibInfoString, documentN.InfoString));
+                    fileInfo[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(sourceTopCategoryInfoString, documentN.SourceInfoString));
+                    fileInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.LibInfoString, documentN.InfoString));
 
 
                     fileInfo[2] = documentN.UniqueID;
@@ -591,8 +579,8 @@ namespace SyleVia.Tab.Left
 
                     // Data folders use the old ID on the source side and the new ID on the target
                     // side, both under DataRootDir.
-                    dataInfo[0] = Path.Combine(Globals.DataRootDir, Path.Combine(sourceTopCategoryInfoString, sourceDocUniqueIDBack));
-                    dataInfo[1] = Path.Combine(Globals.DataRootDir, Path.Combine(allLibs.CurrentLibrary.LibInfoString, documentN.UniqueID));
+                    dataInfo[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(sourceTopCategoryInfoString, sourceDocUniqueIDBack));
+                    dataInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.LibInfoString, documentN.UniqueID));
 
                     dataInfo[2] = documentN.UniqueID;
                     backGWorkerInput.DataInfoPairs.Add(dataInfo);
@@ -607,15 +595,15 @@ namespace SyleVia.Tab.Left
                         AllNames.Add(documentN.Name);
                     }
 
-                    allLibs.CurrentLibrary.MyTopCategories.Add(documentN);
-                    allLibs.CurrentLibrary.TopCategoryNameIDs.Add(new NameIDPair(documentN.Name, documentN.UniqueID));
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds.Add(documentN);
+                    allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Add(new sdf3423dsfsd(documentN.Name, documentN.UniqueID));
 
 
                     // When the library was empty before this paste, the first pasted category
                     // becomes the selected one.
-                    if (allLibs.CurrentLibrary.MyTopCategories.Count == 1)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
                     {
-                        allLibs.CurrentLibrary.SelectedTopCatID = allLibs.CurrentLibrary.MyTopCategories[0].UniqueID;
+                        allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = allLibs.dsfoo32ro32o90s3.sdf34e23fds[0].UniqueID;
                     }
 
                     // Each entry is a pair of library ID and category ID. The undo command uses
@@ -679,17 +667,17 @@ namespace SyleVia.Tab.Left
                 {
                     // The worker is listed globally while it runs. DoWork removes it again when it
                     // finishes.
-                    if (!Globals.BackgroundWorkers.Contains(this.MoveDirectoryBackgroundWorker))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveDirectoryBackgroundWorker))
                     {
-                        Globals.BackgroundWorkers.Add(this.MoveDirectoryBackgroundWorker);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(this.MoveDirectoryBackgroundWorker);
                     }
 
                     this.MoveDirectoryBackgroundWorker.RunWorkerAsync(backGWorkerInput);
 
                     if (Application.Current.MainWindow is mainWindow)
                     {
-                        mainWindow.IsMovingSomething = true;
-                        mainWindow.IsCopyingSomething = true;
+                        mainWindow.fdoeroweosdfjoerwo = true;
+                        mainWindow.sifwoeroweosdf = true;
                         (Application.Current.MainWindow as mainWindow).StartLoadingSigns();
                     }
                 }
@@ -710,22 +698,22 @@ namespace SyleVia.Tab.Left
             BackGroundWorkerInputData MyBackInput = e.Result as BackGroundWorkerInputData;
             if (MyBackInput != null && MyBackInput.SelectedLibID != null)
             {
-                for (int i = 0; i < allLibs.MyLibs.Count; i++)
+                for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                 {
-                    if (allLibs.MyLibs[i].LibID == MyBackInput.SelectedLibID)
+                    if (allLibs.sdfer3wer[i].dsfsfsdf == MyBackInput.SelectedLibID)
                     {
                         // The new IDs in the data entries are used to find each pasted category
                         // and save its index, UI and subcategory records now that its folders
                         // exist.
                         for (int k = 0; k < MyBackInput.DataInfoPairs.Count; k++)
                         {
-                            for (int j = 0; j < allLibs.MyLibs[i].MyTopCategories.Count; j++)
+                            for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
-                                if (allLibs.MyLibs[i].MyTopCategories[j].UniqueID == MyBackInput.DataInfoPairs[k][2])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].UniqueID == MyBackInput.DataInfoPairs[k][2])
                                 {
-                                    allLibs.MyLibs[i].MyTopCategories[j].SaveDocIndexListRecord();
-                                    allLibs.MyLibs[i].MyTopCategories[j].SaveSubCatUIINfo();
-                                    allLibs.MyLibs[i].MyTopCategories[j].SaveSubCategories(true);
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveDocIndexListRecord();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveSubCatUIINfo();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveSubCategories(true);
                                     break;
                                 }
                             }
@@ -734,11 +722,11 @@ namespace SyleVia.Tab.Left
                         //FailedDocumentIDs
                         for (int j = 0; j < MyBackInput.FailedDocumentIDs.Count; j++)
                         {
-                            for (int k = 0; k < allLibs.MyLibs[i].MyTopCategories.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                             {
-                                if (allLibs.MyLibs[i].MyTopCategories[k].UniqueID == MyBackInput.FailedDocumentIDs[j])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == MyBackInput.FailedDocumentIDs[j])
                                 {
-                                    allLibs.MyLibs[i].MyTopCategories[k].ShouldRecopyAndRepasteFolder = true;
+                                    allLibs.sdfer3wer[i].sdf34e23fds[k].ShouldRecopyAndRepasteFolder = true;
                                     break;
                                 }
                             }
@@ -748,11 +736,11 @@ namespace SyleVia.Tab.Left
                         // instead.
                         for (int j = 0; j < MyBackInput.FailedDataIDs.Count; j++)
                         {
-                            for (int k = 0; k < allLibs.MyLibs[i].MyTopCategories.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                             {
-                                if (allLibs.MyLibs[i].MyTopCategories[k].UniqueID == MyBackInput.FailedDataIDs[j])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == MyBackInput.FailedDataIDs[j])
                                 {
-                                    allLibs.MyLibs[i].MyTopCategories[k].ShouldRetagFolder = true;
+                                    allLibs.sdfer3wer[i].sdf34e23fds[k].ShouldRetagFolder = true;
                                     break;
                                 }
                             }
@@ -778,14 +766,14 @@ namespace SyleVia.Tab.Left
             int selectedItemIndex = 0;
 
             List<string> allMatchingKeywordIDs = new List<string>();
-            for (int i = 0; i < this.allLibs.CurrentLibrary.TopCategoryNameIDs.Count; i++)
+            for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; i++)
             {
-                string tname = allLibs.CurrentLibrary.TopCategoryNameIDs[i].Name;
-                string tid = allLibs.CurrentLibrary.TopCategoryNameIDs[i].ID;
+                string tname = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].Name;
+                string tid = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].ID;
 
-                allMatchingKeywordIDs.Add(allLibs.CurrentLibrary.TopCategoryNameIDs[i].ID);
+                allMatchingKeywordIDs.Add(allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].ID);
 
-                if (allLibs.CurrentLibrary.TopCategoryNameIDs[i].ID == allLibs.CurrentLibrary.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].ID == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
                     this.AddNewUIOnlyLeftTabItem(tname, tid, true);
                     selectedItemIndex = i;
@@ -812,12 +800,12 @@ namespace SyleVia.Tab.Left
 
             // Sort indices are rewritten after the reload, because the pasted categories were
             // appended at the end.
-            allLibs.CurrentLibrary.UpdateTopCategorySortIndex();
+            allLibs.dsfoo32ro32o90s3.UpdateTopCategorySortIndex();
 
             if (Application.Current.MainWindow is mainWindow)
             {
                 // Only the moving flag is cleared here.
-                mainWindow.IsMovingSomething = false;
+                mainWindow.fdoeroweosdfjoerwo = false;
                 (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
             }
 
@@ -938,9 +926,9 @@ namespace SyleVia.Tab.Left
 
             // The worker removes itself from the global list before returning, so the list shows
             // only running workers.
-            if (Globals.BackgroundWorkers.Contains(this.MoveDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveDirectoryBackgroundWorker))
             {
-                Globals.BackgroundWorkers.Remove(this.MoveDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(this.MoveDirectoryBackgroundWorker);
             }     
 
             if (failedIDs.Count > 0)

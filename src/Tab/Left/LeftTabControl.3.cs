@@ -12,14 +12,9 @@ using SyleVia.Controls;
 using System.Windows.Threading;
 using SyleVia.Utilities;
 
-using SharedState = SyleVia.MoonS;
 using RightDatas = SyleVia.BookData.fds43r45342dd;
-using IndexingState = SyleVia.PPttSS;
 using LeftDatas = SyleVia.BookData.dfsdfderew;
 
-using SyleVia.Dictionaary;
-using SyleVia.Record;
-using SyleVia.Tooltips;
 
 
 #pragma warning disable 1591
@@ -155,29 +150,29 @@ namespace SyleVia.Tab.Left
                     // The same backward removal is done on two more shared queues, each under its
                     // own lock. The second queue reads indexBook without a null check, so it
                     // assumes every entry has one.
-                    lock (SharedState.jjjjds8iu3984u38dsjhfujhj34ud)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                     {
-                        if (SharedState.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                         {
-                            for (int m = SharedState.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; m >= 0; m--)
+                            for (int m = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; m >= 0; m--)
                             {
-                                if (SharedState.sdfasjij3i4jijsdikfjij34wsdfd[m].ghjntytyertre == topCatID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[m].ghjntytyertre == topCatID)
                                 {
-                                    SharedState.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(m);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(m);
                                 }
                             }
                         }
                     }
 
-                    lock (SharedState.sdfij3i4jijkdsfmkjk3j4sdfsd)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                     {
-                        if (SharedState.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                         {
-                            for (int m = SharedState.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; m >= 0; m--)
+                            for (int m = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; m >= 0; m--)
                             {
-                                if (SharedState.sdfjj3ijijskdfjikji3j4isfjkj343dfd[m].indexBook.ghjntytyertre == topCatID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[m].indexBook.ghjntytyertre == topCatID)
                                 {
-                                    SharedState.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(m);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(m);
                                 }
                             }
                         }
@@ -195,22 +190,22 @@ namespace SyleVia.Tab.Left
                 // Deletion entries already queued for this book's ID are dropped first, so the
                 // entries added below replace them instead of piling up. This list is changed
                 // without a lock.
-                for (int j = SharedState.sdfajkj324993osoo3s.Count - 1; j >= 0; j--)
+                for (int j = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; j >= 0; j--)
                 {
-                    if (SharedState.sdfajkj324993osoo3s[j].ID == TempDataID)
-                        SharedState.sdfajkj324993osoo3s.RemoveAt(j);
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[j].ID == TempDataID)
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(j);
                 }
 
                 tempData.asdf32fgdsfgfd = true;
                 tempData.gfhfg67546ghth4();
-                if (!SharedState.jsdfkjik93984329sfdj3fdsd.Contains(TempDataID))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Contains(TempDataID))
                 {
-                    SharedState.jsdfkjik93984329sfdj3fdsd.Add(TempDataID);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jsdfkjik93984329sfdj3fdsd.Add(TempDataID);
                 }
 
                 //Add removed directory downloads to a list
 
-                var tempdatabaseFilePath = SharedState.mcmnjernj3948dfjisjdkjj3s3d;
+                var tempdatabaseFilePath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
                 tempdatabaseFilePath = Path.Combine(tempdatabaseFilePath, tempData.sdafsad243523dfdfs);
                 tempdatabaseFilePath = Path.Combine(tempdatabaseFilePath, tempData.sdfsd324dvcv3);
                 RemoveFileInfo downloadDirectoryInfo = new RemoveFileInfo();
@@ -222,13 +217,13 @@ namespace SyleVia.Tab.Left
                 // Contains only prevents duplicates if RemoveFileInfo defines equality by value.
                 // Each entry gets a fresh TimeTick, so plain reference equality would let every
                 // entry through.
-                if (!SharedState.sdfajkj324993osoo3s.Contains(downloadDirectoryInfo))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(downloadDirectoryInfo))
                 {
-                    SharedState.sdfajkj324993osoo3s.Add(downloadDirectoryInfo);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(downloadDirectoryInfo);
                 }
 
                 //Add removed databases to a list
-                var databaseFilePath = SharedState.asdfsajk3jkjisjdfij3jkjskdfs;
+                var databaseFilePath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                 databaseFilePath = Path.Combine(databaseFilePath, tempData.sdafsad243523dfdfs);
                 databaseFilePath = Path.Combine(databaseFilePath, tempData.adfs234dfsdfd + ".xml");
                 RemoveFileInfo databaseFileInfo = new RemoveFileInfo();
@@ -237,15 +232,15 @@ namespace SyleVia.Tab.Left
                 databaseFileInfo.fileType = RemoveFileInfo.RemoveFileType.File;
                 databaseFileInfo.TimeTick = DateTime.Now.Ticks;
 
-                if (!SharedState.sdfajkj324993osoo3s.Contains(databaseFileInfo))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(databaseFileInfo))
                 {
-                    SharedState.sdfajkj324993osoo3s.Add(databaseFileInfo);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(databaseFileInfo);
                 }
 
 
 
                 //Add removed content databases to a list
-                var contentDatabasePath = SharedState.asdfsajk3jkjisjdfij3jkjskdfs;
+                var contentDatabasePath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
                 contentDatabasePath = Path.Combine(contentDatabasePath, tempData.sdafsad243523dfdfs);
                 contentDatabasePath = Path.Combine(contentDatabasePath, tempData.sdfsd324dvcv3);
                 RemoveFileInfo contentDirectoryInfo = new RemoveFileInfo();
@@ -254,9 +249,9 @@ namespace SyleVia.Tab.Left
                 contentDirectoryInfo.fileType = RemoveFileInfo.RemoveFileType.Directory;
                 contentDirectoryInfo.TimeTick = DateTime.Now.Ticks;
 
-                if (!SharedState.sdfajkj324993osoo3s.Contains(contentDirectoryInfo))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(contentDirectoryInfo))
                 {
-                    SharedState.sdfajkj324993osoo3s.Add(contentDirectoryInfo);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(contentDirectoryInfo);
                 }
 
                 //Add removed data searching top cat to a list
@@ -267,16 +262,16 @@ namespace SyleVia.Tab.Left
                 searchTopCatInfo.fileType = RemoveFileInfo.RemoveFileType.SearchTopCat;
                 searchTopCatInfo.TimeTick = DateTime.Now.Ticks;
 
-                if (!SharedState.sdfajkj324993osoo3s.Contains(searchTopCatInfo))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchTopCatInfo))
                 {
-                    SharedState.sdfajkj324993osoo3s.Add(searchTopCatInfo);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchTopCatInfo);
                 }
 
                 // The ID is also added to the search layer's list of deleted IDs, so results for
                 // the moved book can be filtered before its entries are actually removed.
-                if (!SharedState.asdfjiskjk3ijsdfs.sdfsdferwe.Contains(TempDataID))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Contains(TempDataID))
                 {
-                    SharedState.asdfjiskjk3ijsdfs.sdfsdferwe.Add(TempDataID);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Add(TempDataID);
                 }
 
                 //Add removed notes searching top cat to a list
@@ -288,9 +283,9 @@ namespace SyleVia.Tab.Left
                 noteTopCatInfo.fileType = RemoveFileInfo.RemoveFileType.SearchNoteTopCat;
                 noteTopCatInfo.TimeTick = DateTime.Now.Ticks;
 
-                if (!SharedState.sdfajkj324993osoo3s.Contains(noteTopCatInfo))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(noteTopCatInfo))
                 {
-                    SharedState.sdfajkj324993osoo3s.Add(noteTopCatInfo);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(noteTopCatInfo);
                 }
 
                 if (!SyleVia.Controls.SearchControl.MyNoteSearcher.DeletedTopCatIDs.Contains(TempDataID))
@@ -303,17 +298,17 @@ namespace SyleVia.Tab.Left
             // The shared timer processes the deletion queue every 5 seconds. It is created on
             // first use and restarted if it has been stopped. The Tick handler is attached only
             // when the timer is created, so a restart cannot attach it twice.
-            if (SharedState.xjmnjje388dusfji343d == null)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
             {
-                SharedState.xjmnjje388dusfji343d = new DispatcherTimer();
-                SharedState.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
-                SharedState.xjmnjje388dusfji343d.Tick += SharedState.skjkksdjfiiiii399dsf8934sdf;
-                SharedState.xjmnjje388dusfji343d.Start();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
             }
-            else if (!SharedState.xjmnjje388dusfji343d.IsEnabled)
+            else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
             {
-                SharedState.xjmnjje388dusfji343d.IsEnabled = true;
-                SharedState.xjmnjje388dusfji343d.Start();
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
             }
 
             // Collects the IDs and display names that already exist in the current library. They
@@ -364,13 +359,13 @@ namespace SyleVia.Tab.Left
                     // folder. The first element of each pair uses the source library name
                     // (CopyTopCatName) and the second uses the current library name. The
                     // background worker copies each pair from the first path to the second.
-                    singlePairOld[0] = Path.Combine(SharedState.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(CopyTopCatName, tempData.dsf3223dsfdsfds));
-                    singlePairOld[1] = Path.Combine(SharedState.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, tempData.sdfsd324dvcv3));
+                    singlePairOld[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(CopyTopCatName, tempData.dsf3223dsfdsfds));
+                    singlePairOld[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, tempData.sdfsd324dvcv3));
                     singlePairOld[2] = tempData.adfs234dfsdfd;
                     backGroundWorkerInputData.FileInfoPairs.Add(singlePairOld);
 
-                    singlePairNew[0] = Path.Combine(SharedState.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(CopyTopCatName, tempDataID ));
-                    singlePairNew[1] = Path.Combine(SharedState.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, tempData.adfs234dfsdfd));
+                    singlePairNew[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(CopyTopCatName, tempDataID ));
+                    singlePairNew[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, tempData.adfs234dfsdfd));
                     singlePairNew[2] = tempData.adfs234dfsdfd;
                     backGroundWorkerInputData.DataInfoPairs.Add(singlePairNew);
 
@@ -461,8 +456,8 @@ namespace SyleVia.Tab.Left
                 // this paste, although the undo command has already been queued.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
-                    if(!SharedState.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
-                      SharedState.sdfaji34ijdsfs.Add(CutAndPasteDirectoryBackgroundWorker);
+                    if(!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
+                      jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(CutAndPasteDirectoryBackgroundWorker);
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerAsync(backGroundWorkerInputData);
 
 

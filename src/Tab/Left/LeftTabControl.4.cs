@@ -13,25 +13,18 @@ using Microsoft.Win32;
 using SyleVia.BookData;
 using SyleVia;
 using SyleVia.Controls;
-using SyleVia.DataBase;
-using SyleVia.Db;
-using SyleVia.Sidebar;
 using SyleVia.Utilities;
 using WinForms = System.Windows.Forms;
 using Thickness = System.Windows.Thickness;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using SyleVia.Interface;
 using Binding = System.Windows.Data.Binding;
-using QueryParser = Lucene.Net.QueryParsers.QueryParser;
 using Point = System.Windows.Point;
 using Size = System.Windows.Size;
 using System.Windows.Media;
-using SyleVia.BabyControls;
-using SyleVia.PersonalComparer;
 using System.Windows.Input;
 using Microsoft.Win32.SafeHandles;
 using SyleVia;
-using SyleVia.Sidebar;
 using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
@@ -62,29 +55,29 @@ namespace SyleVia.Tab.Left
 
                 if (bg != null && bg.SelectedLibID != null)
                 {
-                    for (int j = 0; j < allLibs.Libraries.Count; j++)
+                    for (int j = 0; j < allLibs.sdfer3wer.Count; j++)
                     {
-                        if (allLibs.Libraries[j].LibID == bg.SelectedLibID)
+                        if (allLibs.sdfer3wer[j].dsfsfsdf == bg.SelectedLibID)
                         {
                             for (int d = 0; d < bg.DataInfoPairs.Count; d++)
                             {
-                                for (int c = 0; c < allLibs.Libraries[j].Categories.Count; c++)
+                                for (int c = 0; c < allLibs.sdfer3wer[j].sdf34e23fds.Count; c++)
                                 {
                                     // Element 2 of each data pair is compared with a CategoryID,
                                     // so it holds the category ID of that pair. Element 0 is the
                                     // source path and element 1 is the destination.
-                                    if (allLibs.Libraries[j].Categories[c].CategoryID == bg.DataInfoPairs[d][2])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.DataInfoPairs[d][2])
                                     {
-                                        if (!FailedLibNames.Contains(allLibs.Libraries[j].Categories[c].CategoryID))
+                                        if (!FailedLibNames.Contains(allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID))
                                         {
-                                            FailedLibNames.Add(allLibs.Libraries[j].Categories[c].CategoryID);
+                                            FailedLibNames.Add(allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID);
                                         }
                                         // Unload comes before load so that the category rereads
                                         // its books from the copied folders instead of keeping the
                                         // cached list.
-                                        allLibs.Libraries[j].Categories[c].UnloadBooks();
-                                        allLibs.Libraries[j].Categories[c].LoadBooks();
-                                        allLibs.Libraries[j].Categories[c].UpdateCategory(true);
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].UnloadBooks();
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].LoadBooks();
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].UpdateCategory(true);
                                         // Category IDs are taken as unique within a library, so
                                         // the first match ends the inner search.
                                         break;
@@ -94,14 +87,14 @@ namespace SyleVia.Tab.Left
 
                             for (int f = 0; f < bg.FailedDocumentIDs.Count; f++)
                             {
-                                for (int c = 0; c < allLibs.Libraries[j].Categories.Count; c++)
+                                for (int c = 0; c < allLibs.sdfer3wer[j].sdf34e23fds.Count; c++)
                                 {
                                     // FailedDocumentIDs holds element 2 of the file pairs from
                                     // DoWork, which is matched here against category IDs. An ID
                                     // with no match is ignored.
-                                    if (allLibs.Libraries[j].Categories[c].CategoryID == bg.FailedDocumentIDs[f])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.FailedDocumentIDs[f])
                                     {
-                                        allLibs.Libraries[j].Categories[c].HasDocumentCopyFailed = true;
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].HasDocumentCopyFailed = true;
                                         break;
                                     }
                                 }
@@ -109,11 +102,11 @@ namespace SyleVia.Tab.Left
 
                             for (int f = 0; f < bg.FailedDataIDs.Count; f++)
                             {
-                                for (int c = 0; c < allLibs.Libraries[j].Categories.Count; c++)
+                                for (int c = 0; c < allLibs.sdfer3wer[j].sdf34e23fds.Count; c++)
                                 {
-                                    if (allLibs.Libraries[j].Categories[c].CategoryID == bg.FailedDataIDs[f])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.FailedDataIDs[f])
                                     {
-                                        allLibs.Libraries[j].Categories[c].HasDataCopyFailed = true;
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].HasDataCopyFailed = true;
                                         break;
                                     }
                                 }
@@ -134,9 +127,9 @@ namespace SyleVia.Tab.Left
                 // SelectedIndex is set.
                 IsWorkingOnData = true;
 
-                if (allLibs.WorkingLib != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    allLibs.WorkingLib.Reload();
+                    allLibs.dsfoo32ro32o90s3.Reload();
                 }
 
                 // Tag holds the LibID that the tabs were last built for. A different working
@@ -144,9 +137,9 @@ namespace SyleVia.Tab.Left
                 if (Tag != null)
                 {
                     // WorkingLib is dereferenced here without the null check used above.
-                    if (allLibs.WorkingLib.LibID != Tag.ToString())
+                    if (allLibs.dsfoo32ro32o90s3.dsfsfsdf != Tag.ToString())
                     {
-                        allControls.LoadLib(allLibs.WorkingLib.LibID);
+                        allControls.LoadLib(allLibs.dsfoo32ro32o90s3.dsfsfsdf);
                     }
                 }
 
@@ -155,11 +148,11 @@ namespace SyleVia.Tab.Left
                 // Stays at 0 when no top category matches SelectedTopCatID, so the first tab is
                 // selected by default.
                 int selectedTabIndex = 0;
-                for (int p = 0; p < allLibs.WorkingLib.TopCategoryInfos.Count; p++)
+                for (int p = 0; p < allLibs.dsfoo32ro32o90s3.TopCategoryInfos.Count; p++)
                 {
-                    string tabName = allLibs.WorkingLib.TopCategoryInfos[p].Name;
-                    string tabID = allLibs.WorkingLib.TopCategoryInfos[p].ID;
-                    if (allLibs.WorkingLib.TopCategoryInfos[p].ID == allLibs.WorkingLib.SelectedTopCatID)
+                    string tabName = allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].Name;
+                    string tabID = allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].ID;
+                    if (allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].ID == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
                         AddNewUIOnlyLeftTabItem(tabName, tabID, true);
                         selectedTabIndex = p;
@@ -171,7 +164,7 @@ namespace SyleVia.Tab.Left
                 }
                 // Records which library these tabs now represent, for the comparison on the next
                 // completion.
-                Tag = allLibs.WorkingLib.LibID;
+                Tag = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                 IsWorkingOnData = false;
 
                 SelectedIndex = selectedTabIndex;
@@ -199,85 +192,85 @@ namespace SyleVia.Tab.Left
                 // so nothing points at a category that no longer exists.
                 if (Items.Count == 0)
                 {
-                    allLibs.WorkingLib.SelectedTopCatID = null;
-                    allControls.LoadLeftTabControl(null);
-                    allControls.LoadCustomTabControl(null);
-                    allControls.LoadRightTabControl(null);
-                    allControls.LoadBookControl(null);
+                    allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = null;
+                    allControls.dsfsdfrweewrwe(null);
+                    allControls.sdfsdfsdfsdf(null);
+                    allControls.sdfdsfwqu65464dfg(null);
+                    allControls.dfsgwdsf45324234(null);
 
                     allControls.SelectedLeftTabID = null;
-                    allControls.SelectedSubCatID = null;
-                    allControls.SelectedBookID = null;
+                    allControls.dsfds86745vbcvcx = null;
+                    allControls.fgdf8567546 = null;
                 }
-                // Goes through allControls.LeftTabs rather than this, so it acts on whichever left
+                // Goes through allControls.dfd967856dfg rather than this, so it acts on whichever left
                 // tab control is registered there.
-                allControls.LeftTabs.IsWorkingOnData = false;
-                if (allControls.LeftTabs.Items.Count == 0)
+                allControls.dfd967856dfg.IsWorkingOnData = false;
+                if (allControls.dfd967856dfg.Items.Count == 0)
                 {
-                    allControls.CustomTabs.Items.Clear();
-                    allControls.RightTabs.Items.Clear();
+                    allControls.saddasdweqwewqeqwe.Items.Clear();
+                    allControls.dsfssdf34r23423.Items.Clear();
                 }
-                if (allLibs.WorkingLib != null && allLibs.WorkingLib.SelectedTopCatID != null)
+                if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd != null)
                 {
-                    for (int i = 0; i < allControls.LeftTabs.Items.Count; i++)
+                    for (int i = 0; i < allControls.dfd967856dfg.Items.Count; i++)
                     {
-                        if ((allControls.LeftTabs.Items[i] as LeftTabItem).Tag != null)
+                        if ((allControls.dfd967856dfg.Items[i] as LeftTabItem).Tag != null)
                         {
-                            if ((allControls.LeftTabs.Items[i] as LeftTabItem).Tag.ToString() == allLibs.WorkingLib.SelectedTopCatID)
+                            if ((allControls.dfd967856dfg.Items[i] as LeftTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                             {
                                 // The custom, right and book controls are restored only when the
                                 // whole chain, top category to subcategory to book, has a
                                 // selection. Otherwise they keep their current content.
-                                if (allLibs.WorkingLib != null && allLibs.WorkingLib.SelectedTopCategory != null && allLibs.WorkingLib.SelectedTopCategory.SelectedSubCategory != null && allLibs.WorkingLib.SelectedTopCategory.SelectedSubCategory.SelectedBook != null)
+                                if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
                                     SelectedIndex = i;
                                     LoadCustomTabControlInputData NewLoadCustomTabControlInputData1 = new LoadCustomTabControlInputData();
-                                    NewLoadCustomTabControlInputData1.SelectedTopCatID = allLibs.WorkingLib.SelectedTopCatID;
-                                    NewLoadCustomTabControlInputData1.SelectedSubCatID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
+                                    NewLoadCustomTabControlInputData1.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    NewLoadCustomTabControlInputData1.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                                     NewLoadCustomTabControlInputData1.IsSelectSubCat = true;
                                     List<string[]> customTabIDs = new List<string[]>();
                                     // The ID path is {library, top category}. The right tab path
                                     // adds the subcategory and the book path adds the book, giving
                                     // lengths 2, 3 and 4.
                                     string[] customTabID = new string[2];
-                                    customTabID[0] = allLibs.WorkingLibID;
-                                    customTabID[1] = allLibs.WorkingLib.SelectedTopCatID;
+                                    customTabID[0] = allLibs.sdfsdf32343232sdf32;
+                                    customTabID[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                     customTabIDs.Add(customTabID);
                                     NewLoadCustomTabControlInputData1.ToBeLoadedCustomTabControlIDs = customTabIDs;
-                                    NewLoadCustomTabControlInputData1.SelectedCustomTabControlID = allLibs.WorkingLib.SelectedTopCatID;
-                                    allControls.LoadCustomTabControl(NewLoadCustomTabControlInputData1);
-                                    allControls.SelectedTopCatID = allLibs.WorkingLib.SelectedTopCatID;
+                                    NewLoadCustomTabControlInputData1.SelectedCustomTabControlID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    allControls.sdfsdfsdfsdf(NewLoadCustomTabControlInputData1);
+                                    allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
 
                                     LoadRightTabControlInputData NewLoadRightTabControlInputData1 = new LoadRightTabControlInputData();
-                                    NewLoadRightTabControlInputData1.SelectedTopCatID = allLibs.WorkingLib.SelectedTopCatID;
-                                    NewLoadRightTabControlInputData1.SelectedSubCatID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
-                                    NewLoadRightTabControlInputData1.SelectedBookID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCategory.SelectedBookID;
+                                    NewLoadRightTabControlInputData1.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    NewLoadRightTabControlInputData1.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                    NewLoadRightTabControlInputData1.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                     List<string[]> rightTabIDs = new List<string[]>();
                                     string[] rightTabID = new string[3];
-                                    rightTabID[0] = allLibs.WorkingLibID;
-                                    rightTabID[1] = allLibs.WorkingLib.SelectedTopCatID;
-                                    rightTabID[2] = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
+                                    rightTabID[0] = allLibs.sdfsdf32343232sdf32;
+                                    rightTabID[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    rightTabID[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                                     rightTabIDs.Add(rightTabID);
                                     NewLoadRightTabControlInputData1.ToBeLoadedRightTabControlIDs = rightTabIDs;
-                                    NewLoadRightTabControlInputData1.SelectedRightTabControlID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
-                                    allControls.LoadRightTabControl(NewLoadRightTabControlInputData1);
-                                    allControls.SelectedSubCatID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
+                                    NewLoadRightTabControlInputData1.SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                    allControls.sdfdsfwqu65464dfg(NewLoadRightTabControlInputData1);
+                                    allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
                                     LoadBookControlInputData NewLoadBookControlInputData1 = new LoadBookControlInputData();
-                                    NewLoadBookControlInputData1.WorkingLibID = allLibs.WorkingLibID;
-                                    NewLoadBookControlInputData1.SelectedBookID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCategory.SelectedBookID;
-                                    NewLoadBookControlInputData1.SelectedTopCatID = allLibs.WorkingLib.SelectedTopCatID;
-                                    NewLoadBookControlInputData1.SelectedSubCatID = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
+                                    NewLoadBookControlInputData1.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                                    NewLoadBookControlInputData1.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                    NewLoadBookControlInputData1.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    NewLoadBookControlInputData1.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                                     List<string[]> bookIDs = new List<string[]>();
                                     string[] bookID = new string[4];
-                                    bookID[0] = allLibs.WorkingLibID;
-                                    bookID[1] = allLibs.WorkingLib.SelectedTopCatID;
-                                    bookID[2] = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCatID;
-                                    bookID[3] = allLibs.WorkingLib.SelectedTopCategory.SelectedSubCategory.SelectedBookID;
+                                    bookID[0] = allLibs.sdfsdf32343232sdf32;
+                                    bookID[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    bookID[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                    bookID[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                     bookIDs.Add(bookID);
                                     NewLoadBookControlInputData1.ToBeLoadedBookControlIDs = bookIDs;
-                                    allControls.LoadBookControl(NewLoadBookControlInputData1);
-                                    allControls.SelectedBookID = NewLoadBookControlInputData1.SelectedBookID;
+                                    allControls.dfsgwdsf45324234(NewLoadBookControlInputData1);
+                                    allControls.fgdf8567546 = NewLoadBookControlInputData1.SelectedBookID;
                                     break;
                                 }
                             }
@@ -286,16 +279,16 @@ namespace SyleVia.Tab.Left
                 }
                 // Persists the restored selection at the library level and, when one exists, at
                 // the top category level.
-                allLibs.WorkingLib.SaveSelection();
-                if (allLibs.WorkingLib.SelectedTopCategory != null)
+                allLibs.dsfoo32ro32o90s3.SaveSelection();
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    allLibs.WorkingLib.SelectedTopCategory.SaveSelection();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.SaveSelection();
                 }
-                // mainWindow.IsLoadingLib is static, so it is assigned through the type. The
+                // mainWindow.fdoeroweosdfjoerwo is static, so it is assigned through the type. The
                 // loading indicators stop only when the main window is a mainWindow.
                 if (Application.Current.MainWindow is mainWindow)
                 {
-                    mainWindow.IsLoadingLib = false;
+                    mainWindow.fdoeroweosdfjoerwo = false;
                     (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
                 }
                 // These blocks cast MainWindow to mainWindow without the type check used above.
@@ -305,20 +298,20 @@ namespace SyleVia.Tab.Left
                 }
                 if ((Application.Current.MainWindow as mainWindow).allControls != null)
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls.Reader != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
                         // Notes are reloaded only when a document is open, because the moved
                         // folders may hold its notes.
-                        if ((Application.Current.MainWindow as mainWindow).allControls.Reader != null && (Application.Current.MainWindow as mainWindow).allControls.Reader.CurrentDocument != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.Reader.ReloadNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ReloadNotes();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
                             (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.Reader.ClearHighlights();
-                        (Application.Current.MainWindow as mainWindow).allControls.Reader.HideDigitPopup();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearHighlights();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                     }
                 }
                 // Highlights every tab whose category was reloaded, so the user can see which tabs
@@ -450,9 +443,9 @@ namespace SyleVia.Tab.Left
 
             // The worker removes itself from the running list before returning. This happens from
             // the worker thread.
-            if (BackgroundWorkerList.RunningWorkers.Contains(CutAndPasteDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
             {
-                BackgroundWorkerList.RunningWorkers.Remove(CutAndPasteDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(CutAndPasteDirectoryBackgroundWorker);
             }
             
             // Unlike the loops above, these lines assume bg is not null and that its failure lists

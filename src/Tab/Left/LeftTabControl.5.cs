@@ -51,15 +51,15 @@ namespace SyleVia.Tab.Left
             // one.
             if (PrevTab == "Custom")
             {
-                if (allControls != null && allControls.CustomTabs != null && allControls.CustomTabs.Items.Count > 0)
+                if (allControls != null && allControls.saddasdweqwewqeqwe != null && allControls.saddasdweqwewqeqwe.Items.Count > 0)
                 {
 
                     // Focus is moved only when the panel does not already hold it, so a repeated
                     // key does not clear and reset focus each time.
-                    if (!allControls.CustomTabs.IsKeyboardFocused)
+                    if (!allControls.saddasdweqwewqeqwe.IsKeyboardFocused)
                     {
                         Keyboard.ClearFocus();
-                        Keyboard.Focus(allControls.CustomTabs);
+                        Keyboard.Focus(allControls.saddasdweqwewqeqwe);
                     }
 
                     e.Handled = true;
@@ -68,13 +68,13 @@ namespace SyleVia.Tab.Left
             }
             else if (PrevTab == "Right")
             {
-                if (allControls != null && allControls.RightTabs != null && allControls.RightTabs.Items.Count > 0)
+                if (allControls != null && allControls.dsfssdf34r23423 != null && allControls.dsfssdf34r23423.Items.Count > 0)
                 {
                     // Focus() and then ClearFocus/Focus also move keyboard focus, not just logical
                     // focus, so the next key event goes to the right tabs.
-                    allControls.RightTabs.Focus();
+                    allControls.dsfssdf34r23423.Focus();
                     Keyboard.ClearFocus();
-                    Keyboard.Focus(allControls.RightTabs);
+                    Keyboard.Focus(allControls.dsfssdf34r23423);
 
                     e.Handled = true;
                     return;
@@ -99,13 +99,13 @@ namespace SyleVia.Tab.Left
             }
             else if (mainWindow.KeyFocus == FocusTarget.BookControl)
             {
-                if (allControls != null && allControls.BookView != null && allControls.BookView.CurrentBook != null && allControls.BookView.CurrentBook.Document != null)
+                if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
                 {
 
-                    allControls.BookView.Focus();
+                    allControls.dsfwsdrfr3432.Focus();
 
                     Keyboard.ClearFocus();
-                    Keyboard.Focus(allControls.BookView);
+                    Keyboard.Focus(allControls.dsfwsdrfr3432);
 
                     e.Handled = true;
                     return;
@@ -134,32 +134,32 @@ namespace SyleVia.Tab.Left
                     // item. For example, 5 items with FirstVisibleIndex 2 highlight items 2 to 4.
                     if (Keyboard.IsKeyDown(Key.Right))
                     {
-                        if (allControls.CustomTabs != null && allControls.CustomTabs.Items.Count > 0)
+                        if (allControls.saddasdweqwewqeqwe != null && allControls.saddasdweqwewqeqwe.Items.Count > 0)
                         {
 
                             PrevTab = "Custom";
                             mainWindow.KeyFocus = FocusTarget.CustomTabControl;
-                            allControls.CustomTabs.Focus();
+                            allControls.saddasdweqwewqeqwe.Focus();
 
                             Keyboard.ClearFocus();
-                            Keyboard.Focus(allControls.CustomTabs);
+                            Keyboard.Focus(allControls.saddasdweqwewqeqwe);
 
-                            SyleVia.Interface.Tab.CustomVirtualizingTabPanel mytabpanel33 = allControls.CustomTabs.Template.FindName("PART_TabPanel", allControls.CustomTabs) as SyleVia.Interface.Tab.CustomVirtualizingTabPanel;
+                            SyleVia.Interface.Tab.CustomVirtualizingTabPanel mytabpanel33 = allControls.saddasdweqwewqeqwe.Template.FindName("PART_TabPanel", allControls.saddasdweqwewqeqwe) as SyleVia.Interface.Tab.CustomVirtualizingTabPanel;
 
                             if (mytabpanel33 != null)
                             {
-                                int endindex = allControls.CustomTabs.Items.Count - 1;
+                                int endindex = allControls.saddasdweqwewqeqwe.Items.Count - 1;
                                 if (mytabpanel33.FirstVisibleIndex + 10 < endindex)
                                 {
                                     endindex = mytabpanel33.FirstVisibleIndex + 10;
                                 }
                                 for (int i = mytabpanel33.FirstVisibleIndex; i <= endindex; i++)
                                 {
-                                    (allControls.CustomTabs.Items[i] as SyleVia.Interface.Tab.CustomTabItem).CreateHighLightAdorner();
+                                    (allControls.saddasdweqwewqeqwe.Items[i] as SyleVia.Interface.Tab.CustomTabItem).CreateHighLightAdorner();
                                 }
                             }
 
-                            (allControls.CustomTabs.SelectedItem as SyleVia.Interface.Tab.CustomTabItem).CreateHighLightAdorner();
+                            (allControls.saddasdweqwewqeqwe.SelectedItem as SyleVia.Interface.Tab.CustomTabItem).CreateHighLightAdorner();
 
 
 
@@ -202,18 +202,18 @@ namespace SyleVia.Tab.Left
                     // is handled in both cases so the TabControl never turns it into a tab change.
                     if (Keyboard.IsKeyDown(Key.Right))
                     {
-                        if (allControls != null && allControls.BookView != null && allControls.BookView.CurrentBook != null && allControls.BookView.CurrentBook.Document != null)
+                        if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
                         {
                             PrevTab = "Book";
-                            allControls.BookView.CreateHighLightAdorner();
-                            allControls.BookView.Focusable = true;
+                            allControls.dsfwsdrfr3432.CreateHighLightAdorner();
+                            allControls.dsfwsdrfr3432.Focusable = true;
 
-                            allControls.BookView.Focus();
+                            allControls.dsfwsdrfr3432.Focus();
 
                             Keyboard.ClearFocus();
-                            Keyboard.Focus(allControls.BookView);
+                            Keyboard.Focus(allControls.dsfwsdrfr3432);
                             
-                            allControls.BookView.IsFocus=true;
+                            allControls.dsfwsdrfr3432.IsFocus=true;
                             
                             mainWindow.KeyFocus = FocusTarget.BookControl;
                         }
@@ -233,13 +233,13 @@ namespace SyleVia.Tab.Left
                         {
                             if (e.OriginalSource is SyleVia.Tab.Right.RightTabItem)
                             {
-                                if (allControls != null && allControls.RightTabs != null && allControls.RightTabs.Items.Count > 0)
+                                if (allControls != null && allControls.dsfssdf34r23423 != null && allControls.dsfssdf34r23423.Items.Count > 0)
                                 {
 
-                                    if (!allControls.RightTabs.IsKeyboardFocused)
+                                    if (!allControls.dsfssdf34r23423.IsKeyboardFocused)
                                     {
                                         Keyboard.ClearFocus();
-                                        Keyboard.Focus(allControls.RightTabs);
+                                        Keyboard.Focus(allControls.dsfssdf34r23423);
                                     }
                                    
                                     return;
@@ -253,13 +253,13 @@ namespace SyleVia.Tab.Left
                         {
                             if (e.OriginalSource is SyleVia.Interface.Tab.CustomTabItem)
                             {
-                                if (allControls != null && allControls.CustomTabs != null && allControls.CustomTabs.Items.Count > 0)
+                                if (allControls != null && allControls.saddasdweqwewqeqwe != null && allControls.saddasdweqwewqeqwe.Items.Count > 0)
                                 {
                                    
-                                    if (!allControls.CustomTabs.IsKeyboardFocused)
+                                    if (!allControls.saddasdweqwewqeqwe.IsKeyboardFocused)
                                     {
                                         Keyboard.ClearFocus();
-                                        Keyboard.Focus(allControls.CustomTabs);
+                                        Keyboard.Focus(allControls.saddasdweqwewqeqwe);
                                     }
 
                                     return;
@@ -291,13 +291,13 @@ namespace SyleVia.Tab.Left
                     {
                         if (e.OriginalSource is SyleVia.Controls.BookControl)
                         {
-                            if (allControls != null && allControls.BookView != null && allControls.BookView.CurrentBook != null && allControls.BookView.CurrentBook.Document != null)
+                            if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
                             {
 
-                                allControls.BookView.Focus();
+                                allControls.dsfwsdrfr3432.Focus();
 
                                 Keyboard.ClearFocus();
-                                Keyboard.Focus(allControls.BookView);
+                                Keyboard.Focus(allControls.dsfwsdrfr3432);
                                 e.Handled = true;
                                 return;
                             }
@@ -624,28 +624,28 @@ namespace SyleVia.Tab.Left
 
                 if (Application.Current.MainWindow is mainWindow)
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.BookView != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        SyleVia.Controls.BookControl cc = (Application.Current.MainWindow as mainWindow).allControls.BookView;
+                        SyleVia.Controls.BookControl cc = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                         if (cc != null)
                         {
                             if (cc.IsVisible == true && cc.IsEnabled == true)
                             {
-                                if (cc.CurrentBook != null && cc.CurrentBook.Document != null)
+                                if (cc.ew4r324dsfsd != null && cc.ew4r324dsfsd.Document != null)
                                 {
                                     // If PageState already tracks the current book, only the time
                                     // is updated, and the status is reset when the page changed.
                                     // Otherwise PageState is switched to the current book and
                                     // reset.
-                                    if (cc.CurrentBook.BookID == (cc.PageState.BookID))
+                                    if (cc.ew4r324dsfsd.dsf3r3d == (cc.df45324654rdfgddfgd.BookID))
                                     {
 
                                         DateTime dt = System.DateTime.Now;
-                                        cc.PageState.ctime = dt.Ticks;
-                                        if (cc.PageState.PageNum != cc.CurrentBook.PageNum)
+                                        cc.df45324654rdfgddfgd.ctime = dt.Ticks;
+                                        if (cc.df45324654rdfgddfgd.PageNum != cc.ew4r324dsfsd.dfg43dfg4534dfg)
                                         {
-                                            cc.PageState.updatestatus = SyleVia.Controls.PageUpdateStatus.None;
-                                            cc.PageState.PageNum = cc.CurrentBook.PageNum;
+                                            cc.df45324654rdfgddfgd.updatestatus = SyleVia.Controls.PageUpdateStatus.None;
+                                            cc.df45324654rdfgddfgd.PageNum = cc.ew4r324dsfsd.dfg43dfg4534dfg;
                                         }
                               
 
@@ -654,12 +654,12 @@ namespace SyleVia.Tab.Left
                                     else
                                     {
                                         DateTime dt = System.DateTime.Now;
-                                        cc.PageState.ctime = dt.Ticks;
-                                        cc.PageState.BookID = cc.CurrentBook.BookID;
+                                        cc.df45324654rdfgddfgd.ctime = dt.Ticks;
+                                        cc.df45324654rdfgddfgd.BookID = cc.ew4r324dsfsd.dsf3r3d;
 
 
-                                        cc.PageState.updatestatus = SyleVia.Controls.PageUpdateStatus.None;
-                                        cc.PageState.PageNum = cc.CurrentBook.PageNum;
+                                        cc.df45324654rdfgddfgd.updatestatus = SyleVia.Controls.PageUpdateStatus.None;
+                                        cc.df45324654rdfgddfgd.PageNum = cc.ew4r324dsfsd.dfg43dfg4534dfg;
 
 
 
@@ -839,10 +839,10 @@ namespace SyleVia.Tab.Left
                 }
                 // The order before the move is captured as text and tag pairs, so the queued
                 // command can restore it.
-                List<SyleVia.BookData.CategoryItem> da = new List<SyleVia.BookData.CategoryItem>();
+                List<sdf3423dsfsd> da = new List<sdf3423dsfsd>();
                 for (int ii = 0; ii < Items.Count; ii++)
                 {
-                     SyleVia.BookData.CategoryItem cda = new SyleVia.BookData.CategoryItem((Items[ii] as LeftTabItem).TabItemTextBlock.Text, (Items[ii] as LeftTabItem).Tag.ToString());
+                     sdf3423dsfsd cda = new sdf3423dsfsd((Items[ii] as LeftTabItem).TabItemTextBlock.Text, (Items[ii] as LeftTabItem).Tag.ToString());
                     da.Add(cda);
                 }
 

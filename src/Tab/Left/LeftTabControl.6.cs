@@ -26,21 +26,21 @@ namespace SyleVia.Tab.Left
             {
                 // Collects the selected entries in selection order, so they land at the drop point
                 // in the order they were picked, not in their old strip order.
-                List<TopCatEntry> TempPageDescList = new List<TopCatEntry>();
+                List<sdf3423dsfsd> TempPageDescList = new List<sdf3423dsfsd>();
                 this.IsWorkingOnData = true;
                 int PosInt = this.Items.IndexOf(LeftTabItem.DropedTabItem);
-                allLibs.MypLibData.MakeSureAllVarsInited();
-                LibData OrigLib = null;
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                drfreew OrigLib = null;
                 if (allLibs != null)
                 {
-                    OrigLib = allLibs.MypLibData;
+                    OrigLib = allLibs.dsfoo32ro32o90s3;
                 }
                 // Snapshot of the strip order before any change. The undo entry gets this list, so
                 // it must be built before TopCatEntries is touched.
-                List<TopCatEntry> TempOtherPageDesc = new List<TopCatEntry>();
+                List<sdf3423dsfsd> TempOtherPageDesc = new List<sdf3423dsfsd>();
                 for (int i = 0; i < this.Items.Count; i++)
                 {
-                        TopCatEntry tmp = new TopCatEntry(
+                        sdf3423dsfsd tmp = new sdf3423dsfsd(
                             (this.Items[i] as LeftTabItem).TabItemTextBlock.Text, (this.Items[i] as LeftTabItem).Tag.ToString());
                         TempOtherPageDesc.Add(tmp);                    
                 }
@@ -50,12 +50,12 @@ namespace SyleVia.Tab.Left
                     // Each selected entry is removed as soon as it is found, and the inner loop
                     // breaks right after RemoveAt. Going on would skip the element that shifts
                     // into index k. An ID that is selected but not in the list is simply ignored.
-                    for (int k = 0; k < allLibs.MypLibData.TopCatEntries.Count; k++)
+                    for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; k++)
                     {
-                        if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.MypLibData.TopCatEntries[k].ID)
+                        if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[k].adfs234dfsdfd)
                         {
-                            TempPageDescList.Add(allLibs.MypLibData.TopCatEntries[k]);
-                            allLibs.MypLibData.TopCatEntries.RemoveAt(k);
+                            TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[k]);
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds.RemoveAt(k);
                             break;
                         }
                     }
@@ -67,35 +67,35 @@ namespace SyleVia.Tab.Left
                     // The drop target's index is looked up only after the selected entries are
                     // removed, so j already reflects the shortened list. If the target is not
                     // found, the removed entries are never put back.
-                    for (int j = 0; j < allLibs.MypLibData.TopCatEntries.Count; j++)
+                    for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
                     {
-                        if (LeftTabItem.DropedTabItem.Tag.ToString() == allLibs.MypLibData.TopCatEntries[j].ID)
+                        if (LeftTabItem.DropedTabItem.Tag.ToString() == allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd)
                         {
                             // Dropping on the left section of the target tab inserts before it,
                             // and the right section inserts after it. If the section is neither,
                             // the entries stay removed.
                             if (LeftTabItem.tabItemClickedSection == LeftTabItemClickedSection.LeftSection)
                             {
-                                allLibs.MypLibData.TopCatEntries.InsertRange(j, TempPageDescList);
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(j, TempPageDescList);
                             }
                             else if (LeftTabItem.tabItemClickedSection == LeftTabItemClickedSection.RightSection)
                             {
-                                allLibs.MypLibData.TopCatEntries.InsertRange(j + 1, TempPageDescList);
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(j + 1, TempPageDescList);
                             }
                             break;
                         }
                     }
                     // Records which tab was dragged so the rebuild below can give that one tab the
                     // flagged form of AddNewUIOnlyLeftTabItem.
-                    allLibs.MypLibData.DraggedItemID = (LeftTabItem.DraggedLeftTabItem as LeftTabItem).Tag.ToString();
+                    allLibs.dsfoo32ro32o90s3.DraggedItemID = (LeftTabItem.DraggedLeftTabItem as LeftTabItem).Tag.ToString();
                     // The strip is rebuilt in full from TopCatEntries rather than moved item by
                     // item, so the UI order always mirrors the data order after a drop.
                     this.Items.Clear();
-                    for (int i = 0; i < allLibs.MypLibData.TopCatEntries.Count; i++)
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                     {
-                        string nm = allLibs.MypLibData.TopCatEntries[i].Name;
-                        string id = allLibs.MypLibData.TopCatEntries[i].ID;
-                        if (id == allLibs.MypLibData.DraggedItemID)
+                        string nm = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf;
+                        string id = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
+                        if (id == allLibs.dsfoo32ro32o90s3.DraggedItemID)
                         {
                             this.AddNewUIOnlyLeftTabItem(nm, id, true);
                         }
@@ -118,12 +118,12 @@ namespace SyleVia.Tab.Left
                     // Otherwise TabControlID keeps its default.
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        EventToStack.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.CurLibID;
+                        EventToStack.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.xfsdfbngrteer;
                     }
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(EventToStack);
                     FileCommandStack.IsWorkingOnFiles = false;
                 }
-                allLibs.MypLibData.MakeSureAllInited();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 this.IsWorkingOnData = false;
                 // A copy of the selection is passed because the shared selection list is cleared
                 // on the next line.
@@ -138,19 +138,19 @@ namespace SyleVia.Tab.Left
         /// </summary>
         public void MoveMultiLeftTabItems(bool IsMoveToFirst)
         {
-            List<TopCatEntry> TempPageDescList = new List<TopCatEntry>();
+            List<sdf3423dsfsd> TempPageDescList = new List<sdf3423dsfsd>();
             this.IsWorkingOnData = true;
-            allLibs.MypLibData.MakeSureAllVarsInited();
-            LibData OrigLib = null;
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            drfreew OrigLib = null;
             if (allLibs != null)
             {
-                OrigLib = allLibs.MypLibData;
+                OrigLib = allLibs.dsfoo32ro32o90s3;
             }
             // Pre-move snapshot of the strip order, which the undo entry restores.
-            List<TopCatEntry> TempOtherPageDesc = new List<TopCatEntry>();
+            List<sdf3423dsfsd> TempOtherPageDesc = new List<sdf3423dsfsd>();
             for (int i = 0; i < this.Items.Count; i++)
             {
-                TopCatEntry tmp = new TopCatEntry(
+                sdf3423dsfsd tmp = new sdf3423dsfsd(
                     (this.Items[i] as LeftTabItem).TabItemTextBlock.Text, (this.Items[i] as LeftTabItem).Tag.ToString());
                 TempOtherPageDesc.Add(tmp);
             }
@@ -159,12 +159,12 @@ namespace SyleVia.Tab.Left
             {
                 // Breaks after RemoveAt for the same reason as in the drag version: continuing
                 // would skip the shifted element.
-                for (int k = 0; k < allLibs.MypLibData.TopCatEntries.Count; k++)
+                for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; k++)
                 {
-                    if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.MypLibData.TopCatEntries[k].ID)
+                    if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[k].adfs234dfsdfd)
                     {
-                        TempPageDescList.Add(allLibs.MypLibData.TopCatEntries[k]);
-                        allLibs.MypLibData.TopCatEntries.RemoveAt(k);
+                        TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[k]);
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds.RemoveAt(k);
                         break;
                     }
                 }
@@ -173,21 +173,21 @@ namespace SyleVia.Tab.Left
             {
                 if (IsMoveToFirst)
                 {
-                    allLibs.MypLibData.TopCatEntries.InsertRange(0, TempPageDescList);
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(0, TempPageDescList);
                 }
                 else
                 {
-                    allLibs.MypLibData.TopCatEntries.AddRange(TempPageDescList);
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds.AddRange(TempPageDescList);
                 }
             }
             // Unlike the drag version, the strip is rebuilt and an undo entry is queued even when
             // nothing matched, so an empty selection still adds an undo step.
             this.Items.Clear();
-            for (int i = 0; i < allLibs.MypLibData.TopCatEntries.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                string nm = allLibs.MypLibData.TopCatEntries[i].Name;
-                string id = allLibs.MypLibData.TopCatEntries[i].ID;
-                if (id == allLibs.MypLibData.DraggedItemID)
+                string nm = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf;
+                string id = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
+                if (id == allLibs.dsfoo32ro32o90s3.DraggedItemID)
                 {
                     this.AddNewUIOnlyLeftTabItem(nm, id, true);
                 }
@@ -206,7 +206,7 @@ namespace SyleVia.Tab.Left
             EventToStack.CreatedTimeTick = DateTime.Now.Ticks;
             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
             {
-                EventToStack.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.CurLibID;
+                EventToStack.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.xfsdfbngrteer;
             }
             (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(EventToStack);
             FileCommandStack.IsWorkingOnFiles = false;
@@ -228,7 +228,7 @@ namespace SyleVia.Tab.Left
                     }
                 }
             }
-            allLibs.MypLibData.MakeSureAllInited();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             this.HighLightTabItems(new List<string>(LeftTabItem.MultiSelectedLeftItem));
             LeftTabItem.MultiSelectedLeftItem.Clear();
         }
@@ -272,16 +272,16 @@ namespace SyleVia.Tab.Left
                         {
                             // 0.65 is the opacity passed to the preview, the same for single and
                             // multiple tabs.
-                            _adorner = new LeftTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, tabItemsToAdorn, 0.65, _adornerLayer);
+                            _adorner = new SyleVia.Tab.Right.RightTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, tabItemsToAdorn, 0.65, _adornerLayer);
                         }
                         else
                         {
-                            _adorner = new LeftTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, null, 0.65, _adornerLayer);
+                            _adorner = new SyleVia.Tab.Right.RightTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, null, 0.65, _adornerLayer);
                         }
                     }
                     else if (LeftTabItem.DraggedLeftTabItem != null)
                     {
-                        _adorner = new LeftTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, null, 0.65, _adornerLayer);
+                        _adorner = new SyleVia.Tab.Right.RightTabItemPreviewAdorner(LeftTabItem.DraggedLeftTabItem, null, 0.65, _adornerLayer);
                     }
                     // Add the adorner to the adorner layer.
                     if (_adorner != null)
@@ -341,7 +341,7 @@ namespace SyleVia.Tab.Left
         }
 
         // Imports a new top category to the left tab control
-        public String ImportNewTopCat(string nm, string OrigFileName, LibData sLib)
+        public String ImportNewTopCat(string nm, string OrigFileName, drfreew sLib)
         {
             if (this.allLibs == null || this.allControls == null)
             {
@@ -361,7 +361,7 @@ namespace SyleVia.Tab.Left
             tmp.Header = tmp.TabItemTextBlock;
             // sLib is used before its null check here. The Tag below also depends on
             // getTopCatIDsBynm having found an ID for nm.
-            sLib.MakeSureAllVarsInited();
+            sLib.kjfgh34fgdhhgf();
             if (sLib != null)
             {
                 tmp.Tag = sLib.getTopCatIDsBynm(nm);
@@ -371,17 +371,17 @@ namespace SyleVia.Tab.Left
             tmp.CreateHighLightAdorner();
             // The tab is added to the strip before its category record is updated. If no category
             // matches the tag, the tab stays in the strip without a source directory.
-            for (int i = 0; i < sLib.MyTopCategories.Count; i++)
+            for (int i = 0; i < sLib.sdf34e23fds.Count; i++)
             {
-                if (sLib.MyTopCategories[i].ID == tmp.Tag.ToString())
+                if (sLib.sdf34e23fds[i].adfs234dfsdfd == tmp.Tag.ToString())
                 {
-                    LibPagesDesc NPg = sLib.MyTopCategories[i];
+                    fds43r45342dd NPg = sLib.sdf34e23fds[i];
                     NPg.PDFFileOriginalDir = OrigFileName;
                     NPg.GenerateUniqueID();
                     break;
                 }
             }
-            allLibs.MypLibData.MakeSureAllInited();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             if (tmp != null)
             {
                 return tmp.Tag.ToString();
@@ -393,7 +393,7 @@ namespace SyleVia.Tab.Left
         }
 
         // Imports all the children of a top category to the left tab control
-        public void ImportChildrenOfTopCat(string nm, string id, string OrigFileName, LibData sLib)
+        public void ImportChildrenOfTopCat(string nm, string id, string OrigFileName, drfreew sLib)
         {
             if (id == null || sLib == null)
                 return;
@@ -404,13 +404,13 @@ namespace SyleVia.Tab.Left
                 if (allLibs == null || allControls == null)
                     return;
             }
-            LibPagesDesc NPg = null;
-            sLib.MakeSureAllVarsInited();
-            for (int i = 0; i < sLib.MyTopCategories.Count; i++)
+            fds43r45342dd NPg = null;
+            sLib.kjfgh34fgdhhgf();
+            for (int i = 0; i < sLib.sdf34e23fds.Count; i++)
             {
-                if (sLib.MyTopCategories[i].ID == id)
+                if (sLib.sdf34e23fds[i].adfs234dfsdfd == id)
                 {
-                    NPg = sLib.MyTopCategories[i];
+                    NPg = sLib.sdf34e23fds[i];
                     break;
                 }
             }
@@ -420,7 +420,7 @@ namespace SyleVia.Tab.Left
                 {
                     // The folder path is library root, then library name, then the category's
                     // NormalDesc.
-                    string dirMain = Path.Combine(GlobalVariables.LibRootDirNormal, sLib.LibName);
+                    string dirMain = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sLib.sdf3423dsfsdf);
                     dirMain = Path.Combine(dirMain, NPg.NormalDesc);
                     DirectoryInfo dirMainINfo = new DirectoryInfo(dirMain);
                     DirectoryInfo[] dirs = dirMainINfo.GetDirectories();
@@ -499,11 +499,11 @@ namespace SyleVia.Tab.Left
                 catch { }
                 NPg.GenerateUniqueID();
             }
-            allLibs.MypLibData.MakeSureAllInited();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
         }
 
         //adds a new left tab item
-        public void AddNewItem(LibPagesDesc tc, int PosInt)
+        public void AddNewItem(fds43r45342dd tc, int PosInt)
         {
             if (this.allLibs == null || this.allControls == null)
             {
@@ -517,13 +517,13 @@ namespace SyleVia.Tab.Left
             foreach (var item in this.Items)
             {
                 if (item != null && item is LeftTabItem && (item as LeftTabItem).Tag != null
-                    && (item as LeftTabItem).Tag.ToString() == tc.ID)
+                    && (item as LeftTabItem).Tag.ToString() == tc.adfs234dfsdfd)
                     return;
             }
 
             // With no library loaded, a new library is created first. Loading controls tagged with
             // its ID are released so they stop showing background work.
-            if (allLibs.AllDataBases.Count == 0 || allLibs.MypLibData == null)
+            if (allLibs.AllDataBases.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 LeftTopTabControl ltc = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTabControl;
                 if (ltc == null)
@@ -531,18 +531,18 @@ namespace SyleVia.Tab.Left
                 ltc.AddNewLib();
                 if (allControls != null)
                 {
-                    for (int i = 0; i < allControls.LoadingUserCtrls.Count; i++)
+                    for (int i = 0; i < allControls.sfsdrfsdfrerewr.Count; i++)
                     {
-                        if (allControls.LoadingUserCtrls[i].Tag != null 
-                            && allControls.LoadingUserCtrls[i].Tag.ToString() == allLibs.CurLibID)
+                        if (allControls.sfsdrfsdfrerewr[i].Tag != null 
+                            && allControls.sfsdrfsdfrerewr[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
                         {
-                            allControls.LoadingUserCtrls[i].IsWorkingOnBackgroundUI = false;
-                            allControls.LoadingUserCtrls[i].Tag = null;
+                            allControls.sfsdrfsdfrerewr[i].IsWorkingOnBackgroundUI = false;
+                            allControls.sfsdrfsdfrerewr[i].Tag = null;
                         }
                     }
                 }
-                this.Tag = allLibs.CurLibID;
-                allControls.CurLibID = allLibs.CurLibID;
+                this.Tag = allLibs.sdfsdf32343232sdf32;
+                allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
             }
             LeftTabItem tmp = new LeftTabItem();
             tmp.TabItemTextBlock = new TextBlock();
@@ -555,31 +555,31 @@ namespace SyleVia.Tab.Left
             var br = (SolidColorBrush)bc.ConvertFromString("#E5E5E5");
             br.Freeze();
             tmp.TabItemTextBlock.Foreground = br;
-            tmp.TabItemTextBlock.Text = tc.Displaytxt;
+            tmp.TabItemTextBlock.Text = tc.sdf32432dsfsdf;
             tmp.Header = tmp.TabItemTextBlock;
-            tmp.Tag = tc.ID;
+            tmp.Tag = tc.adfs234dfsdfd;
             tmp.UpdateWidth();
             TabInfo MyTabInfo = new TabInfo(TabControlType.LeftTabItem);
-            MyTabInfo.LibID = tc.ParentLibID;
-            MyTabInfo.TopCatID = tc.ID;
+            MyTabInfo.LibID = tc.sdfsd32432ffd;
+            MyTabInfo.TopCatID = tc.adfs234dfsdfd;
             tmp.MyTabInfo = MyTabInfo;
-            allLibs.MypLibData.MakeSureAllVarsInited();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             // When this is the only category, it becomes the current bookmark category. Only the
             // first bookmark control tagged with its ID is released.
-            if (allLibs.MypLibData != null && allLibs.MypLibData.MyTopCategories.Count == 1)
+            if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
             {
-                for (int i = 0; i < allControls.BookMarkLeftTabControls.Count; i++)
+                for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
                 {
-                    if (allControls.BookMarkLeftTabControls[i].Tag != null 
-                        && allControls.BookMarkLeftTabControls[i].Tag.ToString() == tmp.Tag.ToString())
+                    if (allControls.sfsf3werwerew[i].Tag != null 
+                        && allControls.sfsf3werwerew[i].Tag.ToString() == tmp.Tag.ToString())
                     {
-                        allControls.BookMarkLeftTabControls[i].IsWorkingOnBackgroundUI = false;
-                        allControls.BookMarkLeftTabControls[i].Tag = null;
+                        allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
+                        allControls.sfsf3werwerew[i].Tag = null;
                         break;
                     }
                 }
                 allControls.CurrentBookMarkTopCatTabControl.Tag = tmp.Tag.ToString();
-                allControls.CurTopCatTabID = tmp.Tag.ToString();
+                allControls.sada5643543 = tmp.Tag.ToString();
                 
             }
             tmp.TabItemTextBlock.Name = (tmp.Tag.ToString());
@@ -611,7 +611,7 @@ namespace SyleVia.Tab.Left
                 if (allLibs == null || allControls == null)
                     return;
             }
-            if (allLibs.AllDataBases.Count == 0 || allLibs.MypLibData == null)
+            if (allLibs.AllDataBases.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 LeftTopTabControl ltc = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTabControl;
                 if (ltc == null)
@@ -619,19 +619,19 @@ namespace SyleVia.Tab.Left
                 ltc.AddNewLib();
                 if (allControls != null)
                 {
-                    for (int i = 0; i < allControls.LoadingUserCtrls.Count; i++)
+                    for (int i = 0; i < allControls.sfsdrfsdfrerewr.Count; i++)
                     {
-                        if (allControls.LoadingUserCtrls[i].Tag != null && allControls.LoadingUserCtrls[i].Tag.ToString() == allLibs.CurLibID)
+                        if (allControls.sfsdrfsdfrerewr[i].Tag != null && allControls.sfsdrfsdfrerewr[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
                         {
-                            allControls.LoadingUserCtrls[i].IsWorkingOnBackgroundUI = false;
-                            allControls.LoadingUserCtrls[i].Tag = null;
+                            allControls.sfsdrfsdfrerewr[i].IsWorkingOnBackgroundUI = false;
+                            allControls.sfsdrfsdfrerewr[i].Tag = null;
                         }
                     }
                 }
-                this.Tag = allLibs.CurLibID;
-                allControls.CurLibID = allLibs.CurLibID;
+                this.Tag = allLibs.sdfsdf32343232sdf32;
+                allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
             }
-            List<LibPagesDesc> TempPageDescList = new List<LibPagesDesc>();
+            List<fds43r45342dd> TempPageDescList = new List<fds43r45342dd>();
             LeftTabItem tmp = new LeftTabItem();
             tmp.TabItemTextBlock = new TextBlock();
             tmp.TabItemTextBlock.Margin = new Thickness(0, 0, 1, 0);
@@ -646,42 +646,42 @@ namespace SyleVia.Tab.Left
             // N comes from the library's numbering so the default name stays unique. The tab's ID
             // is then looked up by that name, which assumes getTopCatIDsBynm returns an ID for the
             // new name.
-            int idet = allLibs.MypLibData.NewTopCatNmBasedOnNum();
+            int idet = allLibs.dsfoo32ro32o90s3.NewTopCatNmBasedOnNum();
             tmp.TabItemTextBlock.Text = Strings.Untitled + " " + idet.ToString();
             tmp.Header = tmp.TabItemTextBlock;
-            allLibs.MypLibData.MakeSureAllVarsInited();
-            if (allLibs.MypLibData != null)
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                tmp.Tag = allLibs.MypLibData.getTopCatIDsBynm(tmp.TabItemTextBlock.Text);
+                tmp.Tag = allLibs.dsfoo32ro32o90s3.getTopCatIDsBynm(tmp.TabItemTextBlock.Text);
             }
             // When this is the only category, it becomes the current bookmark category. Unlike
             // AddNewItem, this releases every matching bookmark control, not just the first.
-            if (allLibs.MypLibData != null && allLibs.MypLibData.MyTopCategories.Count == 1)
+            if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
             {
-                for (int i = 0; i < allControls.BookMarkLeftTabControls.Count; i++)
+                for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
                 {
-                    if (allControls.BookMarkLeftTabControls[i].Tag != null && allControls.BookMarkLeftTabControls[i].Tag.ToString() == tmp.Tag.ToString())
+                    if (allControls.sfsf3werwerew[i].Tag != null && allControls.sfsf3werwerew[i].Tag.ToString() == tmp.Tag.ToString())
                     {
-                        allControls.BookMarkLeftTabControls[i].IsWorkingOnBackgroundUI = false;
-                        allControls.BookMarkLeftTabControls[i].Tag = null;
+                        allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
+                        allControls.sfsf3werwerew[i].Tag = null;
                     }
                 }
                 allControls.CurrentBookMarkTopCatTabControl.Tag = tmp.Tag.ToString();
-                allControls.CurTopCatTabID = tmp.Tag.ToString();
+                allControls.sada5643543 = tmp.Tag.ToString();
 
             }
             // The undo entry receives the category record itself, found by ID. If none matches, it
             // gets an empty list.
-            for (int i = 0; i < allLibs.MypLibData.MyTopCategories.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (tmp.Tag != null && allLibs.MypLibData.MyTopCategories[i].ID == tmp.Tag.ToString())
+                if (tmp.Tag != null && allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == tmp.Tag.ToString())
                 {
-                    TempPageDescList.Add(allLibs.MypLibData.MyTopCategories[i]);
+                    TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i]);
                     break;
                 }
             }
             TabInfo MyTabInfo = new TabInfo(TabControlType.LeftTabItem);
-            MyTabInfo.LibID = allLibs.CurLibID;
+            MyTabInfo.LibID = allLibs.sdfsdf32343232sdf32;
             MyTabInfo.TopCatID = tmp.Tag.ToString();
             tmp.MyTabInfo = MyTabInfo;
             tmp.TabItemTextBlock.Name = (tmp.Tag.ToString());
@@ -693,12 +693,12 @@ namespace SyleVia.Tab.Left
             try
             {
                 // Add the directory here
-                DirectoryInfo dirMainINfo = new DirectoryInfo(Path.Combine(Path.Combine(GlobalVariables.LibRootDirNormal,
-                                                    allLibs.MypLibData.LibName), tmp.Tag.ToString()));
+                DirectoryInfo dirMainINfo = new DirectoryInfo(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
+                                                    allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf), tmp.Tag.ToString()));
                 if (!dirMainINfo.Exists)
                     dirMainINfo.Create();
                 DirectoryInfo dirImageINfo = new DirectoryInfo(Path.Combine(Path.Combine(
-                    GlobalVariables.WantedPDFS, allLibs.MypLibData.LibName), tmp.Tag.ToString()));
+                    GlobalVariables.WantedPDFS, allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf), tmp.Tag.ToString()));
                 if (!dirImageINfo.Exists)
                     dirImageINfo.Create();
             }
@@ -714,7 +714,7 @@ namespace SyleVia.Tab.Left
             {
                 TabItemAdded(this, new LeftTabItemEventArgs(tmp));
             }
-            allLibs.MypLibData.MakeSureAllInited();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             FileCommandStack.IsWorkingOnFiles = true;
             NewTopCatCommandItem EventToStack = new NewTopCatCommandItem(
                 ((Application.Current.MainWindow as mainWindow).MyFileCommandStack),
@@ -725,7 +725,7 @@ namespace SyleVia.Tab.Left
             EventToStack.PosInt = this.Items.IndexOf(tmp);
             if (allControls != null)
             {
-                EventToStack.TabControlID = allControls.CurLibID;
+                EventToStack.TabControlID = allControls.xfsdfbngrteer;
             }
             EventToStack.TabItemID = tmp.Tag.ToString();
             (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(EventToStack);

@@ -9,11 +9,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using SyleVia.Controls;
-using SyleVia.Interface.Left;
-using SyleVia.Consts;
-using SyleVia.InputData;
 using SyleVia.Interface.LeftTopTab;
-using SyleVia.Interface.LeftLowerTab;
 namespace SyleVia.Tab.Left
 {
     public partial class LeftTabControl : TabControl, IDisposable
@@ -32,9 +28,9 @@ namespace SyleVia.Tab.Left
             if (this.IsEnabled == false) { return; }
 
 
-            // Only the instance registered as allControls.MyLeftTabControl reacts. Any other
+            // Only the instance registered as allControls.dfd967856dfg reacts. Any other
             // LeftTabControl sharing the same allControls ignores its own selection changes.
-            if (allControls != null && allControls.MyLeftTabControl != null && allControls.MyLeftTabControl != this) {  return; }
+            if (allControls != null && allControls.dfd967856dfg != null && allControls.dfd967856dfg != this) {  return; }
             // prevTabItem is cleared while data work is running, so the first pick after the work
             // ends is not mistaken for a repeat of the same tab and skipped.
             if (IsWorkingOnData)
@@ -63,7 +59,7 @@ namespace SyleVia.Tab.Left
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                 
             }
-            if (allLibs == null || allLibs.theLibs == null || allControls == null) 
+            if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allControls == null) 
             { 
                 return;
 
@@ -77,48 +73,48 @@ namespace SyleVia.Tab.Left
 
             // The libraries must be deserialized before Libs is searched; otherwise the list can
             // still be empty.
-            allLibs.theLibs.Deserialize();
+            allLibs.dsfoo32ro32o90s3.Deserialize();
 
             if ((this.SelectedItem as LeftTabItem).Tag != null)
             {
-                for (int i = 0; i < allLibs.theLibs.Libs.Count; i++)
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
                     // The tab's Tag holds the top category ID, which is matched against
                     // Libs[i].ID.
-                    if (allLibs.theLibs.Libs[i].ID == (this.SelectedItem as LeftTabItem).Tag.ToString())
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == (this.SelectedItem as LeftTabItem).Tag.ToString())
                     {
-                        if (allLibs.theLibs.hasDeserialized == false)
+                        if (allLibs.dsfoo32ro32o90s3.hasDeserialized == false)
                         {
-                            allLibs.theLibs.Deserialize();
+                            allLibs.dsfoo32ro32o90s3.Deserialize();
                         }
-                        allLibs.theLibs.SelectedTopCatID = (this.SelectedItem as LeftTabItem).Tag.ToString();
+                        allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = (this.SelectedItem as LeftTabItem).Tag.ToString();
 
                         // NormalCat is loaded at most once. The loop stops at the first matching
                         // ID either way.
-                        if (allLibs.theLibs.NormalCat == null || allLibs.theLibs.NormalCat.DeserializeFinnished) { break; }
+                        if (allLibs.dsfoo32ro32o90s3.NormalCat == null || allLibs.dsfoo32ro32o90s3.NormalCat.DeserializeFinnished) { break; }
 
-                        allLibs.theLibs.NormalCat.Deserialize();
+                        allLibs.dsfoo32ro32o90s3.NormalCat.Deserialize();
                         break;
                     }
                 }
 
                 // WorkingLibID is given the selected top category ID, not a library ID.
-                allControls.WorkingLibID = allLibs.theLibs.SelectedTopCatID;
+                allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
 
 
             // This is a second attempt for when the earlier Deserialize still left hasDeserialized
             // false. Only the selected top category's entry is loaded, and only if it is not
             // already finished.
-            if (allLibs.theLibs.SelectedTopCatID != null && allLibs.theLibs.hasDeserialized == false)
+            if (allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd != null && allLibs.dsfoo32ro32o90s3.hasDeserialized == false)
             {
-                allLibs.theLibs.Deserialize();
-                for (int i = 0; i < allLibs.theLibs.Libs.Count; i++)
+                allLibs.dsfoo32ro32o90s3.Deserialize();
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
-                    if (allLibs.theLibs.Libs[i].ID == allLibs.theLibs.SelectedTopCatID)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        if (allLibs.theLibs.Libs[i].DeserializeFinnished) { break; }
-                        allLibs.theLibs.Libs[i].Deserialize();
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].DeserializeFinnished) { break; }
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].Deserialize();
 
                         break;
                     }
@@ -211,7 +207,7 @@ namespace SyleVia.Tab.Left
        
             // The new selection is saved before the other panels are told about it, so they read
             // the same state.
-            allLibs.theLibs.Serialize();
+            allLibs.dsfoo32ro32o90s3.Serialize();
 
 
 
@@ -226,19 +222,19 @@ namespace SyleVia.Tab.Left
         /// </summary>
         public void UpdateLoadCustomNRightTabControl()
         {
-            if (allLibs.theLibs != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.theLibs.Deserialize();
+                allLibs.dsfoo32ro32o90s3.Deserialize();
                 // If there are no top categories, all three panels are cleared with null input and
                 // every Working* ID is reset.
-                if (allLibs.theLibs.EbooksTopCats.Count == 0) {
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0) {
 
                     allControls.LeftLowerTabControlInputDataChanged(null);
-                    allControls.WorkingLibID = null;
+                    allControls.xfsdfbngrteer = null;
                     allControls.RightLowerTabControlInputDataChanged(null);
-                    allControls.WorkingTopCatID = null;
+                    allControls.sada5643543 = null;
                     allControls.RightMiddleTabControlInputDataChanged(null);
-                    allControls.WorkingSubCatID = null;
+                    allControls.dsfds86745vbcvcx = null;
 
                     return; }
 
@@ -257,7 +253,7 @@ namespace SyleVia.Tab.Left
 
 
                     LoadCustomTabControlInputData input = new LoadCustomTabControlInputData();
-                    input.WorkingLibID = allLibs.WorkingLibID;
+                    input.WorkingLibID = allLibs.sdfsdf32343232sdf32;
 
                     LoadRightTabControlInputData input2 = new LoadRightTabControlInputData();
 
@@ -265,59 +261,59 @@ namespace SyleVia.Tab.Left
                     input3.IsKeying = true;
 
                     List<string[]> toBeLoadedBookControlIDs = new List<string[]>();
-                    input3.WorkingLibID = allLibs.WorkingLibID;
-                    for (int i = 0; i < allLibs.theLibs.EbooksTopCats.Count; i++)
+                    input3.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                     {
-                        if (allLibs.theLibs.EbooksTopCats[i].ID == allLibs.theLibs.SelectedTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            for (int u = 0; u < allLibs.theLibs.Libs.Count; u++)
+                            for (int u = 0; u < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; u++)
                             {
-                                if (allLibs.theLibs.Libs[u].ID == allLibs.theLibs.SelectedTopCatID)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                                 {
-                                    allLibs.theLibs.Libs[u].Deserialize();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].Deserialize();
 
                                     // The lower left panel key is [libraries hash, top category
                                     // ID].
                                     string[] tmpArray = new string[2];
-                                    tmpArray[0] = allLibs.theLibs.Hash;
-                                    tmpArray[1] = allLibs.theLibs.SelectedTopCatID;
-                                    SelectedTopCatID = allLibs.theLibs.SelectedTopCatID;
+                                    tmpArray[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                    tmpArray[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                     toBeLoadedCustomTabControlIDs.Add(tmpArray);
-                                    toBeLoadedTopCatIDs.Add(allLibs.theLibs.SelectedTopCatID);
-                                    input2.SelectedTopCatID = allLibs.theLibs.SelectedTopCatID;
-                                    input.SelectedTopCatID = allLibs.theLibs.SelectedTopCatID;
+                                    toBeLoadedTopCatIDs.Add(allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd);
+                                    input2.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    input.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                     // The book panel key has four slots: [working lib ID, top
                                     // category ID, sub-category ID, book ID]. Slot 3 stays null
                                     // unless a matching sub-category info is found.
                                     string[] tmpArray2 = new string[4];
-                                    tmpArray2[0] = allLibs.WorkingLibID;
-                                    tmpArray2[1] = allLibs.theLibs.SelectedTopCatID;
-                                    tmpArray2[2] = allLibs.theLibs.Libs[u].SelectedSubCatID;
-                                    input3.SelectedTopCatID = allLibs.theLibs.SelectedTopCatID;
-                                    input3.SelectedSubCatID = allLibs.theLibs.Libs[u].SelectedSubCatID;
+                                    tmpArray2[0] = allLibs.sdfsdf32343232sdf32;
+                                    tmpArray2[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    tmpArray2[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adf4ygfgh54fg;
+                                    input3.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                    input3.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adf4ygfgh54fg;
 
-                                    for (int y = 0; y < allLibs.theLibs.Libs[u].SubCatInfos.Count; y++)
+                                    for (int y = 0; y < allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433.Count; y++)
                                     {
-                                        if (allLibs.theLibs.Libs[u].SubCatInfos[y].SubCatID == allLibs.theLibs.Libs[u].SelectedSubCatID)
+                                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adf4ygfgh54fg)
                                         {
-                                            allLibs.theLibs.Libs[u].SubCatInfos[y].Deserialize();
-                                            toBeLoadedSubCatIDs.Add(allLibs.theLibs.Libs[u].SubCatInfos[y].SubCatID);
+                                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].Deserialize();
+                                            toBeLoadedSubCatIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg);
                                             // The right panel key is [libraries hash, top category
                                             // ID, sub-category ID].
                                             string[] tmpArray3 = new string[3];
-                                            tmpArray3[0] = allLibs.theLibs.Hash;
-                                            tmpArray3[1] = allLibs.theLibs.SelectedTopCatID;
-                                            tmpArray3[2] = allLibs.theLibs.Libs[u].SubCatInfos[y].SubCatID;
-                                            input2.SelectedSubCatID = allLibs.theLibs.Libs[u].SubCatInfos[y].SubCatID;
-                                            SelectedSubCatID = allLibs.theLibs.Libs[u].SubCatInfos[y].SubCatID;
+                                            tmpArray3[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                            tmpArray3[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                            tmpArray3[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg;
+                                            input2.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg;
+                                            SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg;
                                             toBeLoadedRightTabControlIDs.Add(tmpArray3);
-                                            tmpArray2[3] = allLibs.theLibs.Libs[u].SubCatInfos[y].SelectedBookID;
-                                            input3.SelectedBookID = allLibs.theLibs.Libs[u].SubCatInfos[y].SelectedBookID;
+                                            tmpArray2[3] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdsg435hjghf56fgf;
+                                            input3.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdsg435hjghf56fgf;
                                             // The page to preload is set only when a page index
                                             // has been saved for this sub-category.
-                                            if (allLibs.theLibs.Libs[u].SubCatInfos[y].ToBeReadPageIndex != null)
+                                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].ToBeReadPageIndex != null)
                                             {
-                                                input3.TobePreLoadPageNum = allLibs.theLibs.Libs[u].SubCatInfos[y].ToBeReadPageIndex.PageNum;
+                                                input3.TobePreLoadPageNum = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].ToBeReadPageIndex.PageNum;
                                             }
                                             // List.Contains compares string arrays by reference. A
                                             // freshly built array therefore never matches an
@@ -333,7 +329,7 @@ namespace SyleVia.Tab.Left
 
                                     // A top category with no sub-category info leaves the right
                                     // panel with no selection.
-                                    if (allLibs.theLibs.Libs[u].SubCatInfos.Count == 0)
+                                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433.Count == 0)
                                     {
                                         input2.SelectedSubCatID = null;
                                         SelectedSubCatID = null;
@@ -352,17 +348,17 @@ namespace SyleVia.Tab.Left
                     // The Working* fields are filled one level down: WorkingLibID gets the top
                     // category ID, WorkingTopCatID the sub-category ID and WorkingSubCatID the
                     // book ID.
-                    allControls.WorkingLibID = SelectedTopCatID;
+                    allControls.xfsdfbngrteer = SelectedTopCatID;
 
                     input2.ToBeLoadedRightTabControlIDs = toBeLoadedRightTabControlIDs;
                     input2.SelectedRightTabControlID = SelectedSubCatID;
                     allControls.RightLowerTabControlInputDataChanged(input2);
-                    allControls.WorkingTopCatID = SelectedSubCatID;
+                    allControls.sada5643543 = SelectedSubCatID;
 
 
                     input3.ToBeLoadedBookControlIDs = toBeLoadedBookControlIDs;
                     allControls.RightMiddleTabControlInputDataChanged(input3);
-                    allControls.WorkingSubCatID = input3.SelectedBookID;
+                    allControls.dsfds86745vbcvcx = input3.SelectedBookID;
 
 
 
@@ -374,27 +370,27 @@ namespace SyleVia.Tab.Left
                     // Outside keying mode only the lower left panel is updated here. The right
                     // panels are handled by the block below.
                     LoadCustomTabControlInputData input = new LoadCustomTabControlInputData();
-                    input.WorkingLibID = allLibs.WorkingLibID;
-                    if (allLibs.theLibs.EbooksTopCats.Count == 0) { input.SelectedTopCatID = null; }
-                    for (int i = 0; i < allLibs.theLibs.EbooksTopCats.Count; i++)
+                    input.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0) { input.SelectedTopCatID = null; }
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                     {
-                        if (allLibs.theLibs.EbooksTopCats[i].ID == allLibs.theLibs.SelectedTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
 
                             List<String> toBeLoadedIDs = new List<string>();
-                            toBeLoadedIDs.Add(allLibs.theLibs.SelectedTopCatID);
-                            allControls.WorkingLibID = allLibs.theLibs.SelectedTopCatID;
+                            toBeLoadedIDs.Add(allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd);
+                            allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             List<string[]> toBeLoadedCustomTabControlIDs = new List<string[]>();
                             string[] tmpArray = new string[2];
-                            tmpArray[0] = allLibs.theLibs.Hash;
-                            tmpArray[1] = allLibs.theLibs.SelectedTopCatID;
+                            tmpArray[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                            tmpArray[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             toBeLoadedCustomTabControlIDs.Add(tmpArray);
                             input.ToBeLoadedCustomTabControlIDs = toBeLoadedCustomTabControlIDs;
-                            input.SelectedCustomTabControlID = allLibs.theLibs.SelectedTopCatID;
+                            input.SelectedCustomTabControlID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
 
 
                             allControls.LeftLowerTabControlInputDataChanged(input);                          
-                            allControls.WorkingLibID = allLibs.theLibs.SelectedTopCatID;
+                            allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             break;
                         }
                     }
@@ -409,22 +405,22 @@ namespace SyleVia.Tab.Left
             // This block runs only outside keying mode, because the keying branch always returns.
             // It finds the selected top category and refreshes the two right panels from its saved
             // sub-category.
-            if (allLibs.theLibs != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.theLibs.Deserialize();
-                for (int i = 0; i < allLibs.theLibs.Libs.Count; i++)
+                allLibs.dsfoo32ro32o90s3.Deserialize();
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
-                    if (allLibs.theLibs.Libs[i].ID == allLibs.theLibs.SelectedTopCatID)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        allLibs.theLibs.Libs[i].Deserialize();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].Deserialize();
                         // A top category with no sub-categories clears both right panels and ends
                         // the method.
-                        if (allLibs.theLibs.Libs[i].SubCats.Count == 0) {
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0) {
 
                             allControls.RightLowerTabControlInputDataChanged(null);
-                            allControls.WorkingTopCatID = null;
+                            allControls.sada5643543 = null;
                             allControls.RightMiddleTabControlInputDataChanged(null);
-                            allControls.WorkingSubCatID = null;
+                            allControls.dsfds86745vbcvcx = null;
                             return; }
 
 
@@ -438,35 +434,35 @@ namespace SyleVia.Tab.Left
 
 
 
-                        for (int y = 0; y < allLibs.theLibs.Libs[i].SubCats.Count; y++)
+                        for (int y = 0; y < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; y++)
                         {
-                            if (allLibs.theLibs.Libs[i].SubCats[y].ID == allLibs.theLibs.Libs[i].SelectedSubCatID)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[y].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                             {
                                 // The right panel key is [libraries hash, top category ID,
                                 // selected sub-category ID].
                                 string[] tmpArray2 = new string[3];
-                                tmpArray2[0] = allLibs.theLibs.Hash;
-                                tmpArray2[1] = allLibs.theLibs.Libs[i].ID;
-                                tmpArray2[2] = allLibs.theLibs.Libs[i].SelectedSubCatID;
+                                tmpArray2[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                tmpArray2[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
+                                tmpArray2[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
 
 
                                 // If no sub-category ID matches SelectedSubCatID, the right panel
                                 // is sent an empty key list and a null selection.
-                                toBeLoadedTopCatIDs.Add(allLibs.theLibs.Libs[i].SelectedSubCatID);
-                                allControls.WorkingTopCatID = allLibs.theLibs.Libs[i].SelectedSubCatID;
-                                input2.SelectedTopCatID = allLibs.theLibs.SelectedTopCatID;
-                                input2.SelectedSubCatID = allLibs.theLibs.Libs[i].SelectedSubCatID;
-                                input2SelectedTopCatID = allLibs.theLibs.Libs[i].SelectedSubCatID;
+                                toBeLoadedTopCatIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg);
+                                allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                                input2.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                input2.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                                input2SelectedTopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
 
-                                for (int r = 0; r < allLibs.theLibs.Libs[i].SubCatInfos.Count; r++)
+                                for (int r = 0; r < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; r++)
                                 {
 
-                                    if (allLibs.theLibs.Libs[i].SubCatInfos[r].SubCatID == allLibs.theLibs.Libs[i].SelectedSubCatID)
+                                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                                     {
 
-                                        allLibs.theLibs.Libs[i].SubCatInfos[r].Deserialize();
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].Deserialize();
 
-                                        input2.SelectedBookID = allLibs.theLibs.Libs[i].SubCatInfos[r].SelectedBookID;
+                                        input2.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].fdsg435hjghf56fgf;
                                         break;
                                     }
                                 }
@@ -479,7 +475,7 @@ namespace SyleVia.Tab.Left
                             }
                         }
 
-                        if (allLibs.theLibs.Libs[i].SubCats.Count == 0)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0)
                         {
                             input2.SelectedSubCatID = null;
                             input2SelectedTopCatID = null;
@@ -491,34 +487,34 @@ namespace SyleVia.Tab.Left
                         input2.SelectedRightTabControlID = input2SelectedTopCatID;
                         allControls.RightLowerTabControlInputDataChanged(input2);
 
-                        allControls.WorkingTopCatID = input2SelectedTopCatID;
+                        allControls.sada5643543 = input2SelectedTopCatID;
 
 
 
                         input3 = new LoadBookControlInputData();
-                        input3.WorkingLibID = allLibs.WorkingLibID;
+                        input3.WorkingLibID = allLibs.sdfsdf32343232sdf32;
                         toBeLoadedBookControlIDs = new List<string[]>();
 
                         // Without an active sub-category the book panel is left as it was. The
                         // break leaves the loop and the method ends without sending book input.
-                        if (allLibs == null || allLibs.theLibs == null || allLibs.theLibs.NormalCat == null || allLibs.theLibs.NormalCat.ActiveSubCat == null) { break; }
+                        if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.NormalCat == null || allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat == null) { break; }
 
-                        allLibs.theLibs.NormalCat.ActiveSubCat.Deserialize();
+                        allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Deserialize();
                         // The books are searched in NormalCat's active sub-category, but the IDs
                         // sent come from Libs[i].ActiveSubCat.
-                        for (int p = 0; p < allLibs.theLibs.NormalCat.ActiveSubCat.Books.Count; p++)
+                        for (int p = 0; p < allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Books.Count; p++)
                         {
-                            if (allLibs.theLibs.NormalCat.ActiveSubCat.Books[p].ID == allLibs.theLibs.NormalCat.ActiveSubCat.SelectedBookID)
+                            if (allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Books[p].ID == allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.SelectedBookID)
                             {
 
                                 string[] temparr3 = new string[4];
-                                temparr3[0] = allLibs.theLibs.Hash;
-                                temparr3[1] = allLibs.theLibs.Libs[i].ID;
-                                temparr3[2] = allLibs.theLibs.Libs[i].SelectedSubCatID;
-                                temparr3[3] = allLibs.theLibs.Libs[i].ActiveSubCat.SelectedBookID;
-                                input3.SelectedBookID = allLibs.theLibs.Libs[i].ActiveSubCat.SelectedBookID;
-                                input3.SelectedSubCatID = allLibs.theLibs.Libs[i].SelectedSubCatID;
-                                input3.SelectedTopCatID = allLibs.theLibs.Libs[i].ID;
+                                temparr3[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                temparr3[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
+                                temparr3[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                                temparr3[3] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.SelectedBookID;
+                                input3.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.SelectedBookID;
+                                input3.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                                input3.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
                                 toBeLoadedBookControlIDs.Add(temparr3);
                             }
                         }
@@ -527,7 +523,7 @@ namespace SyleVia.Tab.Left
 
                         // An empty book list sends a null book selection, which clears the middle
                         // panel's selection.
-                        if (allLibs.theLibs.Libs[i].ActiveSubCat.Books.Count == 0)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.Books.Count == 0)
                         {
                             input3.SelectedBookID = null;
                         }
@@ -535,7 +531,7 @@ namespace SyleVia.Tab.Left
 
                         input3.ToBeLoadedBookControlIDs = toBeLoadedBookControlIDs;
                         allControls.RightMiddleTabControlInputDataChanged(input3);
-                        allControls.WorkingSubCatID = input3.SelectedBookID;
+                        allControls.dsfds86745vbcvcx = input3.SelectedBookID;
 
                         return;
                     }
@@ -756,11 +752,11 @@ namespace SyleVia.Tab.Left
             #region Import File
             // The session's hash strings are passed to the file browser.
             List<string> HASHs = new List<string>();
-            if (AppSession.Current.Info != null && AppSession.Current.Info.InfoString != null)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
             {
-                for (int i = 0; i < AppSession.Current.Info.InfoString.Length; i++)
+                for (int i = 0; i < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; i++)
                 {
-                    HASHs.Add(AppSession.Current.Info.InfoString[i]);
+                    HASHs.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[i]);
                 }
             }
             List<string> NewFilePathS = MyFolderBrowser.ShowImportFile(HASHs, PathType.TopCatFoldersOnly);
@@ -781,17 +777,17 @@ namespace SyleVia.Tab.Left
 
                 // With no library yet, one is created first. This control is then pointed at it
                 // through its Tag so the import has a target.
-                if (allLibs.Libs.Count == 0)
+                if (allLibs.sdfer3wer.Count == 0)
                 {
                     if (MyLeftTopTabControl == null) { return; }
 
                     MyLeftTopTabControl.AddNewLib();
 
-                    allControls.MyLeftTabControl.Tag = allLibs.WorkingLibID;
-                    allControls.SelectedLibID = allLibs.WorkingLibID;
+                    allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                    allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
                 }
 
-                if (allLibs.theLibs == null) { return; }
+                if (allLibs.dsfoo32ro32o90s3 == null) { return; }
 
 
                 // The import goes through the selected upper tab item. This control's Tag gives

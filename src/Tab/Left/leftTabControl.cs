@@ -175,11 +175,11 @@ namespace SyleVia.Tab.Left
                 {
                     if (cm.IsVisible)
                     {
-                        mainWindow.IsTabContextMenuOpen = true;
+                        mainWindow.sdfikioeorowe = true;
                     }
                     else
                     {
-                        mainWindow.IsTabContextMenuOpen = false;
+                        mainWindow.sdfikioeorowe = false;
                     }
                 }
 
@@ -525,7 +525,7 @@ namespace SyleVia.Tab.Left
                 // On re-enable, a strip with no current library or PDF is emptied and detached
                 // from allControls; IsWorkingOnData is raised around Clear so selection handlers
                 // can tell the change is not from the user.
-                if (allLibs.CurrentLib == null || allLibs.CurrentPDF == null)
+                if (allLibs.dsfoo32ro32o90s3 == null || allLibs.CurrentPDF == null)
                 {
                     if (this.Tag != null)
                     {
@@ -533,7 +533,7 @@ namespace SyleVia.Tab.Left
                         this.Items.Clear();
                         this.IsWorkingOnData = false;
                         this.Tag = null;
-                        this.allControls.MylefttabControl = null;
+                        this.allControls.dfd967856dfg = null;
                     }
                 }
             }
@@ -643,11 +643,11 @@ namespace SyleVia.Tab.Left
             // The strip to rebuild is looked up by library ID and may be another control than this
             // one; if none matches, nothing is cleared.
             LeftTabControl leftTabControl = null;
-            for (int i = 0; i < this.allControls.LefttabControlList.Count; i++)
+            for (int i = 0; i < this.allControls.sfsf3werwerew.Count; i++)
             {
-                if (this.allControls.LefttabControlList[i].Tag != null && this.allControls.LefttabControlList[i].Tag.ToString() == ResetLibID)
+                if (this.allControls.sfsf3werwerew[i].Tag != null && this.allControls.sfsf3werwerew[i].Tag.ToString() == ResetLibID)
                 {
-                    leftTabControl = this.allControls.LefttabControlList[i];
+                    leftTabControl = this.allControls.sfsf3werwerew[i];
                     break;
                 }
             }
@@ -758,7 +758,7 @@ namespace SyleVia.Tab.Left
         //拖拽源预览
         private AdornerLayer _adornerLayer;
         //插入点预览layer
-        private LeftTabItemPreviewAdorner _adorner;
+        private SyleVia.Tab.Right.RightTabItemPreviewAdorner _adorner;
 
 
         #endregion

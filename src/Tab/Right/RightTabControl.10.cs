@@ -37,66 +37,66 @@ namespace SyleVia.Tab.Right
                     // the move started, and makes each level current on the way. Each level stops
                     // at the first match, so only documents inside that one subcategory are
                     // marked.
-                    for (int i = 0; i < allLibs.ChildrenLibraries.Count; i++)
+                    for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                     {
-                        if (allLibs.ChildrenLibraries[i].ID == inputData.SelectedLibID)
+                        if (allLibs.sdfer3wer[i].dsfsfsdf == inputData.SelectedLibID)
                         {
                             allLibs.CurrentChildLibraryID = inputData.SelectedLibID;
-                            for (int j = 0; j < allLibs.ChildrenLibraries[i].TopCategories.Count; j++)
+                            for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
-                                if (allLibs.ChildrenLibraries[i].TopCategories[j].ID == inputData.SelectedTopCatID)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == inputData.SelectedTopCatID)
                                 {
-                                    allLibs.ChildrenLibraries[i].CurrentTopCategoryID = inputData.SelectedTopCatID;
-                                    for (int k = 0; k < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories.Count; k++)
+                                    allLibs.sdfer3wer[i].y4543dsfs3432dfd = inputData.SelectedTopCatID;
+                                    for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                     {
-                                        if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].ID == inputData.SelectedSubCatID)
+                                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == inputData.SelectedSubCatID)
                                         {
-                                            allLibs.ChildrenLibraries[i].TopCategories[j].CurrentSubCategoryID = inputData.SelectedSubCatID;
+                                            allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = inputData.SelectedSubCatID;
                                             for (int l = 0; l < inputData.DataInfoPairs.Count; l++)
                                             {
-                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
                                                     // Index [2] of a data pair is compared with the
                                                     // document's Directory. Each match is collected for
                                                     // highlighting at the end and reset to a collapsed,
                                                     // reloaded state. The break means only the first
                                                     // document with that directory is touched.
-                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.DataInfoPairs[l][2])
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.DataInfoPairs[l][2])
                                                     {
                                                         // Guards against the same directory being listed
                                                         // twice when several pairs carry the same ID.
-                                                        if (!failedIDs.Contains(allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory))
+                                                        if (!failedIDs.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory))
                                                         {
-                                                            failedIDs.Add(allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory);
+                                                            failedIDs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory);
                                                         }
-                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Collapse();
-                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].ResetScrollIntoView();
-                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].GetAllDocuments(true);
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Collapse();
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].ResetScrollIntoView();
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].GetAllDocuments(true);
                                                         break;
                                                     }
                                                 }
                                             }
                                             for (int l = 0; l < inputData.FailedDocumentIDs.Count; l++)
                                             {
-                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
-                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.FailedDocumentIDs[l])
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.FailedDocumentIDs[l])
                                                     {
                                                         // Flags from the worker are set on the document
                                                         // model. Documents outside the selected subcategory
                                                         // are never flagged.
-                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].IsFailedtoMove = true;
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].IsFailedtoMove = true;
                                                         break;
                                                     }
                                                 }
                                             }
                                             for (int l = 0; l < inputData.FailedDataIDs.Count; l++)
                                             {
-                                                for (int m = 0; m < allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents.Count; m++)
+                                                for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
-                                                    if (allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].Directory == inputData.FailedDataIDs[l])
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.FailedDataIDs[l])
                                                     {
-                                                        allLibs.ChildrenLibraries[i].TopCategories[j].SubCategories[k].Documents[m].IsFailedtoMoveData = true;
+                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].IsFailedtoMoveData = true;
                                                         break;
                                                     }
                                                 }
@@ -117,14 +117,14 @@ namespace SyleVia.Tab.Right
                 // final selection runs with the flag off.
                 FileCommandStack.IsWorkingOnFiles = false;
                 IsWorkingOnData = true;
-                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    allLibs.CurrentBook.CurrentTopCategory.Expand();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.Expand();
                 }
                 string subCat = null;
-                if (allLibs != null && allLibs.CurrentBook != null && allLibs.CurrentBook.CurrentTopCategory != null)
+                if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    subCat = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                    subCat = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                 }
                 // Tag holds the subcategory ID the tabs were last built for. Subcategory UIs are
                 // recreated only when the current subcategory differs from it.
@@ -141,11 +141,11 @@ namespace SyleVia.Tab.Right
                 // With no tabs at all, the index points at nothing and the empty-list branch below
                 // handles it.
                 int selectedIndex = 0;
-                for (int i = 0; i < allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs.Count; i++)
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds.Count; i++)
                 {
-                    string header = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].Name;
-                    string tag = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].ID;
-                    if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.DocumentTabs[i].ID == allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID)
+                    string header = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].Name;
+                    string tag = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID;
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                     {
                         AddNewItemUIOnly(header, tag, true);
                         selectedIndex = i;
@@ -158,7 +158,7 @@ namespace SyleVia.Tab.Right
                 }
                 // Recorded after the rebuild so the next call can tell whether the subcategory
                 // changed.
-                this.Tag = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                this.Tag = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                 IsWorkingOnData = false;
                 this.SelectedIndex = selectedIndex;
 
@@ -182,10 +182,10 @@ namespace SyleVia.Tab.Right
                 // book views are cleared together to keep them consistent.
                 if (this.Items.Count == 0)
                 {
-                    allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID = null;
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf = null;
                     allControls.SetSubCategoryInfo(null);
                     allControls.CreateBookUIs(null);
-                    allControls.currentBookControl = null;
+                    allControls.dsfwsdrfr3432 = null;
                     allControls.currentBookRightControl1 = null;
                 }
 
@@ -196,34 +196,34 @@ namespace SyleVia.Tab.Right
                 {
                     allControls.aTabControlControlScrollViewerTabControl.Items.Clear();
                 }
-                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory != null && allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID != null)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg != null)
                     {
-                        if (allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID != null)
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf != null)
                         {
 
                             for (int i = 0; i < allControls.aTabControlControlScrollViewerTabControl.Items.Count; i++)
                             {
                                 if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag != null)
                                 {
-                                    if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag.ToString() == allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID)
+                                    if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                                     {
                                         this.SelectedIndex = i;
                                         LoadBookControlInputData idx = new LoadBookControlInputData();
                                         idx.WorkingLibID = allLibs.CurrentChildLibraryID;
-                                        idx.SelectedBookID = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID;
-                                        idx.SelectedTopCatID = allLibs.CurrentBook.CurrentTopCategoryID;
-                                        idx.SelectedSubCatID = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
+                                        idx.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                        idx.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                        idx.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                                         List<string[]> pps = new List<string[]>();
                                         // The order is fixed: library, top category, subcategory,
                                         // document. This is the path used to load the reopened
                                         // document's control.
                                         string[] x = new string[4];
                                         x[0] = allLibs.CurrentChildLibraryID;
-                                        x[1] = allLibs.CurrentBook.CurrentTopCategoryID;
-                                        x[2] = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategoryID;
-                                        x[3] = allLibs.CurrentBook.CurrentTopCategory.CurrentSubCategory.CurrentDocumentID;
+                                        x[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                                        x[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                        x[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                         pps.Add(x);
                                         idx.ToBeLoadedBookControlIDs = pps;
                                         allControls.CreateBookUIs(idx);
@@ -240,17 +240,17 @@ namespace SyleVia.Tab.Right
                 }
                 // Category lists are refreshed after the document is reopened so their counts and
                 // flags reflect the moved files.
-                allLibs.CurrentBook.RefreshTopCategories();
-                if (allLibs.CurrentBook.CurrentTopCategory != null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    allLibs.CurrentBook.CurrentTopCategory.RefreshSubCategories();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                 }
 
                 if (Application.Current.MainWindow is mainWindow)
                 {
                     // Clears the loading state started for the move and stops the busy indicators
                     // before the other views are refreshed.
-                    mainWindow.IsLoadingData = false;
+                    mainWindow.fdoeroweosdfjoerwo = false;
                     (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
                 }
 
@@ -384,9 +384,9 @@ namespace SyleVia.Tab.Right
             }
             // The worker takes itself off the shared list before returning, so the list no longer
             // holds it by the time the completed handler runs.
-            if (BackgroundWorkerList._allbackgroundworkers.Contains(CutAndPasteDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
             {
-                BackgroundWorkerList._allbackgroundworkers.Remove(CutAndPasteDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(CutAndPasteDirectoryBackgroundWorker);
             }
             if (failedIDs.Count > 0)
             {

@@ -6,20 +6,14 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using SyleVia.Properties;
 using System.Windows.Media.Animation;
 using SyleVia.Controls;
 using System.Windows.Threading;
 using SyleVia.Resources.Languages;
 using System.IO;
-using SyleVia.PDF.Preview;
 using System.Windows.Shapes;
-using SyleVia.Methods;
 using Microsoft.Win32;
 using SyleVia.BookData;
-using SyleVia.PDF.Saving;
-using SyleVia.PDF.Cover;
-using SyleVia.PDF.Print;
 using SyleVia.Tab.Left;
 using SyleVia.Interface.Tab;
 
@@ -50,7 +44,7 @@ namespace SyleVia.Tab.Right
                 Tabcm.Placement = PlacementMode.Top;
                 Tabcm.MaxHeight = 200;
                 Tabcm.Style = Application.Current.TryFindResource("TabMenuItemStyle") as Style;
-                // Keeps mainWindow.IsContextMenuOpen in step with whether this menu is actually on
+                // Keeps mainWindow.sdfikioeorowe in step with whether this menu is actually on
                 // screen.
                 Tabcm.IsVisibleChanged +=new DependencyPropertyChangedEventHandler(Tabcm_IsVisibleChanged);
                 
@@ -178,22 +172,22 @@ namespace SyleVia.Tab.Right
                 // another subcategory than the one now shown; pasting a cut back into its own
                 // subcategory would change nothing.
                 bool NotInRightTab = false;
-                if (IsThereACut && allLibs != null && allLibs.CurrentLibrary != null)
+                if (IsThereACut && allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
                 {
                     // Category lists are reloaded before the current subcategory is looked up, so
                     // the IDs are compared against fresh data.
-                    allLibs.CurrentLibrary.LoadTopCategories();
-                    for (int topIndex = 0; topIndex < allLibs.CurrentLibrary.TopCategories.Count
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                    for (int topIndex = 0; topIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count
                         ; topIndex++)
                     {
-                        if (allLibs.CurrentLibrary.TopCategories[topIndex].TopCatID == allLibs.CurrentLibrary.CurrentTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.CurrentLibrary.TopCategories[topIndex].LoadSubCategories();
-                            for (int subIndex = 0; subIndex < allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories.Count; subIndex++)
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].fghfgh443rfgrnuy56tgh();
+                            for (int subIndex = 0; subIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433.Count; subIndex++)
                             {
-                                if (allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].SubCatID == allLibs.CurrentLibrary.TopCategories[topIndex].CurrentSubCatID)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adf4ygfgh54fg)
                                 {
-                                    if (CutSubCatID != null && ToBeCutList.Count > 0 && allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].SubCatID != CutSubCatID)
+                                    if (CutSubCatID != null && ToBeCutList.Count > 0 && allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg != CutSubCatID)
                                     {
                                         NotInRightTab = true;
                                     }                                 
@@ -209,8 +203,8 @@ namespace SyleVia.Tab.Right
                     // subcategories, the pending cut still enables Paste. With an empty
                     // TopCategories list, CurrentTopCategory is never read, because || stops after
                     // the first test.
-                    if (allLibs.CurrentLibrary.TopCategories.Count ==0 ||
-                         allLibs.CurrentLibrary.CurrentTopCategory.SubCategories.Count==0)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count ==0 ||
+                         allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count==0)
                     {
                         NotInRightTab = true;
                     }
@@ -283,11 +277,11 @@ namespace SyleVia.Tab.Right
                 {
                     if (cm.IsVisible == true)
                     {
-                        mainWindow.IsContextMenuOpen = true;
+                        mainWindow.sdfikioeorowe = true;
                     }
                     else
                     {
-                        mainWindow.IsContextMenuOpen = false;
+                        mainWindow.sdfikioeorowe = false;
                     }
                 }
             }
@@ -310,18 +304,18 @@ namespace SyleVia.Tab.Right
             if (mi.Tag.Equals("CreateNewItem"))
             {
                 AddNewItem();
-                 allLibs.CurrentLibrary.LoadTopCategories();
-                for (int topIndex = 0; topIndex < allLibs.CurrentLibrary.TopCategories.Count
+                 allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                for (int topIndex = 0; topIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count
                     ; topIndex++)
                 {
-                    if (allLibs.CurrentLibrary.TopCategories[topIndex].TopCatID == allLibs.CurrentLibrary.CurrentTopCatID)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        allLibs.CurrentLibrary.TopCategories[topIndex].LoadSubCategories();
-                        for (int subIndex = 0; subIndex < allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories.Count; subIndex++)
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].fghfgh443rfgrnuy56tgh();
+                        for (int subIndex = 0; subIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433.Count; subIndex++)
                         {
-                            if (allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].SubCatID == allLibs.CurrentLibrary.TopCategories[topIndex].CurrentSubCatID)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adf4ygfgh54fg)
                             {
-                                allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].ReloadItems();
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].dfgshgddfgd();
                                 return;
                             }
                         }
@@ -356,11 +350,11 @@ namespace SyleVia.Tab.Right
                 // the preference or its string array is null, the list is left empty.
                 List<string> StartupPath = new List<string>();
 
-                if (Prefs.Current.ImportPaths != null && Prefs.Current.ImportPaths.InfoString != null)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
                 {
-                    for (int pathIndex = 0; pathIndex < Prefs.Current.ImportPaths.InfoString.Length; pathIndex++)
+                    for (int pathIndex = 0; pathIndex < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; pathIndex++)
                     {
-                        StartupPath.Add(Prefs.Current.ImportPaths.InfoString[pathIndex]);
+                        StartupPath.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[pathIndex]);
                     }
                 }
 
@@ -373,11 +367,11 @@ namespace SyleVia.Tab.Right
                     // becomes the ID passed to ImportPDFFile.
                     if (this.Tag == null)
                     {
-                        RightTabControl.ImportPDFFile(selectedFiles, true, Controls.TabControlType.RightTabControl, null);
+                        this.ImportPDFFile(selectedFiles, true, Controls.TabControlType.RightTabControl, null);
                     }
                     else
                     {
-                        RightTabControl.ImportPDFFile(selectedFiles, true, Controls.TabControlType.RightTabControl, this.Tag.ToString());
+                        this.ImportPDFFile(selectedFiles, true, Controls.TabControlType.RightTabControl, this.Tag.ToString());
                     }
                 }
                 return;
@@ -393,21 +387,21 @@ namespace SyleVia.Tab.Right
                 {
                     CopyAndPasteSomeRightTabItems();
 
-                    allLibs.CurrentLibrary.LoadTopCategories();
-                    for (int topIndex = 0; topIndex < allLibs.CurrentLibrary.TopCategories.Count
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                    for (int topIndex = 0; topIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count
                         ; topIndex++)
                     {
-                        if (allLibs.CurrentLibrary.TopCategories[topIndex].TopCatID == allLibs.CurrentLibrary.CurrentTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.CurrentLibrary.TopCategories[topIndex].LoadSubCategories();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].fghfgh443rfgrnuy56tgh();
                             // Reads the current subcategory ID once, before the loop that finds
                             // and reloads that subcategory.
-                            string currentSubCatID = allLibs.CurrentLibrary.TopCategories[topIndex].CurrentSubCatID;
-                            for (int subIndex = 0; subIndex < allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories.Count; subIndex++)
+                            string currentSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adf4ygfgh54fg;
+                            for (int subIndex = 0; subIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433.Count; subIndex++)
                             {
-                                if (allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].SubCatID == currentSubCatID)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg == currentSubCatID)
                                 {
-                                    allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].ReloadItems();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].dfgshgddfgd();
                                     break;
                                 }
                             }
@@ -419,18 +413,18 @@ namespace SyleVia.Tab.Right
                 else if(IsThereACut)
                 {                   
                     CutAndPasteSomeRightTabItems();
-                    allLibs.CurrentLibrary.LoadTopCategories();
-                    for (int topIndex = 0; topIndex < allLibs.CurrentLibrary.TopCategories.Count
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                    for (int topIndex = 0; topIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count
                         ; topIndex++)
                     {
-                        if (allLibs.CurrentLibrary.TopCategories[topIndex].TopCatID == allLibs.CurrentLibrary.CurrentTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.CurrentLibrary.TopCategories[topIndex].LoadSubCategories();
-                            for (int subIndex = 0; subIndex < allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories.Count; subIndex++)
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].fghfgh443rfgrnuy56tgh();
+                            for (int subIndex = 0; subIndex < allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433.Count; subIndex++)
                             {
-                                if (allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].SubCatID == allLibs.CurrentLibrary.TopCategories[topIndex].CurrentSubCatID)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].adf4ygfgh54fg)
                                 {
-                                    allLibs.CurrentLibrary.TopCategories[topIndex].SubCategories[subIndex].ReloadItems();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].dfgshgddfgd();
                                     break;
                                 }
                             }
@@ -443,22 +437,22 @@ namespace SyleVia.Tab.Right
                     // CutTopCatID and CutSubCatID, is also reloaded so the moved items disappear
                     // from it. The loop over subcategories has no break, so every subcategory
                     // whose ID matches is reloaded.
-                    for (int libIndex = 0; libIndex < allLibs.Libraries.Count; libIndex++)
+                    for (int libIndex = 0; libIndex < allLibs.sdfer3wer.Count; libIndex++)
                     {
-                        if (allLibs.Libraries[libIndex].LibID == CutLibID)
+                        if (allLibs.sdfer3wer[libIndex].dsfsfsdf == CutLibID)
                         {
-                            allLibs.Libraries[libIndex].LoadTopCategories();
-                            for (int topIndex = 0; topIndex < allLibs.Libraries[libIndex].TopCategories.Count
+                            allLibs.sdfer3wer[libIndex].kjfgh34fgdhhgf();
+                            for (int topIndex = 0; topIndex < allLibs.sdfer3wer[libIndex].sdf34e23fds.Count
                         ; topIndex++)
                             {
-                                if (allLibs.Libraries[libIndex].TopCategories[topIndex].TopCatID == CutTopCatID)
+                                if (allLibs.sdfer3wer[libIndex].sdf34e23fds[topIndex].adfs234dfsdfd == CutTopCatID)
                                 {
-                                    allLibs.Libraries[libIndex].TopCategories[topIndex].LoadSubCategories();
-                                    for (int subIndex = 0; subIndex < allLibs.Libraries[libIndex].TopCategories[topIndex].SubCategories.Count; subIndex++)
+                                    allLibs.sdfer3wer[libIndex].sdf34e23fds[topIndex].fghfgh443rfgrnuy56tgh();
+                                    for (int subIndex = 0; subIndex < allLibs.sdfer3wer[libIndex].sdf34e23fds[topIndex].dfgdf43dfg433.Count; subIndex++)
                                     {
-                                        if (allLibs.Libraries[libIndex].TopCategories[topIndex].SubCategories[subIndex].SubCatID == CutSubCatID)
+                                        if (allLibs.sdfer3wer[libIndex].sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].fdgs4dfgdfg == CutSubCatID)
                                         {
-                                            allLibs.Libraries[libIndex].TopCategories[topIndex].SubCategories[subIndex].ReloadItems();
+                                            allLibs.sdfer3wer[libIndex].sdf34e23fds[topIndex].dfgdf43dfg433[subIndex].dfgshgddfgd();
                                         }
                                     }
                                     break;

@@ -10,14 +10,11 @@ using System.IO;
 using SyleVia.BookData;
 using System.ComponentModel;
 using SyleVia.Controls;
-using SyleVia.Interface.RightElements;
 using SyleVia.Interface;
 using System.Windows.Threading;
 using SyleVia.Utilities;
-using SyleVia.Windows;
 using SyleVia.Tab.Left;
 using System.Windows.Automation.Peers;
-using SyleVia.Windows.ScierraDuNordSheal;
 using System.Windows.Controls.Primitives;
 
 namespace SyleVia.Tab.Right
@@ -47,7 +44,7 @@ namespace SyleVia.Tab.Right
 
             // An empty library set gets a new library first, and the category tabs are pointed at
             // it so the following steps have a current library.
-            if (allLibs.Libraries.Count == 0)
+            if (allLibs.sdfer3wer.Count == 0)
             {
                 LeftTopTab.LeftTopTabControl MyLeftTopTabControl = System.Windows.Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTab.LeftTopTabControl;
                 if (MyLeftTopTabControl == null)
@@ -55,58 +52,58 @@ namespace SyleVia.Tab.Right
                     return;
                 }
                 MyLeftTopTabControl.AddNewLib();
-                allControls.TopCategoryTabControl.Tag = allLibs.CurrentLibraryID;
-                allControls.CurrentLibraryID = allLibs.CurrentLibraryID;
+                allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
             }
             MoveFileArg moveArg = new MoveFileArg();
             
-            if (allLibs.CurrentLibrary != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.CurrentLibrary.LoadTopCategories();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             }
             // Likewise a top category, and below a sub category, is created when none exists or
             // none is current, so every drop lands somewhere.
-            if (allLibs.CurrentLibrary.TopCategories.Count == 0 || allLibs.CurrentLibrary.CurrentTopCategoryID == null)
+            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 || allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
-                allControls.TopCategoryTabControl.AddNewTopCat();
-                allControls.SubCategoryTabControl.Tag = allLibs.CurrentLibrary.CurrentTopCategoryID;
-                allControls.CurrentTopCategoryID = allLibs.CurrentLibrary.CurrentTopCategoryID;
+                allControls.dfd967856dfg.AddNewTopCat();
+                allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
-            for (int i = 0; i < allLibs.CurrentLibrary.TopCategories.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
 			{
-                if (allLibs.CurrentLibrary.TopCategories[i].TopCategoryID == allLibs.CurrentLibrary.CurrentTopCategoryID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    allLibs.CurrentLibrary.TopCategories[i].LoadSubCategories();
-                    if (allLibs.CurrentLibrary.TopCategories[i].SubCategories.Count == 0 || allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID == null)
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0 || allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
-                        allControls.SubCategoryTabControl.AddNewSubCat();
-                        allControls.BookTabControl.Tag = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
+                        allControls.saddasdweqwewqeqwe.AddNewSubCat();
+                        allControls.dsfssdf34r23423.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                         // The caller's tabID is replaced by the new sub category so the queued
                         // command refers to the category just created.
-                        tabID = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
-                        allControls.CurrentSubCategoryID = allLibs.CurrentLibrary.TopCategories[i].CurrentSubCategoryID;
+                        tabID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
                     break;
                 }
 			}
 
-            if (allLibs.CurrentLibrary == null || allLibs.CurrentLibrary.CurrentTopCategory == null || allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory == null)
+            if (allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd == null)
             {
                 return;
             }
-            string tobeMovedDir = Path.Combine(System.IO.Path.Combine(AppGlobals.LibraryRootDirectory, allLibs.CurrentLibrary.FolderName),
-                allLibs.CurrentLibrary.CurrentTopCategory.FolderName);
-            tobeMovedDir = Path.Combine(tobeMovedDir, allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.FolderName);
+            string tobeMovedDir = Path.Combine(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf),
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.FolderName);
+            tobeMovedDir = Path.Combine(tobeMovedDir, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.FolderName);
             List<string> tagList = new List<string>();
-            if (allLibs.CurrentLibrary.CurrentTopCategory != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.CurrentLibrary.CurrentTopCategory.LoadSubCategories();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
             }
-            if (allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory != null)
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
             {
-                allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.LoadBooks();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
             }
-            SubSubSubCategory currentFileCategory = allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory;
+            SubSubSubCategory currentFileCategory = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd;
             currentFileCategory.LoadBooks();
             // Existing titles seed the name list so new titles never collide with books already in
             // the category.
@@ -181,8 +178,8 @@ namespace SyleVia.Tab.Right
 
             // IsWorkingOnData is raised around the bulk add, and again around SelectedIndex below,
             // so handlers reacting to item changes can tell this is a programmatic update.
-            allControls.BookTabControl.IsWorkingOnData = true;
-            List<SyleVia.BookData.Book> tempBookList = new List<SyleVia.BookData.Book>();
+            allControls.dsfssdf34r23423.IsWorkingOnData = true;
+            List<> tempBookList = new List<>();
 
             // The loading sign is shown only for 15 or more files.
             if (fileList.Count >= 15 && System.Windows.Application.Current != null && System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is mainWindow)
@@ -197,7 +194,7 @@ namespace SyleVia.Tab.Right
                 // if that still collides, and is then recorded so later files in this drop avoid
                 // it too.
                 titleName = Utilities.Utilities.FindNextName(titleName, tagList); 
-                if (allControls != null && allControls.BookTabControl != null)
+                if (allControls != null && allControls.dsfssdf34r23423 != null)
                 {
                     string tttName = Utilities.Utilities.SafeFileName(titleName);
                     if(tagList.Contains(tttName))
@@ -211,7 +208,7 @@ namespace SyleVia.Tab.Right
                     // The original extension is kept on the stored file name, for example "a.pdf"
                     // becomes "a" plus ".pdf".
                     tttName += Path.GetExtension(fileList[i]);
-                    SyleVia.BookData.Book tempBook = allControls.BookTabControl.AddNewItem(titleName, tttName);
+                     tempBook = allControls.dsfssdf34r23423.AddNewItem(titleName, tttName);
                     MoveFilePair moveFile = new MoveFilePair();
                     if (tempBook != null && !tempBookList.Contains(tempBook))
                     {
@@ -238,11 +235,11 @@ namespace SyleVia.Tab.Right
                 }
             }
 
-            allControls.BookTabControl.IsWorkingOnData = false;
+            allControls.dsfssdf34r23423.IsWorkingOnData = false;
 
             if (IsLoadFirstOne && moveArg.TobeMovedList.Count > 0 && moveArg.TobeMovedList[0].TobeMovedBook != null)
             {
-                mainWindow.IsLoadingFirstBook = true;
+                mainWindow.fdoeroweosdfjoerwo = true;
                 moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst = true;
                 var converter = new System.Windows.Media.BrushConverter();
                 var brush1 = (SolidColorBrush)converter.ConvertFromString("#E5E5E5");
@@ -258,11 +255,11 @@ namespace SyleVia.Tab.Right
                                             (this.Items[i] as RightTabItem).Tag.ToString() == moveArg.TobeMovedList[0].TobeMovedBook.BookID.ToString())
                     {
                         (this.Items[i] as RightTabItem).TabItemTextBlock.Foreground = brush1;
-                        if (allLibs != null && allLibs.CurrentLibrary != null &&
-                            allLibs.CurrentLibrary.CurrentTopCategory != null &&
-                            allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory != null)
+                        if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null &&
+                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null &&
+                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                         {
-                            allLibs.CurrentLibrary.CurrentTopCategory.CurrentSubCategory.CurrentBookID = moveArg.TobeMovedList[0].TobeMovedBook.BookID;
+                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf = moveArg.TobeMovedList[0].TobeMovedBook.BookID;
                         }
                         this.IsWorkingOnData = true;
                         this.SelectedIndex = i;
@@ -325,9 +322,9 @@ namespace SyleVia.Tab.Right
                     // tabs and queued as a command, but their files are not copied by this call.
                     if (!this.MoveFileBackgroundWorker.IsBusy)
                     {
-                        if (!AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveFileBackgroundWorker))
                         {
-                            AppGlobals.RunningWorkers.Add(this.MoveFileBackgroundWorker);
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(this.MoveFileBackgroundWorker);
                         }
                         this.MoveFileBackgroundWorker.RunWorkerAsync(moveArg);
                     }
@@ -343,9 +340,9 @@ namespace SyleVia.Tab.Right
 
         private void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveFileBackgroundWorker))
             {
-                AppGlobals.RunningWorkers.Remove(this.MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(this.MoveFileBackgroundWorker);
             }
             MoveFileArg moveArg = e.Result as MoveFileArg;
             #region ID修改
@@ -358,7 +355,7 @@ namespace SyleVia.Tab.Right
                     moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.StoredFileName != null)
                 {
 
-                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
                     if (currentFileCategory != null && this.allLibs != null)
                     {
                         SelectMovedBook(currentFileCategory);
@@ -386,9 +383,9 @@ namespace SyleVia.Tab.Right
                         }
                         if (!this.MoveFileBackgroundWorker.IsBusy)
                         {
-                            if (!AppGlobals.RunningWorkers.Contains(this.MoveFileBackgroundWorker))
+                            if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveFileBackgroundWorker))
                             {
-                                AppGlobals.RunningWorkers.Add(this.MoveFileBackgroundWorker);
+                                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(this.MoveFileBackgroundWorker);
                             }
                             // The same MoveFileArg is reused, so the rest of the list and its
                             // IsLoadFirst flag carry into the second run.
@@ -402,7 +399,7 @@ namespace SyleVia.Tab.Right
                 }
                 else if (moveArg.TobeMovedList.Count > 0)
 	            {
-                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
                     if (currentFileCategory != null && this.allLibs != null && currentFileCategory.IsLoadFirst)
                     {
                         SelectMovedBook(currentFileCategory);
@@ -428,43 +425,43 @@ namespace SyleVia.Tab.Right
         /// Walks library, top category, sub category and book by ID, making each the current one,
         /// then asks the controls to show that book; any level that does not match ends the search.
         /// </summary>
-        private void SelectMovedBook(Book currentFileCategory)
+        private void SelectMovedBook(dfsdfderew currentFileCategory)
         {
-            for (int i = 0; i < this.allLibs.Libraries.Count; i++)
+            for (int i = 0; i < this.allLibs.sdfer3wer.Count; i++)
             {
-                if (this.allLibs.Libraries[i].LibraryID != currentFileCategory.LibraryID)
+                if (this.allLibs.sdfer3wer[i].dsfsfsdf != currentFileCategory.LibraryID)
                 {
                     continue;
                 }
-                this.allLibs.Libraries[i].LoadTopCategories();
-                for (int j = 0; j < this.allLibs.Libraries[i].TopCategories.Count; j++)
+                this.allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
+                for (int j = 0; j < this.allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                 {
-                    if (this.allLibs.Libraries[i].TopCategories[j].TopCategoryID != currentFileCategory.TopCategoryID)
+                    if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd != currentFileCategory.TopCategoryID)
                     {
                         continue;
                     }
-                    this.allLibs.Libraries[i].TopCategories[j].LoadSubCategories();
-                    for (int k = 0; k < this.allLibs.Libraries[i].TopCategories[j].SubCategories.Count; k++)
+                    this.allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
+                    for (int k = 0; k < this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                     {
-                        if (this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].SubCategoryID != currentFileCategory.SubCategoryID)
+                        if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg != currentFileCategory.SubCategoryID)
                         {
                             continue;
                         }
-                        this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].LoadBooks();
-                        for (int m = 0; m < this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].Books.Count; m++)
+                        this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
+                        for (int m = 0; m < this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                         {
-                            if (this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].Books[m].BookID == currentFileCategory.BookID)
+                            if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == currentFileCategory.dsf3r3d)
                             {
-                                this.allLibs.CurrentLibraryID = currentFileCategory.LibraryID;
-                                this.allLibs.Libraries[i].CurrentTopCategoryID = currentFileCategory.TopCategoryID;
-                                this.allLibs.Libraries[i].TopCategories[j].CurrentSubCategoryID = currentFileCategory.SubCategoryID;
-                                this.allLibs.Libraries[i].TopCategories[j].SubCategories[k].CurrentBookID = currentFileCategory.BookID;
+                                this.allLibs.sdfsdf32343232sdf32 = currentFileCategory.LibraryID;
+                                this.allLibs.sdfer3wer[i].y4543dsfs3432dfd = currentFileCategory.TopCategoryID;
+                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = currentFileCategory.SubCategoryID;
+                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = currentFileCategory.dsf3r3d;
                                 currentFileCategory.IsCopied = true;
                                 currentFileCategory.IsSelected = true;
                                 if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                 {
                                     (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.LibraryID, currentFileCategory.TopCategoryID,
-                                        currentFileCategory.SubCategoryID, currentFileCategory.BookID, currentFileCategory.FilePath);
+                                        currentFileCategory.SubCategoryID, currentFileCategory.dsf3r3d, currentFileCategory.FilePath);
                                 }
                                 return;
                             }

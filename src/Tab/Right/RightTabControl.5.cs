@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using SyleVia.Controls;
-using SyleVia.Library;
 using SyleVia.Zoom;
 using System.Windows.Documents;
 using System.Windows.Input;

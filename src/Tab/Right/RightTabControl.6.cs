@@ -22,12 +22,12 @@ namespace SyleVia.Tab.Right
 
             // With no library, top category or sub-category selected, the loaded book control is
             // cleared and its ID reset to null so no stale book stays on screen.
-            if (allLibs == null || allLibs.CurrentLib == null ||
-                allLibs.CurrentLib.CurrentTopCat == null ||
-                allLibs.CurrentLib.CurrentTopCat.CurrentSubCat == null)
+            if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null ||
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null ||
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd == null)
             {
-                allControls.LoadBookControls(null);
-                allControls.CurLoadedBookControlID = null;
+                allControls.dfsgwdsf45324234(null);
+                allControls.fgdf8567546 = null;
                 return;
             }
             // When this strip is not keying, the full book control is rebuilt through allControls;
@@ -44,36 +44,36 @@ namespace SyleVia.Tab.Right
                 string CurID = null;
                 // Top categories, sub-categories and books are loaded in that order, because each
                 // level's Current member is read from the level above it.
-                if (allLibs.CurrentLib != null)
-                     allLibs.CurrentLib.LoadTopCats();
-                if(allLibs.CurrentLib.CurrentTopCat != null)
-                    allLibs.CurrentLib.CurrentTopCat.LoadSubCats();
-                if (allLibs.CurrentLib.CurrentTopCat.CurrentSubCat != null)
-                    allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.LoadBooks();
+                if (allLibs.dsfoo32ro32o90s3 != null)
+                     allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                if(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
 
                 // Only the book whose ID equals the sub-category's SelectedBookID is loaded; if no
                 // book matches, Ls stays empty and nothing is loaded or cleared.
-                for (int i = 0; i < allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.Books.Count; i++)
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count; i++)
                 {
-                    if (allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.Books[i].ID ==
-                        allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[i].dsf3r3d ==
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                     {
                         // Each entry is a four-part path in the fixed order library, top category,
                         // sub-category, book.
                         string[] nwq = new string[4];
-                        nwq[0] = allLibs.CurrentLib.LibID; 
-                        nwq[1] = allLibs.CurrentLib.SelectedTopCatID; 
-                        nwq[2] = allLibs.CurrentLib.CurrentTopCat.SelectedSubCatID;
-                        nwq[3] = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
-                        // WorkingLibID is taken from allLibs.CurrentLibID, while the path entry
+                        nwq[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf; 
+                        nwq[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd; 
+                        nwq[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                        nwq[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                        // WorkingLibID is taken from allLibs.sdfsdf32343232sdf32, while the path entry
                         // above uses CurrentLib.LibID.
-                        Input.WorkingLibID = allLibs.CurrentLibID;
-                        Input.SelectedTopCatID = allLibs.CurrentLib.SelectedTopCatID;
-                        Input.SelectedSubCatID = allLibs.CurrentLib.CurrentTopCat.SelectedSubCatID;
-                        Input.SelectedBookID = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
+                        Input.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                        Input.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        Input.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                        Input.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                         Ls.Add(nwq);
-                        IDs.Add(allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID);
-                        CurID = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID
+                        IDs.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf);
+                        CurID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf
                             ;
                         // Book IDs are expected to be unique within a sub-category, so the first
                         // match ends the search.
@@ -85,47 +85,47 @@ namespace SyleVia.Tab.Right
                 if (Ls.Count > 0)
                 {
                     Input.ToBeLoadedBookControlIDs = Ls;
-                    allControls.LoadBookControls(Input);
-                    allControls.CurLoadedBookControlID = CurID;
+                    allControls.dfsgwdsf45324234(Input);
+                    allControls.fgdf8567546 = CurID;
                 }
                 return;
             }
 
             // Keying path: the same top-down load order is needed before the selected book can be
             // found.
-            if (allLibs.CurrentLib != null)
-                allLibs.CurrentLib.LoadTopCats();
-            if (allLibs.CurrentLib.CurrentTopCat != null)
-                allLibs.CurrentLib.CurrentTopCat.LoadSubCats();
-            if (allLibs.CurrentLib.CurrentTopCat.CurrentSubCat != null)
-                allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.LoadBooks();
-            for (int i = 0; i < allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.Books.Count; i++)
+            if (allLibs.dsfoo32ro32o90s3 != null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count; i++)
             {
-                if (allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.Books[i].ID ==
-                    allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[i].dsf3r3d ==
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                 {
                     SyleVia.Controls.FastTagInfo tagInfo = new SyleVia.Controls.FastTagInfo();
-                    tagInfo.LibCatID = allLibs.CurrentLib.LibID;
-                    tagInfo.TopCatID = allLibs.CurrentLib.SelectedTopCatID;
-                    tagInfo.SubCatID = allLibs.CurrentLib.CurrentTopCat.SelectedSubCatID;
-                    tagInfo.BookID = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
+                    tagInfo.LibCatID = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                    tagInfo.TopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                    tagInfo.SubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                    tagInfo.BookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                     // The page comes from the sub-category's CurrentBook, while the match above is
                     // on SelectedBookID, so both are expected to name the same book.
-                    tagInfo.PageNum = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.CurrentBook.CurrentPage;
-                    tagInfo.LoadingBook = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.CurrentBook;
+                    tagInfo.PageNum = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
+                    tagInfo.LoadingBook = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf;
                     // The tab index and keying direction are passed along so the fast loader knows
                     // where navigation is heading.
                     tagInfo.IdxNum = this.SelectedIndex;
                     tagInfo.direction = this.KeyingDirection;
-                    tagInfo.ZoomRate = tagInfo.LoadingBook.ZoomRate;
+                    tagInfo.ZoomRate = tagInfo.LoadingBook.fdg4357i7nbvn23865;
                     // A stored zoom of 0 counts as unset and falls back to 100.
                     if (tagInfo.ZoomRate == 0) tagInfo.ZoomRate = 100;
 
-                    // The fast path runs only when the book has a page cache, has fast loading
-                    // enabled and is not unloaded; otherwise nothing is shown during keying.
-                    if (tagInfo.LoadingBook.PageCache != null &&
-                        tagInfo.LoadingBook.IsFastLoadEnabled == true &&
-                        tagInfo.LoadingBook.IsUnloaded == false)
+                    // The fast path runs under the same checks as the tab's hover preview
+                    // (RightTabItem.4.cs); otherwise nothing is shown during keying.
+                    if (tagInfo.LoadingBook.gfhgf5645654fghgf != null &&
+                        tagInfo.LoadingBook.dfgd43vcbv65435fg34 == false &&
+                        tagInfo.LoadingBook.dgf43543fdgfdf == false)
                     {
                         // The main window may not have a fast loading book control yet, in which
                         // case the page load is skipped.
@@ -162,35 +162,35 @@ namespace SyleVia.Tab.Right
             // nwq is added to Ls even when the hierarchy check below fails, in which case all four
             // IDs stay null.
             string[] nwq = new string[4];
-            if (allLibs.CurrentLib != null)
-                allLibs.CurrentLib.LoadTopCats();
-            if (allLibs.CurrentLib.CurrentTopCat != null)
-                allLibs.CurrentLib.CurrentTopCat.LoadSubCats();
-            if (allLibs.CurrentLib.CurrentTopCat.CurrentSubCat != null)
-                allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.LoadBooks();
+            if (allLibs.dsfoo32ro32o90s3 != null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
             // Unlike UpdateBookUI, the selected book is loaded without checking that it exists in
             // the sub-category's book list.
-            if (allLibs.CurrentLib != null && allLibs.CurrentLib.CurrentTopCat != null
-                && allLibs.CurrentLib.CurrentTopCat.CurrentSubCat != null)
+            if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null
+                && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
             {
-                nwq[0] = allLibs.CurrentLib.LibID; 
-                nwq[1] = allLibs.CurrentLib.SelectedTopCatID; 
-                nwq[2] = allLibs.CurrentLib.CurrentTopCat.SelectedSubCatID;
-                nwq[3] = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
-                Input.WorkingLibID = allLibs.CurrentLibID;
-                Input.SelectedTopCatID = allLibs.CurrentLib.SelectedTopCatID;
-                Input.SelectedSubCatID = allLibs.CurrentLib.CurrentTopCat.SelectedSubCatID;
-                Input.SelectedBookID = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
+                nwq[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf; 
+                nwq[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd; 
+                nwq[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                nwq[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                Input.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                Input.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                Input.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                Input.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
             }
             // Ls always holds exactly one entry, so the Count check below always passes.
             Ls.Add(nwq);
-            CurID = allLibs.CurrentLib.CurrentTopCat.CurrentSubCat.SelectedBookID;
+            CurID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
 
             if (Ls.Count > 0)
             {
                 Input.ToBeLoadedBookControlIDs = Ls;
-                allControls.LoadBookControls(Input);
-                allControls.CurLoadedBookControlID = CurID;
+                allControls.dfsgwdsf45324234(Input);
+                allControls.fgdf8567546 = CurID;
             }
         }
 
@@ -374,12 +374,12 @@ namespace SyleVia.Tab.Right
         {
             List<string> Folders = new List<string>();
             // With no configured folders, an empty list is passed and the dialog still opens.
-            if (SyleVia.AppGlobals.Settings.ImportFolders != null &&
-                SyleVia.AppGlobals.Settings.ImportFolders.InfoString != null)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo != null &&
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString != null)
             {
-                for (int i = 0; i < SyleVia.AppGlobals.Settings.ImportFolders.InfoString.Length; i++)
+                for (int i = 0; i < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString.Length; i++)
                 {
-                    Folders.Add(SyleVia.AppGlobals.Settings.ImportFolders.InfoString[i]);
+                    Folders.Add(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.droelsooewo.InfoString[i]);
                 }
             }
             List<string> Imp = SyleVia.Controls.MyFolderBrowser.ShowImportFile(Folders,
@@ -404,7 +404,7 @@ namespace SyleVia.Tab.Right
         /// category and sub-category where none exist. Returns null when the main data is missing,
         /// subcat is null or the import fails.
         /// </summary>
-        public SyleVia.BookData.Book ImportNewItem(string Name, string fileName, global::SyleVia.BookData.SubCategory subcat)
+        public dfsdfderew ImportNewItem(string Name, string fileName, global::dsfgsedfsdfds343 subcat)
         {
             // The shared library and control objects are fetched from the main window on first
             // use.
@@ -417,45 +417,45 @@ namespace SyleVia.Tab.Right
             if (subcat == null) return null;
             // With no libraries at all, one is created through the left top tab control; if that
             // control cannot be found, the import stops.
-            if (allLibs.Libs.Count == 0)
+            if (allLibs.sdfer3wer.Count == 0)
             {
                 SyleVia.Interface.LeftTopTab.LeftTopTabControl leftTopTab =
                     Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                 if (leftTopTab != null)
                 {
                     leftTopTab.AddNewLib();
-                    allControls.TopCatTabControl.Tag = allLibs.CurrentLibID;
-                    allControls.SelectedLibID =
-                    allLibs.CurrentLibID;
+                    allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                    allControls.xfsdfbngrteer =
+                    allLibs.sdfsdf32343232sdf32;
                 }
                 else { return null; }
             }
-            if (allLibs.CurrentLib != null)
-                allLibs.CurrentLib.LoadTopCats();
+            if (allLibs.dsfoo32ro32o90s3 != null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             // A top category is created when none exists or none is selected, so the sub-category
             // lookup below has a target.
-            if (allLibs.CurrentLib.TopCats.Count == 0 ||
-                allLibs.CurrentLib.SelectedTopCatID == null)
+            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 ||
+                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
-                allControls.TopCatTabControl.AddNewTopCat();
-                allControls.SubCatTabControl.Tag = allLibs.CurrentLib.SelectedTopCatID;
-                allControls.SelectedTopCatID =
-                allLibs.CurrentLib.SelectedTopCatID;
+                allControls.dfd967856dfg.AddNewTopCat();
+                allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                allControls.sada5643543 =
+                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
             // Only the selected top category is checked; a sub-category is created there when it
             // has none or none is selected.
-            for (int i = 0; i < allLibs.CurrentLib.TopCats.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.CurrentLib.TopCats[i].TopCatID == allLibs.CurrentLib.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    allLibs.CurrentLib.TopCats[i].LoadSubCats();
-                    if (allLibs.CurrentLib.TopCats[i].SubCats.Count == 0 ||
-                        allLibs.CurrentLib.TopCats[i].SelectedSubCatID == null)
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0 ||
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
-                        allControls.SubCatTabControl.AddNewSubCat();
-                        allControls.BookTabControl.Tag = allLibs.CurrentLib.TopCats[i].SelectedSubCatID;
-                        allControls.SelectedSubCatID =
-                        allLibs.CurrentLib.TopCats[i].SelectedSubCatID;
+                        allControls.saddasdweqwewqeqwe.AddNewSubCat();
+                        allControls.dsfssdf34r23423.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        allControls.dsfds86745vbcvcx =
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
                     else { break; }
                     break;
@@ -475,11 +475,11 @@ namespace SyleVia.Tab.Right
             BrushConverter bc = new BrushConverter();
             Brush Brush64 = (SolidColorBrush)bc.ConvertFromString("#E5E5E5");
             Brush64.Freeze();
-            SyleVia.BookData.Book targetBook = null;
+             targetBook = null;
             // Books are loaded before importing so the new book is added to the current list
             // rather than an empty one.
-            subcat.LoadBooks();
-            if (allLibs.CurrentLib != null)
+            subcat.dfgshgddfgd();
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 targetBook = subcat.ImportBook(Name, fileName);
                 // A failed import returns before any tab is added, so no empty tab is left behind.
@@ -525,21 +525,21 @@ namespace SyleVia.Tab.Right
 
             // The selected top category's sub-categories are saved before the sub-category's
             // books, matching the order in AddNewItem.
-            for (int i = 0; i < allLibs.CurrentLib.TopCats.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.CurrentLib.TopCats[i].TopCatID == allLibs.CurrentLib.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    allLibs.CurrentLib.TopCats[i].SaveSubCats();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
                     break;
                 }
             }
-            subcat.SaveBooks();
+            subcat.dfgdsfg454fdg454();
             return targetBook;
         }
         /// <summary>
         /// This method will add new RightTabItem
         /// </summary>
-        public SyleVia.BookData.Book AddNewItem(string Name, string OriginalFileName)
+        public dfsdfderew AddNewItem(string Name, string OriginalFileName)
         {
             if ((allLibs == null) || (allControls == null))
             {
@@ -547,41 +547,41 @@ namespace SyleVia.Tab.Right
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
             }
             if ((allLibs == null) || (allControls ==null)) return null;
-            if (allLibs.Libs.Count == 0)
+            if (allLibs.sdfer3wer.Count == 0)
             {
                 SyleVia.Interface.LeftTopTab.LeftTopTabControl leftTopTab =
                     Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                 if (leftTopTab != null)
                 {
                     leftTopTab.AddNewLib();
-                    allControls.TopCatTabControl.Tag = allLibs.CurrentLibID;
-                    allControls.SelectedLibID =
-                    allLibs.CurrentLibID;
+                    allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                    allControls.xfsdfbngrteer =
+                    allLibs.sdfsdf32343232sdf32;
                 }
                 else { return null; }
             }
-            if (allLibs.CurrentLib != null)
-                allLibs.CurrentLib.LoadTopCats();
-            if (allLibs.CurrentLib.TopCats.Count == 0 ||
-                allLibs.CurrentLib.SelectedTopCatID == null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 ||
+                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
-                allControls.TopCatTabControl.AddNewTopCat();
-                allControls.SubCatTabControl.Tag = allLibs.CurrentLib.SelectedTopCatID;
-                allControls.SelectedTopCatID =
-                allLibs.CurrentLib.SelectedTopCatID;
+                allControls.dfd967856dfg.AddNewTopCat();
+                allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                allControls.sada5643543 =
+                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
-            for (int i = 0; i < allLibs.CurrentLib.TopCats.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.CurrentLib.TopCats[i].TopCatID == allLibs.CurrentLib.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    allLibs.CurrentLib.TopCats[i].LoadSubCats();
-                    if (allLibs.CurrentLib.TopCats[i].SubCats.Count == 0 ||
-                        allLibs.CurrentLib.TopCats[i].SelectedSubCatID == null)
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0 ||
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
-                        allControls.SubCatTabControl.AddNewSubCat();
-                        allControls.BookTabControl.Tag = allLibs.CurrentLib.TopCats[i].SelectedSubCatID;
-                        allControls.SelectedSubCatID =
-                        allLibs.CurrentLib.TopCats[i].SelectedSubCatID;
+                        allControls.saddasdweqwewqeqwe.AddNewSubCat();
+                        allControls.dsfssdf34r23423.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        allControls.dsfds86745vbcvcx =
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
                     else { break; }
                     break;
@@ -607,11 +607,11 @@ namespace SyleVia.Tab.Right
             {
                 newItem.TabItemTextBlock.Foreground = Brush64;
             }
-            SyleVia.BookData.Book targetBook = null;
-            if (allLibs.CurrentLib != null)
+             targetBook = null;
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 // The result of AddNewBook is used without a null check, unlike the import path.
-                targetBook = allLibs.CurrentLib.AddNewBook(Name, OriginalFileName);
+                targetBook = allLibs.dsfoo32ro32o90s3.AddNewBook(Name, OriginalFileName);
                 newItem.Tag = targetBook.TagID;
             }
             // The tab keeps a reference back to this control; ImportNewItem does not set it.
@@ -647,19 +647,19 @@ namespace SyleVia.Tab.Right
                 TabItemAdded(this, new RightTabItemEventArgs(newItem));
             }
 
-            for (int i = 0; i < allLibs.CurrentLib.TopCats.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.CurrentLib.TopCats[i].TopCatID == allLibs.CurrentLib.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
                     // Sub-categories are reloaded before saving, then only the selected
                     // sub-category's books are saved.
-                    allLibs.CurrentLib.TopCats[i].LoadSubCats();
-                    allLibs.CurrentLib.TopCats[i].SaveSubCats();
-                    for (int j = 0; j < allLibs.CurrentLib.TopCats[i].SubCats.Count; j++)
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
+                    for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; j++)
                     {
-                        if (allLibs.CurrentLib.TopCats[i].SubCats[j].SubCatID == allLibs.CurrentLib.TopCats[i].SelectedSubCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                         {
-                            allLibs.CurrentLib.TopCats[i].SubCats[j].SaveBooks();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].dfgdsfg454fdg454();
                             break;
                         }
                     }

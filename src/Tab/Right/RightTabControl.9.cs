@@ -17,7 +17,6 @@ namespace SyleVia.Tab.Right
     using SyleVia.Utilities;
     
     using Path = System.IO.Path;
-    using RightTabItem = SyleVia.Tab.Right.RightTabItem;
 
     #endregion
 
@@ -36,8 +35,8 @@ namespace SyleVia.Tab.Right
         public void CutAndPasteSomeRightTabItems()
         {
             if (this.allControls.LibTabControl == null ||
-                this.allControls.TopCatTabControl == null ||
-                this.allControls.SubCatTabControl == null)
+                this.allControls.dfd967856dfg == null ||
+                this.allControls.saddasdweqwewqeqwe == null)
             {
                 return;
             }
@@ -45,10 +44,10 @@ namespace SyleVia.Tab.Right
             // Snapshots of the cut books become the pasted copies; the originals in FinalList are
             // marked removed. Both lists go to the undo command, which needs the pre-move state
             // and the removed originals.
-            List<BookData.BookItem> snapshotpairs = new List<BookData.BookItem>();
+            List<dfsdfderew> snapshotpairs = new List<dfsdfderew>();
             BackGroundWorkerInputData inputdata = new BackGroundWorkerInputData();
             List<string> ExistedNames = new List<string>();
-            this.allControls.SubCatTabControl.IsWorkingOnData = true;
+            this.allControls.saddasdweqwewqeqwe.IsWorkingOnData = true;
             RightTabItem.MultiSelectedRightItem.Clear();
             List<string> ListP = new List<string>();
             if (allLibs == null || allControls == null)
@@ -65,88 +64,88 @@ namespace SyleVia.Tab.Right
             // The paste needs a selected top category and subcategory in the selected library. If
             // either is missing, one is created and the tab controls' Tag and current IDs are
             // pointed at it, because later steps read those selections.
-            if (allLibs.SelectedLib.TopCats.Count == 0 ||
-                allLibs.SelectedLib.SelectedTopCatID == null)
+            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 ||
+                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
                 // 必须建立一个新的顶目录
                 this.allControls.LibTabControl.AddNewTopCat();
 
-                this.allControls.TopCatTabControl.Tag = allLibs.SelectedLib.SelectedTopCatID;
-                this.allControls.CurrentTopCatID = allLibs.SelectedLib.SelectedTopCatID;
+                this.allControls.dfd967856dfg.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                this.allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
             
-            for (int i = 0; i < allLibs.SelectedLib.TopCats.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (allLibs.SelectedLib.TopCats[i].TopCatID == 
-                    allLibs.SelectedLib.SelectedTopCatID)
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == 
+                    allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
                     // 先load一下，然后判断是否有subcat，没有的话，就建立一个
-                    allLibs.SelectedLib.TopCats[i].LoadSubCats();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
                     // LoadSubCats has to run first, or SubCats may be empty and a second,
                     // duplicate subcat would be created.
-                    if (allLibs.SelectedLib.TopCats[i].SubCats.Count == 0 ||
-                        allLibs.SelectedLib.TopCats[i].SelectedSubCatID == null)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0 ||
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
                         // 必须建立一个新的subcat
-                        this.allControls.TopCatTabControl.AddNewSubCat();
-                        this.allControls.SubCatTabControl.Tag = allLibs.SelectedLib.TopCats[i].SelectedSubCatID;
-                        this.allControls.CurrentSubCatID = allLibs.SelectedLib.TopCats[i].SelectedSubCatID;
+                        this.allControls.dfd967856dfg.AddNewSubCat();
+                        this.allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        this.allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
 
                     break;
                 }
             }
             
-            if (allLibs != null && allLibs.SelectedLib != null)
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
                 // Reloads top categories after AddNewTopCat/AddNewSubCat so SelectedTopCat and
                 // SelectedSubCat, which the paste loop dereferences, reflect the new entries.
-                allLibs.SelectedLib.LoadTopCats();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             }
             
             string LibName = null;
             string topCatName = null;
             string subcatName = null;
-            List<BookData.BookItem> FinalList = new List<BookData.BookItem>();
-            List<BookData.BookItem> TempList = new List<BookData.BookItem>();
+            List<dfsdfderew> FinalList = new List<dfsdfderew>();
+            List<dfsdfderew> TempList = new List<dfsdfderew>();
             int newSelectedIndex = 0;
-            for (int i = 0; i < allLibs.Libs.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.Libs[i].LibID == CutLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
-                    LibName = allLibs.Libs[i].LibName;
+                    LibName = allLibs.sdfer3wer[i].sdf3423dsfsdf;
                     // 要先load
-                    allLibs.Libs[i].LoadTopCats();
+                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                     
-                    for (int j = 0; j < allLibs.Libs[i].TopCats.Count; j++)
+                    for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
-                        if (allLibs.Libs[i].TopCats[j].TopCatID == CutTopCatID)
+                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            topCatName = allLibs.Libs[i].TopCats[j].TopCatName;
+                            topCatName = allLibs.sdfer3wer[i].sdf34e23fds[j].sdf32432dsfsdf;
                             // 先load一下
 
-                            allLibs.Libs[i].TopCats[j].LoadSubCats();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 
-                            for (int k = 0; k < allLibs.Libs[i].TopCats[j].SubCats.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                             {
-                                if (allLibs.Libs[i].TopCats[j].SubCats[k].SubCatID == CutSubCatID)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == CutSubCatID)
                                 {
                                     // 先load
-                                    allLibs.Libs[i].TopCats[j].SubCats[k].LoadBooks();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
-                                    subcatName = allLibs.Libs[i].TopCats[j].SubCats[k].SubCatName;
+                                    subcatName = allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdg4dfsgdfgfd;
                                     
-                                    allLibs.Libs[i].TopCats[j].SubCats[k].LoadBooks();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
-                                    for (int m = 0; m < allLibs.Libs[i].TopCats[j].SubCats[k].Books.Count; m++)
+                                    for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                     {
-                                        if (ToBeCutList.Contains(allLibs.Libs[i].TopCats[j].SubCats[k].Books[m].BookID))
+                                        if (ToBeCutList.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d))
                                         {
-                                            TempList.Add(allLibs.Libs[i].TopCats[j].SubCats[k].Books[m]);
-                                            snapshotpairs.Add(allLibs.Libs[i].TopCats[j].SubCats[k].Books[m].CreateSnapshot());
-                                            if (!ListP.Contains(allLibs.Libs[i].TopCats[j].SubCats[k].Books[m].BookID))
+                                            TempList.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m]);
+                                            snapshotpairs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].CreateSnapshot());
+                                            if (!ListP.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d))
                                             {
-                                                ListP.Add(allLibs.Libs[i].TopCats[j].SubCats[k].Books[m].BookID);
+                                                ListP.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d);
                                             }
 
                                             // Stops early once one snapshot exists per requested
@@ -164,14 +163,14 @@ namespace SyleVia.Tab.Right
                                     // with its display index, so undo can put it back in the same
                                     // slot. Example: BookOrder [A,B,C] with B and C cut gives
                                     // B.Position=1 and C.Position=2.
-                                    for (int m = 0; m < allLibs.Libs[i].TopCats[j].SubCats[k].BookOrder.Count; m++)
+                                    for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds.Count; m++)
                                     {
                                         // Scanning TempList backwards lets RemoveAt(n) run without
                                         // skipping an entry, and the loop stops once every cut
                                         // book has found its slot.
                                         for (int n = TempList.Count - 1; n >= 0; n--)
                                         {
-                                            if (allLibs.Libs[i].TopCats[j].SubCats[k].BookOrder[m].ID == TempList[n].BookID)
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds[m].ID == TempList[n].BookID)
                                             {
                                                 if (FinalList.Contains(TempList[n]))
                                                 {
@@ -206,10 +205,10 @@ namespace SyleVia.Tab.Right
                                     // newSelectedIndex is the source subcat's selected book index,
                                     // not the paste target. The undo command stores it as PosInt.
                                     // It stays 0 if SelectedBookID is not found in BookOrder.
-                                    for (int m = 0; m < allLibs.Libs[i].TopCats[j].SubCats[k].BookOrder.Count; m++)
+                                    for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds.Count; m++)
                                     {
-                                        if (allLibs.Libs[i].TopCats[j].SubCats[k].BookOrder[m].ID ==
-                                            allLibs.Libs[i].TopCats[j].SubCats[k].SelectedBookID)
+                                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds[m].ID ==
+                                            allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf)
                                         {
                                             newSelectedIndex = m;
                                             break;
@@ -256,47 +255,47 @@ namespace SyleVia.Tab.Right
 
                 if (delID != null)
                 {
-                    lock (BookMainWord.AddOrRemoveTaskLock)
+                    lock (BookSearchEngine.AddOrRemoveTaskLock)
                     {
-                        if (BookMainWord.TaskList != null 
-                            && BookMainWord.TaskList.Count > 0)
+                        if (BookSearchEngine.TaskList != null 
+                            && BookSearchEngine.TaskList.Count > 0)
                         {
-                            for (int p = BookMainWord.TaskList.Count - 1; p >= 0; p--)
+                            for (int p = BookSearchEngine.TaskList.Count - 1; p >= 0; p--)
                             {
-                                if (BookMainWord.TaskList[p].IndexTaskType == IndexTask.TaskType.Index
-                                    && BookMainWord.TaskList[p].BookToken != null
-                                    && BookMainWord.TaskList[p].BookToken.indexBook != null
-                                    && BookMainWord.TaskList[p].BookToken.indexBook.BookID == delID)
+                                if (BookSearchEngine.TaskList[p].IndexTaskType == IndexTask.TaskType.Index
+                                    && BookSearchEngine.TaskList[p].BookToken != null
+                                    && BookSearchEngine.TaskList[p].BookToken.indexBook != null
+                                    && BookSearchEngine.TaskList[p].BookToken.indexBook.BookID == delID)
                                 {
-                                    BookMainWord.TaskList.RemoveAt(p);
+                                    BookSearchEngine.TaskList.RemoveAt(p);
                                 }
                             }
                         }
                     }
                     
-                    lock (mycode.PendingBooksLock)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
                     {
-                        if (mycode.PendingBooks.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                         {
-                            for (int p = mycode.PendingBooks.Count - 1; p >= 0; p--)
+                            for (int p = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; p >= 0; p--)
                             {
-                                if (mycode.PendingBooks[p].BookID == delID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[p].BookID == delID)
                                 {
-                                    mycode.PendingBooks.RemoveAt(p);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(p);
                                 }
                             }
                         }
                     }
 
-                    lock (mycode.PendingIndexTokensLock)
+                    lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd)
                     {
-                        if (mycode.PendingIndexTokens.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                         {
-                            for (int p = mycode.PendingIndexTokens.Count - 1; p >= 0; p--)
+                            for (int p = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; p >= 0; p--)
                             {
-                                if (mycode.PendingIndexTokens[p].indexBook.BookID == delID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[p].indexBook.BookID == delID)
                                 {
-                                    mycode.PendingIndexTokens.RemoveAt(p);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(p);
                                 }
                             }
                         }
@@ -307,8 +306,8 @@ namespace SyleVia.Tab.Right
             //将移除的标签页对象加入待删除列表，由定时器进行删除操作
             for (int i = 0; i < FinalList.Count; i++)
             {
-                BookData.BookItem removedItem = FinalList[i];
-                string removedItemID = removedItem.BookID;
+                dfsdfderew removedItem = FinalList[i];
+                string removedItemID = removedItem.dsf3r3d;
                 // Order matters here. The book is flagged removed and its document released before
                 // Save and ClearCache, so the saved state records the removal and no open handle
                 // blocks the file deletion that follows.
@@ -319,18 +318,18 @@ namespace SyleVia.Tab.Right
 
                 // Clears any earlier pending removals for this ID before adding fresh ones, so
                 // each ID carries only one set of entries with current time stamps.
-                for (int j = mycode.FilesToRemove.Count - 1; j >= 0; j--)
+                for (int j = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; j >= 0; j--)
                 {
-                    if (mycode.FilesToRemove[j].ID == removedItemID)
+                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[j].ID == removedItemID)
                     {
-                        mycode.FilesToRemove.RemoveAt(j);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(j);
                     }
                 }
 
                 // Deletion is deferred. Entries in FilesToRemove are handled by
                 // RemoveFilesTimer_Tick, and the background copy reads from these same source
                 // paths. TimeTick records when each entry was queued.
-                string filepath = mycode.PdfRootPath;
+                string filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 
                 filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
@@ -350,20 +349,20 @@ namespace SyleVia.Tab.Right
                     // 记录时间
                     temp.TimeTick = DateTime.Now.Ticks;
                     
-                    if (!mycode.FilesToRemove.Contains(temp))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(temp))
                     {
                         // 加入系统变量，用来辅助删除
-                        mycode.FilesToRemove.Add(temp);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(temp);
                     }
                 }
 
                 // 删除原xml文档
-                filepath = mycode.DataRootPath;
+                filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
                 filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.BookID + ".xml");
+                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d + ".xml");
                 
                 RemoveFileInfo temp1 = new RemoveFileInfo();
                 temp1.filename = filepath;
@@ -372,19 +371,19 @@ namespace SyleVia.Tab.Right
                 // 记录时间
                 temp1.TimeTick = DateTime.Now.Ticks;
 
-                if (!mycode.FilesToRemove.Contains(temp1))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(temp1))
                 {
                     // 加入系统变量，用来辅助删除
-                    mycode.FilesToRemove.Add(temp1);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(temp1);
                 }
 
                 // 移除存储目录
-                filepath = mycode.DataRootPath;
+                filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
                 filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.BookID);
+                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d);
                 
                 RemoveFileInfo temp2 = new RemoveFileInfo();
                 temp2.filename = filepath;
@@ -393,10 +392,10 @@ namespace SyleVia.Tab.Right
                 // 记录时间
                 temp2.TimeTick = DateTime.Now.Ticks;
 
-                if (!mycode.FilesToRemove.Contains(temp2))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(temp2))
                 {
                     // 加入系统变量，用来辅助删除
-                    mycode.FilesToRemove.Add(temp2);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(temp2);
                 }
                 
                 // SearchBook and SearchNoteBook entries carry no filename; they stand for removing
@@ -409,16 +408,16 @@ namespace SyleVia.Tab.Right
                 // 记录时间
                 temp3.TimeTick = DateTime.Now.Ticks;
 
-                if (!mycode.FilesToRemove.Contains(temp3))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(temp3))
                 {
                     // 加入系统变量，用来辅助删除
-                    mycode.FilesToRemove.Add(temp3);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(temp3);
                 }
 
-                if (!mycode.MyBookSearcher.DeletedBookIDs.Contains(removedItemID))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Contains(removedItemID))
                 {
                     // 记录已删除的书籍ID
-                    mycode.MyBookSearcher.DeletedBookIDs.Add(removedItemID);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.debddsfe.Add(removedItemID);
                 }
 
                 RemoveFileInfo temp4 = new RemoveFileInfo();
@@ -428,10 +427,10 @@ namespace SyleVia.Tab.Right
                 // 记录时间
                 temp4.TimeTick = DateTime.Now.Ticks;
 
-                if (!mycode.FilesToRemove.Contains(temp4))
+                if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(temp4))
                 {
                     // 加入系统变量，用来辅助删除
-                    mycode.FilesToRemove.Add(temp4);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(temp4);
                 }
 
                 if (!SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(removedItemID))
@@ -441,17 +440,17 @@ namespace SyleVia.Tab.Right
 
                 // The timer is created once with a 5-second interval and restarted if it was
                 // stopped, so queued removals are always processed.
-                if (mycode.RemoveFilesTimer == null)
+                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                 {
-                    mycode.RemoveFilesTimer = new DispatcherTimer();
-                    mycode.RemoveFilesTimer.Interval = TimeSpan.FromSeconds(5);
-                    mycode.RemoveFilesTimer.Tick += new EventHandler(mycode.RemoveFilesTimer_Tick);
-                    mycode.RemoveFilesTimer.Start();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Interval = TimeSpan.FromSeconds(5);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Tick += new EventHandler(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                 }
-                else if (!mycode.RemoveFilesTimer.IsEnabled)
+                else if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled)
                 {
-                    mycode.RemoveFilesTimer.IsEnabled = true;
-                    mycode.RemoveFilesTimer.Start();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
                 }
             }
             
@@ -459,25 +458,25 @@ namespace SyleVia.Tab.Right
             List<string> existedbookIDs = new List<string>();
             // The destination is whatever library, top cat and subcat is currently selected. The
             // copied items and the background worker input both use these IDs.
-            inputdata.SelectedLibID = this.allLibs.SelectedLibID;
-            if (this.allLibs.SelectedLib != null)
+            inputdata.SelectedLibID = this.allLibs.sdfsdf32343232sdf32;
+            if (this.allLibs.dsfoo32ro32o90s3 != null)
             {
                 // 操作对应的topcat
-                inputdata.SelectedTopCatID = this.allLibs.SelectedLib.SelectedTopCatID;
-                if (this.allLibs.SelectedLib.SelectedTopCat != null)
+                inputdata.SelectedTopCatID = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
                     // 操作对应的subcat
-                    inputdata.SelectedSubCatID = this.allLibs.SelectedLib.SelectedTopCat.SelectedSubCatID;
-                    if (this.allLibs.SelectedLib.SelectedTopCat.SelectedSubCat != null)
+                    inputdata.SelectedSubCatID = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                     {
                         //只有被粘贴到的一个subcat中的book对象，需要预处理——名字和ID
-                        for (int m = 0; m < allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.Books.Count; m++)
+                        for (int m = 0; m < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count; m++)
                         {
-                            existedbookIDs.Add(allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.Books[m].BookID);
+                            existedbookIDs.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].dsf3r3d);
 
-                            if (!ExistedNames.Contains(allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.Books[m].Name))
+                            if (!ExistedNames.Contains(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].Name))
                             {
-                                ExistedNames.Add(allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.Books[m].Name);
+                                ExistedNames.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].Name);
                             }
                         }
                     }
@@ -491,61 +490,61 @@ namespace SyleVia.Tab.Right
                 {
                     string[] filePaths = new string[3];
                     string[] dataPaths = new string[3];
-                    BookData.BookItem item = snapshotpairs[i];
+                    dfsdfderew item = snapshotpairs[i];
                     // The old ID is kept before CreateNewID because the source data directory is
                     // named after it. The pasted copy lives under the new ID.
-                    string oldID = item.BookID;
+                    string oldID = item.dsf3r3d;
                     item.IsPasted = true;
                     item.CreateNewID(existedbookIDs);
-                    item.LibID = this.allLibs.SelectedLibID;
-                    item.LibFolder = this.allLibs.SelectedLibID;
-                    if (this.allLibs.SelectedLib != null)
+                    item.fgfdgdfgfddf = this.allLibs.sdfsdf32343232sdf32;
+                    item.LibFolder = this.allLibs.sdfsdf32343232sdf32;
+                    if (this.allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        item.TopCatID = this.allLibs.SelectedLib.SelectedTopCatID;
-                        item.TopCatFolder = this.allLibs.SelectedLib.SelectedTopCatID;
-                        if (this.allLibs.SelectedLib.SelectedTopCat != null)
+                        item.ghjntytyertre = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        item.TopCatFolder = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            item.SubCatID = this.allLibs.SelectedLib.SelectedTopCat.SelectedSubCatID;
-                            item.SubCatFolder = this.allLibs.SelectedLib.SelectedTopCat.SelectedSubCatID;
+                            item.ghfghfg545 = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            item.SubCatFolder = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
                     item.UpdatePaths();
                     item.Save();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch
                     // cannot pick the same one.
-                    if (!existedbookIDs.Contains(item.BookID))
+                    if (!existedbookIDs.Contains(item.dsf3r3d))
                     {
-                        existedbookIDs.Add(item.BookID);
+                        existedbookIDs.Add(item.dsf3r3d);
                     }
                     
                     // The files hold [source path, destination path, new BookID]. The source is
                     // built from the cut lib, topcat and subcat names plus OldFileName; the
                     // destination from the selected names plus the new FileName. Disk folders here
                     // use names, while the removal paths above use the Folder fields.
-                    filePaths[0] = Path.Combine(mycode.PdfRootPath, 
+                    filePaths[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, 
                         Path.Combine(LibName, 
                         Path.Combine(topCatName, 
                         Path.Combine(subcatName, item.OldFileName))));
-                    filePaths[1] = Path.Combine(mycode.PdfRootPath,
-                        Path.Combine(allLibs.SelectedLib.LibName,
-                        Path.Combine(allLibs.SelectedLib.SelectedTopCat.TopCatName,
-                        Path.Combine(allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.SubCatName,
+                    filePaths[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
                         item.FileName))));
-                    filePaths[2] = item.BookID;
+                    filePaths[2] = item.dsf3r3d;
                     inputdata.FileInfoPairs.Add(filePaths);
 
                     // The data directories hold [old-ID directory, new-ID directory, new BookID]
                     // for the background copy.
-                    dataPaths[0] = Path.Combine(mycode.DataRootPath,
+                    dataPaths[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs,
                         Path.Combine(LibName,
                         Path.Combine(topCatName,
                         Path.Combine(subcatName, oldID))));
-                    dataPaths[1] = Path.Combine(mycode.DataRootPath,
-                        Path.Combine(allLibs.SelectedLib.LibName,
-                        Path.Combine(allLibs.SelectedLib.SelectedTopCat.TopCatName,
-                        Path.Combine(allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.SubCatName,
-                        item.BookID))));
-                    dataPaths[2] = item.BookID;
+                    dataPaths[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
+                        item.dsf3r3d))));
+                    dataPaths[2] = item.dsf3r3d;
                     inputdata.DataInfoPairs.Add(dataPaths);
 
                     // 重命名
@@ -556,7 +555,7 @@ namespace SyleVia.Tab.Right
                         ExistedNames.Add(item.Name);
                     }
 
-                    allLibs.SelectedLib.SelectedTopCat.SelectedSubCat.AddBook(item);
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.AddBook(item);
                 }
             }
             else
@@ -567,23 +566,23 @@ namespace SyleVia.Tab.Right
             }
             
             //移除内存中移除的book对象
-            for (int i = 0; i < allLibs.Libs.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.Libs[i].LibID == CutLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
                     //要先加载
-                    allLibs.Libs[i].LoadTopCats();
+                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                     
-                    for (int j = 0; j < allLibs.Libs[i].TopCats.Count; j++)
+                    for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
-                        if (allLibs.Libs[i].TopCats[j].TopCatID == CutTopCatID)
+                        if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
                             //先加载
-                            allLibs.Libs[i].TopCats[j].LoadSubCats();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 
-                            for (int k = 0; k < allLibs.Libs[i].TopCats[j].SubCats.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                             {
-                                if (allLibs.Libs[i].TopCats[j].SubCats[k].SubCatID == CutSubCatID)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == CutSubCatID)
                                 {
                                     // The originals are dropped from the source subcat in memory,
                                     // the GUI is refreshed, and the books are reloaded from disk.
@@ -591,14 +590,14 @@ namespace SyleVia.Tab.Right
                                     // deletes them.
                                     for (int m = 0; m < ListP.Count; m++)
                                     {
-                                        allLibs.Libs[i].TopCats[j].SubCats[k].RemoveBook(ListP[m]);
+                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].RemoveBook(ListP[m]);
                                     }
                                     
                                     // 更新GUI
                                     this.allControls.RefreshSubCat(CutSubCatID);
 
                                     //重新加载
-                                    allLibs.Libs[i].TopCats[j].SubCats[k].ReloadBooks();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].ReloadBooks();
 
                                     break;
                                 }
@@ -652,9 +651,9 @@ namespace SyleVia.Tab.Right
                 // command and in-memory changes still stand.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
-                    if (!mycode.RunningWorkers.Contains(CutAndPasteDirectoryBackgroundWorker))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
                     {
-                        mycode.RunningWorkers.Add(CutAndPasteDirectoryBackgroundWorker);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(CutAndPasteDirectoryBackgroundWorker);
                     }
 
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerAsync(inputdata);
@@ -662,8 +661,8 @@ namespace SyleVia.Tab.Right
                     if (Application.Current.MainWindow is mainWindow)
                     {
                         // Loading signs are shown only when a worker was actually started.
-                        mainWindow.IsLoadingData = true;
-                        mainWindow.IsShowingLoadingSigns = true;
+                        mainWindow.fdoeroweosdfjoerwo = true;
+                        mainWindow.sifwoeroweosdf = true;
                         (Application.Current.MainWindow as mainWindow).StartLoadingSigns();
                     }
                 }

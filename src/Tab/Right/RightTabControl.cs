@@ -19,7 +19,6 @@ namespace SyleVia.Tab.Right
     using System.Windows.Media.Animation;
     using SyleVia.Tab.Left;
     using System.Management;
-    using SyleVia.BookData.Lucene;
     using Lucene.Net.Index;
 
     [TemplatePart(Name = "PART_RightScrollViewer", Type = typeof(ScrollViewer))]

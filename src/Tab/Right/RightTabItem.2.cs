@@ -13,10 +13,9 @@ using SyleVia.Controls;
 using System.IO;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using SyleVia.Top.TopCatItem;
 using SyleVia.BookData;
 using SyleVia.Resources.Languages;
-using SyleVia.Controls.SearchControl;
+using static SyleVia.Controls.SearchControl;
 
 namespace SyleVia.Tab.Right
 {
@@ -508,15 +507,15 @@ namespace SyleVia.Tab.Right
                             // Pending indexing tasks for this book are removed under the shared
                             // task lock. Walking backwards keeps indices valid while RemoveAt
                             // shifts the later items.
-                            lock(mdsiowoeroriee.AddOrRemoveTaskLock)
+                            lock(BookSearchEngine.AddOrRemoveTaskLock)
                             {
-                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                                 {
-                                    for (int i = mdsiowoeroriee.TaskList.Count - 1; i >= 0; i--)
+                                    for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
                                     {
-                                        if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[i].BookToken != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook.dsf3r3d == id)
+                                        if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.dsf3r3d == id)
                                         {
-                                            mdsiowoeroriee.TaskList.RemoveAt(i);
+                                            BookSearchEngine.TaskList.RemoveAt(i);
 
                                         }
                                     }

@@ -1,5 +1,4 @@
 using SyleVia.BookData;
-using SyleVia.CommonControls;
 using SyleVia.Controls;
 using SyleVia.Tab.Left;
 using SyleVia.Utilities;

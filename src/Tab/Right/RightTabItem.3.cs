@@ -1,10 +1,6 @@
 using SyleVia.BookData;
-using SyleVia.Commands;
-using SyleVia.EventsArgs;
 using SyleVia.Resources.Languages;
 using SyleVia.Tab.Left;
-using SyleVia.Windows.CategoryWindow;
-using SyleVia.Windows.ImportExportWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +10,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Collections.Specialized;
 using System.IO;
-using SyleVia.WinFormMessageBox;
 
 namespace SyleVia.Tab.Right
 {
@@ -31,7 +26,7 @@ namespace SyleVia.Tab.Right
             {
                 allControls = (Application.Current.MainWindow as mainWindow).allControls;
             }
-            if (allControls == null || allControls.MyRightTabControl == null)
+            if (allControls == null || allControls.dsfssdf34r23423 == null)
             {
                 return;
             }
@@ -59,12 +54,12 @@ namespace SyleVia.Tab.Right
                         myBlue.Freeze();
                     }
 
-                    for (int i = 0; i < allControls.MyRightTabControl.Items.Count; i++)
+                    for (int i = 0; i < allControls.dsfssdf34r23423.Items.Count; i++)
                     {
-                        if (MultiSelectedRightItem.Contains((allControls.MyRightTabControl.Items[i] as RightTabItem).Tag.ToString()))
+                        if (MultiSelectedRightItem.Contains((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString()))
                         {
-                            Border rtbd = UIChildFinder.FindChild(allControls.MyRightTabControl.Items[i] as RightTabItem, "RightTabBd") as Border;
-                            Border bditem = UIChildFinder.FindChild(allControls.MyRightTabControl.Items[i] as RightTabItem, "TopBdCustomTabItem") as Border;
+                            Border rtbd = UIChildFinder.FindChild(allControls.dsfssdf34r23423.Items[i] as RightTabItem, "RightTabBd") as Border;
+                            Border bditem = UIChildFinder.FindChild(allControls.dsfssdf34r23423.Items[i] as RightTabItem, "TopBdCustomTabItem") as Border;
                             if (rtbd != null)
                             {
                                 rtbd.Background = myBlue;
@@ -73,7 +68,7 @@ namespace SyleVia.Tab.Right
                             {
                                 bditem.Opacity = 0.1;
                             }
-                            MultiSelectedRightItem.Remove((allControls.MyRightTabControl.Items[i] as RightTabItem).Tag.ToString());
+                            MultiSelectedRightItem.Remove((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString());
                         }
                         else
                         {
@@ -85,7 +80,7 @@ namespace SyleVia.Tab.Right
                             }
                         }
                     }
-                    VirtualizingRightTabPanel myRightTabPanel = RightHelper.FindVirtualizingTabPanel(allControls.MyRightTabControl);
+                    VirtualizingRightTabPanel myRightTabPanel = RightHelper.FindVirtualizingTabPanel(allControls.dsfssdf34r23423);
                     // Forces the virtualizing panel to re-layout so the restored colours show
                     // before the menu opens.
                     if (myRightTabPanel != null) { myRightTabPanel.UpdateLayout(); };
@@ -153,10 +148,10 @@ namespace SyleVia.Tab.Right
                 }
 
                 //With Right tabcontrol
-                if (allControls != null && allControls.MyRightTabControl != null && 
+                if (allControls != null && allControls.dsfssdf34r23423 != null && 
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.CanUndo &&
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlUndoHint == Controls.TabControlType.RightTabControl && 
-                    (Application.Current.MainWindow as mainWindow).MyFileCommandStack.UndoTabControlID == allControls.myRightTabControlID)
+                    (Application.Current.MainWindow as mainWindow).MyFileCommandStack.UndoTabControlID == allControls.dsfds86745vbcvcx)
                 {
                     separate = true;
                     MenuItem allundo = new MenuItem();
@@ -172,10 +167,10 @@ namespace SyleVia.Tab.Right
                     allundo.Tag = "undo";
                     tabcm.Items.Add(allundo);
                 }
-                if (allControls != null && allControls.MyRightTabControl != null && 
+                if (allControls != null && allControls.dsfssdf34r23423 != null && 
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.CanRedo && 
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.TabControlRedoHint == Controls.TabControlType.RightTabControl &&
-                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.RedoTabControlID == allControls.myRightTabControlID)
+                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.RedoTabControlID == allControls.dsfds86745vbcvcx)
                 {
                     separate = true;
                     MenuItem allredo = new MenuItem();
@@ -275,22 +270,22 @@ namespace SyleVia.Tab.Right
             // A pending cut is offered for paste only when the open PDF category differs from the
             // category the cut came from. Pasting a cut back into its own category would be a
             // no-op. A copy needs no such check.
-            if (RightTabControl.IsThereACut && allLibs != null && allLibs.myLib != null)
+            if (RightTabControl.IsThereACut && allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.myLib.SetToBeCutLists();
-                for (int i = 0; i < allLibs.myLib.MyBSubCategories.Count; i++)
+                allLibs.dsfoo32ro32o90s3.SetToBeCutLists();
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.MyBSubCategories.Count; i++)
                 {
-                    if (allLibs.myLib.MyBSubCategories[i].ID == allLibs.myLib.MyBCatID)
+                    if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].ID == allLibs.dsfoo32ro32o90s3.MyBCatID)
                     {
-                        allLibs.myLib.MyBSubCategories[i].SetPDFToBeCutList();
-                        for (int j = 0; j < allLibs.myLib.MyBSubCategories[i].PDFS.Count; j++)
+                        allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].SetPDFToBeCutList();
+                        for (int j = 0; j < allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS.Count; j++)
                         {
-                            if (allLibs.myLib.MyBSubCategories[i].PDFS[j].ID == allLibs.myLib.MyBSubCategories[i].MyPDFCatID)
+                            if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].ID == allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].MyPDFCatID)
                             {
-                                allLibs.myLib.MyBSubCategories[i].PDFS[j].SetPDFs();
+                                allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].SetPDFs();
                                 if (RightTabControl.IsThereACut && RightTabControl.CutSubCatID != null)
                                 {
-                                    if (allLibs.myLib.MyBSubCategories[i].PDFS[j].ID != RightTabControl.CutSubCatID)
+                                    if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].ID != RightTabControl.CutSubCatID)
                                     {
                                         canPaste = true;
                                     }
@@ -314,7 +309,7 @@ namespace SyleVia.Tab.Right
 
             // Import is hidden while a directory scan of the library root is running, and when any
             // part of that chain is missing.
-            if (allLibs != null && allLibs.myLib != null && allLibs.myLib.MyBStructure != null && allLibs.myLib.MyBStructure.Root != null && allLibs.myLib.MyBStructure.Root.Dir != null && allLibs.myLib.MyBStructure.Root.Dir.ScanProcess == null)
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.MyBStructure != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root.Dir != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root.Dir.ScanProcess == null)
             {
                 MenuItem importitem = new MenuItem();
                 importitem.Header = Strings.Import;
@@ -330,7 +325,7 @@ namespace SyleVia.Tab.Right
             bool sortAdded = false;
             // Sorting and moving need at least two tabs, since with one tab they have nothing to
             // reorder.
-            if (allControls.MyRightTabControl.Items.Count >= 2)
+            if (allControls.dsfssdf34r23423.Items.Count >= 2)
             {
                 sortAdded = true;
                 MenuItem sortitem = new MenuItem();
@@ -341,19 +336,19 @@ namespace SyleVia.Tab.Right
                 tabcm.Items.Add(sortitem);
             }
 
-            if (allControls.MyRightTabControl != null &&
-                allControls.MyRightTabControl.Items.Count >= 2)
+            if (allControls.dsfssdf34r23423 != null &&
+                allControls.dsfssdf34r23423.Items.Count >= 2)
             {
-                int currentselected = allControls.MyRightTabControl.Items.IndexOf(this);
+                int currentselected = allControls.dsfssdf34r23423.Items.IndexOf(this);
                 bool MultiSelectedRightItemCheck = false;
                 if (MultiSelectedRightItem.Count > 0)
                 {
                     // With every tab selected there is nothing to move, so the entry is hidden.
-                    if (MultiSelectedRightItem.Count == allControls.MyRightTabControl.Items.Count)
+                    if (MultiSelectedRightItem.Count == allControls.dsfssdf34r23423.Items.Count)
                     {
                         MultiSelectedRightItemCheck = false;
                     }
-                    else if (allControls.MyRightTabControl.Items.Count >= MultiSelectedRightItem.Count)
+                    else if (allControls.dsfssdf34r23423.Items.Count >= MultiSelectedRightItem.Count)
                     {
                         MultiSelectedRightItemCheck = false;
                         //check if selected ones are at first already
@@ -364,7 +359,7 @@ namespace SyleVia.Tab.Right
                             // at indexes 0 and 1, both are already first and the entry is hidden.
                             // With selections at 0 and 3, index 1 fails the check and the entry is
                             // shown.
-                            if (MultiSelectedRightItem.Contains((allControls.MyRightTabControl.Items[i] as RightTabItem).Tag.ToString()) == false)
+                            if (MultiSelectedRightItem.Contains((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString()) == false)
                             {
                                 MultiSelectedRightItemCheck = true;
                                 break;
@@ -385,26 +380,26 @@ namespace SyleVia.Tab.Right
                 }
             }
 
-            if (allControls.MyRightTabControl != null &&
-                allControls.MyRightTabControl.Items.Count >= 2)
+            if (allControls.dsfssdf34r23423 != null &&
+                allControls.dsfssdf34r23423.Items.Count >= 2)
             {
-                int currentselected = allControls.MyRightTabControl.Items.IndexOf(this);
+                int currentselected = allControls.dsfssdf34r23423.Items.IndexOf(this);
                 bool MultiSelectedRightItemCheck = false;
                 if (MultiSelectedRightItem.Count > 0)
                 {
-                    if (MultiSelectedRightItem.Count == allControls.MyRightTabControl.Items.Count)
+                    if (MultiSelectedRightItem.Count == allControls.dsfssdf34r23423.Items.Count)
                     {
                         MultiSelectedRightItemCheck = false;
                     }
-                    else if (allControls.MyRightTabControl.Items.Count >= MultiSelectedRightItem.Count)
+                    else if (allControls.dsfssdf34r23423.Items.Count >= MultiSelectedRightItem.Count)
                     {
                         MultiSelectedRightItemCheck = false;
 
                         // Mirror of the first-position check, run over the last N tabs. For 5 tabs
                         // and 2 selected it inspects indexes 3 and 4.
-                        for (int i = allControls.MyRightTabControl.Items.Count - MultiSelectedRightItem.Count; i < allControls.MyRightTabControl.Items.Count; i++)
+                        for (int i = allControls.dsfssdf34r23423.Items.Count - MultiSelectedRightItem.Count; i < allControls.dsfssdf34r23423.Items.Count; i++)
                         {
-                            if (MultiSelectedRightItem.Contains((allControls.MyRightTabControl.Items[i] as RightTabItem).Tag.ToString()) == false)
+                            if (MultiSelectedRightItem.Contains((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString()) == false)
                             {
                                 MultiSelectedRightItemCheck = true;
                                 break;
@@ -414,7 +409,7 @@ namespace SyleVia.Tab.Right
                 }
 
                 if (MultiSelectedRightItemCheck ||
-                    (MultiSelectedRightItem.Count == 0 && currentselected != (allControls.MyRightTabControl.Items.Count - 1))) //currentIndex is not last
+                    (MultiSelectedRightItem.Count == 0 && currentselected != (allControls.dsfssdf34r23423.Items.Count - 1))) //currentIndex is not last
                 {
                     sortAdded = true;
                     MenuItem itemlast = new MenuItem();
@@ -436,7 +431,7 @@ namespace SyleVia.Tab.Right
             }
 
             // Select All is hidden once every tab is already selected.
-            if (allControls.MyRightTabControl.Items.Count >= 2 && MultiSelectedRightItem.Count < allControls.MyRightTabControl.Items.Count)
+            if (allControls.dsfssdf34r23423.Items.Count >= 2 && MultiSelectedRightItem.Count < allControls.dsfssdf34r23423.Items.Count)
             {
                 sortAdded = true;
                 MenuItem itemAll = new MenuItem();
@@ -446,7 +441,7 @@ namespace SyleVia.Tab.Right
                 tabcm.Items.Add(itemAll);
             }
 
-            if (allControls.MyRightTabControl.Items.Count >= 2)
+            if (allControls.dsfssdf34r23423.Items.Count >= 2)
             {
                 sortAdded = true;
                 MenuItem deleteAllitems = new MenuItem();

@@ -184,7 +184,7 @@ namespace SyleVia.Tab.Right
 
                                     // This lookup has no null check, so every neighbouring tag
                                     // must have a matching entry or the next line throws.
-                                    BookData.dfsdfderew sWightTabInfo = null;
+                                    sWightTabInfo = null;
                                     for (int j = 0; j < tabInfos.sdf34dsfsd.Count; j++)
                                     {
                                         if (tabInfos.sdf34dsfsd[j].dsf3r3d == sss)
@@ -240,7 +240,7 @@ namespace SyleVia.Tab.Right
                                 {
                                     sss = (rtc.Items[myIndex + i] as RightTabItem).Tag.ToString();
 
-                                    BookData.dfsdfderew sWightTabInfo = null;
+                                    sWightTabInfo = null;
                                     for (int j = 0; j < tabInfos.sdf34dsfsd.Count; j++)
                                     {
                                         if (tabInfos.sdf34dsfsd[j].dsf3r3d == sss)

@@ -329,7 +329,7 @@ namespace SyleVia.Tab.Right
 
                 // The multi-selection is cleared because it named items that no longer exist on
                 // the rebuilt shelf.
-                this.MultiSelectedRightItem.Clear();
+                MultiSelectedRightItem.Clear();
                 this.allControls.dsfssdf34r23423.IsWorkingOnData = false;
 
                 FileCommandStack.IsWorkingOnFiles = true;
@@ -476,20 +476,20 @@ namespace SyleVia.Tab.Right
                     {
                         // Pending index tasks for the deleted book are dropped under the same lock
                         // the indexer uses, so the book is never indexed after it is deleted.
-                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                        lock (BookSearchEngine.AddOrRemoveTaskLock)
                         {
-                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                             {
                                 // The loops run backwards so RemoveAt does not shift indices that
                                 // have not been checked yet.
-                                for (int z = mdsiowoeroriee.TaskList.Count - 1; z >= 0; z--)
+                                for (int z = BookSearchEngine.TaskList.Count - 1; z >= 0; z--)
                                 {
-                                    if (mdsiowoeroriee.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
-                                        mdsiowoeroriee.TaskList[z].BookToken != null &&
-                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook != null &&
-                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
+                                    if (BookSearchEngine.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
+                                        BookSearchEngine.TaskList[z].BookToken != null &&
+                                        BookSearchEngine.TaskList[z].BookToken.indexBook != null &&
+                                        BookSearchEngine.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
                                     {
-                                        mdsiowoeroriee.TaskList.RemoveAt(z);
+                                        BookSearchEngine.TaskList.RemoveAt(z);
                                     }
                                 }
                             }
@@ -730,7 +730,7 @@ namespace SyleVia.Tab.Right
                 // Every pending copy or cut, on all three tab controls, is dropped, because it may
                 // point at deleted books.
                 allControls.fgdf8567546 = null;
-                this.MultiSelectedRightItem.Clear();
+                MultiSelectedRightItem.Clear();
                 RightTabControl.IsThereACopy = false;
                 RightTabControl.IsThereACut = false;
                 RightTabControl.ToBeCutList.Clear();
@@ -767,7 +767,7 @@ namespace SyleVia.Tab.Right
                 List<string> files = new List<string>();
                 for (int j = 0; j < this.allControls.dsfssdf34r23423.Items.Count; j++)
                 {
-                    if (this.MultiSelectedRightItem.Contains(
+                    if (MultiSelectedRightItem.Contains(
                         (this.allControls.dsfssdf34r23423.Items[j] as RightTabItem).Tag.ToString()) &&
                  
                         !files.Contains((this.allControls.dsfssdf34r23423.Items[j] as RightTabItem).Tag.ToString()))
@@ -793,20 +793,20 @@ namespace SyleVia.Tab.Right
                                 if (oldInfoBeforMove.sdf34dsfsd[k].gfhgf5645654fghgf == null)
                                 {
                                     SyleVia.Controls.MySimpleMessageBox.Show(Application.Current.MainWindow as mainWindow,
-                                        this, Strings.InvalidFile, isShowAtTop: true);
+                                        this, Strings.InvalidFile, false);
                                     return;
                                 }
                                 else if (!oldInfoBeforMove.sdf34dsfsd[k].sdfuh8u38294832jdsfijf8932949jdfijij328udf2 ||
                                          oldInfoBeforMove.sdf34dsfsd[k].fdg43gjhgf5)
                                 {
                                     SyleVia.Controls.MySimpleMessageBox.Show(Application.Current.MainWindow as mainWindow,
-                                        this, Strings.PasswordProtectedFile, isShowAtTop: true);
+                                        this, Strings.PasswordProtectedFile, false);
                                     return;
                                 }
                                 else if (oldInfoBeforMove.sdf34dsfsd[k].dgf43543fdgfdf)
                                 {
                                     SyleVia.Controls.MySimpleMessageBox.Show(Application.Current.MainWindow as mainWindow,
-                                        this, Strings.InvalidFile, isShowAtTop: true);
+                                        this, Strings.InvalidFile, false);
                                     return;
                                 }
                             }
@@ -891,7 +891,7 @@ namespace SyleVia.Tab.Right
                 if (solidColorBrush1.CanFreeze) solidColorBrush1.Freeze();
                 for (int i = 0; i < this.allControls.dsfssdf34r23423.Items.Count; i++)
                 {
-                    if (this.MultiSelectedRightItem.Contains(
+                    if (MultiSelectedRightItem.Contains(
                         (this.allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString()))
                     {
                         Border border16 =
@@ -1012,18 +1012,18 @@ namespace SyleVia.Tab.Right
                     string tmpRemoveID = IDList[i];
                     if (tmpRemoveID != null)
                     {
-                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                        lock (BookSearchEngine.AddOrRemoveTaskLock)
                         {
-                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
+                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                             {
-                                for (int z = mdsiowoeroriee.TaskList.Count - 1; z >= 0; z--)
+                                for (int z = BookSearchEngine.TaskList.Count - 1; z >= 0; z--)
                                 {
-                                    if (mdsiowoeroriee.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
-                                        mdsiowoeroriee.TaskList[z].BookToken != null &&
-                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook != null &&
-                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
+                                    if (BookSearchEngine.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
+                                        BookSearchEngine.TaskList[z].BookToken != null &&
+                                        BookSearchEngine.TaskList[z].BookToken.indexBook != null &&
+                                        BookSearchEngine.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
                                     {
-                                        mdsiowoeroriee.TaskList.RemoveAt(z);
+                                        BookSearchEngine.TaskList.RemoveAt(z);
                                     }
                                 }
                             }
@@ -1243,7 +1243,7 @@ namespace SyleVia.Tab.Right
                 
                     allControls.fgdf8567546 = null;
                 }
-                this.MultiSelectedRightItem.Clear();
+                MultiSelectedRightItem.Clear();
                 RightTabControl.IsThereACopy = false;
                 RightTabControl.IsThereACut = false;
                 RightTabControl.ToBeCutList.Clear();
@@ -1322,7 +1322,7 @@ namespace SyleVia.Tab.Right
                 if (MultiSelectedRightItem.Count > 0 &&
                     MultiSelectedRightItem.Contains(this.Tag.ToString()))
                 {
-                    RightTabControl.ToBeCopiedList.AddRange(this.MultiSelectedRightItem);
+                    RightTabControl.ToBeCopiedList.AddRange(MultiSelectedRightItem);
                 }
                 else
                 {
@@ -1366,7 +1366,7 @@ namespace SyleVia.Tab.Right
             else if (MI.Tag.Equals("Paste"))
             {
                 NeedAddNoteBookInfo = true;
-                this.MultiSelectedRightItem.Clear();
+                MultiSelectedRightItem.Clear();
                 // Copy takes priority over cut; afterwards all clipboard state is cleared
                 // whichever one ran.
                 if (RightTabControl.IsThereACopy)
@@ -1406,7 +1406,7 @@ namespace SyleVia.Tab.Right
             else if (MI.Tag.Equals("Paste2"))
             {
                
-                this.MultiSelectedRightItem.Clear();
+                MultiSelectedRightItem.Clear();
                 // This branch alone recovers a missing allControls from the main window.
                 if (this.allControls == null)
                 {
@@ -1510,7 +1510,7 @@ namespace SyleVia.Tab.Right
                 if (MultiSelectedRightItem.Count > 0 &&
                     MultiSelectedRightItem.Contains(this.Tag.ToString()))
                 {
-                    RightTabControl.ToBeCutList.AddRange(this.MultiSelectedRightItem);
+                    RightTabControl.ToBeCutList.AddRange(MultiSelectedRightItem);
                 }
                 else
                 {

@@ -1,6 +1,4 @@
 using SyleVia.BookData;
-using SyleVia.Controls.Window;
-using SyleVia.Tools;
 using System;
 using System.ComponentModel;
 using System.Windows;

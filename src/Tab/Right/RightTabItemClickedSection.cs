@@ -3,10 +3,8 @@ namespace SyleVia.Tab.Right
     #region using directives
     using System.Windows.Forms;
     using System.Windows;
-    using Utils;
     using Interface;
     using Controls;
-    using Utils.Message;
     #endregion
 
     /// <summary>

@@ -63,17 +63,17 @@ namespace SyleVia.Tab.Right
 
             // If the tab control is missing, the constructor returns before setting the child,
             // which stays null, and before Loaded is hooked, so no fade timer will start.
-            if (all == null || all.dsfssdf34r23423 == null)
+            if (all == null || StripOf(all) == null)
             {
                 return;
             }
 
-            if (all.dsfssdf34r23423 != null)
+            if (StripOf(all) != null)
             {
-                b2.Width = all.dsfssdf34r23423.ActualWidth;
+                b2.Width = StripOf(all).ActualWidth;
                 // The inner border is 4 px smaller in each dimension and centred inside the outer
                 // one, which leaves a 2 px light frame around the black fill.
-                b1.Width = all.dsfssdf34r23423.ActualWidth - 4;
+                b1.Width = StripOf(all).ActualWidth - 4;
             }
             else
             {
@@ -143,6 +143,14 @@ namespace SyleVia.Tab.Right
             SetUpTimer();
         }
 
+        /// <summary>
+        /// The strip whose width the highlight spans: the book strip here.
+        /// </summary>
+        protected virtual FrameworkElement StripOf(fdserwezdsfe all)
+        {
+            return all.dsfssdf34r23423;
+        }
+
         public const int TICK_DURATION = 500;
         public System.Windows.Threading.DispatcherTimer dispatcherTimer;
 
@@ -175,15 +183,15 @@ namespace SyleVia.Tab.Right
             mainWindow mw = Application.Current.MainWindow as mainWindow;
             fdserwezdsfe all = mw.allControls;
 
-            if (all == null || all.dsfssdf34r23423 == null)
+            if (all == null || StripOf(all) == null)
             {
                 return;
             }
 
-            if (all.dsfssdf34r23423 != null)
+            if (StripOf(all) != null)
             {
-                b2.Width = all.dsfssdf34r23423.ActualWidth;
-                b1.Width = all.dsfssdf34r23423.ActualWidth - 4;
+                b2.Width = StripOf(all).ActualWidth;
+                b1.Width = StripOf(all).ActualWidth - 4;
             }
             else
             {

@@ -25,11 +25,11 @@ namespace SyleVia.Tab.Right
         {
             // The flag stays set while the selection and item list are rebuilt and is cleared
             // again near the end of this method.
-            this.allControls.MyRightTabControl.IsWorkingOnData = true;
+            this.allControls.dsfssdf34r23423.IsWorkingOnData = true;
             RightTabItem.MultiSelectedRightItem.Clear();
 
             // This list will keep all books that need to be copied
-            List<Book> CopiedList = new List<Book>();
+            List<dfsdfderew> CopiedList = new List<dfsdfderew>();
             // This list keeps list of book IDs
             List<string> BookIDList = new List<string>();
             BackGroundWorkerInputData BG_Args = new BackGroundWorkerInputData();
@@ -52,74 +52,74 @@ namespace SyleVia.Tab.Right
                 return;
 
             // if No lib exists, creates a new one
-            if (allLibs.Psds.Count == 0)
+            if (allLibs.sdfer3wer.Count == 0)
             {
                 SyleVia.Interface.LeftTopTab.LeftTopTabControl LeftTopTabControl = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                 if (LeftTopTabControl == null)
                     return;
                 LeftTopTabControl.AddNewLib();
-                this.allControls.MyLeftTopTreeView.Tag = allLibs.DefaultLibIndex;
-                this.allControls.CurrentLibID = allLibs.DefaultLibIndex;
+                this.allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                this.allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
             }
 
             // if there is no topcategory selected, use the first one
-            this.allLibs.Psd.LoadXMLAtFirst();
+            this.allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             // Adds a top category when there is none or none is selected, so CurrentSelectedItem
             // is set for the loops below.
-            if (this.allLibs.Psd.Categories.Count == 0 || this.allLibs.Psd.CurrentSelectedItem == null)
+            if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0 || this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
-                this.allControls.MyLeftTopTreeView.AddNewTopCat();
-                this.allControls.MyMiddleTreeView.Tag = this.allLibs.Psd.CurrentSelectedItem;
-                this.allControls.CurrentTopCategoryID = this.allLibs.Psd.CurrentSelectedItem;
+                this.allControls.dfd967856dfg.AddNewTopCat();
+                this.allControls.saddasdweqwewqeqwe.Tag = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                this.allControls.sada5643543 = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
 
             // This loop only makes sure a subcategory exists. The next loop reads the selection
             // afterwards, so it sees a subcategory created here.
-            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
-                    if (this.allLibs.Psd.Categories[i].SubCategories.Count == 0 ||
-                        this.allLibs.Psd.Categories[i].CurrentSelectedItem == null)
+                    this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0 ||
+                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
-                        this.allControls.MyMiddleTreeView.AddNewSubCat();
-                        this.allControls.MyRightTabControl.Tag = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
-                        this.allControls.CurrentSubCategoryID = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
+                        this.allControls.saddasdweqwewqeqwe.AddNewSubCat();
+                        this.allControls.dsfssdf34r23423.Tag = this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        this.allControls.dsfds86745vbcvcx = this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
                     break;
                 }
             }
 
-            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
-                    BG_Args.SelectedLibID = this.allLibs.DefaultLibIndex;
-                    BG_Args.SelectedTopCatID = this.allLibs.Psd.CurrentSelectedItem;
-                    for (int j = 0; j < this.allLibs.Psd.Categories[i].SubCategories.Count; j++)
+                    this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    BG_Args.SelectedLibID = this.allLibs.sdfsdf32343232sdf32;
+                    BG_Args.SelectedTopCatID = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                    for (int j = 0; j < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; j++)
                     {
                         // The subcategory is matched by memberTreeLevel against the category's
                         // CurrentSelectedItem, the same rule used again when inserting and
                         // rebuilding.
-                        if (this.allLibs.Psd.Categories[i].SubCategories[j].memberTreeLevel == this.allLibs.Psd.Categories[i].CurrentSelectedItem)
+                        if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdgs4dfgdfg == this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                         {
-                            this.allLibs.Psd.Categories[i].SubCategories[j].LoadOrderedBookIDXmlAtFirst();
-                            BG_Args.SelectedSubCatID = this.allLibs.Psd.Categories[i].CurrentSelectedItem;
+                            this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].dfgshgddfgd();
+                            BG_Args.SelectedSubCatID = this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                             // Find Book's Prev ID and its index
-                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName.Count; k++)
+                            for (int k = 0; k < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds.Count; k++)
                             {
                                 // The index is one past the anchor. For example, an anchor at
                                 // position 2 gives BookIndex 3, so the pasted books follow it.
-                                if (this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].ID ==
-                                   this.allLibs.Psd.Categories[i].SubCategories[j].InsertedBeforeID)
+                                if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds[k].ID ==
+                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].InsertedBeforeID)
                                 { BookIndex = k + 1; break; }
                             }
                             // Holds every existing book ID in the target, so FindNextName below
                             // can pick IDs that do not clash.
-                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList.Count; k++)
-                            { if (!BookIDList.Contains(this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].ID)) BookIDList.Add(this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].ID); }
+                            for (int k = 0; k < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd.Count; k++)
+                            { if (!BookIDList.Contains(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd[k].dsf3r3d)) BookIDList.Add(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd[k].dsf3r3d); }
                             break;
                         }
                     }
@@ -128,35 +128,35 @@ namespace SyleVia.Tab.Right
             }
 
             // find source folder
-            for (int LibIndex = 0; LibIndex < this.allLibs.Psds.Count; LibIndex++)
+            for (int LibIndex = 0; LibIndex < this.allLibs.sdfer3wer.Count; LibIndex++)
             {
-                if (this.allLibs.Psds[LibIndex].UniqueLibID == CopiedLibID)
+                if (this.allLibs.sdfer3wer[LibIndex].dsfsfsdf == CopiedLibID)
                 {
-                    this.allLibs.Psds[LibIndex].LoadXMLAtFirst();
-                    SrcUniqueLibFolder = this.allLibs.Psds[LibIndex].FolderName;
+                    this.allLibs.sdfer3wer[LibIndex].kjfgh34fgdhhgf();
+                    SrcUniqueLibFolder = this.allLibs.sdfer3wer[LibIndex].sdf3432gfsdf;
                     // find src topcat
-                    for (int TopCatIndex = 0; TopCatIndex < this.allLibs.Psds[LibIndex].Categories.Count; TopCatIndex++)
+                    for (int TopCatIndex = 0; TopCatIndex < this.allLibs.sdfer3wer[LibIndex].sdf34e23fds.Count; TopCatIndex++)
                     {
-                        if (this.allLibs.Psds[LibIndex].Categories[TopCatIndex].CategoryLevel == CopiedTopCatID)
+                        if (this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].adfs234dfsdfd == CopiedTopCatID)
                         {
-                            this.allLibs.Psds[LibIndex].Categories[TopCatIndex].LoadXMLAtFirst();
-                            SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.Psds[LibIndex].Categories[TopCatIndex].UniqueCategoryFolderName);
+                            this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].fghfgh443rfgrnuy56tgh();
+                            SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].sdfsd324dvcv3);
                             // find src subcat
-                            for (int SubCatIndex = 0; SubCatIndex < this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                            for (int SubCatIndex = 0; SubCatIndex < this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433.Count; SubCatIndex++)
                             {
-                                if (this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == CopiedSubCatID)
+                                if (this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].fdgs4dfgdfg == CopiedSubCatID)
                                 {
-                                    this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
-                                    SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].UniqueSubCategoryFolderName);
+                                    this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].dfgshgddfgd();
+                                    SrcUniqueLibFolder = Path.Combine(SrcUniqueLibFolder, this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].dfsgrd4534fdg56435fgfd);
                                     // collect books to copy
-                                    for (int BookCount = 0; BookCount < this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; BookCount++)
+                                    for (int BookCount = 0; BookCount < this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count; BookCount++)
                                     {
                                         // Only books whose UniqueFileID is in ToBeCopiedList are
                                         // taken, and CopyBook's result, not the source entry, is
                                         // what gets changed below.
-                                        if (ToBeCopiedList.Contains(this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookCount].UniqueFileID))
+                                        if (ToBeCopiedList.Contains(this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookCount].dsf3r3d))
                                         {
-                                            CopiedList.Add(this.allLibs.Psds[LibIndex].Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookCount].CopyBook());
+                                            CopiedList.Add(this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookCount].CopyBook());
                                             // Stops scanning once as many books as requested have
                                             // been collected.
                                             if (CopiedList.Count == ToBeCopiedList.Count)
@@ -174,14 +174,14 @@ namespace SyleVia.Tab.Right
             }
 
             // this is current selected subcategory
-            TgtUniqueLibFolder = Path.Combine(this.allLibs.Psd.FolderName, this.allLibs.Psd.CurrentTopCategory.UniqueCategoryFolderName);
-            TgtUniqueLibFolder = Path.Combine(TgtUniqueLibFolder, this.allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UniqueSubCategoryFolderName);
+            TgtUniqueLibFolder = Path.Combine(this.allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3);
+            TgtUniqueLibFolder = Path.Combine(TgtUniqueLibFolder, this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd);
 
             // Change Directory
             DirectoryInfo Dest_info = null;
             try
             {
-                Dest_info = new DirectoryInfo(Path.Combine(LibraryManager.LibraryDataHousePath, SrcUniqueLibFolder));
+                Dest_info = new DirectoryInfo(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, SrcUniqueLibFolder));
                 if (!Dest_info.Exists) Dest_info.Create();
             }
             catch { ;}
@@ -209,36 +209,36 @@ namespace SyleVia.Tab.Right
             if (CopiedList != null && CopiedList.Count > 0 &&
                 SrcUniqueLibFolder != null && TgtUniqueLibFolder != null)
             {
-                this.allLibs.Psd.LoadXMLAtFirst();
-                for (int TopCatIndex = 0; TopCatIndex < this.allLibs.Psd.Categories.Count; TopCatIndex++)
+                this.allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                for (int TopCatIndex = 0; TopCatIndex < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; TopCatIndex++)
                 {
-                    if (this.allLibs.Psd.Categories[TopCatIndex].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                    if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].adfs234dfsdfd == this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        this.allLibs.Psd.Categories[TopCatIndex].LoadXMLAtFirst();
-                        for (int SubCatIndex = 0; SubCatIndex < this.allLibs.Psd.Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].fghfgh443rfgrnuy56tgh();
+                        for (int SubCatIndex = 0; SubCatIndex < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433.Count; SubCatIndex++)
                         {
-                            if (this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == this.allLibs.Psd.Categories[TopCatIndex].CurrentSelectedItem)
+                            if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].fdgs4dfgdfg == this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].adf4ygfgh54fg)
                             {
-                                this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].dfgshgddfgd();
                                 // Target file IDs are passed to LoadBookData. The list grows with
                                 // each pasted book, so later books in the same batch are checked
                                 // against earlier ones too.
                                 List<string> filenames = new List<string>();
-                                for (int i = 0; i < this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; i++)
+                                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count; i++)
                                 {
-                                    if (!filenames.Contains(this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[i].UniqueFileID))
-                                        filenames.Add(this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[i].UniqueFileID);
+                                    if (!filenames.Contains(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[i].dsf3r3d))
+                                        filenames.Add(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[i].dsf3r3d);
                                 }
                                 for (int i = 0; i < CopiedList.Count; i++)
                                 {
                                     string[] CroppedFileNameList = new string[3];
                                     string[] filesname = new string[3];
-                                    Book item = CopiedList[i];
+                                    dfsdfderew item = CopiedList[i];
 
                                     // Read before LoadBookData, so the source path below uses the
                                     // ID the book had before loading, while the target path uses
-                                    // item.UniqueFileID afterwards.
-                                    string UpzipFilePath = item.UniqueFileID;
+                                    // item.dsf3r3d afterwards.
+                                    string UpzipFilePath = item.dsf3r3d;
 
                                     // Load Boook Data
                                     item.LoadBookData(filenames);
@@ -251,10 +251,10 @@ namespace SyleVia.Tab.Right
                                     item.NumberOfHighlights = 0;
                                     item.NumberOfAnnotations = 0;
 
-                                    if (!filenames.Contains(item.UniqueFileID)) filenames.Add(item.UniqueFileID);
+                                    if (!filenames.Contains(item.dsf3r3d)) filenames.Add(item.dsf3r3d);
 
                                     // Change Book Data into new One
-                                    CopiedList[i].UniqueFileID = item.UniqueFileID;
+                                    CopiedList[i].UniqueFileID = item.dsf3r3d;
                                     CopiedList[i].IsLoaded = false;
                                     CopiedList[i].IsDataChanged = false;
                                     CopiedList[i].IsPDFNeedtobeDisposed = false;
@@ -262,29 +262,29 @@ namespace SyleVia.Tab.Right
 
                                     // The New* fields record where the copy now lives. They are
                                     // also the first three values of the undo tag below.
-                                    CopiedList[i].NewLibraryID = allLibs.Psd.UniqueLibID;
-                                    CopiedList[i].NewUniqueLibraryFolderName = allLibs.Psd.FolderName;
-                                    CopiedList[i].NewTopCategoryID = allLibs.Psd.CurrentTopCategory.CategoryLevel;
-                                    CopiedList[i].NewUniqueTopCategoryFolderName = allLibs.Psd.CurrentTopCategory.UniqueCategoryFolderName;
-                                    CopiedList[i].NewSubCategoryID = allLibs.Psd.CurrentTopCategory.CurrentSubCategory.memberTreeLevel;
-                                    CopiedList[i].NewUniqueSubCategoryFolderName = allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UniqueSubCategoryFolderName;
+                                    CopiedList[i].NewLibraryID = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                                    CopiedList[i].NewUniqueLibraryFolderName = allLibs.dsfoo32ro32o90s3.sdf3432gfsdf;
+                                    CopiedList[i].NewTopCategoryID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                                    CopiedList[i].NewUniqueTopCategoryFolderName = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                                    CopiedList[i].NewSubCategoryID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdgs4dfgdfg;
+                                    CopiedList[i].NewUniqueSubCategoryFolderName = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd;
 
                                     // Without a TranColFileID, slot 0 stays null and the pair
                                     // below is not queued.
                                     if (item.TranColFileID != null)
-                                        CroppedFileNameList[0] = Path.Combine(LibraryManager.LibraryDataHousePath, Path.Combine(SrcUniqueLibFolder, item.TranColFileID));
+                                        CroppedFileNameList[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(SrcUniqueLibFolder, item.TranColFileID));
                                     else
                                         CroppedFileNameList[0] = null;
 
-                                    filesname[0] = Path.Combine(LibraryManager.FileHousePath, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
-                                    filesname[1] = Path.Combine(LibraryManager.FileHousePath, Path.Combine(TgtUniqueLibFolder, item.UniqueFileID));
+                                    filesname[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
+                                    filesname[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.dsf3r3d));
 
                                     // Every book adds an entry here. The worker treats these
                                     // entries as directories: slot 0 is the source and slot 1 the
                                     // target.
                                     BG_Args.DataInfoPairs.Add(filesname);
 
-                                    CroppedFileNameList[1] = Path.Combine(LibraryManager.LibraryDataHousePath, Path.Combine(TgtUniqueLibFolder, item.ModifiedFileName));
+                                    CroppedFileNameList[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(TgtUniqueLibFolder, item.ModifiedFileName));
 
                                     // The worker treats this pair as a file copy. It is queued
                                     // only when both paths exist. Slot 2 carries the new
@@ -293,15 +293,15 @@ namespace SyleVia.Tab.Right
                                     if (item.ModifiedFileName != null && CroppedFileNameList[0] != null &&
                                         CroppedFileNameList[1] != null)
                                     {
-                                        CroppedFileNameList[2] = item.UniqueFileID;
+                                        CroppedFileNameList[2] = item.dsf3r3d;
                                         BG_Args.FileInfoPairs.Add(CroppedFileNameList);
                                     }
 
                                     // Gives the copy an ID not yet in BookIDList. Adding it right
                                     // away keeps the next book in the batch from getting the same
                                     // ID.
-                                    item.ID = SyleVia.Utilities.Utilities.FindNextName(item.ID, BookIDList);
-                                    if (!BookIDList.Contains(item.ID)) BookIDList.Add(item.ID);
+                                    item.dsf3r3d = SyleVia.Utilities.Utilities.FindNextName(item.dsf3r3d, BookIDList);
+                                    if (!BookIDList.Contains(item.dsf3r3d)) BookIDList.Add(item.dsf3r3d);
 
                                     // One tag per book, holding library ID, top category ID,
                                     // subcategory ID and file ID, for the undo command.
@@ -318,16 +318,16 @@ namespace SyleVia.Tab.Right
                                     // order.
                                     if (IsPasteAtTheEndORightTabControl)
                                     {
-                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Insert(
-                                            this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count, CopiedList[i]);
-                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Insert(
-                                            this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Count,
-                                            new IDandCroppedFileName(item.ID, item.UniqueFileID));
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Insert(
+                                            this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count, CopiedList[i]);
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Insert(
+                                            this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Count,
+                                            new sdf3423dsfsd(item.dsf3r3d, item.dsf3r3d));
                                     }
                                     else
                                     {
-                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Insert(tedd, CopiedList[i]);
-                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].IDandCroppedFileName.Insert(tedd, new IDandCroppedFileName(item.ID, item.UniqueFileID));
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Insert(tedd, CopiedList[i]);
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Insert(tedd, new sdf3423dsfsd(item.dsf3r3d, item.dsf3r3d));
 
                                         if (i == 0) myfirstindex = tedd;
                                         else if (i == CopiedList.Count - 1) mylastindex = tedd;
@@ -336,7 +336,7 @@ namespace SyleVia.Tab.Right
                                     // lands after it, and the rebuild below selects it.
                                     if (i == CopiedList.Count - 1)
                                     {
-                                        this.allLibs.Psd.Categories[TopCatIndex].SubCategories[SubCatIndex].InsertedBeforeID = item.UniqueFileID;
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].InsertedBeforeID = item.dsf3r3d;
                                     }
                                     tedd++;
                                 }
@@ -382,15 +382,15 @@ namespace SyleVia.Tab.Right
                     // although the undo command has already been queued.
                     if (!this.MoveFilesBackgroundWorker.IsBusy)
                     {
-                        if (!LibraryManager.Workers.Contains(MoveFilesBackgroundWorker))
-                            LibraryManager.Workers.Add(MoveFilesBackgroundWorker);
+                        if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFilesBackgroundWorker))
+                            jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(MoveFilesBackgroundWorker);
                         this.MoveFilesBackgroundWorker.RunWorkerAsync(BG_Args);
                         // The loading signs are shown only for batches of five or more books. The
                         // completion handler clears the data flag and stops the signs.
                         if (Application.Current.MainWindow is mainWindow && CopiedList.Count >= 5)
                         {
-                            mainWindow.IsWorkingOnData = true;
-                            mainWindow.IsWorkingOnMiddleTabControl = true;
+                            mainWindow.fdoeroweosdfjoerwo = true;
+                            mainWindow.sifwoeroweosdf = true;
 
                             (Application.Current.MainWindow as mainWindow).StartLoadingSigns();
                         }
@@ -401,36 +401,36 @@ namespace SyleVia.Tab.Right
 
             // The tab items are cleared under the working flag, then re-added from
             // IDandCroppedFileName.
-            this.allControls.MyRightTabControl.IsWorkingOnData = true;
-            this.allControls.MyRightTabControl.Items.Clear();
-            this.allControls.MyRightTabControl.IsWorkingOnData = false;
+            this.allControls.dsfssdf34r23423.IsWorkingOnData = true;
+            this.allControls.dsfssdf34r23423.Items.Clear();
+            this.allControls.dsfssdf34r23423.IsWorkingOnData = false;
 
-            this.allLibs.Psd.LoadXMLAtFirst();
+            this.allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             // To Add All New Items
-            for (int i = 0; i < this.allLibs.Psd.Categories.Count; i++)
+            for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                if (this.allLibs.Psd.Categories[i].CategoryLevel == this.allLibs.Psd.CurrentSelectedItem)
+                if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
-                    this.allLibs.Psd.Categories[i].LoadXMLAtFirst();
-                    for (int j = 0; j < this.allLibs.Psd.Categories[i].SubCategories.Count; j++)
+                    this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                    for (int j = 0; j < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; j++)
                     {
-                        if (this.allLibs.Psd.Categories[i].SubCategories[j].memberTreeLevel == this.allLibs.Psd.Categories[i].CurrentSelectedItem)
+                        if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdgs4dfgdfg == this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                         {
-                            for (int k = 0; k < this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName.Count; k++)
+                            for (int k = 0; k < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds.Count; k++)
                             {
-                                string ItemName = this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].Name;
-                                string UniqueID = this.allLibs.Psd.Categories[i].SubCategories[j].IDandCroppedFileName[k].ID;
+                                string ItemName = this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds[k].Name;
+                                string UniqueID = this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds[k].ID;
                                 // In end mode the last entry is selected. Otherwise the entry
                                 // equal to InsertedBeforeID, which is the last pasted book, is
                                 // selected.
-                                if ((IsPasteAtTheEndORightTabControl && k == (this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList.Count - 1) ||
-                                    !IsPasteAtTheEndORightTabControl && this.allLibs.Psd.Categories[i].SubCategories[j].BookFileNameList[k].UniqueFileID ==
-                                   this.allLibs.Psd.Categories[i].SubCategories[j].InsertedBeforeID))
+                                if ((IsPasteAtTheEndORightTabControl && k == (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd.Count - 1) ||
+                                    !IsPasteAtTheEndORightTabControl && this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd[k].dsf3r3d ==
+                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].InsertedBeforeID))
                                 {
-                                    this.allControls.MyRightTabControl.AddNewItemUIOnly(ItemName, UniqueID, true);
+                                    this.allControls.dsfssdf34r23423.AddNewItemUIOnly(ItemName, UniqueID, true);
                                 }
                                 else
-                                { this.allControls.MyRightTabControl.AddNewItemUIOnly(ItemName, UniqueID, false); }
+                                { this.allControls.dsfssdf34r23423.AddNewItemUIOnly(ItemName, UniqueID, false); }
                             }
                             break;
                         }
@@ -468,10 +468,10 @@ namespace SyleVia.Tab.Right
                 // End mode applies to one paste only and is reset here.
                 IsPasteAtTheEndORightTabControl = false;
             }
-            this.allControls.MyRightTabControl.IsWorkingOnData = false;
+            this.allControls.dsfssdf34r23423.IsWorkingOnData = false;
 
             // Save in XML
-            this.allLibs.Psd.CurrentTopCategory.CurrentSubCategory.UpdateAllXmlAsynYield();
+            this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgdsfg454fdg454();
 
             // Find Virtulizing WrapPanel
             VirtualizingRightTabPanel myvp = this.Template.FindName("PART_RightTabPanel", this) as VirtualizingRightTabPanel;
@@ -487,7 +487,7 @@ namespace SyleVia.Tab.Right
             {
                 mytabitems.Add(CopiedList[i].UniqueFileID);
             }
-            this.allControls.MyRightTabControl.HighLightTabItems(mytabitems);            
+            this.allControls.dsfssdf34r23423.HighLightTabItems(mytabitems);            
             RightTabItem.MultiSelectedRightItem.Clear();
         }
 
@@ -508,14 +508,14 @@ namespace SyleVia.Tab.Right
             // are reset.
             if (MyResult != null && MyResult.InfoPairs.Count > 0)
             {
-                this.allLibs.Psd.LoadXMLAtFirst();
-                Library TgtMyLib = null;
+                this.allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                drfreew TgtMyLib = null;
                 // get target library
-                for (int LibIndex = 0; LibIndex < this.allLibs.Psds.Count; LibIndex++)
+                for (int LibIndex = 0; LibIndex < this.allLibs.sdfer3wer.Count; LibIndex++)
                 {
-                    if (this.allLibs.Psds[LibIndex].UniqueLibID == MyResult.SelectedLibID)
+                    if (this.allLibs.sdfer3wer[LibIndex].dsfsfsdf == MyResult.SelectedLibID)
                     {
-                        TgtMyLib = this.allLibs.Psds[LibIndex];
+                        TgtMyLib = this.allLibs.sdfer3wer[LibIndex];
                         break;
                     }
                 }
@@ -525,28 +525,28 @@ namespace SyleVia.Tab.Right
                     ImportFileArg IAG = new ImportFileArg();
                     IAG.IsStopLoading = true;
 
-                    for (int TopCatIndex = 0; TopCatIndex < TgtMyLib.Categories.Count; TopCatIndex++)
+                    for (int TopCatIndex = 0; TopCatIndex < TgtMyLib.sdf34e23fds.Count; TopCatIndex++)
                     {
-                        if (TgtMyLib.Categories[TopCatIndex].CategoryLevel == MyResult.SelectedTopCatID)
+                        if (TgtMyLib.sdf34e23fds[TopCatIndex].adfs234dfsdfd == MyResult.SelectedTopCatID)
                         {
-                            TgtMyLib.Categories[TopCatIndex].LoadXMLAtFirst();
-                            for (int SubCatIndex = 0; SubCatIndex < TgtMyLib.Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                            TgtMyLib.sdf34e23fds[TopCatIndex].fghfgh443rfgrnuy56tgh();
+                            for (int SubCatIndex = 0; SubCatIndex < TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433.Count; SubCatIndex++)
                             {
-                                if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == MyResult.SelectedSubCatID)
+                                if (TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].fdgs4dfgdfg == MyResult.SelectedSubCatID)
                                 {
-                                    TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                    TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].dfgshgddfgd();
                                     for (int MoveIndex = 0; MoveIndex < MyResult.InfoPairs.Count; MoveIndex++)
                                     {
-                                        for (int BookIndex = 0; BookIndex < TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; BookIndex++)
+                                        for (int BookIndex = 0; BookIndex < TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count; BookIndex++)
                                         {
-                                            if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UniqueFileID ==
+                                            if (TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].dsf3r3d ==
                                                 MyResult.InfoPairs[MoveIndex][0])
                                             {
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearAnnotationsandHighlightsUICollection();
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].IsLoading = false;
-                                                IAG.BookList.Add(TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex]);
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UnloadBook(true);
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearBookDatainMemory();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearAnnotationsandHighlightsUICollection();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].IsLoading = false;
+                                                IAG.BookList.Add(TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex]);
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].UnloadBook(true);
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearBookDatainMemory();
                                                 break;
                                             }
                                         }
@@ -567,7 +567,7 @@ namespace SyleVia.Tab.Right
             if (Application.Current.MainWindow is mainWindow)
             {
                 //set back the flags to false...
-                mainWindow.IsWorkingOnData = false;
+                mainWindow.fdoeroweosdfjoerwo = false;
                 (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
             }
         }
@@ -715,7 +715,7 @@ namespace SyleVia.Tab.Right
     {
         public bool IsLoadFirst = false;
         public bool IsStopLoading = false;
-        public List<Book> BookList = new List<Book>();
+        public List<dfsdfderew> BookList = new List<dfsdfderew>();
         public List<string[]> FileList = new List<string[]>();
     }
 

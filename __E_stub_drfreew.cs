@@ -1,0 +1,1 @@
+namespace SyleVia.BookData { public partial class drfreew { } }
