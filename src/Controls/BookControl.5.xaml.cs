@@ -343,7 +343,7 @@ namespace SyleVia.Controls
                                     }
                                     if (ew4r324dsfsd != null)
                                     {
-                                        ew4r324dsfsd.CheckPagesForDisplay();
+                                        ew4r324dsfsd.safdju932894sduf8u382usdfds();
                                     }
                                     df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Eighth;
                                     WorkingStatus = PageUpdateStatus.Nothing;

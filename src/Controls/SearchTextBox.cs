@@ -1761,7 +1761,7 @@ namespace SyleVia.Controls
 
                                                 if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
                                                 {
-                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar != null) { (Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar.UpdateUI(); }
+                                                    if ((Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar != null) { (Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar.UpdateDrawingAttributes(); }
                                                     if ((Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.ActualWidth > 0 && (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.ActualHeight > 0)
                                                     {
                                                         for (int i = 0; i < (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count; i++)
@@ -1866,7 +1866,7 @@ namespace SyleVia.Controls
 
                         if (PageWidth > 0 && PageHeight > 0)
                         {
-                            if ((Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar != null) { (Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar.UpdateUI(); }
+                            if ((Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar != null) { (Application.Current.MainWindow as SyleVia.mainWindow).myLeftToolBar.UpdateDrawingAttributes(); }
 
                             // The timer is stopped and released before the note is shown, so later
                             // ticks can't show the note a second time.

@@ -198,7 +198,7 @@ namespace SyleVia.Zoom
                     {
                         // The page cache is trimmed only after the new page is shown, so the entry
                         // being displayed has already been read.
-                        pgnr.myFullScreen.LoadedBook.ClearCaches();
+                        pgnr.myFullScreen.LoadedBook.kd3ppdfsgkm2wfdsg345k34efjhns();
                     }
                     //----------------------------------
                     if (BookControl.GcCounter > 0)

@@ -127,6 +127,8 @@ namespace DebenuPDFLibraryDLL1114
             }
             documents.Clear();
             selectedDocument = 0;
+            lastPage = null;
+            lastPageDocument = null;
             released = true;
             return 1;
         }

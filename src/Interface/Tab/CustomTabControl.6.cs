@@ -23,11 +23,11 @@ namespace SyleVia.Interface.Tab
             // in place for the next gesture.
             if (!CustomTabItem.MultiSelectedCustomItem.Contains(CustomTabItem.DropedTabItem.Tag.ToString()))
             {
-                List<sdf3423dsfsd> MultiSearchResultItemList = new List<sdf3423dsfsd>();
+                List<CustomSearchResultItem> MultiSearchResultItemList = new List<CustomSearchResultItem>();
                 IsWorkingOnData = true;
                 allLibs.OrderManager.RefreshOrders();
                 CustomSubCategoryOrder MyUndoRedoCustomSubCategoryOrders = null;
-                List<sdf3423dsfsd> MyUndoRedoCurrentSubCategoryOrders = new List<sdf3423dsfsd>();
+                List<CustomSearchResultItem> MyUndoRedoCurrentSubCategoryOrders = new List<CustomSearchResultItem>();
                 string oldNewID = null;
                 if (allLibs != null)
                 {
@@ -46,7 +46,7 @@ namespace SyleVia.Interface.Tab
                 // stored order is changed, so undo can rebuild the strip exactly as it was.
                 for (int t = 0; t < Items.Count; t++)
                 {
-                    sdf3423dsfsd newItemName = new sdf3423dsfsd((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
+                    CustomSearchResultItem newItemName = new CustomSearchResultItem((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
                     MyUndoRedoCurrentSubCategoryOrders.Add(newItemName);
                 }
                 // Only the order entry whose searchQuery matches the current query is reordered.
@@ -175,12 +175,12 @@ namespace SyleVia.Interface.Tab
         /// </summary>
         public void MoveMultiCustomTabItem(bool IsMoveToFirst)
         {
-            List<sdf3423dsfsd> MultiSearchResultItemList = new List<sdf3423dsfsd>();
+            List<CustomSearchResultItem> MultiSearchResultItemList = new List<CustomSearchResultItem>();
             IsWorkingOnData = true;
 
             allLibs.OrderManager.RefreshOrders();
             CustomSubCategoryOrder MyUndoRedoCustomSubCategoryOrders = null;
-            List<sdf3423dsfsd> MyUndoRedoCurrentSubCategoryOrders = new List<sdf3423dsfsd>();
+            List<CustomSearchResultItem> MyUndoRedoCurrentSubCategoryOrders = new List<CustomSearchResultItem>();
             string oldNewID = null;
             if (allLibs != null)
             {
@@ -195,7 +195,7 @@ namespace SyleVia.Interface.Tab
             }
             for (int t = 0; t < Items.Count; t++)
             {
-                sdf3423dsfsd newItemName = new sdf3423dsfsd((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
+                CustomSearchResultItem newItemName = new CustomSearchResultItem((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
                 MyUndoRedoCurrentSubCategoryOrders.Add(newItemName);
             }
             for (int m = 0; m < allLibs.OrderManager.CustomSubCategoryOrders.Count; m++)

@@ -348,7 +348,7 @@ namespace SyleVia.Interface.Tab
                         allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
                     }
 
-                    dsfgsedfsdfds343 customSubCatToBeRemoved = null;
+                    SubCatViewModel customSubCatToBeRemoved = null;
 
                     if (allLibs != null && allLibs.AllLibsViewModel != null && allLibs.AllLibsViewModel.SelectedTopCatViewModel != null)
                     {
@@ -578,7 +578,7 @@ namespace SyleVia.Interface.Tab
                         }
                     }
 
-                    List<dsfgsedfsdfds343> TopSubCatsToBeRemoved = new List<dsfgsedfsdfds343>();
+                    List<SubCatViewModel> TopSubCatsToBeRemoved = new List<SubCatViewModel>();
                     if (customSubCatToBeRemoved != null)
                     {
                         TopSubCatsToBeRemoved.Add(customSubCatToBeRemoved);

@@ -307,7 +307,7 @@ namespace SyleVia.Tab.Right
             for (int i = 0; i < FinalList.Count; i++)
             {
                 dfsdfderew removedItem = FinalList[i];
-                string removedItemID = removedItem.dsf3r3d;
+                string removedItemID = removedItem.BookID;
                 // Order matters here. The book is flagged removed and its document released before
                 // Save and ClearCache, so the saved state records the removal and no open handle
                 // blocks the file deletion that follows.
@@ -362,7 +362,7 @@ namespace SyleVia.Tab.Right
                 filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d + ".xml");
+                filepath = System.IO.Path.Combine(filepath, removedItem.BookID + ".xml");
                 
                 RemoveFileInfo temp1 = new RemoveFileInfo();
                 temp1.filename = filepath;
@@ -383,7 +383,7 @@ namespace SyleVia.Tab.Right
                 filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
                 filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d);
+                filepath = System.IO.Path.Combine(filepath, removedItem.BookID);
                 
                 RemoveFileInfo temp2 = new RemoveFileInfo();
                 temp2.filename = filepath;
@@ -493,18 +493,18 @@ namespace SyleVia.Tab.Right
                     dfsdfderew item = snapshotpairs[i];
                     // The old ID is kept before CreateNewID because the source data directory is
                     // named after it. The pasted copy lives under the new ID.
-                    string oldID = item.dsf3r3d;
+                    string oldID = item.BookID;
                     item.IsPasted = true;
                     item.CreateNewID(existedbookIDs);
-                    item.fgfdgdfgfddf = this.allLibs.sdfsdf32343232sdf32;
+                    item.LibID = this.allLibs.sdfsdf32343232sdf32;
                     item.LibFolder = this.allLibs.sdfsdf32343232sdf32;
                     if (this.allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        item.ghjntytyertre = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        item.TopCatID = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                         item.TopCatFolder = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                         if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            item.ghfghfg545 = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            item.SubCatID = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                             item.SubCatFolder = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
@@ -512,9 +512,9 @@ namespace SyleVia.Tab.Right
                     item.Save();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch
                     // cannot pick the same one.
-                    if (!existedbookIDs.Contains(item.dsf3r3d))
+                    if (!existedbookIDs.Contains(item.BookID))
                     {
-                        existedbookIDs.Add(item.dsf3r3d);
+                        existedbookIDs.Add(item.BookID);
                     }
                     
                     // The files hold [source path, destination path, new BookID]. The source is
@@ -530,7 +530,7 @@ namespace SyleVia.Tab.Right
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
                         item.FileName))));
-                    filePaths[2] = item.dsf3r3d;
+                    filePaths[2] = item.BookID;
                     inputdata.FileInfoPairs.Add(filePaths);
 
                     // The data directories hold [old-ID directory, new-ID directory, new BookID]
@@ -543,8 +543,8 @@ namespace SyleVia.Tab.Right
                         Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
-                        item.dsf3r3d))));
-                    dataPaths[2] = item.dsf3r3d;
+                        item.BookID))));
+                    dataPaths[2] = item.BookID;
                     inputdata.DataInfoPairs.Add(dataPaths);
 
                     // 重命名
