@@ -20,8 +20,8 @@ namespace SyleVia
         private Image img;
 
         /// <summary>
-        /// The start point is the press point kept by the Zoom's drag check, so the box starts
-        /// where the drag started.
+        /// The start point is the cursor position when the Zoom recognises the drag, a few pixels
+        /// from the press.
         /// </summary>
         public SelectionAdorner(Canvas canvs, Zoom.Zoom zm, Image img)
             : base(zm)

@@ -360,7 +360,7 @@ namespace SyleVia
             }
             SnapShotItem snapshot1 = new SnapShotItem(CurrentBitmap);
 
-            // Location data is copied only when the book control has an open book;
+            // Location data is copied only when the bottom-right view has a current item;
             // otherwise the snapshot keeps only its image.
             dfsdfderew bottomrightItem = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
             if (bottomrightItem != null)

@@ -116,7 +116,7 @@ namespace SyleVia
                                     theBookControl.myZoom.ReSetAccordingToSavedSizeAndScroll(theBookControl.ew4r324dsfsd.fdg4357i7nbvn23865,
                                         theBookControl.ew4r324dsfsd.dfgdf546bvca6554ghf,
                                         theBookControl.ew4r324dsfsd.fgdhdfg43bvsaiunve43,
-                                        theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd);
+                                        theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd, false);
                                 }
 
                                 // 9999 puts this view above the siblings, which are all set to 1.
@@ -208,7 +208,7 @@ namespace SyleVia
                                     theBookControl.myZoom.ReSetAccordingToSavedSizeAndScroll(theBookControl.ew4r324dsfsd.fdg4357i7nbvn23865,
                                         theBookControl.ew4r324dsfsd.dfgdf546bvca6554ghf,
                                         theBookControl.ew4r324dsfsd.fgdhdfg43bvsaiunve43,
-                                        theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd);
+                                        theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd, false);
                                 }
 
                                 Panel.SetZIndex(sfsdrfsdfrerewr[i],
@@ -472,6 +472,14 @@ namespace SyleVia
         }
 
         /// <summary>
+        /// The control in front under the name the tool bar uses (same as dsfwsdrfr3432).
+        /// </summary>
+        public BookControl bookControl
+        {
+            get { return dsfwsdrfr3432; }
+        }
+
+        /// <summary>
         /// The control in front. Reading it can change state: it re-shows a hidden current view,
         /// may move the current index to the matching control, and may start an import. It returns
         /// null only when there are no controls.
@@ -552,7 +560,7 @@ namespace SyleVia
                                         theBookControl.myZoom.ReSetAccordingToSavedSizeAndScroll(theBookControl.ew4r324dsfsd.fdg4357i7nbvn23865,
                                             theBookControl.ew4r324dsfsd.dfgdf546bvca6554ghf,
                                             theBookControl.ew4r324dsfsd.fgdhdfg43bvsaiunve43,
-                                            theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd);
+                                            theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd, false);
                                     }
                                 }
                             }
@@ -608,7 +616,7 @@ namespace SyleVia
                                             theBookControl.myZoom.ReSetAccordingToSavedSizeAndScroll(theBookControl.ew4r324dsfsd.fdg4357i7nbvn23865,
                                                 theBookControl.ew4r324dsfsd.dfgdf546bvca6554ghf,
                                                 theBookControl.ew4r324dsfsd.fgdhdfg43bvsaiunve43,
-                                                theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd);
+                                                theBookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd, false);
                                         }
                                     }
 

@@ -218,7 +218,7 @@ namespace SyleVia
                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(importArg);
                 }
                 bkControl.UpdatePageNumLabel();
-                bkControl.sdfjowoeroowex();
+                bkControl.HideBackground();
                 doc.asdjnjui83289sj3998893248udfhuh32();
                 // In this flag combination the control shows the state set by sdferwerews and
                 // skips page rendering altogether.

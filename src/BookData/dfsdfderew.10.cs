@@ -513,8 +513,8 @@ namespace SyleVia.BookData
 								num3 = pdflibrary.GetNextOutline(num3);
 							}
 						}
-						// This return leaves the PDFLibrary instance without ReleaseLibrary. Only
-						// the paths that fall through reach the release below.
+						pdflibrary.LibraryVersion();
+						pdflibrary.ReleaseLibrary();
 						return this.fdgds435sfg453;
 					}
 				}

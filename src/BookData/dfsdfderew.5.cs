@@ -15,7 +15,7 @@ namespace SyleVia.BookData
         /// Returns a small or big preview image for a page, or null on any failure. The whole body
         /// runs under one lock.
         /// </summary>
-        public sdfjmsi3io2jijdkfjds sdjfhj32829389dsfjhji2384df32dsf(int PgNum, bool IsBigImage, bool IsKeying, bool IsSaving, bool IsSuperFineImage, bool IsCloseQuickPDFLib, bool IsAddingBookmarkPage, bool IsPageImageTobeCached)
+        public sdfjmsi3io2jijdkfjds sdjfhj32829389dsfjhji2384df32dsf(int PgNum, bool IsBigImage, bool IsKeying, bool IsSaving = false, bool IsSuperFineImage = false, bool IsCloseQuickPDFLib = false, bool IsAddingBookmarkPage = false, bool IsPageImageTobeCached = false)
         {
             // The lock serializes access to the caches, the image files and the shared engine
             // instance and its handle.

@@ -773,16 +773,6 @@ namespace SyleVia.BookData
                 }
             }
 
-            // Every call releases the library it was given, including recursive calls on the same
-            // instance, so a nested call releases the library before its parent reads the next
-            // sibling.
-            if (asdf324sdfsd != null)
-            {
-                asdf324sdfsd.ReleaseLibrary();
-                asdf324sdfsd.LibraryVersion();
-
-                asdf324sdfsd = null;
-            }
         }
 
         /// <summary>

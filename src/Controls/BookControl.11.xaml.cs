@@ -16,25 +16,25 @@ namespace SyleVia.Controls
             {
                 return;
             }
-            if (myselectedBook == null)
+            if (ew4r324dsfsd == null)
             {
                 return;
             }
-            if (myselectedBook.hitPages == null)
+            if (ew4r324dsfsd.gfhgf5645654fghgf == null)
             {
                 return;
             }
             // Highlighting is not attempted while the page is shown from the in-memory map, still
             // loading, or without extracted text.
-            if (myselectedBook.pageViewInMemoryMap)
+            if (ew4r324dsfsd.dgf43543fdgfdf)
             {
                 return;
             }
-            if (myselectedBook.isPageLoading)
+            if (ew4r324dsfsd.dfg435fdgdf43)
             {
                 return;
             }
-            if (!myselectedBook.pageTextReady)
+            if (!ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
             {
                 return;
             }
@@ -45,31 +45,31 @@ namespace SyleVia.Controls
             {
                 return;
             }
-            if (PageBorders.Count == 0)
+            if (igosooerweoowg.Count == 0)
             {
                 return;
             }
             // The page turn happens before the identity checks. A hit from another book can still
             // turn the current book's page, and then the method returns.
-            if (myselectedBook.pageNum != foundPageNum)
+            if (ew4r324dsfsd.dfg43dfg4534dfg != foundPageNum)
             {
-                DisplayPage(foundPageNum,false,true);
+                upsdkoeorweosdjmsieg(foundPageNum,false,true);
             }
             // The hit must belong to the book currently selected at every catalogue level, or
             // nothing is drawn.
-            if (myselectedBook.selectedLibID != SearchTextBox.myHighlight.LibID)
+            if (ew4r324dsfsd.kyuhj5efdrkj43234df23 != SearchTextBox.myHighlight.LibID)
             {
                 return;
             }
-            if (myselectedBook.selectedTopCatID != SearchTextBox.myHighlight.TopCatID)
+            if (ew4r324dsfsd.jkhjhk54x45342543fdg3nyhj != SearchTextBox.myHighlight.TopCatID)
             {
                 return;
             }
-            if (myselectedBook.selectedSubCatID != SearchTextBox.myHighlight.SubCatID)
+            if (ew4r324dsfsd.jkhjg43543s435u6fhrf != SearchTextBox.myHighlight.SubCatID)
             {
                 return;
             }
-            if (myselectedBook.selectedBookID != SearchTextBox.myHighlight.BookID)
+            if (ew4r324dsfsd.dsf3r3d != SearchTextBox.myHighlight.BookID)
             {
                 return;
             }
@@ -81,12 +81,12 @@ namespace SyleVia.Controls
             }
             // The canvas is sized to the rendered page border and laid out at once, so ActualWidth
             // and ActualHeight reflect the new size before the checks below.
-            if (PageBorders[pageBordersId].RenderSize.Height != 0 && PageBorders[pageBordersId].RenderSize.Width != 0)
+            if (igosooerweoowg[slsooejgoemg].RenderSize.Height != 0 && igosooerweoowg[slsooejgoemg].RenderSize.Width != 0)
             {
-                if (SearchHighlightCanvas.ActualHeight != PageBorders[pageBordersId].RenderSize.Height || SearchHighlightCanvas.ActualWidth != PageBorders[pageBordersId].RenderSize.Width)
+                if (SearchHighlightCanvas.ActualHeight != igosooerweoowg[slsooejgoemg].RenderSize.Height || SearchHighlightCanvas.ActualWidth != igosooerweoowg[slsooejgoemg].RenderSize.Width)
                 {
-                    SearchHighlightCanvas.Height = PageBorders[pageBordersId].RenderSize.Height;
-                    SearchHighlightCanvas.Width = PageBorders[pageBordersId].RenderSize.Width;
+                    SearchHighlightCanvas.Height = igosooerweoowg[slsooejgoemg].RenderSize.Height;
+                    SearchHighlightCanvas.Width = igosooerweoowg[slsooejgoemg].RenderSize.Width;
                     SearchHighlightCanvas.UpdateLayout();
                 }
             }
@@ -97,18 +97,18 @@ namespace SyleVia.Controls
             {
                 return;
             }
-            if (PageBorders[pageBordersId].RenderSize.Height == 0 || PageBorders[pageBordersId].RenderSize.Width == 0)
+            if (igosooerweoowg[slsooejgoemg].RenderSize.Height == 0 || igosooerweoowg[slsooejgoemg].RenderSize.Width == 0)
             {
                 return;
             }
-            if (SearchHighlightCanvas.ActualHeight != PageBorders[pageBordersId].RenderSize.Height || SearchHighlightCanvas.ActualWidth != PageBorders[pageBordersId].RenderSize.Width)
+            if (SearchHighlightCanvas.ActualHeight != igosooerweoowg[slsooejgoemg].RenderSize.Height || SearchHighlightCanvas.ActualWidth != igosooerweoowg[slsooejgoemg].RenderSize.Width)
             {
                 return;
             }
-            myselectedBook.SearchSafeHighlightCanvas(foundPageNum, SearchHighlightCanvas.ActualHeight, SearchHighlightCanvas.ActualWidth);
+            ew4r324dsfsd.sdfhjsu3429ui23ujdfij92rudsf(foundPageNum, SearchHighlightCanvas.ActualHeight, SearchHighlightCanvas.ActualWidth);
             // With no text blocks on the page the hit cannot be placed, so the pending highlight
             // is dropped rather than retried.
-            if (myselectedBook.textBlocks.Count == 0)
+            if (ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf.Count == 0)
             {
                 SearchTextBox.myHighlight = null;
                 return;
@@ -257,15 +257,15 @@ namespace SyleVia.Controls
             }
             // end extraction/ cleanse
             //search by relative left and right tokens for better precision.
-            for (int x = 0; x < myselectedBook.textBlocks.Count; x++)
+            for (int x = 0; x < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf.Count; x++)
             {
-                for (int a = 0; a < myselectedBook.textBlocks[x].lines.Count; a++)
+                for (int a = 0; a < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34.Count; a++)
                 {
-                    for (int aa = 0; aa < myselectedBook.textBlocks[x].lines[a].Count; aa++)
+                    for (int aa = 0; aa < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34[a].Count; aa++)
                     {
                         // Page tokens get the same trimming and lower-casing as paragraph words,
                         // so the string comparisons below line up.
-                        string possInFile = myselectedBook.textBlocks[x].lines[a][aa].Text.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
+                        string possInFile = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34[a][aa].Text.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
                         bool recordIt = false;
                         // A page token that exactly equals a paragraph term is a candidate
                         // straight away. Otherwise the containment test below is used.
@@ -360,8 +360,8 @@ namespace SyleVia.Controls
                             for (int i = 1; i <= topminRTokens; i++)
                             {
                                 lt = aa + i;
-                                if (lt >= myselectedBook.textBlocks[x].lines[a].Count) { break; }
-                                string rTk = myselectedBook.textBlocks[x].lines[a][lt].Text;
+                                if (lt >= ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34[a].Count) { break; }
+                                string rTk = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34[a][lt].Text;
                                 rTk = rTk.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
                                 if (rTk != null && rTk.Length != 0 && rTk != " " && rTk != "")
                                 {
@@ -372,7 +372,7 @@ namespace SyleVia.Controls
                             {
                                 rt = aa - i;
                                 if (rt < 0) { break; }
-                                string lTk = myselectedBook.textBlocks[x].lines[a][rt].Text;
+                                string lTk = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[x].sdfasdf34234dfe3434df34[a][rt].Text;
                                 lTk = lTk.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
                                 if (lTk != null && lTk.Length != 0 && lTk != " " && lTk != "")
                                 {
@@ -393,11 +393,11 @@ namespace SyleVia.Controls
                                     {
                                         // The loop bound may exceed the line length; the rt < 0
                                         // check stops it at the line's first token.
-                                        for (int i = 1; i <= Math.Max(topminLTokens, myselectedBook.textBlocks[ib].lines[ia].Count); i++)
+                                        for (int i = 1; i <= Math.Max(topminLTokens, ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia].Count); i++)
                                         {
-                                            rt = myselectedBook.textBlocks[ib].lines[ia].Count - i;
+                                            rt = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia].Count - i;
                                             if (rt < 0) { break; }
-                                            string lTk = myselectedBook.textBlocks[ib].lines[ia][rt].Text;
+                                            string lTk = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia][rt].Text;
                                             lTk = lTk.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
                                             if (lTk != null && lTk.Length != 0 && lTk != " " && lTk != "")
                                             {
@@ -422,7 +422,7 @@ namespace SyleVia.Controls
                                         // Moving to an earlier block restarts at that block's last
                                         // line. When ib drops below 0, ia keeps its value and the
                                         // outer loop condition ends the walk.
-                                        ia = myselectedBook.textBlocks[ib].lines.Count - 1;
+                                        ia = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34.Count - 1;
                                     }
                                     if (nestedex > 100000) { break; }
                                 }
@@ -434,20 +434,20 @@ namespace SyleVia.Controls
                                 int ia = a + 1;
                                 int ib = x;
                                 int nestedex = 0;
-                                while (t.rightTokens.Count < topminRTokens && ib < myselectedBook.textBlocks.Count)
+                                while (t.rightTokens.Count < topminRTokens && ib < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf.Count)
                                 {
-                                    while (t.rightTokens.Count < topminRTokens && ia < myselectedBook.textBlocks[ib].lines.Count)
+                                    while (t.rightTokens.Count < topminRTokens && ia < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34.Count)
                                     {
                                         // This loop starts at 0, not 1, because the first token of
                                         // the next line is the next neighbour. On the same line
                                         // the term's own position is excluded instead.
-                                        for (int i = 0; i <= Math.Max(topminRTokens, myselectedBook.textBlocks[ib].lines[ia].Count); i++)
+                                        for (int i = 0; i <= Math.Max(topminRTokens, ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia].Count); i++)
                                         {
                                             lt = i;
-                                            if (lt >= myselectedBook.textBlocks[ib].lines[ia].Count) { break; }
-                                            if (lt >= 0 && lt < myselectedBook.textBlocks[ib].lines[ia].Count)
+                                            if (lt >= ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia].Count) { break; }
+                                            if (lt >= 0 && lt < ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia].Count)
                                             {
-                                                string rTk = myselectedBook.textBlocks[ib].lines[ia][lt].Text;
+                                                string rTk = ew4r324dsfsd.safnjhdsjfhui3287948u28dushfuh2dsf[ib].sdfasdf34234dfe3434df34[ia][lt].Text;
                                                 rTk = rTk.Trim(new char[] { ' ', ',', '.', ':', '\t' }).ToLower();
                                                 if (rTk != null && rTk.Length != 0 && rTk != " " && rTk != "")
                                                 {
@@ -1401,7 +1401,7 @@ namespace SyleVia.Controls
             }
             // Every reference hit is passed on, including any whose position was never set in the
             // scan. The highlight is then cleared so it is shown only once.
-            HighlightSearchResult(qualitySearch);
+            dtrrererhdctret(qualitySearch);
             SearchTextBox.myHighlight = null;
         }
     }

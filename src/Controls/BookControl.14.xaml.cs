@@ -211,7 +211,7 @@ namespace SyleVia.Controls {
                 isdcoerowo = true;
                 reowooswelwser();
                 if ((Application.Current.MainWindow as mainWindow).myLeftToolBar != null) {
-                    (Application.Current.MainWindow as mainWindow).myLeftToolBar.udpswooewseowscad();
+                    (Application.Current.MainWindow as mainWindow).myLeftToolBar.UpdateDrawingAttributes();
                 }
                 sdfsdf3432dfsdfds.Visibility = System.Windows.Visibility.Hidden;
                 NoteCanvas.Visibility = System.Windows.Visibility.Hidden;

@@ -89,7 +89,7 @@ namespace SyleVia.Controls
             }
         }
 
-        public void HidePasswordAndErrorPanels()
+        public void erewrweerw()
         {   
             imgPassword.Visibility = Visibility.Hidden;
             Panel.SetZIndex(imgPassword, 1);

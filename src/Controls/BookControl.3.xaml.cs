@@ -10,7 +10,7 @@ namespace SyleVia.Controls
     public partial class BookControl : UserControl, IDisposable
     {
         /// <summary>
-        /// Shows page pgnum in one slot of the image pool, as Big, Tiny or Super. The slot order
+        /// Shows page pgnum in one slot of the image pool, as Big, Tiny or Normal. The slot order
         /// is: reuse a slot that already holds this page, else fill the first untagged slot, else
         /// evict a tagged slot far from the current page in the direction given by dr. The slot at
         /// index slsooejgoemg is never chosen for eviction. Every exception is swallowed, so a
@@ -98,7 +98,7 @@ namespace SyleVia.Controls
 
                             // A Big copy of the page also covers a Tiny request, so no Tiny copy
                             // is loaded. The reverse does not hold: a Tiny copy never covers Big
-                            // or Super.
+                            // or Normal.
                             if (tg.imgType == ImageType.Big && imgType == ImageType.Tiny)
                                 cachedOk = true;
 
@@ -414,7 +414,7 @@ namespace SyleVia.Controls
                             var pageImg = ew4r324dsfsd.shdfhjkk23983748237jdshfjsdhu7832sd(pgnum, false);
                             if (pageImg != null && pageImg.sdfsd34235fgrs33 != null)
                             {
-                                // For Super, the old picture is cleared only once the fetch has
+                                // For Normal, the old picture is cleared only once the fetch has
                                 // returned data. If the fetch fails, the old picture and tag stay.
                                 if (igosooerweoowg[newIndex].Source != null && igosooerweoowg[newIndex].Source is System.Windows.Media.Imaging.BitmapImage && (igosooerweoowg[newIndex].Source as System.Windows.Media.Imaging.BitmapImage).CanFreeze)
                                 {

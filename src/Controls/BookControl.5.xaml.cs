@@ -298,7 +298,7 @@ namespace SyleVia.Controls
                                         df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Sixth;
                                     }
                                     df45324654rdfgddfgd.CahcePageCounter++;
-                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.isbooktrial && ew4r324dsfsd.dfg435dfg345dfg43 >= 50)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 50)
                                     {
                                         var endidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 10 * df45324654rdfgddfgd.CahcePageCounter);
                                         var startidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 9 * df45324654rdfgddfgd.CahcePageCounter);
@@ -401,7 +401,7 @@ namespace SyleVia.Controls
 
                                     if (File.Exists(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")))
                                     {
-                                        lic = License.Serializer.DeserializeLicense(typeof(License.MyLicense), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")), out licstatus);
+                                        lic = License.slofowosdoeew.dsgerwereewrwedsfew(typeof(License.MyLicense), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")), out licstatus) as License.MyLicense;
 
                                         if (lic != null && lic.LType == License.LicenseTypes.Single && lic.PType == License.ProductType.Community)
                                         {
@@ -411,7 +411,7 @@ namespace SyleVia.Controls
                                         {
                                             if (File.Exists(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")))
                                             {
-                                                License.LicenseInfo info = License.Serializer.DeserializeLicenseInfo(typeof(License.LicenseInfo), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out licstatus);
+                                                License.LicenseInfo info = License.slofowosdoeew.dsgerwereewrwedsfew(typeof(License.LicenseInfo), File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf")), out licstatus) as License.LicenseInfo;
                                                 if ((System.DateTime.Now - info.CheckTime).Days <= 1 || info.IsTrial)
                                                 {
                                                     WorkingStatus = PageUpdateStatus.Nineth;
@@ -544,7 +544,7 @@ namespace SyleVia.Controls
                                                                         licstatus = License.LicenseStatus.INVALID;
                                                                     }
                                                                     info.CheckTime = DateTime.Now;
-                                                                    var txt2 = License.Serializer.SerializeString(info);
+                                                                    var txt2 = License.slofowosdoeew.dsferwereser(info);
                                                                     if (txt2 != null && !string.IsNullOrEmpty(txt2))
                                                                     {
                                                                         File.WriteAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "licenseinfo.inf"), txt2, Encoding.UTF8);

@@ -44,8 +44,8 @@ namespace SyleVia.Controls
             }
             else
             {
-                // The four checks below read the main window's dsfwsdrfr3432 book, which is not
-                // necessarily ew4r324dsfsd. If that book is unopened, loading, busy or has no
+                // The four checks below read the main window's BookView book, which is not
+                // necessarily CurrentBook. If that book is unopened, loading, busy or has no
                 // document, keys fall through unhandled to other controls.
                 if (ew4r324dsfsd == null)
                     return;
@@ -188,7 +188,7 @@ namespace SyleVia.Controls
                 HoldDownCount++;
 
                 // This cast assumes the main window is a mainWindow. The guards above only checked
-                // that when a dsfwsdrfr3432 book exists.
+                // that when a BookView book exists.
                 var controls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 // Ctrl or Alt with Right moves focus to the right tab panel. The modifier is read
@@ -530,7 +530,7 @@ namespace SyleVia.Controls
                         ew4r324dsfsd.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
                     }
 
-                    // This branch reads ew4r324dsfsd before its null check below.
+                    // This branch reads CurrentBook before its null check below.
                     if (ew4r324dsfsd.dfg435fgddfg45754dfg343 && ew4r324dsfsd.dfg43dfg4534dfg != ew4r324dsfsd.dfg435dfg345dfg43)
                     {
                         sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
@@ -675,8 +675,8 @@ namespace SyleVia.Controls
                         // handled.
                         if (newvalue != 0)
                         {
-                            // A cached Super or Super2 image of the target page is reused if
-                            // one exists. Otherwise the page is loaded through upsdkoeorweosdjmsieg.
+                            // A cached thumbnail or Super2 image of the target page is reused if
+                            // one exists. Otherwise the page is loaded through GoToPage.
                             bool isFind = false;
                             for (int i = 0; i < igosooerweoowg.Count; i++)
                             {

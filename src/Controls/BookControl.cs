@@ -40,7 +40,7 @@ namespace SyleVia.Controls
             MyLicense license = null;
             LicenseStatus sts = LicenseStatus.INVALID;
 
-            license = slofowosdoeew.sdgerwaerw3erewrew(typeof(MyLicense), newkey, out sts) as MyLicense;
+            license = slofowosdoeew.dsgerwereewrwedsfew(typeof(MyLicense), newkey, out sts) as MyLicense;
             if (license == null ||
                string.IsNullOrEmpty(license.Email) ||
                sts != LicenseStatus.VALID)

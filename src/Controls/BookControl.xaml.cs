@@ -26,12 +26,14 @@ namespace SyleVia.Controls
         public bool IsProtectedFile;
         public SyleVia.BookData.dfsdfderew ew4r324dsfsd;
         public InkCanvas sdfsdf3432dfsdfds;
+        public InkCanvas ImageMarkupDrawingCanvas { get { return sdfsdf3432dfsdfds; } }
         public bool IsPageLoaded;
         private int currentImageIndex;
         public bool IsNoteEditing;
         public bool sdf343drfsfs;
         public bool sdfs3432dfgsdfsfd32sfds;
         public string sdveretexte;
+        public bool sdf324sfd234dsfsd;
         private bool isdcoerowo;
         #region initialize
 

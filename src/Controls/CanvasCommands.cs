@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
-using SyleVia.Properties;
 using SyleVia.BookData;
 using SyleVia.Resources.Languages;
 
@@ -75,26 +74,26 @@ namespace SyleVia.Controls
                         _noteCanvas.Children.Remove(_added);
                     // Both the found instance and _added are removed from annotations, since
                     // either one may be the entry that is stored there.
-                    if (myNote != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.annotations.Contains(myNote))
+                    if (myNote != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Contains(myNote))
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.annotations.Remove(myNote);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Remove(myNote);
                     }
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.annotations.Contains(_added))
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Contains(_added))
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.annotations.Remove(_added);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Remove(_added);
                     }
 
                     
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
-                        BookmarksList myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks;
+                        dfsdfderew myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                         // Only the first entry with this NoteID is removed from AllNotes; the loop
                         // stops once it finds a match.
-                        for (int i = 0; i < myBooks.AllNotes.Count; i++)
+                        for (int i = 0; i < myBooks.dfgrd534543.Count; i++)
                         {
-                            if (myBooks.AllNotes[i].NoteID == _added.NoteID)
+                            if (myBooks.dfgrd534543[i].NoteID == _added.NoteID)
                             {
-                                myBooks.AllNotes.RemoveAt(i);
+                                myBooks.dfgrd534543.RemoveAt(i);
                                 break;
                             }
                         }
@@ -116,18 +115,18 @@ namespace SyleVia.Controls
                     // When the canvas has no children left, the current page is dropped from both
                     // BookmarkPages and NotePages. This checks the main render control's
                     // NoteCanvas, not _noteCanvas.
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children.Count == 0
-                        && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count == 0
+                        && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
-                        BookmarksList myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks;
-                        if (myBooks.BookmarkPages.Contains(myBooks.CurrentPageNumber))
+                        dfsdfderew myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
+                        if (myBooks.dfgsdf354fdsgg45645564.Contains(myBooks.dfg43dfg4534dfg))
                         {
-                            myBooks.BookmarkPages.Remove(myBooks.CurrentPageNumber);
+                            myBooks.dfgsdf354fdsgg45645564.Remove(myBooks.dfg43dfg4534dfg);
 
                         }
-                        if (myBooks.NotePages.Contains(myBooks.CurrentPageNumber))
+                        if (myBooks.fdgh45634876645fgh454.Contains(myBooks.dfg43dfg4534dfg))
                         {
-                            myBooks.NotePages.Remove(myBooks.CurrentPageNumber);
+                            myBooks.fdgh45634876645fgh454.Remove(myBooks.dfg43dfg4534dfg);
                         }
                     }
 
@@ -143,21 +142,21 @@ namespace SyleVia.Controls
                     }
 
 
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
-                        BookmarksList myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks;
+                        dfsdfderew myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                         if (myBooks != null)
                         {
                             // The single-bookmark record is only edited when it belongs to the
                             // note's own page.
-                            SingleBookmark sinBook = myBooks.getSingleBookmark(true);
-                            if (sinBook != null && sinBook.PageNumberInBook == _added.PageNumber)
+                            dfdsfds332 sinBook = myBooks.sdfjkj3299dsfjijdsikfj3924823df32423(true);
+                            if (sinBook != null && sinBook.sdf34324 == _added.PageNumber)
                             {
-                                for (int i = 0; i < sinBook.Notes.Count; i++)
+                                for (int i = 0; i < sinBook.dfsdf32423dfds.Count; i++)
                                 {
-                                    if (sinBook.Notes[i].NoteID == _added.NoteID)
+                                    if (sinBook.dfsdf32423dfds[i].NoteID == _added.NoteID)
                                     {
-                                        sinBook.Notes.RemoveAt(i);
+                                        sinBook.dfsdf32423dfds.RemoveAt(i);
                                         break;
                                     }
                                 }
@@ -165,16 +164,16 @@ namespace SyleVia.Controls
                                 // The page markers are cleared only when the page has neither
                                 // notes nor bookmarks left. A page that still holds a bookmark
                                 // keeps its entries.
-                                if (sinBook.Notes.Count == 0 && sinBook.Bookmarks.Count == 0)
+                                if (sinBook.dfsdf32423dfds.Count == 0 && sinBook.sdf324dfsdds.Count == 0)
                                 {
-                                    if (myBooks.BookmarkPages.Contains(myBooks.CurrentPageNumber))
+                                    if (myBooks.dfgsdf354fdsgg45645564.Contains(myBooks.dfg43dfg4534dfg))
                                     {
-                                        myBooks.BookmarkPages.Remove(myBooks.CurrentPageNumber);
+                                        myBooks.dfgsdf354fdsgg45645564.Remove(myBooks.dfg43dfg4534dfg);
 
                                     }
-                                    if (myBooks.NotePages.Contains(myBooks.CurrentPageNumber))
+                                    if (myBooks.fdgh45634876645fgh454.Contains(myBooks.dfg43dfg4534dfg))
                                     {
-                                        myBooks.NotePages.Remove(myBooks.CurrentPageNumber);
+                                        myBooks.fdgh45634876645fgh454.Remove(myBooks.dfg43dfg4534dfg);
                                     }
                                 }
                             }
@@ -183,10 +182,10 @@ namespace SyleVia.Controls
 
                     // Marking the note and ink dirty before UpdateNoteAndInk forces the changes to
                     // be written and redrawn.
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.IsNoteInkDirty = true;
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.UpdateNoteAndInk();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
                     }
                 }
             }
@@ -203,19 +202,19 @@ namespace SyleVia.Controls
                 if (_noteCanvas != null)
                 {
 
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 == null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls == null || (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null)
                         return;
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks == null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null)
                         return;
 
                     // If the note belongs to another page, the view first moves to that page and
                     // resets zoom to 1. After this, CurrentPageNumber equals the note's page, and
                     // the steps below rely on that.
-                    if (_added.PageNumber != (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber)
+                    if (_added.PageNumber != (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.MovePageToNote(_added.PageNumber, false, true);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.drawCanvasOfNote();
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.myZoom.setZoom(1);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(_added.PageNumber, false, true);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.zerewrewewreww(1);
                     }
 
                     MyNote myNote = null;
@@ -241,33 +240,33 @@ namespace SyleVia.Controls
                         Canvas.SetLeft(_added, _addedPoint.X);
                     }
 
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
                         // Each page number is added only if it is missing, so repeated Redo calls
                         // do not create duplicates.
-                        if (!((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookmarkPages.Contains((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber)))
+                        if (!((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgsdf354fdsgg45645564.Contains((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg)))
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookmarkPages.Add((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber);
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgsdf354fdsgg45645564.Add((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg);
                         }
-                        if (!((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.NotePages.Contains((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber)))
+                        if (!((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fdgh45634876645fgh454.Contains((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg)))
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.NotePages.Add((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber);
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fdgh45634876645fgh454.Add((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg);
                         }
                     }
 
                     //save changes
-                    MyInsertion myInsert = new MyInsertion("", _addedPoint);
+                    dfgdf45dgdd myInsert = new dfgdf45dgdd("", _addedPoint);
                     // The insertion record takes its library, category and book IDs from the open
                     // book, and its page number from the current page.
                     myInsert.NoteID = _added.NoteID;
-                    myInsert.LibID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.LibID;
-                    myInsert.TopCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.TopCatID;
-                    myInsert.SubCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.SubCatID;
-                    myInsert.BookID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookID;
-                    myInsert.BookTitle = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookTitle;
+                    myInsert.LibID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgfdgdfgfddf;
+                    myInsert.TopCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghjntytyertre;
+                    myInsert.SubCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghfghfg545;
+                    myInsert.BookID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                    myInsert.BookTitle = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.rdg6453gfh345;
                     myInsert.Text = _added.noteTextBox.Text;
                     myInsert.position = new Point(_addedPoint.X, _addedPoint.Y);
-                    myInsert.PageNumber = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber;
+                    myInsert.PageNumber = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
 
                     
                         if (SearchControl.MyNoteSearcher != null)
@@ -289,71 +288,71 @@ namespace SyleVia.Controls
 
                     if ((System.Windows.Application.Current.MainWindow as mainWindow).MyNoteViewControl != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).MyNoteViewControl.AddMyNotes((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookID, myInsert);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).MyNoteViewControl.AddMyNotes((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d, myInsert);
                     }
 
                     //allBookmarks xml file
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
                         // A second record is built for AllNotes. Unlike myInsert, it also carries
                         // BookName.
-                        MyInsertion note = new MyInsertion("", _addedPoint);
+                        dfgdf45dgdd note = new dfgdf45dgdd("", _addedPoint);
                         note.Text = _added.noteTextBox.Text;
                         note.NoteID = _added.NoteID;
-                        note.LibID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.LibID;
-                        note.TopCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.TopCatID;
-                        note.SubCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.SubCatID;
-                        note.BookID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookID;
-                        note.BookTitle = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookTitle;
-                        note.BookName = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.BookName;
+                        note.LibID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgfdgdfgfddf;
+                        note.TopCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghjntytyertre;
+                        note.SubCatID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghfghfg545;
+                        note.BookID = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                        note.BookTitle = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.rdg6453gfh345;
+                        note.BookName = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfsdfe;
                         note.position = new Point(_addedPoint.X, _addedPoint.Y);
-                        note.PageNumber = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.CurrentPageNumber;
+                        note.PageNumber = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
 
-                        // This Contains check only blocks a duplicate if MyInsertion defines its
+                        // This Contains check only blocks a duplicate if dfgdf45dgdd defines its
                         // own equality. A freshly created object is otherwise never equal to an
                         // existing one.
-                        if (!(System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.AllNotes.Contains(note))
+                        if (!(System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgrd534543.Contains(note))
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks.AllNotes.Add(note);
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgrd534543.Add(note);
                         }
                     }
 
                     //allSingleBookmarks xml file
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                     {
-                        BookmarksList myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.Bookmarks;
+                        dfsdfderew myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                         if (myBooks != null)
                         {
-                            SingleBookmark sinBook = myBooks.getSingleBookmark(true);
+                            dfdsfds332 sinBook = myBooks.sdfjkj3299dsfjijdsikfj3924823df32423(true);
                             // If the note is already in the single-bookmark record, its text and
                             // position are refreshed in place. Otherwise it is appended.
-                            if (sinBook != null && sinBook.PageNumberInBook == myInsert.PageNumber)
+                            if (sinBook != null && sinBook.sdf34324 == myInsert.PageNumber)
                             {
                                 bool isNoteChanged = false;
                                 //we mostly want to change the text of note when we add
-                                for (int i = 0; i < sinBook.Notes.Count; i++)
+                                for (int i = 0; i < sinBook.dfsdf32423dfds.Count; i++)
                                 {
-                                    if (sinBook.Notes[i].NoteID == myInsert.NoteID)
+                                    if (sinBook.dfsdf32423dfds[i].NoteID == myInsert.NoteID)
                                     {
                                         isNoteChanged = true;
-                                        sinBook.Notes[i].Text = myInsert.Text;
-                                        sinBook.Notes[i].position = myInsert.position;
+                                        sinBook.dfsdf32423dfds[i].Text = myInsert.Text;
+                                        sinBook.dfsdf32423dfds[i].position = myInsert.position;
                                         break;
                                     }
                                 }
                                 if (!isNoteChanged)
                                 {
-                                    sinBook.Notes.Add(myInsert);
+                                    sinBook.dfsdf32423dfds.Add(myInsert);
                                 }
 
                             }
                         }
                     }
 
-                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 != null)
+                    if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.IsNoteInkDirty = true;
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.UpdateNoteAndInk();
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
                     }
                 }
             }
@@ -400,17 +399,17 @@ namespace SyleVia.Controls
         public override void Redo()
         {
             if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls == null ||
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 == null ||
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas == null)
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null ||
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas == null)
                 return;
 
             MyNote myNote = null;
-            for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children.Count; j++)
+            for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count; j++)
             {
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] is MyNote &&
-                    ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] as MyNote).NoteID == _selection.NoteID)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] is MyNote &&
+                    ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] as MyNote).NoteID == _selection.NoteID)
                 {
-                    myNote = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] as MyNote;
+                    myNote = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] as MyNote;
                     break;
                 }
             }
@@ -419,10 +418,10 @@ namespace SyleVia.Controls
                 Canvas.SetLeft(myNote, _newPoint.X);
                 Canvas.SetTop(myNote, _newPoint.Y);
             }
-            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 != null)
+            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
             {
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.IsNoteInkDirty = true;
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.UpdateNoteAndInk();
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
             }
 
         }
@@ -434,17 +433,17 @@ namespace SyleVia.Controls
         public override void Undo()
         {
             if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls == null ||
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 == null ||
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas == null)
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null ||
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas == null)
                 return;
 
             MyNote myNote = null;
-            for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children.Count; j++)
+            for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count; j++)
             {
-                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] is MyNote &&
-                    ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] as MyNote).NoteID == _selection.NoteID)
+                if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] is MyNote &&
+                    ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] as MyNote).NoteID == _selection.NoteID)
                 {
-                    myNote = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.NoteCanvas.Children[j] as MyNote;
+                    myNote = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children[j] as MyNote;
                     break;
                 }
             }
@@ -453,10 +452,10 @@ namespace SyleVia.Controls
                 Canvas.SetLeft(myNote, _oldPoint.X);
                 Canvas.SetTop(myNote, _oldPoint.Y);
             }
-            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1 != null)
+            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
             {
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.IsNoteInkDirty = true;
-                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.renderPageControl1.UpdateNoteAndInk();
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
             }
 
         }

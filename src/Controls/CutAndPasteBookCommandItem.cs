@@ -28,25 +28,25 @@ namespace SyleVia.Controls
         /// The entries removed from the source notebook. Each one's Position is filled in by Redo
         /// and read by Undo to put the entry back at the same tab index.
         /// </summary>
-        private List<BookIndexInfo> UndoTobeCutBooks = new List<BookIndexInfo>();
+        private List<dfsdfderew> UndoTobeCutBooks = new List<dfsdfderew>();
         /// <summary>
         /// The entries added to the target notebook. Undo replaces items here with the library's
         /// own instances, so a later Redo re-adds those same objects.
         /// </summary>
-        private List<BookIndexInfo> UndoTobePasteBooks = new List<BookIndexInfo>();
+        private List<dfsdfderew> UndoTobePasteBooks = new List<dfsdfderew>();
 
         /// <summary>
         /// Builds the command and marks the cut books deleted straight away. So a cut is persisted
         /// even before Redo runs, and snapshots of the cut books are dropped at once.
         /// </summary>
-        public CutAndPasteBookCommandItem(FileCommandStack commandStack, List<BookIndexInfo> ToBePasteBookList, List<BookIndexInfo> ToBeCutBookList)
+        public CutAndPasteBookCommandItem(FileCommandStack commandStack, List<dfsdfderew> ToBePasteBookList, List<dfsdfderew> ToBeCutBookList)
             : base(commandStack)
         {
             // Both lists are copied, so later changes to the caller's lists do not change what
-            // Undo and Redo act on. The BookIndexInfo objects themselves are still shared with the
+            // Undo and Redo act on. The dfsdfderew objects themselves are still shared with the
             // caller.
-            UndoTobePasteBooks = new List<BookIndexInfo>(ToBePasteBookList);
-            UndoTobeCutBooks = new List<BookIndexInfo>(ToBeCutBookList);
+            UndoTobePasteBooks = new List<dfsdfderew>(ToBePasteBookList);
+            UndoTobeCutBooks = new List<dfsdfderew>(ToBeCutBookList);
 
             RedoHint = Resources.Languages.Strings.RedoFileCutPaste;
             UndoHint = Resources.Languages.Strings.UndoFileCutPaste;
@@ -59,21 +59,21 @@ namespace SyleVia.Controls
             // pass.
             for (int i = 0; i < ToBeCutBookList.Count; i++)
             {
-                if (!SnapShotBooks.Contains(ToBeCutBookList[i].ID))
+                if (!SnapShotBooks.Contains(ToBeCutBookList[i].dsf3r3d))
                 {
-                    SnapShotBooks.Add(ToBeCutBookList[i].ID);
+                    SnapShotBooks.Add(ToBeCutBookList[i].dsf3r3d);
                 }
                 // SavedCutBookIDs guards the backup and save. A book already recorded as cut, by
                 // this or another command, is not backed up again, so its first backup is kept. An
                 // entry with a null ID is skipped here but still reaches the snapshot list.
-                if (ToBeCutBookList[i].ID != null && !jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(ToBeCutBookList[i].ID))
+                if (ToBeCutBookList[i].dsf3r3d != null && !jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Contains(ToBeCutBookList[i].dsf3r3d))
                 {
                     // The backup is taken before isDelete is set, so it holds the entry as it was
                     // before the cut.
-                    ToBeCutBookList[i].BackupIndexItem();
-                    ToBeCutBookList[i].isDelete = true;
-                    ToBeCutBookList[i].SaveIndexBook();
-                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Add(ToBeCutBookList[i].ID);
+                    ToBeCutBookList[i].sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
+                    ToBeCutBookList[i].fgfdgdfgfd = true;
+                    ToBeCutBookList[i].jkdfppo3por3kjldfksdf00342jdf00203();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdjij3i4jjdfs.Add(ToBeCutBookList[i].dsf3r3d);
                 }
             }
 
@@ -113,19 +113,19 @@ namespace SyleVia.Controls
                 // This cast yields null if the main window is not a mainWindow. Reading
                 // .allControls on that null would throw before the type test on the next line
                 // runs.
-                LeftControls AllControls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe AllControls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allLibs != null)
                 {
                     if (UndoTobeCutBooks.Count > 0)
                     {
-                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                        adsdsae21q323 AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
                         // The first cut entry alone decides the source collection, collection data
                         // and notebook. All cut books are assumed to come from that one notebook.
-                        xCollectionID = UndoTobeCutBooks[0].CollectionID;
-                        xCollectionDataID = UndoTobeCutBooks[0].CollectionDataID;
-                        xRightControlTag = UndoTobeCutBooks[0].RightControlTag;
+                        xCollectionID = UndoTobeCutBooks[0].fgfdgdfgfddf;
+                        xCollectionDataID = UndoTobeCutBooks[0].ghjntytyertre;
+                        xRightControlTag = UndoTobeCutBooks[0].ghfghfg545;
 
                         // If any locator or the control set is missing, Redo returns here. The
                         // paste half is then skipped, and so is the flush at the end of the
@@ -138,7 +138,7 @@ namespace SyleVia.Controls
                         // One ID per cut book, duplicates included, sent to RemoveSnapshot.
                         for (int i = 0; i < UndoTobeCutBooks.Count; i++)
                         {
-                            SnapShotBooks.Add(UndoTobeCutBooks[i].ID);
+                            SnapShotBooks.Add(UndoTobeCutBooks[i].dsf3r3d);
                         }
 
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -151,31 +151,31 @@ namespace SyleVia.Controls
                             // Collection, collection data and notebook are matched by ID or tag,
                             // and each level stops at the first match. Each level is loaded on
                             // demand before its children are read.
-                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            for (int i = 0; i < AllLibs.sdfer3wer.Count; i++)
                             {
-                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                if (AllLibs.sdfer3wer[i].dsfsfsdf == xCollectionID)
                                 {
-                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    if (!AllLibs.sdfer3wer[i].sdfsdfsd)
                                     {
-                                        AllLibs.allCollections[i].LoadCollectionData();
+                                        AllLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                     }
 
-                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    for (int j = 0; j < AllLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                     {
-                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        if (AllLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == xCollectionDataID)
                                         {
-                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                             {
-                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                             }
 
-                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            for (int k = 0; k < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                             {
-                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == xRightControlTag)
                                                 {
-                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgsdgdfgf)
                                                     {
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                     }
 
                                                     // The cut list is walked from the end. For each
@@ -185,21 +185,21 @@ namespace SyleVia.Controls
                                                     for (int l = UndoTobeCutBooks.Count - 1; l >= 0; l--)
                                                     {
                                                         //get the book id
-                                                        xBookID = UndoTobeCutBooks[l].ID;
+                                                        xBookID = UndoTobeCutBooks[l].dsf3r3d;
 
                                                         // Only the first thumbnail entry with this ID is
                                                         // handled, because of the break at the end of this
                                                         // block. A cut book with no entry in the notebook is
                                                         // passed over without any change.
-                                                        for (int m = 0; m < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo.Count; m++)
+                                                        for (int m = 0; m < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                         {
-                                                            if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ID == xBookID)
+                                                            if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == xBookID)
                                                             {
                                                                 // isDelete is set before the backup here, the
                                                                 // reverse of the constructor. So this backup records
                                                                 // the entry already marked deleted.
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].isDelete = true;
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].BackupIndexItem();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].fgfdgdfgfd = true;
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
 
                                                                 // Keeps SavedCutBookIDs in step, so a later command
                                                                 // does not back up this book again.
@@ -215,18 +215,18 @@ namespace SyleVia.Controls
                                                                     // highlight images lose their Tag and Source, its
                                                                     // thumbnails are marked not loaded, and its Tag is
                                                                     // cleared so it no longer matches the book ID.
-                                                                    for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                                    for (int x = 0; x < AllControls.sfsdrfsdfrerewr.Count; x++)
                                                                     {
-                                                                        if (AllControls.allLeftTabControls[x].Tag != null
-                                                                            && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                        if (AllControls.sfsdrfsdfrerewr[x].Tag != null
+                                                                            && AllControls.sfsdrfsdfrerewr[x].Tag.ToString() == xBookID)
                                                                         {
-                                                                            for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                            for (int y = 0; y < AllControls.sfsdrfsdfrerewr[x].igosooerweoowg.Count; y++)
                                                                             {
-                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
-                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                                AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Tag = null;
+                                                                                AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Source = null;
                                                                             }
-                                                                            AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
-                                                                            AllControls.allLeftTabControls[x].Tag = null;
+                                                                            AllControls.sfsdrfsdfrerewr[x].sdfs3432dfgsdfsfd32sfds = false;
+                                                                            AllControls.sfsdrfsdfrerewr[x].Tag = null;
                                                                             break;
                                                                         }
                                                                     }
@@ -234,12 +234,12 @@ namespace SyleVia.Controls
                                                                 //end
 
                                                                 //Remove Index Item
-                                                                BookIndexInfo ToRemovedIndexItem = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+                                                                dfsdfderew ToRemovedIndexItem = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m];
 
                                                                 // The entry is unlocked before it is saved and
                                                                 // queued for removal.
-                                                                ToRemovedIndexItem.isLocked = false;
-                                                                ToRemovedIndexItem.SaveIndexBook();
+                                                                ToRemovedIndexItem.fghfdg54645ghfg = false;
+                                                                ToRemovedIndexItem.jkdfppo3por3kjldfksdf00342jdf00203();
 
                                                                 //remove data->RemoveFileNames
                                                                 for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
@@ -256,13 +256,13 @@ namespace SyleVia.Controls
                                                                 // has a thumbnail file name.
                                                                 string strFolderName;
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjg43543s435u6fhrf);
 
-                                                                if (ToRemovedIndexItem.ThumbImageFile != null)
+                                                                if (ToRemovedIndexItem.gfhgf5645654fghgf != null)
                                                                 {
-                                                                    strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ThumbImageFile);
+                                                                    strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.gfhgf5645654fghgf);
                                                                     RemoveFileInfo ri = new RemoveFileInfo();
                                                                     ri.filename = strFolderName;
                                                                     ri.ID = xBookID;
@@ -277,10 +277,10 @@ namespace SyleVia.Controls
                                                                 // Index XML path: IndexPath / ParentCollectionID /
                                                                 // ParentCollectionDataID / NoteBookID / <ID>.xml.
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ID + ".xml");
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjg43543s435u6fhrf);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.dsf3r3d + ".xml");
 
                                                                 RemoveFileInfo ri2 = new RemoveFileInfo();
                                                                 ri2.filename = strFolderName;
@@ -296,10 +296,10 @@ namespace SyleVia.Controls
                                                                 // ending in the bare ID. It is queued as a Directory
                                                                 // entry.
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.NoteBookID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.ID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.jkhjg43543s435u6fhrf);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, ToRemovedIndexItem.dsf3r3d);
 
                                                                 RemoveFileInfo ri3 = new RemoveFileInfo();
                                                                 ri3.filename = strFolderName;
@@ -369,26 +369,26 @@ namespace SyleVia.Controls
                                                                 // The stored entry is replaced with the library's
                                                                 // instance. Undo then re-adds the very object the
                                                                 // notebook held, not the caller's copy.
-                                                                UndoTobeCutBooks[l] = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+                                                                UndoTobeCutBooks[l] = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m];
 
                                                                 // Saved after the backup and unlock above, so the
                                                                 // stored state shows the entry deleted and unlocked.
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].SaveIndexBook();
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ClearThumbnailCache();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].jkdfppo3por3kjldfksdf00342jdf00203();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].asdfaij32483dsfhuhu2343298s9fj234();
                                                                 // The notebook's index list and its thumbnail
                                                                 // counters change only after the entry has been
                                                                 // saved and queued.
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(xBookID);
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dgf43dfg435324fdgd(xBookID);
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgdsfg454fdg454();
 
                                                                 //为了下一次处理本次被删除的项目
                                                                 if (!(Application.Current.MainWindow is mainWindow) || (Application.Current.MainWindow as mainWindow).allControls == null)
                                                                     break;
 
                                                                 //find out the right control
-                                                                for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                                for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; x++)
                                                                 {
-                                                                    Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                    Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[x];
                                                                     // Right tab controls are matched by Tag against the
                                                                     // source notebook's tag, and only the first match is
                                                                     // used.
@@ -460,19 +460,19 @@ namespace SyleVia.Controls
                             (Application.Current.MainWindow as mainWindow).mySnapShots.CopySnapshot(UndoTobePasteBooks);
                         }
 
-                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                        adsdsae21q323 AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
                         // As in the cut half, the first pasted entry alone decides the target
                         // notebook.
-                        xCollectionID = UndoTobePasteBooks[0].CollectionID;
-                        xCollectionDataID = UndoTobePasteBooks[0].CollectionDataID;
-                        xRightControlTag = UndoTobePasteBooks[0].RightControlTag;
+                        xCollectionID = UndoTobePasteBooks[0].fgfdgdfgfddf;
+                        xCollectionDataID = UndoTobePasteBooks[0].ghjntytyertre;
+                        xRightControlTag = UndoTobePasteBooks[0].ghfghfg545;
 
                         //snap shot support
                         List<string> SnapShotBooks = new List<string>();
                         for (int i = 0; i < UndoTobePasteBooks.Count; i++)
                         {
-                            SnapShotBooks.Add(UndoTobePasteBooks[i].ID);
+                            SnapShotBooks.Add(UndoTobePasteBooks[i].dsf3r3d);
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
@@ -481,68 +481,68 @@ namespace SyleVia.Controls
 
                         if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
                         {
-                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            for (int i = 0; i < AllLibs.sdfer3wer.Count; i++)
                             {
-                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                if (AllLibs.sdfer3wer[i].dsfsfsdf == xCollectionID)
                                 {
-                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    if (!AllLibs.sdfer3wer[i].sdfsdfsd)
                                     {
-                                        AllLibs.allCollections[i].LoadCollectionData();
+                                        AllLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                     }
 
                                     // The target collection, collection data and notebook are made
                                     // the current selection as they are found. The user is taken
                                     // to where the books were pasted.
-                                    AllLibs.SelectedCollectionID = xCollectionID;
-                                    AllLibs.RefreshCollectionList();
+                                    AllLibs.sdfsdf32343232sdf32 = xCollectionID;
+                                    AllLibs.dsfaszxcv232dsd();
 
-                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    for (int j = 0; j < AllLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                     {
-                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        if (AllLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == xCollectionDataID)
                                         {
-                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                             {
-                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                             }
 
-                                            AllLibs.allCollections[i].SelectedCollectionDataID = xCollectionDataID;
-                                            AllLibs.allCollections[i].RefreshCollectionDataList();
+                                            AllLibs.sdfer3wer[i].y4543dsfs3432dfd = xCollectionDataID;
+                                            AllLibs.sdfer3wer[i].rte4rtertre();
 
-                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            for (int k = 0; k < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                             {
-                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == xRightControlTag)
                                                 {
-                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgsdgdfgf)
                                                     {
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                     }
 
-                                                    AllLibs.allCollections[i].allCollectionDatas[j].SelectedNoteBookTagFromLeftControl = xRightControlTag;
-                                                    AllLibs.allCollections[i].allCollectionDatas[j].RefreshNoteBookList();
+                                                    AllLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = xRightControlTag;
+                                                    AllLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                                                     // Pasted books are inserted in list order, the
                                                     // reverse of the order used for cut books.
                                                     for (int l = 0; l < UndoTobePasteBooks.Count; l++)
                                                     {
-                                                        BookIndexInfo TobePaste = UndoTobePasteBooks[l];
+                                                        dfsdfderew TobePaste = UndoTobePasteBooks[l];
 
-                                                        xBookID = TobePaste.ID;
+                                                        xBookID = TobePaste.dsf3r3d;
 
                                                         //remove lefttabcontrol item
                                                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                         {
-                                                            for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                            for (int x = 0; x < AllControls.sfsdrfsdfrerewr.Count; x++)
                                                             {
-                                                                if (AllControls.allLeftTabControls[x].Tag != null
-                                                                    && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                if (AllControls.sfsdrfsdfrerewr[x].Tag != null
+                                                                    && AllControls.sfsdrfsdfrerewr[x].Tag.ToString() == xBookID)
                                                                 {
-                                                                    for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                    for (int y = 0; y < AllControls.sfsdrfsdfrerewr[x].igosooerweoowg.Count; y++)
                                                                     {
-                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
-                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                        AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Tag = null;
+                                                                        AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Source = null;
                                                                     }
-                                                                    AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
-                                                                    AllControls.allLeftTabControls[x].Tag = null;
+                                                                    AllControls.sfsdrfsdfrerewr[x].sdfs3432dfgsdfsfd32sfds = false;
+                                                                    AllControls.sfsdrfsdfrerewr[x].Tag = null;
                                                                     break;
                                                                 }
                                                             }
@@ -557,7 +557,7 @@ namespace SyleVia.Controls
                                                         //remove data->RemoveFileNames
                                                         for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                         {
-                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.dsf3r3d)
                                                             {
                                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                             }
@@ -577,14 +577,14 @@ namespace SyleVia.Controls
                                                         // The delete flag is cleared before the state update
                                                         // and before the book goes back into the notebook's
                                                         // index.
-                                                        TobePaste.isDelete = false;
-                                                        TobePaste.UpdateBookState();
+                                                        TobePaste.fgfdgdfgfd = false;
+                                                        TobePaste.asfdsajiu32488dsfjij3i4j238udsfu32423df();
 
                                                         //make free ate the memory
-                                                        if ((TobePaste.ThumbImageFile != null && !TobePaste.isThumbExist)
-                                                            || (TobePaste.ThumbImageFile != null && !TobePaste.isHighLightThumbExist))
+                                                        if ((TobePaste.gfhgf5645654fghgf != null && !TobePaste.fgh43486bgrd4)
+                                                            || (TobePaste.gfhgf5645654fghgf != null && !TobePaste.fgh5776gf33))
                                                         {
-                                                            TobePaste.ClearThumbnailCache();
+                                                            TobePaste.asdfaij32483dsfhuhu2343298s9fj234();
                                                             // Each queue is changed under its own lock, since
                                                             // other threads work on these queues. Removal runs
                                                             // backwards so RemoveAt does not skip any entries.
@@ -594,7 +594,7 @@ namespace SyleVia.Controls
                                                                 {
                                                                     for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].dsf3r3d == xBookID)
                                                                         {
                                                                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                         }
@@ -607,7 +607,7 @@ namespace SyleVia.Controls
                                                                 {
                                                                     for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.dsf3r3d == xBookID)
                                                                         {
                                                                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                         }
@@ -626,7 +626,7 @@ namespace SyleVia.Controls
                                                                         if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
                                                                             && BookSearchEngine.TaskList[n].BookToken != null
                                                                             && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                         {
                                                                             BookSearchEngine.TaskList.RemoveAt(n);
                                                                         }
@@ -635,28 +635,28 @@ namespace SyleVia.Controls
                                                             }
 
                                                             //重置某本书的缓存
-                                                            TobePaste.ClearAllPageEntriesCache();
+                                                            TobePaste.sjdfjk32492398889sdfji3248sdfuiu342();
                                                         }
 
                                                         // The book is added to the notebook before its saved
                                                         // state is updated and before it appears in a tab.
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(TobePaste);
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dsgdf43543fgfd(TobePaste);
 
-                                                        TobePaste.UpdateSavedBookState(false);
+                                                        TobePaste.dsfgjoeorewo939jndsf93sdf32(false);
 
                                                         // Only the first pasted book becomes the notebook's
                                                         // focus target.
                                                         if (l == 0)
                                                         {
-                                                            AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused = TobePaste.ID;
+                                                            AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = TobePaste.dsf3r3d;
                                                         }
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgdsfg454fdg454();
 
                                                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                         {
-                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; x++)
                                                             {
-                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[x];
                                                                 if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
                                                                 {
                                                                     // The stored position is clamped to 0 through
@@ -673,10 +673,10 @@ namespace SyleVia.Controls
                                                         }
 
                                                         //address the hightlight
-                                                        xPageEntryID = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused;
-                                                        if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry != null)
+                                                        xPageEntryID = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf;
+                                                        if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfgfds54fggdfgdfg454fgf != null)
                                                         {
-                                                            Pageposition = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry.iPageNumber;
+                                                            Pageposition = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                         }
 
                                                         continue; //for: multiple items
@@ -697,19 +697,19 @@ namespace SyleVia.Controls
                         // The highlight is rebuilt from whatever the library now has selected,
                         // walking collection, data and notebook. Any level that is null leaves the
                         // later values as they were.
-                        xCollectionID = AllLibs.SelectedCollectionID;
-                        if (AllLibs.mySelectedCollection != null)
+                        xCollectionID = AllLibs.sdfsdf32343232sdf32;
+                        if (AllLibs.dsfoo32ro32o90s3 != null)
                         {
-                            xCollectionDataID = AllLibs.mySelectedCollection.SelectedCollectionDataID;
-                            if (AllLibs.mySelectedCollection.mySelectedcollectionData != null)
+                            xCollectionDataID = AllLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                            if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                             {
-                                xRightControlTag = AllLibs.mySelectedCollection.mySelectedcollectionData.SelectedNoteBookTagFromLeftControl;
-                                if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook != null)
+                                xRightControlTag = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                                 {
-                                    xPageEntryID = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.GuidOfItemToBeFocused;
-                                    if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry != null)
+                                    xPageEntryID = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                    if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                     {
-                                        Pageposition = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry.iPageNumber;
+                                        Pageposition = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                     }
                                 }
                             }
@@ -719,15 +719,15 @@ namespace SyleVia.Controls
                         // all books are pasted, not once per book.
                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.RefreshTagOfSelectItems(xCollectionID,
+                            (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(xCollectionID,
                                                                                          xCollectionDataID,
                                                                                          xRightControlTag,
                                                                                          xPageEntryID, Pageposition);
 
-                            (Application.Current.MainWindow as mainWindow).allControls.myMagnifyTag = xPageEntryID;
-                            if ((Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                            (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = xPageEntryID;
+                            if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.myMagnify.RefreshDataView();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                             }
 
                             if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -743,10 +743,10 @@ namespace SyleVia.Controls
                                 if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
                                     (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
 
-                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                                 {
-                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.ClearOthers();
-                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.HideDigitPopup();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                                 }
                             }
                             catch { }
@@ -779,7 +779,7 @@ namespace SyleVia.Controls
                 int Pageposition = 0;
                 // As in Redo, this dereferences the cast result before checking that the main
                 // window is a mainWindow.
-                LeftControls AllControls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe AllControls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 // Needs AllControls here. In Redo, a missing control set stops the whole cut half
                 // via return instead of skipping it.
@@ -787,11 +787,11 @@ namespace SyleVia.Controls
                 {
                     if (UndoTobeCutBooks.Count > 0)
                     {
-                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                        adsdsae21q323 AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
-                        xCollectionID = UndoTobeCutBooks[0].CollectionID;
-                        xCollectionDataID = UndoTobeCutBooks[0].CollectionDataID;
-                        xRightControlTag = UndoTobeCutBooks[0].RightControlTag;
+                        xCollectionID = UndoTobeCutBooks[0].fgfdgdfgfddf;
+                        xCollectionDataID = UndoTobeCutBooks[0].ghjntytyertre;
+                        xRightControlTag = UndoTobeCutBooks[0].ghfghfg545;
 
                         // With a missing locator the restore is skipped, but Undo still goes on to
                         // remove the pasted books.
@@ -801,7 +801,7 @@ namespace SyleVia.Controls
                             List<string> SnapShotBooks = new List<string>();
                             for (int i = 0; i < UndoTobeCutBooks.Count; i++)
                             {
-                                SnapShotBooks.Add(UndoTobeCutBooks[i].ID);
+                                SnapShotBooks.Add(UndoTobeCutBooks[i].dsf3r3d);
                             }
                             if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             {
@@ -810,31 +810,31 @@ namespace SyleVia.Controls
 
                             // Same first-match lookup as Redo, for collection, data and notebook.
                             // Each level is loaded on demand.
-                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            for (int i = 0; i < AllLibs.sdfer3wer.Count; i++)
                             {
-                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                if (AllLibs.sdfer3wer[i].dsfsfsdf == xCollectionID)
                                 {
-                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    if (!AllLibs.sdfer3wer[i].sdfsdfsd)
                                     {
-                                        AllLibs.allCollections[i].LoadCollectionData();
+                                        AllLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                     }
 
-                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    for (int j = 0; j < AllLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                     {
-                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        if (AllLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == xCollectionDataID)
                                         {
-                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                             {
-                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                             }
 
-                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            for (int k = 0; k < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                             {
-                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == xRightControlTag)
                                                 {
-                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgsdgdfgf)
                                                     {
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                     }
 
                                                     // Walked from the end, the same order Redo used when
@@ -842,7 +842,7 @@ namespace SyleVia.Controls
                                                     for (int l = UndoTobeCutBooks.Count - 1; l >= 0; l--)
                                                     {
                                                         //get the book id
-                                                        xBookID = UndoTobeCutBooks[l].ID;
+                                                        xBookID = UndoTobeCutBooks[l].dsf3r3d;
 
                                                         // Position was set by Redo from the book's tab
                                                         // index. A book Redo did not find in a tab keeps
@@ -852,25 +852,25 @@ namespace SyleVia.Controls
                                                         //remove lefttabcontrol item
                                                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                         {
-                                                            for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                            for (int x = 0; x < AllControls.sfsdrfsdfrerewr.Count; x++)
                                                             {
-                                                                if (AllControls.allLeftTabControls[x].Tag != null
-                                                                    && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                if (AllControls.sfsdrfsdfrerewr[x].Tag != null
+                                                                    && AllControls.sfsdrfsdfrerewr[x].Tag.ToString() == xBookID)
                                                                 {
-                                                                    for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                    for (int y = 0; y < AllControls.sfsdrfsdfrerewr[x].igosooerweoowg.Count; y++)
                                                                     {
-                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
-                                                                        AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                        AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Tag = null;
+                                                                        AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Source = null;
                                                                     }
-                                                                    AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
-                                                                    AllControls.allLeftTabControls[x].Tag = null;
+                                                                    AllControls.sfsdrfsdfrerewr[x].sdfs3432dfgsdfsfd32sfds = false;
+                                                                    AllControls.sfsdrfsdfrerewr[x].Tag = null;
                                                                     break;
                                                                 }
                                                             }
                                                         }
                                                         //end
 
-                                                        BookIndexInfo TobePaste = UndoTobeCutBooks[l];
+                                                        dfsdfderew TobePaste = UndoTobeCutBooks[l];
 
                                                         CutPosition = TobePaste.Position;
 
@@ -883,12 +883,12 @@ namespace SyleVia.Controls
 
                                                         // Set before anything else, so the later index add
                                                         // and state update see the book as live.
-                                                        TobePaste.isDelete = false;
+                                                        TobePaste.fgfdgdfgfd = false;
 
                                                         //remove data->RemoveFileNames
                                                         for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                         {
-                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
+                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.dsf3r3d)
                                                             {
                                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                             }
@@ -906,8 +906,8 @@ namespace SyleVia.Controls
                                                         }
 
                                                         //make free ate the memory
-                                                        if (((TobePaste.ThumbImageFile != null && !TobePaste.isThumbExist)
-                                                            || (TobePaste.ThumbImageFile != null && !TobePaste.isHighLightThumbExist))
+                                                        if (((TobePaste.gfhgf5645654fghgf != null && !TobePaste.fgh43486bgrd4)
+                                                            || (TobePaste.gfhgf5645654fghgf != null && !TobePaste.fgh5776gf33))
                                                            )
                                                         {
                                                             lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud)
@@ -916,7 +916,7 @@ namespace SyleVia.Controls
                                                                 {
                                                                     for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].dsf3r3d == xBookID)
                                                                         {
                                                                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                         }
@@ -929,7 +929,7 @@ namespace SyleVia.Controls
                                                                 {
                                                                     for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                     {
-                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
+                                                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.dsf3r3d == xBookID)
                                                                         {
                                                                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                         }
@@ -945,7 +945,7 @@ namespace SyleVia.Controls
                                                                         if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
                                                                             && BookSearchEngine.TaskList[n].BookToken != null
                                                                             && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                         {
                                                                             BookSearchEngine.TaskList.RemoveAt(n);
                                                                         }
@@ -954,23 +954,23 @@ namespace SyleVia.Controls
                                                             }
 
                                                             //重置某本书的缓存
-                                                            TobePaste.ClearThumbnailCache();
-                                                            TobePaste.ClearAllPageEntriesCache();
+                                                            TobePaste.asdfaij32483dsfhuhu2343298s9fj234();
+                                                            TobePaste.sjdfjk32492398889sdfji3248sdfuiu342();
                                                         }
 
                                                         // Cut books are put back through the entry objects
                                                         // Redo stored, which are the library's own
                                                         // instances.
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(TobePaste);
-                                                        TobePaste.UpdateBookState();
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dsgdf43543fgfd(TobePaste);
+                                                        TobePaste.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgdsfg454fdg454();
 
 
                                                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                         {
-                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                            for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; x++)
                                                             {
-                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[x];
                                                                 if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
                                                                 {
                                                                     // Clamped to 0 through Items.Count. For example, a
@@ -1013,11 +1013,11 @@ namespace SyleVia.Controls
                 {
                     if (UndoTobePasteBooks.Count > 0)
                     {
-                        LibraryData AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                        adsdsae21q323 AllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 
-                        xCollectionID = UndoTobePasteBooks[0].CollectionID;
-                        xCollectionDataID = UndoTobePasteBooks[0].CollectionDataID;
-                        xRightControlTag = UndoTobePasteBooks[0].RightControlTag;
+                        xCollectionID = UndoTobePasteBooks[0].fgfdgdfgfddf;
+                        xCollectionDataID = UndoTobePasteBooks[0].ghjntytyertre;
+                        xRightControlTag = UndoTobePasteBooks[0].ghfghfg545;
 
                         // A missing locator or control set ends Undo here, skipping the
                         // pasted-book removal and the flush.
@@ -1028,7 +1028,7 @@ namespace SyleVia.Controls
                         List<string> SnapShotBooks = new List<string>();
                         for (int i = 0; i < UndoTobePasteBooks.Count; i++)
                         {
-                            SnapShotBooks.Add(UndoTobePasteBooks[i].ID);
+                            SnapShotBooks.Add(UndoTobePasteBooks[i].dsf3r3d);
                         }
 
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -1038,41 +1038,41 @@ namespace SyleVia.Controls
 
                         if (xCollectionID != null && xCollectionDataID != null && xRightControlTag != null)
                         {
-                            for (int i = 0; i < AllLibs.allCollections.Count; i++)
+                            for (int i = 0; i < AllLibs.sdfer3wer.Count; i++)
                             {
-                                if (AllLibs.allCollections[i].ID == xCollectionID)
+                                if (AllLibs.sdfer3wer[i].dsfsfsdf == xCollectionID)
                                 {
-                                    if (!AllLibs.allCollections[i].isLoaded)
+                                    if (!AllLibs.sdfer3wer[i].sdfsdfsd)
                                     {
-                                        AllLibs.allCollections[i].LoadCollectionData();
+                                        AllLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                                     }
 
-                                    AllLibs.SelectedCollectionID = xCollectionID;
-                                    AllLibs.RefreshCollectionList();
+                                    AllLibs.sdfsdf32343232sdf32 = xCollectionID;
+                                    AllLibs.dsfaszxcv232dsd();
 
-                                    for (int j = 0; j < AllLibs.allCollections[i].allCollectionDatas.Count; j++)
+                                    for (int j = 0; j < AllLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                                     {
-                                        if (AllLibs.allCollections[i].allCollectionDatas[j].ID == xCollectionDataID)
+                                        if (AllLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == xCollectionDataID)
                                         {
-                                            if (!AllLibs.allCollections[i].allCollectionDatas[j].isLoaded)
+                                            if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds)
                                             {
-                                                AllLibs.allCollections[i].allCollectionDatas[j].LoadNoteBook();
+                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                                             }
 
-                                            AllLibs.allCollections[i].SelectedCollectionDataID = xCollectionDataID;
-                                            AllLibs.allCollections[i].RefreshCollectionDataList();
+                                            AllLibs.sdfer3wer[i].y4543dsfs3432dfd = xCollectionDataID;
+                                            AllLibs.sdfer3wer[i].rte4rtertre();
 
-                                            for (int k = 0; k < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks.Count; k++)
+                                            for (int k = 0; k < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                                             {
-                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].TagFromLeftControl == xRightControlTag)
+                                                if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg == xRightControlTag)
                                                 {
-                                                    if (!AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].isLoaded)
+                                                    if (!AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgsdgdfgf)
                                                     {
-                                                        AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].LoadIndexBook();
+                                                        AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                     }
 
-                                                    AllLibs.allCollections[i].allCollectionDatas[j].SelectedNoteBookTagFromLeftControl = xRightControlTag;
-                                                    AllLibs.allCollections[i].allCollectionDatas[j].RefreshNoteBookList();
+                                                    AllLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = xRightControlTag;
+                                                    AllLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                                                     // Each pasted book is found in the target notebook
                                                     // by ID, and only its first entry is handled. Pasted
@@ -1080,39 +1080,39 @@ namespace SyleVia.Controls
                                                     for (int l = 0; l < UndoTobePasteBooks.Count; l++)
                                                     {
                                                         //get the book id
-                                                        xBookID = UndoTobePasteBooks[l].ID;
+                                                        xBookID = UndoTobePasteBooks[l].dsf3r3d;
 
-                                                        for (int m = 0; m < AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo.Count; m++)
+                                                        for (int m = 0; m < AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                         {
-                                                            if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].ID == xBookID)
+                                                            if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == xBookID)
                                                             {
                                                                 //remove lefttabcontrol item
                                                                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                                 {
-                                                                    for (int x = 0; x < AllControls.allLeftTabControls.Count; x++)
+                                                                    for (int x = 0; x < AllControls.sfsdrfsdfrerewr.Count; x++)
                                                                     {
-                                                                        if (AllControls.allLeftTabControls[x].Tag != null
-                                                                            && AllControls.allLeftTabControls[x].Tag.ToString() == xBookID)
+                                                                        if (AllControls.sfsdrfsdfrerewr[x].Tag != null
+                                                                            && AllControls.sfsdrfsdfrerewr[x].Tag.ToString() == xBookID)
                                                                         {
-                                                                            for (int y = 0; y < AllControls.allLeftTabControls[x].myHighLightImages.Count; y++)
+                                                                            for (int y = 0; y < AllControls.sfsdrfsdfrerewr[x].igosooerweoowg.Count; y++)
                                                                             {
-                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Tag = null;
-                                                                                AllControls.allLeftTabControls[x].myHighLightImages[y].Source = null;
+                                                                                AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Tag = null;
+                                                                                AllControls.sfsdrfsdfrerewr[x].igosooerweoowg[y].Source = null;
                                                                             }
-                                                                            AllControls.allLeftTabControls[x].isLoadAllThumbnails = false;
-                                                                            AllControls.allLeftTabControls[x].Tag = null;
+                                                                            AllControls.sfsdrfsdfrerewr[x].sdfs3432dfgsdfsfd32sfds = false;
+                                                                            AllControls.sfsdrfsdfrerewr[x].Tag = null;
                                                                             break;
                                                                         }
                                                                     }
                                                                 }
                                                                 //end
 
-                                                                BookIndexInfo TobePaste = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m];
+                                                                dfsdfderew TobePaste = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m];
                                                                 // Marked deleted first, then backed up and saved,
                                                                 // the same order Redo uses for cut books.
-                                                                TobePaste.isDelete = true;
-                                                                TobePaste.BackupIndexItem(); // - for ui making
-                                                                TobePaste.SaveIndexBook();
+                                                                TobePaste.fgfdgdfgfd = true;
+                                                                TobePaste.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf(); // - for ui making
+                                                                TobePaste.jkdfppo3por3kjldfksdf00342jdf00203();
 
                                                                 // The pasted book is recorded as cut, so the
                                                                 // constructor and Redo will not back it up again.
@@ -1124,7 +1124,7 @@ namespace SyleVia.Controls
                                                                 //remove data->RemoveFileNames
                                                                 for (int n = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; n >= 0; n--)
                                                                 {
-                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.ID)
+                                                                    if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[n].ID == TobePaste.dsf3r3d)
                                                                     {
                                                                         jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(n);
                                                                     }
@@ -1139,7 +1139,7 @@ namespace SyleVia.Controls
                                                                     {
                                                                         for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; z >= 0; z--)
                                                                         {
-                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].ID == xBookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[z].dsf3r3d == xBookID)
                                                                             {
                                                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(z);
                                                                             }
@@ -1152,7 +1152,7 @@ namespace SyleVia.Controls
                                                                     {
                                                                         for (int z = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; z >= 0; z--)
                                                                         {
-                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.ID == xBookID)
+                                                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[z].indexBook.dsf3r3d == xBookID)
                                                                             {
                                                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(z);
                                                                             }
@@ -1168,7 +1168,7 @@ namespace SyleVia.Controls
                                                                             if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
                                                                                 && BookSearchEngine.TaskList[n].BookToken != null
                                                                                 && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook.ID == xBookID)
+                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                             {
                                                                                 BookSearchEngine.TaskList.RemoveAt(n);
                                                                             }
@@ -1178,13 +1178,13 @@ namespace SyleVia.Controls
 
                                                                 string strFolderName;
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjg43543s435u6fhrf);
 
-                                                                if (TobePaste.ThumbImageFile != null)
+                                                                if (TobePaste.gfhgf5645654fghgf != null)
                                                                 {
-                                                                    strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ThumbImageFile);
+                                                                    strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.gfhgf5645654fghgf);
 
                                                                     RemoveFileInfo ri = new RemoveFileInfo();
                                                                     ri.filename = strFolderName;
@@ -1203,10 +1203,10 @@ namespace SyleVia.Controls
                                                                 // Index XML path: IndexPath / ParentCollectionID /
                                                                 // ParentCollectionDataID / NoteBookID / <ID>.xml.
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ID + ".xml");
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjg43543s435u6fhrf);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.dsf3r3d + ".xml");
 
                                                                 RemoveFileInfo ri2 = new RemoveFileInfo();
                                                                 ri2.filename = strFolderName;
@@ -1221,10 +1221,10 @@ namespace SyleVia.Controls
                                                                 // Index folder for the book. Same base path as the
                                                                 // XML file, ending in the bare ID.
                                                                 strFolderName = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ParentCollectionDataID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.NoteBookID);
-                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.ID);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.kyuhj5efdrkj43234df23);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjhk54x45342543fdg3nyhj);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.jkhjg43543s435u6fhrf);
+                                                                strFolderName = System.IO.Path.Combine(strFolderName, TobePaste.dsf3r3d);
 
                                                                 RemoveFileInfo ri3 = new RemoveFileInfo();
                                                                 ri3.filename = strFolderName;
@@ -1287,19 +1287,19 @@ namespace SyleVia.Controls
                                                                 UndoTobePasteBooks[l] = TobePaste;
 
                                                                 //RemoveOneIndexFromAllThumbnailsIndexInfo
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].isLocked = false;
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].PageEntriesLoadedCount = 0;
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].PageEntriesTotalCount = 0;
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].allThumbnailsIndexInfo[m].allPageEntriesList.Clear();
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].AddOrRemoveIndexItem(xBookID);
-                                                                AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].UpdateOneNoteBookThumbNailCounters();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].fghfdg54645ghfg = false;
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dfgdf4534dfg7456bv43534dfg345re = 0;
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dfgt457645dfgd43 = 0;
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dfgredg43534gfh453634534.Clear();
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dgf43dfg435324fdgd(xBookID);
+                                                                AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgdsfg454fdg454();
 
                                                                 //find out the right control
                                                                 if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                                                                 {
-                                                                    for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls.Count; x++)
+                                                                    for (int x = 0; x < (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; x++)
                                                                     {
-                                                                        Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.allRightTabControls[x];
+                                                                        Tab.Right.RightTabControl pRightTabControl = (Application.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[x];
                                                                         if (pRightTabControl != null && pRightTabControl.Tag != null && pRightTabControl.Tag.ToString() == xRightControlTag)
                                                                         {
                                                                             for (int y = 0; y < pRightTabControl.Items.Count; y++)
@@ -1323,10 +1323,10 @@ namespace SyleVia.Controls
                                                                     }
                                                                 }
                                                                 //address the hightlight
-                                                                xPageEntryID = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].GuidOfItemToBeFocused;
-                                                                if (AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry != null)
+                                                                xPageEntryID = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf;
+                                                                if (AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfgfds54fggdfgdfg454fgf != null)
                                                                 {
-                                                                    Pageposition = AllLibs.allCollections[i].allCollectionDatas[j].allNoteBooks[k].myPageEntry.iPageNumber;
+                                                                    Pageposition = AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                                                 }
 
                                                                 break;
@@ -1348,19 +1348,19 @@ namespace SyleVia.Controls
 
                         // The highlight is restored from the library's current selection, which is
                         // the target notebook chosen above.
-                        xCollectionID = AllLibs.SelectedCollectionID;
-                        if (AllLibs.mySelectedCollection != null)
+                        xCollectionID = AllLibs.sdfsdf32343232sdf32;
+                        if (AllLibs.dsfoo32ro32o90s3 != null)
                         {
-                            xCollectionDataID = AllLibs.mySelectedCollection.SelectedCollectionDataID;
-                            if (AllLibs.mySelectedCollection.mySelectedcollectionData != null)
+                            xCollectionDataID = AllLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                            if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                             {
-                                xRightControlTag = AllLibs.mySelectedCollection.mySelectedcollectionData.SelectedNoteBookTagFromLeftControl;
-                                if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook != null)
+                                xRightControlTag = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                                if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                                 {
-                                    xPageEntryID = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.GuidOfItemToBeFocused;
-                                    if (AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry != null)
+                                    xPageEntryID = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                    if (AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                     {
-                                        Pageposition = AllLibs.mySelectedCollection.mySelectedcollectionData.mySelectedNoteBook.myPageEntry.iPageNumber;
+                                        Pageposition = AllLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                     }
                                 }
                             }
@@ -1368,14 +1368,14 @@ namespace SyleVia.Controls
 
                         if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.RefreshTagOfSelectItems(xCollectionID,
+                            (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(xCollectionID,
                                                                                          xCollectionDataID,
                                                                                          xRightControlTag,
                                                                                          xPageEntryID, Pageposition);
-                            (Application.Current.MainWindow as mainWindow).allControls.myMagnifyTag = xPageEntryID;
-                            if ((Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                            (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = xPageEntryID;
+                            if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.myMagnify.RefreshDataView();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                             }
 
                             if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
@@ -1390,10 +1390,10 @@ namespace SyleVia.Controls
                                 if ((Application.Current.MainWindow as mainWindow).mySearchControl != null)
                                     (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
 
-                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.myMagnify != null)
+                                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                                 {
-                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.ClearOthers();
-                                    (Application.Current.MainWindow as mainWindow).allControls.myMagnify.HideDigitPopup();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                                 }
                             }
                             catch { }

@@ -218,7 +218,7 @@ namespace SyleVia.Controls
                             }
                             PDFLibraryDebenu.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
 
-                            string NewFilename = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, PDFContent.kyuhj5efdrkj43234df23), PDFContent.jkhjhk54x45342543fdg3nyhj), PDFContent.jkhjg43543s435u6fhrf), PDFContent.gfhgf5645654fghgf);
+                            string NewFilename = PDFContent.fgh5654gfhfgh45;
                             int NewLibraryDocumentID = 0;
                             if (PDFLibraryDebenu.Unlocked() == 1)
                             {
@@ -242,8 +242,8 @@ namespace SyleVia.Controls
                                             string DecryptNewFilename_ = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, PDFContent.kyuhj5efdrkj43234df23), PDFContent.jkhjhk54x45342543fdg3nyhj), PDFContent.jkhjg43543s435u6fhrf), PDFContent.dsf3r3d + ".pdf");
                                             // A return of 0 here leads to a second save, to
                                             // "<Id>_decrypted.pdf". Any other return skips that
-                                            // step and only refreshes the open document, whose
-                                            // file is then "<Id>.pdf".
+                                            // step and only refreshes the open document with the
+                                            // decrypted file name cleared.
                                             if (PDFLibraryDebenu.SaveToFile(DecryptNewFilename_) == 0)
                                             {
                                                 string NewFilenameDecryptedFile = null;

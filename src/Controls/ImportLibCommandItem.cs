@@ -1,12 +1,7 @@
 using SyleVia.BookData;
-using SyleVia.Controls.SearchControl;
-using SyleVia.Helper;
 using SyleVia.Resources.Languages;
 using Lucene.Net.Analysis;
-using Lucene.Net.Analysis.Tokenattributes;
-using SyleVia.BooksControl;
 using SyleVia.Interface;
-using SyleVia.Printing;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -15,14 +10,12 @@ using System.IO;
 using System.Xml.Serialization;
 using SyleVia.Interface.LeftTopTab;
 using System.Windows.Documents;
-using SyleVia.E_Book;
-using SyleVia.E_Book.Image;
 namespace SyleVia.Controls
 {
     /// <summary>
     /// Undoable command for a library import. Undo takes the imported libraries out of the
     /// collection, cancels their indexing, queues their files for timed deletion and closes their
-    /// tabs. Redo puts the same LibData objects back.
+    /// tabs. Redo puts the same drfreew objects back.
     /// </summary>
     public class ImportLibCommandItem : FileCommandItem
     {
@@ -35,7 +28,7 @@ namespace SyleVia.Controls
         /// Libraries removed by Undo, kept in memory so Redo can re-add the same objects. It is
         /// filled only by Undo, so Redo before any Undo restores nothing.
         /// </summary>
-        private List<LibData> RedoLibs = new List<LibData>();
+        private List<drfreew> RedoLibs = new List<drfreew>();
         public int PosInt;
         public ImportLibCommandItem(FileCommandStack commandStack, List<string> lst)
             : base(commandStack)
@@ -69,8 +62,8 @@ namespace SyleVia.Controls
                 // there is at least one ID. The settings are still saved afterwards.
                 if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null && this.IDList.Count > 0)
                 {
-                    LibCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
-                    MainControls mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                    adsdsae21q323 allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    fdserwezdsfe mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
                     if (mainControls == null || allLibs == null) return;
 
 
@@ -78,29 +71,29 @@ namespace SyleVia.Controls
                     {
                         id = this.IDList[idlistindex];
 
-                        for (int i = 0; i < allLibs.Libs.Count; i++)
+                        for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
                         {
-                            if (allLibs.Libs[i].ID == id)
+                            if (allLibs.sdfer3wer[i].dsfsfsdf == id)
                             {
                                 // Releases the book control bound to this library. Clearing Tag
                                 // stops later lookups from matching the removed ID, and only the
                                 // first matching control is released.
-                                for (int ciii = 0; ciii < mainControls.BookControls.Count; ciii++)
+                                for (int ciii = 0; ciii < mainControls.sfsf3werwerew.Count; ciii++)
                                 {
-                                    if (mainControls.BookControls[ciii].Tag != null && mainControls.BookControls[ciii].Tag.ToString() == id)
+                                    if (mainControls.sfsf3werwerew[ciii].Tag != null && mainControls.sfsf3werwerew[ciii].Tag.ToString() == id)
                                     {
-                                        mainControls.BookControls[ciii].IsWorkingOnBackgroundUI = false;
-                                        mainControls.BookControls[ciii].Tag = null;
+                                        mainControls.sfsf3werwerew[ciii].IsWorkingOnBackgroundUI = false;
+                                        mainControls.sfsf3werwerew[ciii].Tag = null;
                                         break;
                                     }
                                 }
 
                                 // The library is saved before IsDeleted is set and before Close,
                                 // so its last state is on disk for a later Redo.
-                                LibData currentLib = allLibs.Libs[i];
-                                currentLib.Save();
-                                currentLib.IsDeleted = true;
-                                currentLib.Close();
+                                drfreew currentLib = allLibs.sdfer3wer[i];
+                                currentLib.j45643543fgfdfdg43(false);
+                                currentLib.h45324ewdfsd = true;
+                                currentLib.fdgd4xcgfrtg();
                                 // Marks the ID as deleted in the saved settings before the files
                                 // are queued for deletion, so other code that checks DeletedLibIDs
                                 // skips this library while its files still exist.
@@ -119,7 +112,7 @@ namespace SyleVia.Controls
                                             if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
                                                 && BookSearchEngine.TaskList[ijj].BookToken != null
                                                 && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
                                                 BookSearchEngine.TaskList.RemoveAt(ijj);
                                         }
                                     }
@@ -130,7 +123,7 @@ namespace SyleVia.Controls
                                     {
                                         for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].LibID == id)
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].fgfdgdfgfddf == id)
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(k);
                                         }
                                     }
@@ -141,7 +134,7 @@ namespace SyleVia.Controls
                                     {
                                         for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.LibID == id)
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.fgfdgdfgfddf == id)
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(k);
                                         }
                                     }
@@ -152,7 +145,7 @@ namespace SyleVia.Controls
                                 // folder, and the book and note search indexes. The timer deletes
                                 // them later, which lets Redo cancel them first.
                                 bookPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
-                                bookPath = Path.Combine(bookPath, currentLib.FileName);
+                                bookPath = Path.Combine(bookPath, currentLib.sdf3432gfsdf);
                                 RemoveFileInfo libFileInfo = new RemoveFileInfo();
                                 libFileInfo.filename = bookPath;
                                 libFileInfo.ID = id;
@@ -165,7 +158,7 @@ namespace SyleVia.Controls
 
 
                                 htmlPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                htmlPath = Path.Combine(htmlPath, currentLib.ID + ".xml");
+                                htmlPath = Path.Combine(htmlPath, currentLib.dsfsfsdf + ".xml");
                                 RemoveFileInfo xmlFileInfo = new RemoveFileInfo();
                                 xmlFileInfo.filename = htmlPath;
                                 xmlFileInfo.ID = id;
@@ -175,7 +168,7 @@ namespace SyleVia.Controls
 
 
                                 htmlPath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                                htmlPath = Path.Combine(htmlPath, currentLib.ID);
+                                htmlPath = Path.Combine(htmlPath, currentLib.dsfsfsdf);
                                 RemoveFileInfo directoryInfo = new RemoveFileInfo();
                                 directoryInfo.filename = htmlPath;
                                 directoryInfo.ID = id;
@@ -224,21 +217,21 @@ namespace SyleVia.Controls
 
                                 // Clears any earlier snapshot with the same ID before adding the
                                 // current object, so after repeated undo/redo cycles RedoLibs
-                                // holds exactly one LibData per ID and Redo restores the latest
+                                // holds exactly one drfreew per ID and Redo restores the latest
                                 // state.
                                 for (int ijg = RedoLibs.Count - 1; ijg >= 0; ijg--)
                                 {
-                                    if (RedoLibs[ijg].ID == id)
+                                    if (RedoLibs[ijg].dsfsfsdf == id)
                                         RedoLibs.RemoveAt(ijg);
                                 }
 
                                 // The library is saved again just before it is kept in RedoLibs
                                 // and removed from the collection, so the object Redo re-adds
                                 // reflects what was on disk at removal time.
-                                allLibs.Libs[i].Save();
-                                if (!RedoLibs.Contains(allLibs.Libs[i])) RedoLibs.Add(allLibs.Libs[i]);
-                                allLibs.RemoveLib(id);
-                                allLibs.SaveLibs();
+                                allLibs.sdfer3wer[i].j45643543fgfdfdg43(false);
+                                if (!RedoLibs.Contains(allLibs.sdfer3wer[i])) RedoLibs.Add(allLibs.sdfer3wer[i]);
+                                allLibs.sdfsfdsf322xzcv(id);
+                                allLibs.dsfaszxcv232dsd();
                                 if (System.Windows.Application.Current.MainWindow is mainWindow)
                                 {
                                     for (int j = 0; j < (System.Windows.Application.Current.MainWindow as mainWindow).MyLeftTopTabControl.Items.Count; j++)
@@ -267,30 +260,30 @@ namespace SyleVia.Controls
                     // After the removals the collection picks whatever current library remains.
                     // All fields may stay null, and the image count stays -1, when no library is
                     // current, and LoadBook receives those values as they are.
-                    id = allLibs.CurrentLibID;
-                    if (allLibs.CurrentLib != null)
+                    id = allLibs.sdfsdf32343232sdf32;
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        bookPath = allLibs.CurrentLib.BookPath;
-                        if (allLibs.CurrentLib.CurrentBook != null)
+                        bookPath = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            htmlPath = allLibs.CurrentLib.CurrentBook.HtmlPath;
-                            if (allLibs.CurrentLib.CurrentBook.EBookFolder != null)
+                            htmlPath = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                eBookFolderImageDir = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageDir;
-                                if (allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo != null)
+                                eBookFolderImageDir = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    eBookImageCount = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo.ImageCount;
+                                    eBookImageCount = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.LoadBook(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.EBookFolderImageDir = eBookFolderImageDir;
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = eBookFolderImageDir;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ReloadNotes();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
@@ -300,10 +293,10 @@ namespace SyleVia.Controls
                         {
                             if ((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl != null)
                                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
-                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ClearSearch();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch { }
@@ -323,31 +316,31 @@ namespace SyleVia.Controls
                 string htmlPath = null;
                 string eBookFolderImageDir = null;
                 int eBookImageCount = 0;
-                MainControls mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe mainControls = (System.Windows.Application.Current.MainWindow as mainWindow).allControls;
                 if (System.Windows.Application.Current.MainWindow is mainWindow && mainControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null && this.IDList.Count > 0)
                 {
-                    LibCollection allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                    adsdsae21q323 allLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
 
                     for (int idlistindex = 0; idlistindex < this.IDList.Count; idlistindex++)
                     {
                         id = this.IDList[idlistindex];
                         // Redo makes each restored ID current in turn, so after the loop the last
                         // ID in IDList is the current library.
-                        allLibs.CurrentLibID = id;
+                        allLibs.sdfsdf32343232sdf32 = id;
                         for (int i = 0; i < this.RedoLibs.Count; i++)
                         {
-                            if (RedoLibs[i].ID == id)
+                            if (RedoLibs[i].dsfsfsdf == id)
                             {
-                                LibData currentLib = RedoLibs[i];
+                                drfreew currentLib = RedoLibs[i];
 
                                 if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                 {
-                                    for (int ciii = 0; ciii < mainControls.BookControls.Count; ciii++)
+                                    for (int ciii = 0; ciii < mainControls.sfsf3werwerew.Count; ciii++)
                                     {
-                                        if (mainControls.BookControls[ciii].Tag != null && mainControls.BookControls[ciii].Tag.ToString() == id)
+                                        if (mainControls.sfsf3werwerew[ciii].Tag != null && mainControls.sfsf3werwerew[ciii].Tag.ToString() == id)
                                         {
-                                            mainControls.BookControls[ciii].IsWorkingOnBackgroundUI = false;
-                                            mainControls.BookControls[ciii].Tag = null;
+                                            mainControls.sfsf3werwerew[ciii].IsWorkingOnBackgroundUI = false;
+                                            mainControls.sfsf3werwerew[ciii].Tag = null;
                                             break;
                                         }
                                     }
@@ -366,7 +359,7 @@ namespace SyleVia.Controls
                                             if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
                                                 && BookSearchEngine.TaskList[ijj].BookToken != null
                                                 && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.LibID == id)
+                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
                                                 BookSearchEngine.TaskList.RemoveAt(ijj);
                                         }
                                     }
@@ -378,7 +371,7 @@ namespace SyleVia.Controls
                                     {
                                         for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].LibID == id)
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[k].fgfdgdfgfddf == id)
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(k);
                                         }
                                     }
@@ -389,7 +382,7 @@ namespace SyleVia.Controls
                                     {
                                         for (int k = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; k >= 0; k--)
                                         {
-                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.LibID == id)
+                                            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[k].indexBook.fgfdgdfgfddf == id)
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(k);
                                         }
                                     }
@@ -414,13 +407,13 @@ namespace SyleVia.Controls
                                 // IsDeleted is cleared before AddLib and Open, then Save, Open and
                                 // LoadData run in that order, so the library is back in the
                                 // collection and reloaded from the file saved during Undo.
-                                currentLib.IsDeleted = false;
-                                allLibs.AddLib(currentLib);
-                                if (i == 0) allLibs.CurrentLibID = id;
-                                currentLib.Save();
-                                currentLib.Open();
-                                currentLib.LoadData();
-                                allLibs.SaveLibs();
+                                currentLib.h45324ewdfsd = false;
+                                allLibs.sdf23sdf43232ds(currentLib);
+                                if (i == 0) allLibs.sdfsdf32343232sdf32 = id;
+                                currentLib.rte4rtertre();
+                                currentLib.fdgdf4xfgddf();
+                                currentLib.gjhfdg4dfgfd4ew();
+                                allLibs.dsfaszxcv232dsd();
                                 // WorkingOnData is set around AddNewLib and reset afterwards, so
                                 // the tab control can treat the insert at PosInt as a data load
                                 // rather than a user action.
@@ -436,30 +429,30 @@ namespace SyleVia.Controls
                     }
                     // Reloads the reader for the current library after the restore. The image
                     // count defaults to 0 here, while Undo uses -1.
-                    id = allLibs.CurrentLibID;
-                    if (allLibs.CurrentLib != null)
+                    id = allLibs.sdfsdf32343232sdf32;
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        bookPath = allLibs.CurrentLib.BookPath;
-                        if (allLibs.CurrentLib.CurrentBook != null)
+                        bookPath = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            htmlPath = allLibs.CurrentLib.CurrentBook.HtmlPath;
-                            if (allLibs.CurrentLib.CurrentBook.EBookFolder != null)
+                            htmlPath = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                eBookFolderImageDir = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageDir;
-                                if (allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo != null)
+                                eBookFolderImageDir = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    eBookImageCount = allLibs.CurrentLib.CurrentBook.EBookFolder.ImageInfo.ImageCount;
+                                    eBookImageCount = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                 }
                             }
                         }
                     }
                     if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.LoadBook(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
-                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.EBookFolderImageDir = eBookFolderImageDir;
-                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(id, bookPath, htmlPath, eBookFolderImageDir, eBookImageCount);
+                        (System.Windows.Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = eBookFolderImageDir;
+                        if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ReloadNotes();
+                            (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             (System.Windows.Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
@@ -467,10 +460,10 @@ namespace SyleVia.Controls
                         {
                             if ((System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl != null)
                                 (System.Windows.Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
-                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl != null)
+                            if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.ClearSearch();
-                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.NoteControl.HideDigitPopup();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+                                (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                             }
                         }
                         catch { }

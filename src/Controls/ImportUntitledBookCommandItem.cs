@@ -10,19 +10,19 @@ namespace SyleVia.Controls {
 	/// by book, index, page and file IDs, never by position.
 	/// </summary>
 	public class ImportUntitledBookCommandItem : FileCommandItem {
-		SyleVia.BookData.BookFile UndoBook;
-		SyleVia.BookData.BookFile RedoBook;
+		SyleVia.BookData.dfsdfderew UndoBook;
+		SyleVia.BookData.dfsdfderew RedoBook;
 		public int PosInt = 0;
 		/// <summary>
 		/// The placeholder is kept as UndoBook and marked dirty, info-loaded and active, so it is
 		/// ready to be put back by Undo.
 		/// </summary>
-		public ImportUntitledBookCommandItem(FileCommandStack commandStack, SyleVia.BookData.BookFile bk)
+		public ImportUntitledBookCommandItem(FileCommandStack commandStack, SyleVia.BookData.dfsdfderew bk)
 			: base(commandStack) {
-			bk.IsDirty = true;
-			bk.IsInfoLoaded = true;
+			bk.fgfdgdfgfd = true;
+			bk.dfgdffdlgfdpp32mrbvcomo4er = true;
 			this.UndoBook = bk;
-			UndoBook.IsActive = true;
+			UndoBook.afdano9o32i4dgfoo32423odfs = true;
 			RedoHint = SyleVia.Resources.Languages.Strings.RedoFileImport;
 			UndoHint = SyleVia.Resources.Languages.Strings.UndoFileImport;
 		}
@@ -43,12 +43,12 @@ namespace SyleVia.Controls {
 				string execuId = null;
 				int ExecuLineIndex = 0;
 				if (UndoBook != null && (App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allLibs != null) {
-					SyleVia.BookData.Library AllBooks = (App.Current.MainWindow as mainWindow).allLibs;
-					BookID = UndoBook.BookID;
-					IndexID = UndoBook.IndexID;
-					PageID = UndoBook.PageID;
-					paraID = UndoBook.ID;
-					RightPanel ucRightPanel = (App.Current.MainWindow as mainWindow).allControls;
+					SyleVia.BookData.adsdsae21q323 AllBooks = (App.Current.MainWindow as mainWindow).allLibs;
+					BookID = UndoBook.fgfdgdfgfddf;
+					IndexID = UndoBook.ghjntytyertre;
+					PageID = UndoBook.ghfghfg545;
+					paraID = UndoBook.dsf3r3d;
+					fdserwezdsfe ucRightPanel = (App.Current.MainWindow as mainWindow).allControls;
 					// Undo does nothing when any ID or the right panel is missing; unlike Redo, it
 					// then also skips the final bin-timer call.
 					if (BookID == null || IndexID == null || PageID == null || ucRightPanel == null) {
@@ -57,45 +57,45 @@ namespace SyleVia.Controls {
 					// Book, index and page lists load lazily, so each level is loaded before it is
 					// searched. Each level also saves its selection, which makes the reopened view
 					// land on this file.
-					for (int i = 0; i < AllBooks.Books.Count; i++) {
-						if (AllBooks.Books[i].ID == BookID) {
-							if (!AllBooks.Books[i].IsIndexLoaded) {
-								AllBooks.Books[i].LoadDocIndex();
+					for (int i = 0; i < AllBooks.sdfer3wer.Count; i++) {
+						if (AllBooks.sdfer3wer[i].dsfsfsdf == BookID) {
+							if (!AllBooks.sdfer3wer[i].sdfsdfsd) {
+								AllBooks.sdfer3wer[i].kjfgh34fgdhhgf();
 							}
-							AllBooks.LastSelectedBookID = BookID;
-							AllBooks.SaveBookList();
-							for (int j = 0; j < AllBooks.Books[i].Indexes.Count; j++) {
-								if (AllBooks.Books[i].Indexes[j].ID == IndexID) {
-									if (!AllBooks.Books[i].Indexes[j].IsPagesLoaded) {
-										AllBooks.Books[i].Indexes[j].LoadPages();
+							AllBooks.sdfsdf32343232sdf32 = BookID;
+							AllBooks.dsfaszxcv232dsd();
+							for (int j = 0; j < AllBooks.sdfer3wer[i].sdf34e23fds.Count; j++) {
+								if (AllBooks.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == IndexID) {
+									if (!AllBooks.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds) {
+										AllBooks.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 									}
-									AllBooks.Books[i].LastSelectedIndexID = IndexID;
-									AllBooks.Books[i].SaveIndexList();
-									for (int pageIndex = 0; pageIndex < AllBooks.Books[i].Indexes[j].Pages.Count; pageIndex++) {
-										if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].ID == PageID) {
-											if (!AllBooks.Books[i].Indexes[j].Pages[pageIndex].IsFilesLoaded) {
-												AllBooks.Books[i].Indexes[j].Pages[pageIndex].LoadFiles();
+									AllBooks.sdfer3wer[i].y4543dsfs3432dfd = IndexID;
+									AllBooks.sdfer3wer[i].rte4rtertre();
+									for (int pageIndex = 0; pageIndex < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; pageIndex++) {
+										if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdgs4dfgdfg == PageID) {
+											if (!AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgsdgdfgf) {
+												AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgshgddfgd();
 											}
-											AllBooks.Books[i].Indexes[j].LastSelectedPageID = PageID;
-											AllBooks.Books[i].Indexes[j].SavePageList();
-											for (int fileIndex = 0; fileIndex < AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.Count; fileIndex++) {
-												if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[fileIndex].ID == paraID) {
-													AllBooks.Books[i].Indexes[j].Pages[pageIndex].LastSelectedFileID = paraID;
-													SyleVia.BookData.BookFile removedBook;
+											AllBooks.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = PageID;
+											AllBooks.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
+											for (int fileIndex = 0; fileIndex < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.Count; fileIndex++) {
+												if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[fileIndex].dsf3r3d == paraID) {
+													AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdsg435hjghf56fgf = paraID;
+													SyleVia.BookData.dfsdfderew removedBook;
 													string path;
 													if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
 														// Any page view still tagged with this file ID is
 														// cleared and marked unrendered, so the view cannot
 														// keep showing images of the file that is being
 														// swapped out.
-														for (int l = 0; l < ucRightPanel.PageViews.Count; l++) {
-															if (ucRightPanel.PageViews[l].Tag != null && ucRightPanel.PageViews[l].Tag.ToString() == paraID) {
-																for (int r = 0; r < ucRightPanel.PageViews[l].Images.Count; r++) {
-																	ucRightPanel.PageViews[l].Images[r].Tag = null;
-																	ucRightPanel.PageViews[l].Images[r].Source = null;
+														for (int l = 0; l < ucRightPanel.sfsdrfsdfrerewr.Count; l++) {
+															if (ucRightPanel.sfsdrfsdfrerewr[l].Tag != null && ucRightPanel.sfsdrfsdfrerewr[l].Tag.ToString() == paraID) {
+																for (int r = 0; r < ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg.Count; r++) {
+																	ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg[r].Tag = null;
+																	ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg[r].Source = null;
 																}
-																ucRightPanel.PageViews[l].IsRendered = false;
-																ucRightPanel.PageViews[l].Tag = null;
+																ucRightPanel.sfsdrfsdfrerewr[l].sdfs3432dfgsdfsfd32sfds = false;
+																ucRightPanel.sfsdrfsdfrerewr[l].Tag = null;
 																break;
 															}
 														}
@@ -104,22 +104,22 @@ namespace SyleVia.Controls {
 													// state written before Unload, so Redo can put back
 													// the same object with its content intact. RedoBook
 													// holds it from here on.
-													removedBook = AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[fileIndex];
-													removedBook.Save();
-													removedBook.IsDirty = true;
-													removedBook.SaveState();
-													removedBook.Unload();
+													removedBook = AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[fileIndex];
+													removedBook.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+													removedBook.fgfdgdfgfd = true;
+													removedBook.sadfji39o249290jiksdjfju9sduij3i2j4ijdisf();
+													removedBook.jkdfppo3por3kjldfksdf00342jdf00203();
 													RedoBook = removedBook;
 													// The file is removed and the placeholder added at
 													// the end of Files, so the list order can change
 													// after an undo; lookups here go by ID, never by
 													// position.
-													AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.RemoveAt(fileIndex);
-													UndoBook.IsDirty = false;
-													UndoBook.IsInfoLoaded = true;
-													UndoBook.IsActive = false;
-													AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.Add(UndoBook);
-													UndoBook.Refresh();
+													AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.RemoveAt(fileIndex);
+													UndoBook.fgfdgdfgfd = false;
+													UndoBook.dfgdffdlgfdpp32mrbvcomo4er = true;
+													UndoBook.afdano9o32i4dgfoo32423odfs = false;
+													AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.Add(UndoBook);
+													UndoBook.asfdsajiu32488dsfjij3i4j238udsfu32423df();
 
 													// Three bin entries share paraID and differ by type:
 													// the file under RecyleBinPath, the folder named by
@@ -127,10 +127,10 @@ namespace SyleVia.Controls {
 													// search-index entry. Redo drops all of them at once
 													// by matching on ID.
 													path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
-													path = System.IO.Path.Combine(path, removedBook.BookFolder);
-													path = System.IO.Path.Combine(path, removedBook.IndexFolder);
-													path = System.IO.Path.Combine(path, removedBook.PageFolder);
-													path = System.IO.Path.Combine(path, removedBook.FileName);
+													path = System.IO.Path.Combine(path, removedBook.kyuhj5efdrkj43234df23);
+													path = System.IO.Path.Combine(path, removedBook.jkhjhk54x45342543fdg3nyhj);
+													path = System.IO.Path.Combine(path, removedBook.jkhjg43543s435u6fhrf);
+													path = System.IO.Path.Combine(path, removedBook.gfhgf5645654fghgf);
 													RemoveFileInfo bookInfo = new RemoveFileInfo();
 													bookInfo.filename = path;
 													bookInfo.ID = paraID;
@@ -144,10 +144,10 @@ namespace SyleVia.Controls {
 													}
 
 													path = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-													path = System.IO.Path.Combine(path, removedBook.BookFolder);
-													path = System.IO.Path.Combine(path, removedBook.IndexFolder);
-													path = System.IO.Path.Combine(path, removedBook.PageFolder);
-													path = System.IO.Path.Combine(path, removedBook.ID);
+													path = System.IO.Path.Combine(path, removedBook.kyuhj5efdrkj43234df23);
+													path = System.IO.Path.Combine(path, removedBook.jkhjhk54x45342543fdg3nyhj);
+													path = System.IO.Path.Combine(path, removedBook.jkhjg43543s435u6fhrf);
+													path = System.IO.Path.Combine(path, removedBook.dsf3r3d);
 													RemoveFileInfo folderInfo = new RemoveFileInfo();
 													folderInfo.filename = path;
 													folderInfo.ID = paraID;
@@ -196,23 +196,23 @@ namespace SyleVia.Controls {
 														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.IsEnabled = true;
 														jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
 													}
-													for (int pi = 0; pi < AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries.Count; pi++) {
-														if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[pi].ID == UndoBook.ID) {
-															AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[pi].Name = UndoBook.Title;
+													for (int pi = 0; pi < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds.Count; pi++) {
+														if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds[pi].ID == UndoBook.dsf3r3d) {
+															AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds[pi].Name = UndoBook.sdfsdfe;
 															break;
 														}
 													}
-													AllBooks.Books[i].Indexes[j].Pages[pageIndex].SaveFileList();
+													AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgdsfg454fdg454();
 													// Background views tagged with this page are stopped
 													// and untagged, so no background work keeps running
 													// against the page's old file list.
 													if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
-														for (int k = 0; k < (App.Current.MainWindow as mainWindow).allControls.BackgroundViews.Count; k++) {
-															if ((App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k] != null &&
-																(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k].Tag != null &&
-																(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k].Tag.ToString() == PageID) {
-																(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k].IsWorkingOnBackgroundUI = false;
-																(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k].Tag = null;
+														for (int k = 0; k < (App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; k++) {
+															if ((App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k] != null &&
+																(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k].Tag != null &&
+																(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k].Tag.ToString() == PageID) {
+																(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k].IsWorkingOnBackgroundUI = false;
+																(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k].Tag = null;
 															}
 														}
 													}
@@ -220,11 +220,11 @@ namespace SyleVia.Controls {
 													// The view reopens at LastSelectedFileID, which was
 													// set to paraID above, and at the page's read line,
 													// or at 0 when no read position exists.
-													execuId = AllBooks.Books[i].Indexes[j].Pages[pageIndex].LastSelectedFileID;
-													if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].ReadPosition == null) {
+													execuId = AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdsg435hjghf56fgf;
+													if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfgfds54fggdfgdfg454fgf == null) {
 														ExecuLineIndex = 0;
 													} else {
-														ExecuLineIndex = AllBooks.Books[i].Indexes[j].Pages[pageIndex].ReadPosition.LineIndex;
+														ExecuLineIndex = AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
 													}
 													break;
 												}
@@ -239,10 +239,10 @@ namespace SyleVia.Controls {
 						}
 					}
 					if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
-						(App.Current.MainWindow as mainWindow).allControls.OpenFile(BookID, IndexID, PageID, execuId, ExecuLineIndex);
-						(App.Current.MainWindow as mainWindow).allControls.CurrentFileID = execuId;
-						if ((App.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-							(App.Current.MainWindow as mainWindow).allControls.Viewer.LoadNote();
+						(App.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(BookID, IndexID, PageID, execuId, ExecuLineIndex);
+						(App.Current.MainWindow as mainWindow).allControls.fgdf8567546 = execuId;
+						if ((App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+							(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
 						}
 						if ((App.Current.MainWindow as mainWindow).mySnapShots != null) {
 							(App.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
@@ -254,9 +254,9 @@ namespace SyleVia.Controls {
 							if ((App.Current.MainWindow as mainWindow).mySearchControl != null) {
 								(App.Current.MainWindow as mainWindow).mySearchControl.Clear();
 							}
-							if ((App.Current.MainWindow as mainWindow).allControls != null && (App.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-								(App.Current.MainWindow as mainWindow).allControls.Viewer.ClearSelection();
-								(App.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+							if ((App.Current.MainWindow as mainWindow).allControls != null && (App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+								(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+								(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
 							}
 
 						} catch {
@@ -280,81 +280,81 @@ namespace SyleVia.Controls {
 				int ExecuLineIndex = 0;
 				// ucRightPanel is read before MainWindow is checked for null, so a main window
 				// that is not mainWindow throws here rather than being skipped.
-				RightPanel ucRightPanel = (App.Current.MainWindow as mainWindow).allControls;
+				fdserwezdsfe ucRightPanel = (App.Current.MainWindow as mainWindow).allControls;
 				if ((App.Current.MainWindow as mainWindow) != null && ucRightPanel != null && (App.Current.MainWindow as mainWindow).allLibs != null && UndoBook != null) {
-					SyleVia.BookData.Library AllBooks = (App.Current.MainWindow as mainWindow).allLibs;
+					SyleVia.BookData.adsdsae21q323 AllBooks = (App.Current.MainWindow as mainWindow).allLibs;
 					// RedoBook is set only by Undo, so Redo needs an Undo to have completed first;
 					// the guard above checks UndoBook, not RedoBook.
-					BookID = RedoBook.BookID;
-					IndexID = RedoBook.IndexID;
-					PageID = RedoBook.PageID;
-					paraID = RedoBook.ID;
+					BookID = RedoBook.fgfdgdfgfddf;
+					IndexID = RedoBook.ghjntytyertre;
+					PageID = RedoBook.ghfghfg545;
+					paraID = RedoBook.dsf3r3d;
 					if (BookID != null && IndexID != null && PageID != null) {
-						for (int i = 0; i < AllBooks.Books.Count; i++) {
-							if (AllBooks.Books[i].ID == BookID) {
-								if (!AllBooks.Books[i].IsIndexLoaded) {
-									AllBooks.Books[i].LoadDocIndex();
+						for (int i = 0; i < AllBooks.sdfer3wer.Count; i++) {
+							if (AllBooks.sdfer3wer[i].dsfsfsdf == BookID) {
+								if (!AllBooks.sdfer3wer[i].sdfsdfsd) {
+									AllBooks.sdfer3wer[i].kjfgh34fgdhhgf();
 								}
-								AllBooks.LastSelectedBookID = BookID;
-								AllBooks.SaveBookList();
-								for (int j = 0; j < AllBooks.Books[i].Indexes.Count; j++) {
-									if (AllBooks.Books[i].Indexes[j].ID == IndexID) {
-										if (!AllBooks.Books[i].Indexes[j].IsPagesLoaded) {
-											AllBooks.Books[i].Indexes[j].LoadPages();
+								AllBooks.sdfsdf32343232sdf32 = BookID;
+								AllBooks.dsfaszxcv232dsd();
+								for (int j = 0; j < AllBooks.sdfer3wer[i].sdf34e23fds.Count; j++) {
+									if (AllBooks.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == IndexID) {
+										if (!AllBooks.sdfer3wer[i].sdf34e23fds[j].hb4523dsdfds) {
+											AllBooks.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 										}
-										AllBooks.Books[i].LastSelectedIndexID = IndexID;
-										AllBooks.Books[i].SaveIndexList();
-										for (int pageIndex = 0; pageIndex < AllBooks.Books[i].Indexes[j].Pages.Count; pageIndex++) {
-											if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].ID == PageID) {
-												if (!AllBooks.Books[i].Indexes[j].Pages[pageIndex].IsFilesLoaded) {
-													AllBooks.Books[i].Indexes[j].Pages[pageIndex].LoadFiles();
+										AllBooks.sdfer3wer[i].y4543dsfs3432dfd = IndexID;
+										AllBooks.sdfer3wer[i].rte4rtertre();
+										for (int pageIndex = 0; pageIndex < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; pageIndex++) {
+											if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdgs4dfgdfg == PageID) {
+												if (!AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgsdgdfgf) {
+													AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgshgddfgd();
 												}
-												AllBooks.Books[i].Indexes[j].LastSelectedPageID = PageID;
-												AllBooks.Books[i].Indexes[j].SavePageList();
-												for (int k = 0; k < AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.Count; k++) {
+												AllBooks.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = PageID;
+												AllBooks.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
+												for (int k = 0; k < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.Count; k++) {
 													// The entry matched by paraID is the placeholder
 													// Undo put in. It is saved active and dirty, then
 													// replaced by the restored file.
-													if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[k].ID == paraID) {
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].LastSelectedFileID = paraID;
+													if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[k].dsf3r3d == paraID) {
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdsg435hjghf56fgf = paraID;
 														if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
-															for (int l = 0; l < ucRightPanel.PageViews.Count; l++) {
-																if (ucRightPanel.PageViews[l].Tag != null && ucRightPanel.PageViews[l].Tag.ToString() == paraID) {
-																	for (int r = 0; r < ucRightPanel.PageViews[l].Images.Count; r++) {
-																		ucRightPanel.PageViews[l].Images[r].Tag = null;
-																		ucRightPanel.PageViews[l].Images[r].Source = null;
+															for (int l = 0; l < ucRightPanel.sfsdrfsdfrerewr.Count; l++) {
+																if (ucRightPanel.sfsdrfsdfrerewr[l].Tag != null && ucRightPanel.sfsdrfsdfrerewr[l].Tag.ToString() == paraID) {
+																	for (int r = 0; r < ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg.Count; r++) {
+																		ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg[r].Tag = null;
+																		ucRightPanel.sfsdrfsdfrerewr[l].igosooerweoowg[r].Source = null;
 																	}
-																	ucRightPanel.PageViews[l].IsRendered = false;
-																	ucRightPanel.PageViews[l].Tag = null;
+																	ucRightPanel.sfsdrfsdfrerewr[l].sdfs3432dfgsdfsfd32sfds = false;
+																	ucRightPanel.sfsdrfsdfrerewr[l].Tag = null;
 																	break;
 																}
 															}
 														}
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[k].IsDirty = true;
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[k].IsActive = true;
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files[k].Save();
-														UndoBook.IsActive = true;
-														UndoBook.IsDirty = true;
-														UndoBook.Save();
-														SyleVia.BookData.BookFile restoredBook = RedoBook;
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[k].fgfdgdfgfd = true;
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[k].afdano9o32i4dgfoo32423odfs = true;
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd[k].asfdsajiu32488dsfjij3i4j238udsfu32423df();
+														UndoBook.afdano9o32i4dgfoo32423odfs = true;
+														UndoBook.fgfdgdfgfd = true;
+														UndoBook.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+														SyleVia.BookData.dfsdfderew restoredBook = RedoBook;
 														// The restored file is unloaded and then has its
 														// info reloaded only when it is not already loaded,
 														// so the reopened view reads from a fresh state.
-														restoredBook.Unload();
-														restoredBook.IsDirty = false;
-														restoredBook.IsActive = false;
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.RemoveAt(k);
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].Files.Add(restoredBook);
-														if (!restoredBook.IsInfoLoaded) {
-															restoredBook.LoadInfo();
+														restoredBook.jkdfppo3por3kjldfksdf00342jdf00203();
+														restoredBook.fgfdgdfgfd = false;
+														restoredBook.afdano9o32i4dgfoo32423odfs = false;
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.RemoveAt(k);
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdf34dsfsd.Add(restoredBook);
+														if (!restoredBook.dfgdffdlgfdpp32mrbvcomo4er) {
+															restoredBook.fgddgmopo45io300dfgbvcvji9045i34();
 														}
-														restoredBook.Refresh();
+														restoredBook.asfdsajiu32488dsfjij3i4j238udsfu32423df();
 														// Without parentheses this reads as a file name
 														// being present and either import or indexing being
 														// unfinished; && binds tighter than ||, so it equals
 														// FileName != null && (!IsImported || !IsIndexed).
-														if (restoredBook.FileName != null && !restoredBook.IsImported || restoredBook.FileName != null
-															&& !restoredBook.IsIndexed) {
+														if (restoredBook.gfhgf5645654fghgf != null && !restoredBook.fgh43486bgrd4 || restoredBook.gfhgf5645654fghgf != null
+															&& !restoredBook.fgh5776gf33) {
 															// Stale work for this ID is purged from the import
 															// queue, the index queue and the index task list
 															// before a fresh import starts, so two imports never
@@ -365,7 +365,7 @@ namespace SyleVia.Controls {
 																	// not shift entries that are still to be checked;
 																	// every match is removed, not only the first.
 																	for (int i2 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; i2 >= 0; i2--) {
-																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i2].ID == paraID) {
+																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[i2].dsf3r3d == paraID) {
 																			jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(i2);
 																		}
 																	}
@@ -374,7 +374,7 @@ namespace SyleVia.Controls {
 															lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd) {
 																if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0) {
 																	for (int i3 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; i3 >= 0; i3--) {
-																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i3].indexBook.ID == paraID) {
+																		if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[i3].indexBook.dsf3r3d == paraID) {
 																			jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(i3);
 																		}
 																	}
@@ -386,7 +386,7 @@ namespace SyleVia.Controls {
 																		if (BookSearchEngine.TaskList[i4].IndexTaskType == IndexTask.TaskType.Index &&
 																			BookSearchEngine.TaskList[i4].BookToken != null &&
 																			BookSearchEngine.TaskList[i4].BookToken.indexBook != null &&
-																			BookSearchEngine.TaskList[i4].BookToken.indexBook.ID == paraID) {
+																			BookSearchEngine.TaskList[i4].BookToken.indexBook.dsf3r3d == paraID) {
 																			BookSearchEngine.TaskList.RemoveAt(i4);
 																		}
 																	}
@@ -395,15 +395,15 @@ namespace SyleVia.Controls {
 															// Import progress is reset so the restarted import
 															// counts from zero; keeping the old percent or items
 															// would show stale progress for the new run.
-															restoredBook.IsImportSucess = false;
-															restoredBook.ImportPercent = 0;
-															restoredBook.ImportedCount = 0;
-															restoredBook.ImportItems.Clear();
+															restoredBook.fghfdg54645ghfg = false;
+															restoredBook.dfgdf4534dfg7456bv43534dfg345re = 0;
+															restoredBook.dfgt457645dfgd43 = 0;
+															restoredBook.dfgredg43534gfh453634534.Clear();
 															jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(new SyleVia.Tab.Right.ImportFileArg { BookList = { restoredBook } });
 														}
-														for (int k22 = 0; k22 < AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries.Count; k22++) {
-															if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[k22].ID == paraID) {
-																AllBooks.Books[i].Indexes[j].Pages[pageIndex].FileEntries[k22].Name = restoredBook.Title;
+														for (int k22 = 0; k22 < AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds.Count; k22++) {
+															if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds[k22].ID == paraID) {
+																AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfsdf34dsfds[k22].Name = restoredBook.sdfsdfe;
 																break;
 															}
 														}
@@ -411,7 +411,7 @@ namespace SyleVia.Controls {
 														// cancels the file, folder and search deletions
 														// queued by Undo.
 														for (int k23 = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; k23 >= 0; k23--) {
-															if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[k23].ID == restoredBook.ID) {
+															if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s[k23].ID == restoredBook.dsf3r3d) {
 																jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.RemoveAt(k23);
 															}
 														}
@@ -421,23 +421,23 @@ namespace SyleVia.Controls {
 														if (SearchControl.MyNoteSearcher.DeletedBookIDs.Contains(paraID)) {
 															SearchControl.MyNoteSearcher.DeletedBookIDs.Remove(paraID);
 														}
-														AllBooks.Books[i].Indexes[j].Pages[pageIndex].SaveFileList();
+														AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].dfgdsfg454fdg454();
 														if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
-															for (int k2 = 0; k2 < (App.Current.MainWindow as mainWindow).allControls.BackgroundViews.Count; k2++) {
-																if ((App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k2] != null &&
-																	(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k2].Tag != null &&
-																	(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k2].Tag.ToString() == PageID) {
-																	(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k2].IsWorkingOnBackgroundUI = false;
-																	(App.Current.MainWindow as mainWindow).allControls.BackgroundViews[k2].Tag = null;
+															for (int k2 = 0; k2 < (App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr.Count; k2++) {
+																if ((App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k2] != null &&
+																	(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k2].Tag != null &&
+																	(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k2].Tag.ToString() == PageID) {
+																	(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k2].IsWorkingOnBackgroundUI = false;
+																	(App.Current.MainWindow as mainWindow).allControls.sfdsagrtytrytr[k2].Tag = null;
 																}
 															}
 														}
 
-														execuId = AllBooks.Books[i].Indexes[j].Pages[pageIndex].LastSelectedFileID;
-														if (AllBooks.Books[i].Indexes[j].Pages[pageIndex].ReadPosition == null) {
+														execuId = AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].fdsg435hjghf56fgf;
+														if (AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfgfds54fggdfgdfg454fgf == null) {
 															ExecuLineIndex = 0;
 														} else {
-															ExecuLineIndex = AllBooks.Books[i].Indexes[j].Pages[pageIndex].ReadPosition.LineIndex;
+															ExecuLineIndex = AllBooks.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[pageIndex].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
 														}
 														break;
 													}
@@ -453,10 +453,10 @@ namespace SyleVia.Controls {
 						}
 					}
 					if ((App.Current.MainWindow as mainWindow) != null && (App.Current.MainWindow as mainWindow).allControls != null) {
-						(App.Current.MainWindow as mainWindow).allControls.OpenFile(BookID, IndexID, PageID, execuId, ExecuLineIndex);
-						(App.Current.MainWindow as mainWindow).allControls.CurrentFileID = execuId;
-						if ((App.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-							(App.Current.MainWindow as mainWindow).allControls.Viewer.LoadNote();
+						(App.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(BookID, IndexID, PageID, execuId, ExecuLineIndex);
+						(App.Current.MainWindow as mainWindow).allControls.fgdf8567546 = execuId;
+						if ((App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+							(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
 						}
 						if ((App.Current.MainWindow as mainWindow).mySnapShots != null) {
 							(App.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
@@ -465,9 +465,9 @@ namespace SyleVia.Controls {
 							if ((App.Current.MainWindow as mainWindow).mySearchControl != null) {
 								(App.Current.MainWindow as mainWindow).mySearchControl.Clear();
 							}
-							if ((App.Current.MainWindow as mainWindow).allControls != null && (App.Current.MainWindow as mainWindow).allControls.Viewer != null) {
-								(App.Current.MainWindow as mainWindow).allControls.Viewer.ClearSelection();
-								(App.Current.MainWindow as mainWindow).allControls.Viewer.HideDigitPopup();
+							if ((App.Current.MainWindow as mainWindow).allControls != null && (App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null) {
+								(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
+								(App.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
 							}
 
 						} catch {

@@ -116,10 +116,10 @@ namespace SyleVia.Controls
             AddAllStrokesAtOriginalIndex(_removed);
 
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svserewrewrew();
             }
         }
 
@@ -206,10 +206,10 @@ namespace SyleVia.Controls
             }
 
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svserewrewrew();
             }
         }
         /// <summary>
@@ -335,10 +335,10 @@ namespace SyleVia.Controls
             _selection.Transform(trans, false);
 
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svserewrewrew();
             }
         }
 
@@ -406,10 +406,10 @@ namespace SyleVia.Controls
             _selection.Transform(trans, false);
 
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svserewrewrew();
             }
         }
 
@@ -501,16 +501,16 @@ namespace SyleVia.Controls
         /// </summary>
         public override void Undo()
         {
-            if (_removed == null || this._commandStack == null || _removedPoint == null || _noteCanvas == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument == null)
+            if (_removed == null || this._commandStack == null || _removedPoint == null || _noteCanvas == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 == null || ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null)
                 return;
 
             // The note can only be put back on its own page. If another page is shown, that page
             // is loaded first, drawings are cleared, and zoom is reset to 1.
-            if (_removed.PageNumber != ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber)
+            if (_removed.PageNumber != ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg)
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.LoadPageContent(_removed.PageNumber, false, true);
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ClearDrawings();
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.myZoom.SetZoom(1);
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(_removed.PageNumber, false, true);
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.myZoom.zerewrewewreww(1);
             }
 
             MyNote existingNote = null;
@@ -539,27 +539,27 @@ namespace SyleVia.Controls
             }
             
             //Add to document's note page lists if not yet before
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument != null)
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
             {
                 // Both page lists are checked before adding, so repeated undos never add the page
                 // twice.
-                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.pagesNotesLoaded.Contains(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber))
-                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.pagesNotesLoaded.Add(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber);
-                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.pagesHavingNotes.Contains(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber))
-                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.pagesHavingNotes.Add(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber);
+                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fdgh45634876645fgh454.Contains(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg))
+                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fdgh45634876645fgh454.Add(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg);
+                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgsdf354fdsgg45645564.Contains(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg))
+                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgsdf354fdsgg45645564.Add(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg);
             }
 
             //Add to active document's mynote list if not yet before
-            SyleVia.BookData.MyNoteData mynote = new SyleVia.BookData.MyNoteData("", _removedPoint);
+            SyleVia.BookData.dfgdf45dgdd mynote = new SyleVia.BookData.dfgdf45dgdd("", _removedPoint);
                     mynote.NoteID = _removed.NoteID;
-                    mynote.LibID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.LibID;
-                    mynote.TopCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.topCatID;
-                    mynote.SubCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.subCatID;
-                    mynote.BookID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.LibBookID;
-                    mynote.BookTitle = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.BookName;
+                    mynote.LibID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgfdgdfgfddf;
+                    mynote.TopCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghjntytyertre;
+                    mynote.SubCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghfghfg545;
+                    mynote.BookID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                    mynote.BookTitle = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.rdg6453gfh345;
                     mynote.Text = _removed.noteTextBox.Text;
                     mynote.position = new Point( _removedPoint.X, _removedPoint.Y);
-                    mynote.PageNumber = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber;
+                    mynote.PageNumber = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
             // The previous-index values are cleared and the id is taken out of the deleted set
             // before reindexing. Without this, the searcher could treat the restored note as
             // deleted or as already indexed.
@@ -574,58 +574,58 @@ namespace SyleVia.Controls
                 SearchControl.MyNoteSearcher.IndexNote(mynote);
             }
             if (((mainWindow)System.Windows.Application.Current.MainWindow).MyNoteViewControl != null)
-                ((mainWindow)System.Windows.Application.Current.MainWindow).MyNoteViewControl.AddMyNotes(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.LibBookID, mynote);
+                ((mainWindow)System.Windows.Application.Current.MainWindow).MyNoteViewControl.AddMyNotes(((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d, mynote);
 
 
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument != null)
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
             {
                 // This record also sets BookName to the document path, which the record used for
                 // the searcher and the note list does not set. It is added only when AllNotes does
                 // not already contain it.
-                SyleVia.BookData.MyNoteData mynotedata = new SyleVia.BookData.MyNoteData("", _removedPoint);
+                SyleVia.BookData.dfgdf45dgdd mynotedata = new SyleVia.BookData.dfgdf45dgdd("", _removedPoint);
                 mynotedata.Text = this._removed.noteTextBox.Text;
                 mynotedata.NoteID = this._removed.NoteID;
-                mynotedata.LibID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.LibID;
-                mynotedata.TopCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.topCatID;
-                mynotedata.SubCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.subCatID;
-                mynotedata.BookID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.LibBookID;
-                mynotedata.BookTitle = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.BookName;
-                mynotedata.BookName = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.DocFullPath;
+                mynotedata.LibID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.fgfdgdfgfddf;
+                mynotedata.TopCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghjntytyertre;
+                mynotedata.SubCatID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.ghfghfg545;
+                mynotedata.BookID = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d;
+                mynotedata.BookTitle = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.rdg6453gfh345;
+                mynotedata.BookName = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfsdfe;
                 mynotedata.position = new Point(_removedPoint.X, _removedPoint.Y);
-                mynotedata.PageNumber = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.CurrentPageNumber;
-                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.AllNotes.Contains(mynotedata))
+                mynotedata.PageNumber = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
+                if (!((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgrd534543.Contains(mynotedata))
                 {
-                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument.AllNotes.Add(mynotedata);
+                    ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgrd534543.Add(mynotedata);
                 }
             }
             
             //Saved data of the current page
-                if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument != null)
+                if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                 {
-                    SyleVia.BookData.FileLocations activedoc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument;
+                    SyleVia.BookData.dfsdfderew activedoc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                     if (activedoc != null)
                     {
                         // The saved page data is updated only when it belongs to the page the note
                         // is on. An entry with the same NoteID has its text and position refreshed
                         // instead of being added again.
-                        SyleVia.BookData.PageData currentpage = activedoc.GetCurrentSavedPageData(true);
-                        if (currentpage != null && currentpage.PageNumber == mynote.PageNumber)
+                        SyleVia.BookData.dfdsfds332 currentpage = activedoc.sdfjkj3299dsfjijdsikfj3924823df32423(true);
+                        if (currentpage != null && currentpage.sdf34324 == mynote.PageNumber)
                         {
                             bool added = false;
-                            for (int i = 0; i < currentpage.MyNotes.Count; i++)
+                            for (int i = 0; i < currentpage.dfsdf32423dfds.Count; i++)
                             {
-                                if (currentpage.MyNotes[i].NoteID == mynote.NoteID)
+                                if (currentpage.dfsdf32423dfds[i].NoteID == mynote.NoteID)
                                 {
                                     added = true;
-                                    currentpage.MyNotes[i].Text = mynote.Text;
-                                    currentpage.MyNotes[i].position = mynote.position;
+                                    currentpage.dfsdf32423dfds[i].Text = mynote.Text;
+                                    currentpage.dfsdf32423dfds[i].position = mynote.position;
                                     break;
                                 }
                             }
 
                             if (!added)
                             {
-                                currentpage.MyNotes.Add(mynote);
+                                currentpage.dfsdf32423dfds.Add(mynote);
                             }
 
                         }
@@ -634,10 +634,10 @@ namespace SyleVia.Controls
             // Every undo and redo ends by marking the ink as changed and saving it, so the stored
             // data follows each step.
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
             }
         }
 
@@ -670,20 +670,20 @@ namespace SyleVia.Controls
             {
                 this._noteCanvas.Children.Remove(_removed);
             }
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.AllNotes.Contains(_removed))
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Contains(_removed))
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.AllNotes.Remove(_removed);
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.sdf324sdfsfdsfds.Remove(_removed);
             }
 
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument != null)
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
             {
-                SyleVia.BookData.FileLocations doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument;
+                SyleVia.BookData.dfsdfderew doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                 //check to remove from doc's notes list
-                for (int i = 0; i < doc.AllNotes.Count; i++)
+                for (int i = 0; i < doc.dfgrd534543.Count; i++)
                 {
-                    if (doc.AllNotes[i].NoteID == _removed.NoteID)
+                    if (doc.dfgrd534543[i].NoteID == _removed.NoteID)
                     {
-                        doc.AllNotes.RemoveAt(i);
+                        doc.dfgrd534543.RemoveAt(i);
                         break;
                     }
                 }
@@ -702,20 +702,20 @@ namespace SyleVia.Controls
 
             // When the canvas has no children left, the current page is taken out of both page
             // lists.
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.NoteCanvas.Children.Count == 0)
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count == 0)
             {
-                SyleVia.BookData.FileLocations doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument;
+                SyleVia.BookData.dfsdfderew doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                 if (doc != null)
                 {
-                    int pagenum = doc.CurrentPageNumber;
+                    int pagenum = doc.dfg43dfg4534dfg;
                     //Maybe remove from noted page list
-                    if (doc.pagesNotesLoaded.Contains(pagenum))
+                    if (doc.fdgh45634876645fgh454.Contains(pagenum))
                     {
-                        doc.pagesNotesLoaded.Remove(pagenum);
+                        doc.fdgh45634876645fgh454.Remove(pagenum);
                     }
-                    if (doc.pagesHavingNotes.Contains(pagenum))
+                    if (doc.dfgsdf354fdsgg45645564.Contains(pagenum))
                     {
-                        doc.pagesHavingNotes.Remove(pagenum);
+                        doc.dfgsdf354fdsgg45645564.Remove(pagenum);
                     }
                 }
             }
@@ -727,39 +727,39 @@ namespace SyleVia.Controls
                 SearchControl.MyNoteSearcher.DeleteNotes(deletingNoteIDs);
             }
 
-            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument != null)
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
             {
-                SyleVia.BookData.FileLocations activedoc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument;
+                SyleVia.BookData.dfsdfderew activedoc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                 if (activedoc != null)
                 {
-                    SyleVia.BookData.PageData currentpage = activedoc.GetCurrentSavedPageData(true);
-                    if (currentpage != null && currentpage.PageNumber == this._removed.PageNumber)
+                    SyleVia.BookData.dfdsfds332 currentpage = activedoc.sdfjkj3299dsfjijdsikfj3924823df32423(true);
+                    if (currentpage != null && currentpage.sdf34324 == this._removed.PageNumber)
                     {
-                        for (int i = 0; i < currentpage.MyNotes.Count; i++)
+                        for (int i = 0; i < currentpage.dfsdf32423dfds.Count; i++)
                         {
-                            if (currentpage.MyNotes[i].NoteID == _removed.NoteID)
+                            if (currentpage.dfsdf32423dfds[i].NoteID == _removed.NoteID)
                             {
-                                currentpage.MyNotes.RemoveAt(i);
+                                currentpage.dfsdf32423dfds.RemoveAt(i);
                                 break;
                             }
                         }
 
                         // The page is also taken out of the page lists when its saved data has no
                         // notes and no user strokes left.
-                        if (currentpage.MyNotes.Count == 0 && currentpage.UserStrokes.Count == 0)
+                        if (currentpage.dfsdf32423dfds.Count == 0 && currentpage.sdf324dfsdds.Count == 0)
                         {
-                            SyleVia.BookData.FileLocations doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.ActiveDocument;
+                            SyleVia.BookData.dfsdfderew doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
                             if (doc != null)
                             {
-                                int pagenum = doc.CurrentPageNumber;
+                                int pagenum = doc.dfg43dfg4534dfg;
                                 //Maybe remove from noted page list
-                                if (doc.pagesNotesLoaded.Contains(pagenum))
+                                if (doc.fdgh45634876645fgh454.Contains(pagenum))
                                 {
-                                    doc.pagesNotesLoaded.Remove(pagenum);
+                                    doc.fdgh45634876645fgh454.Remove(pagenum);
                                 }
-                                if (doc.pagesHavingNotes.Contains(pagenum))
+                                if (doc.dfgsdf354fdsgg45645564.Contains(pagenum))
                                 {
-                                    doc.pagesHavingNotes.Remove(pagenum);
+                                    doc.dfgsdf354fdsgg45645564.Remove(pagenum);
                                 }
                             }
                         }
@@ -768,10 +768,10 @@ namespace SyleVia.Controls
             }
 
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader != null) 
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null) 
             {
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.IsNoteInkDirty = true;
-                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.reader.SaveNoteInk();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
             }
         }
 

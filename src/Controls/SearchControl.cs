@@ -390,7 +390,7 @@ namespace SyleVia.Controls
                                                                             sdfjmsi3io2jijdkfjds sdd = bb.sdjfhj32829389dsfjhji2384df32dsf(pn, false, true);
                                                                             if (sdd != null && !sdd.sdfsdfds4332df)
                                                                             {
-                                                                                dfsdfderew.QueueMatchPositions(sdd);
+                                                                                dfsdfderew.afoo23kjdsf00932sdfjk00234cvsc(sdd);
                                                                             }
                                                                         }
                                                                     }

@@ -277,7 +277,7 @@ namespace SyleVia.Controls
                                 return;
                             }
                             library.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
-                            String filepath = Path.Combine(Path.Combine(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, bookData.kyuhj5efdrkj43234df23), bookData.jkhjhk54x45342543fdg3nyhj), bookData.jkhjg43543s435u6fhrf), bookData.gfhgf5645654fghgf);
+                            String filepath = bookData.fgh5654gfhfgh45;
 
                             if (library.Unlocked() == 1)
                             {
@@ -345,8 +345,8 @@ namespace SyleVia.Controls
                                                 Path.Combine(
                                                 Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, bookData.kyuhj5efdrkj43234df23), bookData.jkhjhk54x45342543fdg3nyhj), bookData.jkhjg43543s435u6fhrf), bookData.dsf3r3d + ".pdf");
                                             // A return of 0 from this save leads to writing a
-                                            // separate "_encrypted" copy, which then becomes the
-                                            // book's file; any other result sets it to "<id>.pdf".
+                                            // separate "_encrypted" copy; any other result clears
+                                            // EncryptedFileName instead.
                                             var re8 = library.SaveToFile(fpa);
                                             if (re8 == 0)
                                             {

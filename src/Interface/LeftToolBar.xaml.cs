@@ -156,9 +156,9 @@ namespace SyleVia.Interface
             // without it no element keeps keyboard focus.
             Keyboard.ClearFocus();
             Keyboard.Focus(null);
-            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
+            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null)
             {
-                Keyboard.Focus((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432);
+                Keyboard.Focus((Application.Current.MainWindow as mainWindow).allControls.bookControl);
             }
         }
 
@@ -317,7 +317,7 @@ namespace SyleVia.Interface
             {
                 return;
             }
-            if ((Application.Current.MainWindow as mainWindow).allControls == null || (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 == null || (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd == null || (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf == null)
+            if ((Application.Current.MainWindow as mainWindow).allControls == null || (Application.Current.MainWindow as mainWindow).allControls.bookControl == null || (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd == null || (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.gfhgf5645654fghgf == null)
             {
                 IsMainWindowAvailable = false;
             }
@@ -334,41 +334,41 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
                     ActiveTool = ToolType.Selector;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
                     // The note layer is made active for the Selector only when the document allows
                     // notes and the show-notes button is checked. Otherwise the note canvas keeps
                     // its current visibility.
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fgddfg45754dfg343 == true)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.dfg435fgddfg45754dfg343 == true)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.ShowNoteButton.IsChecked == true)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.ShowNoteButton.IsChecked == true)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = true;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = true;
                             // The z-index 10001 puts the note canvas above the other layers. Ink
                             // hit-testing is turned off, so clicks reach the notes.
-                            Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas, 10001);
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
+                            Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas, 10001);
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
                         }
                         
                     }
                     // Calling Select(null, null) clears any selected strokes or elements, so a
                     // selection made with the point selector does not stay active under the
                     // Selector.
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Cursor = Cursors.Arrow;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Cursor = Cursors.Arrow;
                     }
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.Cursor = Cursors.Arrow;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.Cursor = Cursors.Arrow;
                     }
                     // The cursor is reset straight away instead of waiting for the next mouse move
                     // over the document.
@@ -379,13 +379,13 @@ namespace SyleVia.Interface
                 #endregion
                 else
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null)
                     {
                         // Every tool except the Selector is refused while the document is loading,
                         // rendering or not ready. The handler returns before the tool branches
                         // run, so ActiveTool, the editing mode and the canvases keep their
                         // previous state. The clicked RadioButton still shows as checked.
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dgf43543fdgfdf || (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg435fdgdf43 || ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 == false))
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.dgf43543fdgfdf || (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.dfg435fdgdf43 || ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2 == false))
                         {
                             e.Handled = true;
                             return;
@@ -402,26 +402,26 @@ namespace SyleVia.Interface
                     // clicks.
                     MyInkCanvasEditingMode = InkCanvasEditingMode.Select;
                     ActiveTool = ToolType.PointSelector;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                     }
                 }
                 #endregion
@@ -432,44 +432,44 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
                     ActiveTool = ToolType.TextSelector;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg.Count > 0)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg.Count > 0)
                     {
                         // The canvas takes the rendered size of the current page. Each of the two
                         // values is applied only when it is positive, so an unlaid page does not
                         // shrink the canvas to 0.
-                        int pageNumber = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.slsooejgoemg;
-                        double width = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[pageNumber].RenderSize.Width;
-                        double height = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[pageNumber].RenderSize.Height;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Cursor = Cursors.IBeam;
+                        int pageNumber = (Application.Current.MainWindow as mainWindow).allControls.bookControl.slsooejgoemg;
+                        double width = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[pageNumber].RenderSize.Width;
+                        double height = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[pageNumber].RenderSize.Height;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Cursor = Cursors.IBeam;
                         // The text-select layer gets z-index 10001, and the note canvas is dropped
                         // to 10000 further down. Text selection then sits above the notes. The
                         // Selector branch does the reverse, putting the note canvas back at 10001.
-                        Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas, 10001);
+                        Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas, 10001);
                         if (height > 0)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Height = height;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Height = height;
                         }
                         if (width > 0)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Width = width;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Width = width;
                         }
 
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null)
                         {
                             // ActualHeight and ActualWidth reflect the last layout pass, not the
                             // Height and Width just assigned above. Until layout runs again, the
                             // search rectangles are prepared with the previous size.
-                            double Height = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.ActualHeight;
-                            double Width = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.ActualWidth;
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.sdfhjsu3429ui23ujdfij92rudsf(-1, Height, Width);
+                            double Height = (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.ActualHeight;
+                            double Width = (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.ActualWidth;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.sdfhjsu3429ui23ujdfij92rudsf(-1, Height, Width);
                         }
-                        Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas, 10000);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
+                        Panel.SetZIndex((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas, 10000);
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "Pen")
@@ -481,30 +481,30 @@ namespace SyleVia.Interface
                     PenSetup.IsOpen = true;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.Ink;
                     ActiveTool = ToolType.Pen;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
                     ActiveTool = ToolType.Pen;
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         UpdateDrawingAttributes();
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Cursor = Cursors.Pen;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Cursor = Cursors.Pen;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "HighLighter")
@@ -513,29 +513,29 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingHighlighter = true;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.Ink;
                     ActiveTool = ToolType.HighLighter;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
                     ActiveTool = ToolType.HighLighter;
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
                         UpdateDrawingAttributes();
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "Text")
@@ -545,27 +545,27 @@ namespace SyleVia.Interface
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
                     ActiveTool = ToolType.Text;
                     TextSetup.IsOpen = true;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
 
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Cursor = Cursors.Arrow;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Cursor = Cursors.Arrow;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
                     }
                 }
                 #endregion
@@ -577,26 +577,26 @@ namespace SyleVia.Interface
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
                     ActiveTool = ToolType.Snapshot;
                     (Application.Current.MainWindow as mainWindow).OpenRightTab(false);
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null)
                     {
                         // The ink and note layers are made inert only if they are currently
                         // visible. A hidden layer keeps its hit-test state.
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility == Visibility.Visible)
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                         }
                     }
 
@@ -637,26 +637,26 @@ namespace SyleVia.Interface
                     // the touched part of a stroke. Both report ToolType.Eraser.
                     MyInkCanvasEditingMode = InkCanvasEditingMode.EraseByStroke;
                     ActiveTool = ToolType.Eraser;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                     }
                 }
                 #endregion
@@ -667,27 +667,27 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.EraseByPoint;
                     ActiveTool = ToolType.Eraser;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.CheckShowNoteButton();
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.CheckShowNoteButton();
                         UpdateDrawingAttributes();
                     }
-                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if (IsMainWindowAvailable && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.EditingMode = MyInkCanvasEditingMode;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.EditingMode = MyInkCanvasEditingMode;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
                         UpdateDrawingAttributes();
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = true;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility = Visibility.Visible;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = true;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility = Visibility.Visible;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                     }
                 }
                 #endregion
@@ -697,25 +697,25 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingPen = false;
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
 
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
                         }
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                         }
                     }
                     // ActiveTool is set only after the layers are made inert, the same as for
@@ -729,31 +729,31 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingPen = false;
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
                         }
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                         }
                     }
                     // The zoom tool is refreshed from the document's current zoom factor only
                     // while a document is loaded.
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfhgf5645654fghgf != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.srwerwerewre.updateText(System.Math.Round((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.myZoom.ZmRate).ToString() + "%");
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.srwerwerewre.updateText(System.Math.Round((Application.Current.MainWindow as mainWindow).allControls.bookControl.myZoom.ZmRate).ToString() + "%");
                     }
                     ActiveTool = ToolType.ZoomLens;
                 }
@@ -765,24 +765,24 @@ namespace SyleVia.Interface
                     StraightLineInkCanvas.IsUsingHighlighter = false;
                     MyInkCanvasEditingMode = InkCanvasEditingMode.None;
                     ActiveTool = ToolType.Pan;
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.Visibility = Visibility.Collapsed;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.TextSelectCanvas.IsHitTestVisible = false;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.Visibility = Visibility.Hidden;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SearchHighlightCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.Visibility = Visibility.Collapsed;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.TextSelectCanvas.IsHitTestVisible = false;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.Visibility = Visibility.Hidden;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.SearchHighlightCanvas.IsHitTestVisible = false;
                     }
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Visibility == Visibility.Visible)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Select(null, null);
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Select(null, null);
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.IsHitTestVisible = false;
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.ForceCursor = false;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Visibility == Visibility.Visible)
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.ForceCursor = false;
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Visibility == Visibility.Visible)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.IsHitTestVisible = false;
+                            (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.IsHitTestVisible = false;
                         }
                     }
                 }
@@ -791,96 +791,96 @@ namespace SyleVia.Interface
                 #region PenBlack PenGreen PenRed SmallPen MediumPen BigPen
                 else if (rb.Tag != null && rb.Tag.ToString() == "PenBlack")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         PenAttributes.Color = Colors.Black;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "PenGreen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         PenAttributes.Color = Colors.Green;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "PenRed")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         PenAttributes.Color = Colors.Red;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "SmallPen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         // Pen sizes are 1, 3 and 5 for small, medium and big. Width and height are
                         // always set together, so the rectangular tip stays square.
                         PenAttributes.Width = 1;
                         PenAttributes.Height = 1;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "MediumPen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         PenAttributes.Width = 3;
                         PenAttributes.Height = 3;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "BigPen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         PenAttributes.Width = 5;
                         PenAttributes.Height = 5;
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = PenAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = PenAttributes;
                     }
                 }
                 #endregion
                 #region Highlighter
                 else if (rb.Tag != null && rb.Tag.ToString() == "HighlighterYellow")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         // The same ARGB as the starting value in InitializeAttributes, so choosing
                         // yellow again gives exactly the first highlighter colour.
                         HighLightAttributes.Color = Color.FromArgb(128, 255, 255, 0);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "HighlighterGreen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         // Colors.Green is (0, 128, 0), so this gives ARGB (128, 0, 128, 0). The
                         // named colour is kept, with half opacity.
                         HighLightAttributes.Color = Color.FromArgb(128, Colors.Green.R, Colors.Green.G, Colors.Green.B);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "HighlighterRed")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         // Colors.Red is (255, 0, 0), so this gives ARGB (128, 255, 0, 0).
                         HighLightAttributes.Color = Color.FromArgb(128, Colors.Red.R, Colors.Red.G, Colors.Red.B);
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "SmallHighlighter")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         double dist = 0;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null)
                         {
-                            dist = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
+                            dist = (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
                         }
                         // The C# remainder keeps the sign of the left operand. 90 and 270 both
                         // give 90, 180 and 360 give 0, and -90 stays -90. Both branches below set
@@ -899,17 +899,17 @@ namespace SyleVia.Interface
                             HighLightAttributes.Width = 8;
                             HighLightAttributes.Height = 8;
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "MediumHighlighter")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         double dist = 0;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null)
                         {
-                            dist = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
+                            dist = (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
                         }
                         dist %= 180;
                         if (dist == 0)
@@ -922,17 +922,17 @@ namespace SyleVia.Interface
                             HighLightAttributes.Width = 16;
                             HighLightAttributes.Height = 16;
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "BigHighlighter")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         double dist = 0;
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd != null)
                         {
-                            dist = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
+                            dist = (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.gfddf4578hnbv454ghfgd;
                         }
                         dist %= 180;
                         if (dist == 0)
@@ -945,14 +945,14 @@ namespace SyleVia.Interface
                             HighLightAttributes.Width = 24;
                             HighLightAttributes.Height = 24;
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.DefaultDrawingAttributes = HighLightAttributes;
+                        (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.DefaultDrawingAttributes = HighLightAttributes;
                     }
                 }
                 #endregion
                 #region Text Editor
                 else if (rb.Tag != null && rb.Tag.ToString() == "SizeAAA")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         // Note font sizes are 10, 12 and 14 for SizeAAA, SizeAA and SizeA. 12
                         // matches the field's starting value and the SizeAA button checked at
@@ -962,14 +962,14 @@ namespace SyleVia.Interface
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "SizeAA")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         NoteFontSize = 12;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "SizeA")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         NoteFontSize = 14;
                     }
@@ -978,21 +978,21 @@ namespace SyleVia.Interface
                 {
                     // The note colour is a static brush that the note code reads later. Changing
                     // it does not touch notes that already exist.
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         NoteFontForeground = Brushes.Black;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "TextGreen")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         NoteFontForeground = Brushes.Green;
                     }
                 }
                 else if (rb.Tag != null && rb.Tag.ToString() == "TextRed")
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null)
+                    if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null)
                     {
                         NoteFontForeground = Brushes.Red;
                     }
@@ -1028,39 +1028,39 @@ namespace SyleVia.Interface
         /// </summary>
         public void UpdateDrawingAttributes()
         {
-            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg.Count > 0)
+            if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas != null && (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg.Count > 0)
             {
-                int pageNumber = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.slsooejgoemg;
-                double width = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[pageNumber].RenderSize.Width;
-                double height = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[pageNumber].RenderSize.Height;
+                int pageNumber = (Application.Current.MainWindow as mainWindow).allControls.bookControl.slsooejgoemg;
+                double width = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[pageNumber].RenderSize.Width;
+                double height = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[pageNumber].RenderSize.Height;
                 // A page that has not been laid out yet reports 0 for RenderSize, and a NaN size
                 // is treated the same way. Either case falls back to the first page of the same
                 // book that already has a positive width and height.
                 if (width == 0 || height == 0 || double.IsNaN(width) || double.IsNaN(height))
                 {
-                    for (int i = 0; i < (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg.Count; i++)
+                    for (int i = 0; i < (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg.Count; i++)
                     {
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag == null)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].Tag == null)
                         {
                             continue;
                         }
-                        TagInfo tagInfo = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].Tag as TagInfo;
+                        TagInfo tagInfo = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].Tag as TagInfo;
                         // Only pages whose TagInfo has the current BookID are used. BookList can
                         // hold pages of other books, and their sizes must not be copied over.
-                        if (tagInfo == null || tagInfo.BookID != (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dsf3r3d)
+                        if (tagInfo == null || tagInfo.BookID != (Application.Current.MainWindow as mainWindow).allControls.bookControl.ew4r324dsfsd.dsf3r3d)
                         {
                             continue;
                         }
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width <= 0)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].RenderSize.Width <= 0)
                         {
                             continue;
                         }
-                        if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height <= 0)
+                        if ((Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].RenderSize.Height <= 0)
                         {
                             continue;
                         }
-                        width = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Width;
-                        height = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.igosooerweoowg[i].RenderSize.Height;
+                        width = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].RenderSize.Width;
+                        height = (Application.Current.MainWindow as mainWindow).allControls.bookControl.igosooerweoowg[i].RenderSize.Height;
                         break;
                     }
                 }
@@ -1069,13 +1069,13 @@ namespace SyleVia.Interface
                 // updated without the other.
                 if (height > 0 && double.IsNaN(height) == false)
                 {
-                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Height = height;
-                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Height = height;
+                    (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Height = height;
+                    (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Height = height;
                 }
                 if (width > 0 && double.IsNaN(width) == false)
                 {
-                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.sdfsdf3432dfsdfds.Width = width;
-                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Width = width;
+                    (Application.Current.MainWindow as mainWindow).allControls.bookControl.ImageMarkupDrawingCanvas.Width = width;
+                    (Application.Current.MainWindow as mainWindow).allControls.bookControl.NoteCanvas.Width = width;
                 }
             }
         }
@@ -1108,7 +1108,7 @@ namespace SyleVia.Interface
                 // factor, but only while a document is loaded.
                 if (((RadioButton)sender).Tag.ToString() == "ZoomPlus" || ((RadioButton)sender).Tag.ToString() == "ZoomLens")
                 {
-                    SyleVia.Controls.BookControl bookControl = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
+                    SyleVia.Controls.BookControl bookControl = (Application.Current.MainWindow as mainWindow).allControls.bookControl;
                     if (bookControl != null && bookControl.ew4r324dsfsd != null && bookControl.ew4r324dsfsd.gfhgf5645654fghgf != null)
                     {
                         bookControl.myZoom.srwerwerewre.updateText(System.Math.Round(bookControl.myZoom.ZmRate).ToString() + "%");

@@ -150,7 +150,7 @@ namespace SyleVia.Zoom
                         }
 
                         // This reads the cache entry for the page that was just made current, not
-                        // for pgn3 directly. The two only match because dfg43dfg4534dfg was set
+                        // for pgn3 directly. The two only match because CurrentlyShownPage was set
                         // just above.
                         SyleVia.BookData.sdfjmsi3io2jijdkfjds pgData = pgnr.myFullScreen.LoadedBook.sdjfhj32829389dsfjhji2384df32dsf(pgnr.myFullScreen.LoadedBook.dfg43dfg4534dfg, true, true, false, false, false, false, false);
 

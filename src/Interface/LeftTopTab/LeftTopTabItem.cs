@@ -419,17 +419,17 @@ namespace SyleVia.Interface.LeftTopTab
             #region item.Tag.Equals("first")
             if (item.Tag.Equals("first"))
             {
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 // The old order is captured from the UI before anything moves, as name and ID
                 // pairs. The undo command needs it, together with the working library ID, to
                 // restore the order.
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
@@ -459,7 +459,7 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
                         if (!allLibs.sdf3ersdsd.Contains(nameID))
                         {
                             allLibs.sdf3ersdsd.Add(nameID);
@@ -492,14 +492,14 @@ namespace SyleVia.Interface.LeftTopTab
             #region item.Tag.Equals("last")
             else if (item.Tag.Equals("last"))
             {
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
@@ -526,7 +526,7 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
                         if (!allLibs.sdf3ersdsd.Contains(nameID))
                         {
                             allLibs.sdf3ersdsd.Add(nameID);
@@ -579,14 +579,14 @@ namespace SyleVia.Interface.LeftTopTab
                 {
                     return;
                 }
-                #region List<LibNameID> oldOrder = new List<LibNameID>();
-                List<LibNameID> oldOrder = new List<LibNameID>();
+                #region List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
+                List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
                 for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                 {
-                    LibNameID libItem = new LibNameID((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
+                    sdf3423dsfsd libItem = new sdf3423dsfsd((TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text, (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString());
                     oldOrder.Add(libItem);
                 }
-                #endregion List<LibNameID> oldOrder = new List<LibNameID>();
+                #endregion List<sdf3423dsfsd> oldOrder = new List<sdf3423dsfsd>();
 
                 #region string WorkingLibID = null;
                 string WorkingLibID = null;
@@ -631,7 +631,7 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
-                        LibNameID nameID = new LibNameID(libName, libID);
+                        sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
                         if (!sortLibs.LibNameList.Contains(nameID))
                         {
                             sortLibs.LibNameList.Add(nameID);
@@ -840,7 +840,7 @@ namespace SyleVia.Interface.LeftTopTab
             string libdir = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf);
             List<string> newid = new List<string>();
 
-            SyleVia.BookData.LibInfo newLibInfo = allLibs.dsfoo32ro32o90s3;
+            drfreew newLibInfo = allLibs.dsfoo32ro32o90s3;
             if (!newLibInfo.IsLoaded)
             {
                 newLibInfo.Load();
@@ -848,11 +848,11 @@ namespace SyleVia.Interface.LeftTopTab
             // The names of existing top categories seed the name list, so FindNextName can give
             // each imported folder a name that does not clash with those names or with names
             // chosen earlier in this batch.
-            for (int i = 0; i < newLibInfo.TopCats.Count; i++)
+            for (int i = 0; i < newLibInfo.sdf34e23fds.Count; i++)
             {
-                if (newLibInfo.TopCats[i].Name != null && !newid.Contains(newLibInfo.TopCats[i].Name))
+                if (newLibInfo.sdf34e23fds[i].sdf32432dsfsdf != null && !newid.Contains(newLibInfo.sdf34e23fds[i].sdf32432dsfsdf))
                 {
-                    newid.Add(newLibInfo.TopCats[i].Name);
+                    newid.Add(newLibInfo.sdf34e23fds[i].sdf32432dsfsdf);
                 }
             }
 
@@ -1970,7 +1970,7 @@ namespace SyleVia.Interface.LeftTopTab
                         }
 
                         //undo
-                        SyleVia.BookData.LibInfo libInfo = null;
+                        drfreew libInfo = null;
                         if (allLibs != null)
                         {
                             for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
@@ -1986,7 +1986,7 @@ namespace SyleVia.Interface.LeftTopTab
                         {
                             return;
                         }
-                        string libID = libInfo.LibID;
+                        string libID = libInfo.dsfsfsdf;
                         // Cleanup entries already queued for this library are dropped before new
                         // ones are added. This keeps one current set per library ID.
                         for (int ti = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Count - 1; ti >= 0; ti--)
@@ -2005,7 +2005,7 @@ namespace SyleVia.Interface.LeftTopTab
                         // search index and the note search index. The library ID is also marked
                         // deleted in both searchers right away.
                         string filename = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;        //Directory of library
-                        filename = Path.Combine(filename, libInfo.FolderName);
+                        filename = Path.Combine(filename, libInfo.sdf3432gfsdf);
                         RemoveFileInfo finf2 = new RemoveFileInfo();
                         finf2.filename = filename;
                         finf2.ID = libID;
@@ -2018,7 +2018,7 @@ namespace SyleVia.Interface.LeftTopTab
                         #endregion Directory of library
 
                         #region History files
-                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.LibID + ".xml");
+                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.dsfsfsdf + ".xml");
                         RemoveFileInfo finf3 = new RemoveFileInfo();
                         finf3.filename = filename;
                         finf3.ID = libID;
@@ -2029,7 +2029,7 @@ namespace SyleVia.Interface.LeftTopTab
                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(finf3);
                         }
 
-                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.FolderName);
+                        filename = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, libInfo.sdf3432gfsdf);
                         RemoveFileInfo finf4 = new RemoveFileInfo();
                         finf4.filename = filename;
                         finf4.ID = libID;
@@ -2190,7 +2190,7 @@ namespace SyleVia.Interface.LeftTopTab
                         }
 
                         #region 增加Undo的操作项目
-                        List<SyleVia.BookData.LibInfo> libsInfo = new List<SyleVia.BookData.LibInfo>();
+                        List<drfreew> libsInfo = new List<drfreew>();
                         if (libInfo != null)
                         {
                             libsInfo.Add(libInfo);
@@ -2206,7 +2206,7 @@ namespace SyleVia.Interface.LeftTopTab
                         rlci.PosInt = posInt;
                         if (libInfo != null)
                         {
-                            rlci.TabControlID = libInfo.LibID;
+                            rlci.TabControlID = libInfo.dsfsfsdf;
                         }
                         rlci.TabItemID = this.Tag.ToString();
                         (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(rlci);

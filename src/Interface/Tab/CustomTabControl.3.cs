@@ -51,7 +51,7 @@ namespace SyleVia.Interface.Tab
             CustomTabItem.MultiSelectedCustomItem.Clear();
 
 
-            List<SubCategory> adata = new List<SubCategory>();
+            List<dsfgsedfsdfds343> adata = new List<dsfgsedfsdfds343>();
             List<string> listallsubcatids = new List<string>();
 
             if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
@@ -60,7 +60,7 @@ namespace SyleVia.Interface.Tab
             }
             string libname = null;
             string topcatname = null;
-            List<SubCategory> dlist = new List<SubCategory>();
+            List<dsfgsedfsdfds343> dlist = new List<dsfgsedfsdfds343>();
             int tempubcatpos = 0;
             for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
@@ -143,7 +143,7 @@ namespace SyleVia.Interface.Tab
                         {
                             for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
                             {
-                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.ID == subid)
+                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.ghfghfg545 == subid)
                                 {
                                     BookSearchEngine.TaskList.RemoveAt(i);
                                 }
@@ -184,9 +184,9 @@ namespace SyleVia.Interface.Tab
 
             for (int j = 0; j < dlist.Count; j++)
             {
-                SubCategory temp = dlist[j];
+                dsfgsedfsdfds343 temp = dlist[j];
 
-                string tempsubid = temp.ID;
+                string tempsubid = temp.fdgs4dfgdfg;
 
                 temp.IsCutUsed = true;
 
@@ -207,8 +207,8 @@ namespace SyleVia.Interface.Tab
                 // AbsoluteBookDataPath\LibFolderName\TopCategoryName\OldSubCatFolder.
                 string fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
 
                 fn = Path.Combine(fn, temp.OldSubCatFolder);
 
@@ -228,10 +228,10 @@ namespace SyleVia.Interface.Tab
                 // "<id>.xml" under the library and category folders.
                 fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
 
-                fn = Path.Combine(fn, temp.ID + ".xml");
+                fn = Path.Combine(fn, temp.fdgs4dfgdfg + ".xml");
 
                 RemoveFileInfo rmdata = new RemoveFileInfo();
 
@@ -250,9 +250,9 @@ namespace SyleVia.Interface.Tab
                 // without the extension.
                 fn = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                fn = Path.Combine(fn, temp.LibFolderName);
-                fn = Path.Combine(fn, temp.TopCategoryName);
-                fn = Path.Combine(fn, temp.ID);
+                fn = Path.Combine(fn, temp.sdfsfd34dsfds);
+                fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
+                fn = Path.Combine(fn, temp.fdgs4dfgdfg);
 
                 RemoveFileInfo rm2 = new RemoveFileInfo();
 
@@ -346,10 +346,10 @@ namespace SyleVia.Interface.Tab
                     string[] filespair = new string[3];
                     string[] datapair = new string[3];
 
-                    SubCategory temp = adata[i];
+                    dsfgsedfsdfds343 temp = adata[i];
                     // The ID is read before generateSubCatName because the old data directory is
-                    // addressed by the old ID, while the new one uses temp.ID.
-                    string oldsubid = temp.ID;
+                    // addressed by the old ID, while the new one uses temp.fdgs4dfgdfg.
+                    string oldsubid = temp.fdgs4dfgdfg;
 
                     temp.IsCopySubCat = true;
 
@@ -358,50 +358,50 @@ namespace SyleVia.Interface.Tab
                     // The pasted copy belongs to the current library and top category. Both the
                     // GUID and the folder name are set to that GUID.
                     temp.SourceLibGUID = allLibs.GUID;
-                    temp.LibFolderName = allLibs.GUID;
+                    temp.sdfsfd34dsfds = allLibs.GUID;
 
                     if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
                         temp.SourceTopCatGUID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                        temp.TopCategoryName = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                        temp.dsfsdf34dsdsfd = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                     }
 
                     temp.generateFolder();
 
                     temp.generateNullPageAndNote();
 
-                    if (!allnames.Contains(temp.ID))
+                    if (!allnames.Contains(temp.fdgs4dfgdfg))
                     {
-                        allnames.Add(temp.ID);
+                        allnames.Add(temp.fdgs4dfgdfg);
                     }
 
                     // Each pair holds a source path, a target path, and the new ID for the
                     // background worker. The book-data pairs go into FileInfoPairs and the
                     // XML-data pairs go into DataInfoPairs.
-                    filespair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(libname, Path.Combine(topcatname, temp.SubCatFolder)));
-                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.LibFolderName, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.OldSubCatFolder)));
-                    filespair[2] = temp.ID;
+                    filespair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(libname, Path.Combine(topcatname, temp.dfsgrd4534fdg56435fgfd)));
+                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.OldSubCatFolder)));
+                    filespair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.FileInfoPairs.Add(filespair);
 
                     datapair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(libname, Path.Combine(topcatname, oldsubid)));
-                    datapair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.LibFolderName, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.ID)));
-                    datapair[2] = temp.ID;
+                    datapair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.fdgs4dfgdfg)));
+                    datapair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.DataInfoPairs.Add(datapair);
 
                     // FindNextName is checked against namelist, and the result is added to it. Two
                     // pasted items with the same name therefore get different names.
-                    temp.SubCategoryName = SyleVia.Utilities.Utilities.FindNextName(temp.SubCategoryName, namelist);
+                    temp.fdg4dfsgdfgfd = SyleVia.Utilities.Utilities.FindNextName(temp.fdg4dfsgdfgfd, namelist);
 
-                    if (!namelist.Contains(temp.SubCategoryName))
+                    if (!namelist.Contains(temp.fdg4dfsgdfgfd))
                     {
-                        namelist.Add(temp.SubCategoryName);
+                        namelist.Add(temp.fdg4dfsgdfgfd);
                     }
 
 
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Add(temp);
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.DocIDs.Add(new DocIDItem(temp.SubCategoryName, temp.ID));
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.DocIDs.Add(new DocIDItem(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
 
                     // If the target had no selection, or this is its only subcategory, the first
                     // subcategory becomes current.

@@ -23,22 +23,22 @@ namespace SyleVia.Interface.Tab
             // in place for the next gesture.
             if (!CustomTabItem.MultiSelectedCustomItem.Contains(CustomTabItem.DropedTabItem.Tag.ToString()))
             {
-                List<CustomSearchResultItem> MultiSearchResultItemList = new List<CustomSearchResultItem>();
+                List<sdf3423dsfsd> MultiSearchResultItemList = new List<sdf3423dsfsd>();
                 IsWorkingOnData = true;
-                allLibs.OrderManager.RefreshOrders();
-                CustomSubCategoryOrder MyUndoRedoCustomSubCategoryOrders = null;
-                List<CustomSearchResultItem> MyUndoRedoCurrentSubCategoryOrders = new List<CustomSearchResultItem>();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                fds43r45342dd MyUndoRedoCustomSubCategoryOrders = null;
+                List<sdf3423dsfsd> MyUndoRedoCurrentSubCategoryOrders = new List<sdf3423dsfsd>();
                 string oldNewID = null;
                 if (allLibs != null)
                 {
-                    if (allLibs.OrderManager != null)
+                    if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        if (allLibs.OrderManager.CurrentOrder != null)
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
                             // The undo command keeps this CurrentOrder object and its tabItemID as
                             // they were before the move.
-                            MyUndoRedoCustomSubCategoryOrders = allLibs.OrderManager.CurrentOrder;
-                            oldNewID = allLibs.OrderManager.CurrentOrder.tabItemID;
+                            MyUndoRedoCustomSubCategoryOrders = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds;
+                            oldNewID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
                 }
@@ -46,17 +46,17 @@ namespace SyleVia.Interface.Tab
                 // stored order is changed, so undo can rebuild the strip exactly as it was.
                 for (int t = 0; t < Items.Count; t++)
                 {
-                    CustomSearchResultItem newItemName = new CustomSearchResultItem((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
+                    sdf3423dsfsd newItemName = new sdf3423dsfsd((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
                     MyUndoRedoCurrentSubCategoryOrders.Add(newItemName);
                 }
                 // Only the order entry whose searchQuery matches the current query is reordered.
                 // The loop breaks after the first match, so any later entries with the same query
                 // are left alone.
-                for (int m = 0; m < allLibs.OrderManager.CustomSubCategoryOrders.Count; m++)
+                for (int m = 0; m < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; m++)
                 {
-                    if (allLibs.OrderManager.CustomSubCategoryOrders[m].searchQuery == allLibs.OrderManager.currentSearchQuery)//Match search query
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)//Match search query
                     {
-                        allLibs.OrderManager.CustomSubCategoryOrders[m].GetCurrentOrderList();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].fghfgh443rfgrnuy56tgh();
 
                         // Selected tabs are pulled out in selection order, not strip order, so
                         // they are reinserted in the order the user picked them. For example, with
@@ -64,16 +64,16 @@ namespace SyleVia.Interface.Tab
                         // result is D B A C E. A selected ID with no match in the list is skipped.
                         for (int k = 0; k < CustomTabItem.MultiSelectedCustomItem.Count; k++)
                         {
-                            for (int i = 0; i < allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.Count; i++)
+                            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.Count; i++)
                             {
-                                if (CustomTabItem.MultiSelectedCustomItem[k] == allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[i].ID)
+                                if (CustomTabItem.MultiSelectedCustomItem[k] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[i].ID)
                                 {
-                                    MultiSearchResultItemList.Add(allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[i]);
+                                    MultiSearchResultItemList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[i]);
                                     // Removing the items before searching for the drop target
                                     // means later indexes already reflect the shortened list. The
                                     // drop target cannot be one of the removed items because of
                                     // the check at the top.
-                                    allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.RemoveAt(i);
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.RemoveAt(i);
                                     break;
                                 }
                             }
@@ -84,9 +84,9 @@ namespace SyleVia.Interface.Tab
                         // untouched.
                         if (MultiSearchResultItemList.Count > 0)
                         {
-                            for (int j = 0; j < allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.Count; j++)
+                            for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.Count; j++)
                             {
-                                if (allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[j].ID == CustomTabItem.DropedTabItem.Tag.ToString())
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[j].ID == CustomTabItem.DropedTabItem.Tag.ToString())
                                 {
                                     // The half of the target tab the mouse is over decides the
                                     // side: the left half inserts before the target, the right
@@ -94,13 +94,13 @@ namespace SyleVia.Interface.Tab
                                     // never reinserted.
                                     if (CustomTabItem.tabItemClickedSection == TabItemClickedSection.LeftSection)
                                     {
-                                        allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.InsertRange(j, MultiSearchResultItemList);
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.InsertRange(j, MultiSearchResultItemList);
                                         break;
 
                                     }
                                     else if (CustomTabItem.tabItemClickedSection == TabItemClickedSection.RightSection)
                                     {
-                                        allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.InsertRange(j + 1, MultiSearchResultItemList);
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.InsertRange(j + 1, MultiSearchResultItemList);
                                         break;
 
                                     }
@@ -114,17 +114,17 @@ namespace SyleVia.Interface.Tab
                             }
                             // The dragged tab becomes the current tab of this order, so it is the
                             // one shown selected after the rebuild.
-                            allLibs.OrderManager.CustomSubCategoryOrders[m].tabItemID = (CustomTabItem.DraggedCustomTabItem as CustomTabItem).Tag.ToString();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].adf4ygfgh54fg = (CustomTabItem.DraggedCustomTabItem as CustomTabItem).Tag.ToString();
 
                             // Every tab is recreated from the reordered list. Only the tab whose
                             // ID equals tabItemID is added as selected.
                             this.Items.Clear();
-                            for (int k = 0; k < allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.Count; k++)
+                            for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.Count; k++)
                             {
-                                string Name = allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[k].Name;
-                                string ID = allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[k].ID;
+                                string Name = allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[k].Name;
+                                string ID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[k].ID;
 
-                                if (ID == allLibs.OrderManager.CustomSubCategoryOrders[m].tabItemID)
+                                if (ID == allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].adf4ygfgh54fg)
                                 {
                                     AddNewUIOnlySecondaryCat(Name, ID, true);
                                 }
@@ -145,7 +145,7 @@ namespace SyleVia.Interface.Tab
                             newOrder.CreatedTimeTick = DateTime.Now.Ticks;
                             if (((Application.Current.MainWindow) is mainWindow) && (((Application.Current.MainWindow) as mainWindow).allControls != null))
                             {
-                                newOrder.TabControlID = ((Application.Current.MainWindow) as mainWindow).allControls.ActiveTabControlID;
+                                newOrder.TabControlID = ((Application.Current.MainWindow) as mainWindow).allControls.sada5643543;
                             }
                             ((Application.Current.MainWindow) as mainWindow).MyFileCommandStack.Enqueue(newOrder);
                             FileCommandStack.IsWorkingOnFiles = false;
@@ -153,7 +153,7 @@ namespace SyleVia.Interface.Tab
                         // IsWorkingOnData must be false again before setCurrentListText runs. It
                         // is also reset after the loop, to cover the case where no order matched.
                         IsWorkingOnData = false;
-                        allLibs.OrderManager.CustomSubCategoryOrders[m].setCurrentListText();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].fhfg546hggfh5654gfg();
                         break;
 
                     }
@@ -175,43 +175,43 @@ namespace SyleVia.Interface.Tab
         /// </summary>
         public void MoveMultiCustomTabItem(bool IsMoveToFirst)
         {
-            List<CustomSearchResultItem> MultiSearchResultItemList = new List<CustomSearchResultItem>();
+            List<sdf3423dsfsd> MultiSearchResultItemList = new List<sdf3423dsfsd>();
             IsWorkingOnData = true;
 
-            allLibs.OrderManager.RefreshOrders();
-            CustomSubCategoryOrder MyUndoRedoCustomSubCategoryOrders = null;
-            List<CustomSearchResultItem> MyUndoRedoCurrentSubCategoryOrders = new List<CustomSearchResultItem>();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+            fds43r45342dd MyUndoRedoCustomSubCategoryOrders = null;
+            List<sdf3423dsfsd> MyUndoRedoCurrentSubCategoryOrders = new List<sdf3423dsfsd>();
             string oldNewID = null;
             if (allLibs != null)
             {
-                if (allLibs.OrderManager != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    if (allLibs.OrderManager.CurrentOrder != null)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        MyUndoRedoCustomSubCategoryOrders = allLibs.OrderManager.CurrentOrder;
-                        oldNewID = allLibs.OrderManager.CurrentOrder.tabItemID;
+                        MyUndoRedoCustomSubCategoryOrders = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds;
+                        oldNewID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                     }
                 }
             }
             for (int t = 0; t < Items.Count; t++)
             {
-                CustomSearchResultItem newItemName = new CustomSearchResultItem((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
+                sdf3423dsfsd newItemName = new sdf3423dsfsd((Items[t] as CustomTabItem).TabItemTextBlock.Text, (Items[t] as CustomTabItem).Tag.ToString());
                 MyUndoRedoCurrentSubCategoryOrders.Add(newItemName);
             }
-            for (int m = 0; m < allLibs.OrderManager.CustomSubCategoryOrders.Count; m++)
+            for (int m = 0; m < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; m++)
             {
-                if (allLibs.OrderManager.CustomSubCategoryOrders[m].searchQuery == allLibs.OrderManager.currentSearchQuery)//Match search query
+                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)//Match search query
                 {
-                    allLibs.OrderManager.CustomSubCategoryOrders[m].GetCurrentOrderList();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].fghfgh443rfgrnuy56tgh();
 
                     for (int k = 0; k < CustomTabItem.MultiSelectedCustomItem.Count; k++)
                     {
-                        for (int i = 0; i < allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.Count; i++)
+                        for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.Count; i++)
                         {
-                            if (CustomTabItem.MultiSelectedCustomItem[k] == allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[i].ID)
+                            if (CustomTabItem.MultiSelectedCustomItem[k] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[i].ID)
                             {
-                                MultiSearchResultItemList.Add(allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[i]);
-                                allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.RemoveAt(i);
+                                MultiSearchResultItemList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[i]);
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.RemoveAt(i);
                                 break;
                             }
                         }
@@ -223,24 +223,24 @@ namespace SyleVia.Interface.Tab
                     {
                         if (IsMoveToFirst == true)
                         {
-                            allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.InsertRange(0, MultiSearchResultItemList);
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.InsertRange(0, MultiSearchResultItemList);
 
                         }
                         else
                         {
-                            allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.AddRange(MultiSearchResultItemList);
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.AddRange(MultiSearchResultItemList);
 
                         }
 
                     }
 
                     this.Items.Clear();
-                    for (int k = 0; k < allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory.Count; k++)
+                    for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf.Count; k++)
                     {
-                        string Name = allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[k].Name;
-                        string ID = allLibs.OrderManager.CustomSubCategoryOrders[m].CustomSubCategory[k].ID;
+                        string Name = allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[k].Name;
+                        string ID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].dfg434dgdf[k].ID;
 
-                        if (ID == allLibs.OrderManager.CustomSubCategoryOrders[m].tabItemID)
+                        if (ID == allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].adf4ygfgh54fg)
                         {
                             AddNewUIOnlySecondaryCat(Name, ID, true);
                         }
@@ -256,7 +256,7 @@ namespace SyleVia.Interface.Tab
                     newOrder.CreatedTimeTick = DateTime.Now.Ticks;
                     if (((Application.Current.MainWindow) is mainWindow) && (((Application.Current.MainWindow) as mainWindow).allControls != null))
                     {
-                        newOrder.TabControlID = ((Application.Current.MainWindow) as mainWindow).allControls.ActiveTabControlID;
+                        newOrder.TabControlID = ((Application.Current.MainWindow) as mainWindow).allControls.sada5643543;
                     }
                     ((Application.Current.MainWindow) as mainWindow).MyFileCommandStack.Enqueue(newOrder);
                     FileCommandStack.IsWorkingOnFiles = false;
@@ -289,7 +289,7 @@ namespace SyleVia.Interface.Tab
 
                         }
                     }
-                    allLibs.OrderManager.CustomSubCategoryOrders[m].setCurrentListText();
+                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[m].fhfg546hggfh5654gfg();
                     break;
                 }
             }
@@ -424,7 +424,7 @@ namespace SyleVia.Interface.Tab
             {
                 return;
             }
-            if (allControls != null && allControls.ActiveTabControl != null && allControls.ActiveTabControl != this)
+            if (allControls != null && allControls.saddasdweqwewqeqwe != null && allControls.saddasdweqwewqeqwe != this)
             {
                 return;
             }
@@ -454,44 +454,38 @@ namespace SyleVia.Interface.Tab
             {
                 return;
             }
-            if (allLibs.OrderManager == null)
+            if (allLibs.dsfoo32ro32o90s3 == null)
             {
                 return;
 
             }
             // The query is read before RefreshOrders, so the first pass matches against the query
             // as it was on entry.
-            string currentQuery = allLibs.OrderManager.currentSearchQuery;
-            if (allLibs.OrderManager != null)
+            string currentQuery = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.OrderManager.RefreshOrders();
-                for (int l = 0; l < allLibs.OrderManager.CustomSubCategoryOrders.Count; l++)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                for (int l = 0; l < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; l++)
                 {
-                    if (allLibs.OrderManager.CustomSubCategoryOrders[l].searchQuery == currentQuery)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adfs234dfsdfd == currentQuery)
                     {
-                        allLibs.OrderManager.CustomSubCategoryOrders[l].GetCurrentOrderList();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].fghfgh443rfgrnuy56tgh();
                         if (this.IsEnabled && (this.SelectedItem as CustomTabItem).Tag != null)
                         {
-                            allLibs.OrderManager.CustomSubCategoryOrders[l].tabItemID = (this.SelectedItem as CustomTabItem).Tag.ToString();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adf4ygfgh54fg = (this.SelectedItem as CustomTabItem).Tag.ToString();
                         }
-                        if (allLibs.OrderManager == null)
+                        if (allLibs.dsfoo32ro32o90s3 == null)
                         {
                             break;
                         }
-                        // Only the matching result view is loaded, and it is loaded lazily. Its
-                        // list box is rebuilt only if it is not already updating.
-                        for (int k = 0; k < allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews.Count; k++)
+                        // Only the matching sub-category is loaded, and it is loaded lazily.
+                        for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433.Count; k++)
                         {
-                            if (allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].SubCategoryID == allLibs.OrderManager.CustomSubCategoryOrders[l].tabItemID)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adf4ygfgh54fg)
                             {
-                                if (allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].IsLoaded == false)
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].dfgsdgdfgf == false)
                                 {
-                                    allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].Load();
-                                }
-
-                                if (allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].SearchResultsListBox != null && allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].SearchResultsListBox.IsSearchResultsListboxUpdating == false)
-                                {
-                                    allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].SearchResultsListBox.RebuildListBox();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].dfgshgddfgd();
                                 }
                                 break;
                             }
@@ -504,34 +498,34 @@ namespace SyleVia.Interface.Tab
 
             if (this.SelectedItem is CustomTabItem && (this.SelectedItem as CustomTabItem).Tag != null)
             {
-                if (allLibs.OrderManager != null)
+                if (allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    allLibs.OrderManager.RefreshOrders();
-                    for (int l = 0; l < allLibs.OrderManager.CustomSubCategoryOrders.Count; l++)
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                    for (int l = 0; l < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; l++)
                     {
-                        if (allLibs.OrderManager.CustomSubCategoryOrders[l].searchQuery == allLibs.OrderManager.currentSearchQuery)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.OrderManager.CustomSubCategoryOrders[l].GetCurrentOrderList();
-                            for (int k = 0; k < allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews.Count; k++)
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].fghfgh443rfgrnuy56tgh();
+                            for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433.Count; k++)
                             {
-                                if (allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].SubCategoryID == (this.SelectedItem as CustomTabItem).Tag.ToString())
+                                if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].fdgs4dfgdfg == (this.SelectedItem as CustomTabItem).Tag.ToString())
                                 {
                                     if (this.IsEnabled)
                                     {
-                                        allLibs.OrderManager.CustomSubCategoryOrders[l].tabItemID = (this.SelectedItem as CustomTabItem).Tag.ToString();
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adf4ygfgh54fg = (this.SelectedItem as CustomTabItem).Tag.ToString();
                                     }
-                                    if (allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].IsLoaded == false)
+                                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].dfgsdgdfgf == false)
                                     {
-                                        allLibs.OrderManager.CustomSubCategoryOrders[l].SubCategoryViews[k].Load();
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].dfgshgddfgd();
                                     }
-                                    // The tab host keeps the first sub-category it was given,
-                                    // while SelectedSubCategoryID always follows the current
+                                    // The book strip keeps the first sub-category it was given,
+                                    // while the shown book strip always follows the current
                                     // selection.
-                                    if (allControls.SelectedTabHost.Tag == null)
+                                    if (allControls.dsfssdf34r23423.Tag == null)
                                     {
-                                        allControls.SelectedTabHost.Tag = (this.SelectedItem as CustomTabItem).Tag.ToString();
+                                        allControls.dsfssdf34r23423.Tag = (this.SelectedItem as CustomTabItem).Tag.ToString();
                                     }
-                                    allControls.SelectedSubCategoryID =( this.SelectedItem as CustomTabItem).Tag.ToString();
+                                    allControls.dsfds86745vbcvcx =( this.SelectedItem as CustomTabItem).Tag.ToString();
                                     break;
                                 }
                             }
@@ -638,15 +632,15 @@ namespace SyleVia.Interface.Tab
                 // Tooltips are shown only when the tabs cannot all fit without being resized.
                 showTips = !TabPanel.fitChildrenNoReSizing;
             }
-            if (allLibs.OrderManager != null)
+            if (allLibs.dsfoo32ro32o90s3 != null)
             {
 
-                allLibs.OrderManager.RefreshOrders();
-                for (int l = 0; l < allLibs.OrderManager.CustomSubCategoryOrders.Count; l++)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                for (int l = 0; l < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; l++)
                 {
-                    if (allLibs.OrderManager.CustomSubCategoryOrders[l].searchQuery == allLibs.OrderManager.currentSearchQuery)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        allLibs.OrderManager.CustomSubCategoryOrders[l].setCurrentListText();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].fhfg546hggfh5654gfg();
                         break;
                     }
 

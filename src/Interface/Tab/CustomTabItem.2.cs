@@ -42,8 +42,8 @@ namespace SyleVia.Interface.Tab
                     // tb and orj hold the current top category object and its stored item. They
                     // are read before anything moves, so the undo command can restore the exact
                     // state from before the move.
-                    BookLib tb = null;
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    fds43r45342dd tb = null;
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -62,7 +62,7 @@ namespace SyleVia.Interface.Tab
                     // undo.
                     for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                     {
-                        ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                        sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                         ll.Add(thhh);
                     }
                     IsWorkingOnUI = true;
@@ -112,7 +112,7 @@ namespace SyleVia.Interface.Tab
                                                 // [A,B,C], moving C gives [C,A,B].
                                                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID == this.Tag.ToString())
                                                 {
-                                                    ShowSubCat bb = new ShowSubCat(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
+                                                    sdf3423dsfsd bb = new sdf3423dsfsd(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.RemoveAt(j);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Insert(0, bb);
                                                     break;
@@ -189,7 +189,7 @@ namespace SyleVia.Interface.Tab
                     #region last
                     // Mirrors "first". Only the insert position and the tab selected afterwards
                     // differ.
-                    BookLib tb = null;
+                    fds43r45342dd tb = null;
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -202,11 +202,11 @@ namespace SyleVia.Interface.Tab
                             }
                         }
                     }
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     // Snapshots the order before the move so undo can rebuild it.
                     for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                     {
-                        ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                        sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                         ll.Add(thhh);
                     }
                     IsWorkingOnUI = true;
@@ -231,7 +231,7 @@ namespace SyleVia.Interface.Tab
                                             {
                                                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID == this.Tag.ToString())
                                                 {
-                                                    ShowSubCat bb = new ShowSubCat(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
+                                                    sdf3423dsfsd bb = new sdf3423dsfsd(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].Name, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[j].ID);
                                                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.RemoveAt(j);
                                                     // Insert at Count appends the entry. Example: for
                                                     // [A,B,C], moving A gives [B,C,A].
@@ -319,7 +319,7 @@ namespace SyleVia.Interface.Tab
                     // churn as programmatic.
                     IsWorkingOnUI = true;
                     allControls.saddasdweqwewqeqwe.IsWorkingOnData = true;
-                    BookLib tb = null;
+                    fds43r45342dd tb = null;
                     string orj = null;
                     if (allLibs != null)
                     {
@@ -333,7 +333,7 @@ namespace SyleVia.Interface.Tab
                         }
                     }
                     // Collects the order before the sort, so undo can rebuild it.
-                    List<ShowSubCat> ll = new List<ShowSubCat>();
+                    List<sdf3423dsfsd> ll = new List<sdf3423dsfsd>();
                     if (allLibs != null )
                     {
                         if (allLibs.dsfoo32ro32o90s3 != null )
@@ -344,7 +344,7 @@ namespace SyleVia.Interface.Tab
                             string lii = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             for (int i = 0; i < allControls.saddasdweqwewqeqwe.Items.Count; i++)
                             {
-                                ShowSubCat thhh = new ShowSubCat((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
+                                sdf3423dsfsd thhh = new sdf3423dsfsd((allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).TabItemTextBlock.Text, (allControls.saddasdweqwewqeqwe.Items[i] as CustomTabItem).Tag.ToString());
                                 ll.Add(thhh);
                             }
                             for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)

@@ -39,19 +39,19 @@ namespace SyleVia.Interface.Tab
                 BookControl control = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                 if (control != null && control.IsVisible && control.IsEnabled)
                 {
-                    if (control.df45324654rdfgddfgd != null && control.df45324654rdfgddfgd.Document != null)
+                    if (control.df45324654rdfgddfgd != null && control.ew4r324dsfsd != null)
                     {
-                        // When BookCtlLocalData already tracks the open book, only the access time
+                        // When the update status already tracks the open book, only the access time
                         // is refreshed. The page number and update status are reset only if the
                         // shown page differs, so a page that is already up to date is not marked
                         // for redraw again.
-                        if (control.df45324654rdfgddfgd.BookID == control.df45324654rdfgddfgd.BookID)
+                        if (control.ew4r324dsfsd.dsf3r3d == control.df45324654rdfgddfgd.BookID)
                         {
                             control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
-                            if (control.df45324654rdfgddfgd.PageNum != control.df45324654rdfgddfgd.ShowPage)
+                            if (control.df45324654rdfgddfgd.PageNum != control.ew4r324dsfsd.dfg43dfg4534dfg)
                             {
                                 control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
-                                control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
+                                control.df45324654rdfgddfgd.PageNum = control.ew4r324dsfsd.dfg43dfg4534dfg;
                             }
                         }
                         else
@@ -60,9 +60,9 @@ namespace SyleVia.Interface.Tab
                             // is taken over from it. Resetting updatestatus to None makes the
                             // viewer treat the page as not yet rendered.
                             control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
-                            control.df45324654rdfgddfgd.BookID = control.df45324654rdfgddfgd.BookID;
+                            control.df45324654rdfgddfgd.BookID = control.ew4r324dsfsd.dsf3r3d;
                             control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
-                            control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
+                            control.df45324654rdfgddfgd.PageNum = control.ew4r324dsfsd.dfg43dfg4534dfg;
                         }
                     }
                 }
@@ -213,7 +213,7 @@ namespace SyleVia.Interface.Tab
                 LoadBookControlInputData data = new LoadBookControlInputData();
                 data.IsKeying = true;
 
-                if (allLibs == null || allLibs.AllLibsViewModel == null)
+                if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null)
                 {
                     IsEnterLoadBookTimer = false;
                     return;
@@ -222,17 +222,17 @@ namespace SyleVia.Interface.Tab
                 // The selected top category's sub-categories must be built before they can be
                 // searched. The null checks are repeated after each build step because each step
                 // can leave the view model incomplete.
-                allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 
-                if (allLibs == null || allLibs.AllLibsViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel == null)
+                if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null)
                 {
                     IsEnterLoadBookTimer = false;
                     return;
                 }
 
-                allLibs.AllLibsViewModel.SelectedTopCatViewModel.MakeSelectedSubCatBooks();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
 
-                if (allLibs == null || allLibs.AllLibsViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel == null || allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count == 0)
+                if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count == 0)
                 {
                     IsEnterLoadBookTimer = false;
                     return;
@@ -241,14 +241,14 @@ namespace SyleVia.Interface.Tab
                 string subcatid = null;
                 // Finds the sub-category whose unique ID equals this tab's Tag, and builds its
                 // book controls before they are loaded. With no match, nothing is loaded.
-                for (int topsubcat = 0; topsubcat < allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count; topsubcat++)
+                for (int topsubcat = 0; topsubcat < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count; topsubcat++)
                 {
-                    if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].topSubcatNameuniqueID != null)
+                    if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[topsubcat].fdgs4dfgdfg != null)
                     {
-                        if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].topSubcatNameuniqueID == Tag.ToString())
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[topsubcat].fdgs4dfgdfg == Tag.ToString())
                         {
-                            allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].MakeSubCatBookViewModelControls();
-                            subcatid = allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[topsubcat].subCatID;
+                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[topsubcat].dfgshgddfgd();
+                            subcatid = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[topsubcat].fdgs4dfgdfg;
                             break;
                         }
                     }
@@ -262,10 +262,10 @@ namespace SyleVia.Interface.Tab
 
                 // The order is fixed: the lib ID, the selected top category ID, the tab's unique
                 // ID and the sub-category ID. The loader reads the array by position.
-                string[] workingLibIDAndSelectedTopCatID = new string[4] { allLibs.AllLibsViewModel.topCatIDToID, allLibs.AllLibsViewModel.selectedTopCatID, Tag.ToString(), subcatid };
+                string[] workingLibIDAndSelectedTopCatID = new string[4] { allLibs.dsfoo32ro32o90s3.dsfsfsdf, allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd, Tag.ToString(), subcatid };
 
-                data.WorkingLibID = allLibs.IDToLib;
-                data.SelectedTopCatID = allLibs.AllLibsViewModel.selectedTopCatID;
+                data.WorkingLibID = allLibs.sdfsdf32343232sdf32;
+                data.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                 data.SelectedSubCatID = null;
                 data.SelectedBookID = null;
                 // The selected sub-category and book stay null, and IsPreLoadingOne is set, so the
@@ -281,24 +281,24 @@ namespace SyleVia.Interface.Tab
                         BookControl control = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                         // The viewer's page state is synced again just before loading, because the
                         // reader may have turned pages during the hover delay.
-                        if (control != null && control.df45324654rdfgddfgd != null && control.df45324654rdfgddfgd.Document != null && 
+                        if (control != null && control.df45324654rdfgddfgd != null && control.ew4r324dsfsd != null && 
                             this.IsVisible && this.IsEnabled && control.IsVisible)
                         {
-                            if (control.df45324654rdfgddfgd.BookID == control.df45324654rdfgddfgd.BookID)
+                            if (control.ew4r324dsfsd.dsf3r3d == control.df45324654rdfgddfgd.BookID)
                             {
                                 control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
-                                if (control.df45324654rdfgddfgd.PageNum != control.df45324654rdfgddfgd.ShowPage)
+                                if (control.df45324654rdfgddfgd.PageNum != control.ew4r324dsfsd.dfg43dfg4534dfg)
                                 {
                                     control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
-                                    control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
+                                    control.df45324654rdfgddfgd.PageNum = control.ew4r324dsfsd.dfg43dfg4534dfg;
                                 }
                             }
                             else
                             {
                                 control.df45324654rdfgddfgd.ctime = DateTime.Now.Ticks;
-                                control.df45324654rdfgddfgd.BookID = control.df45324654rdfgddfgd.BookID;
+                                control.df45324654rdfgddfgd.BookID = control.ew4r324dsfsd.dsf3r3d;
                                 control.df45324654rdfgddfgd.updatestatus = PageUpdateStatus.None;
-                                control.df45324654rdfgddfgd.PageNum = control.df45324654rdfgddfgd.ShowPage;
+                                control.df45324654rdfgddfgd.PageNum = control.ew4r324dsfsd.dfg43dfg4534dfg;
                             }
                         }
                     }
@@ -343,22 +343,22 @@ namespace SyleVia.Interface.Tab
                         return;
                     }
 
-                    if (allLibs != null && allLibs.AllLibsViewModel != null)
+                    if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        allLibs.AllLibsViewModel.MakeSelectedTopCatSubCats();
+                        allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                     }
 
-                    SubCatViewModel customSubCatToBeRemoved = null;
+                    dsfgsedfsdfds343 customSubCatToBeRemoved = null;
 
-                    if (allLibs != null && allLibs.AllLibsViewModel != null && allLibs.AllLibsViewModel.SelectedTopCatViewModel != null)
+                    if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        allLibs.AllLibsViewModel.SelectedTopCatViewModel.MakeSelectedSubCatBooks();
-                        for (int toprealsubcat = 0; toprealsubcat < allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList.Count; toprealsubcat++)
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+                        for (int toprealsubcat = 0; toprealsubcat < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count; toprealsubcat++)
                         {
-                            if (allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat].topSubcatNameuniqueID == Tag.ToString())
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[toprealsubcat].fdgs4dfgdfg == Tag.ToString())
                             {
-                                allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat].MakeSubCatBookViewModelControls();
-                                customSubCatToBeRemoved = allLibs.AllLibsViewModel.SelectedTopCatViewModel.TopCatSubCatList[toprealsubcat];
+                                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[toprealsubcat].dfgshgddfgd();
+                                customSubCatToBeRemoved = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[toprealsubcat];
                                 break;
                             }
                         }
@@ -376,7 +376,7 @@ namespace SyleVia.Interface.Tab
                         return;
                     }
 
-                    string customSubCatUniqueIDToBeRemoved = customSubCatToBeRemoved.topSubcatNameuniqueID;
+                    string customSubCatUniqueIDToBeRemoved = customSubCatToBeRemoved.fdgs4dfgdfg;
 
                     // Earlier queued removals for this same ID are dropped first, so the entries
                     // below replace them and are not added next to them. The loop runs backwards
@@ -392,9 +392,9 @@ namespace SyleVia.Interface.Tab
                     // The book files folder is BookFilesRootDir / realFolderName / mainBookFolder
                     // / fileSubCatname.
                     string topCatDir = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
-                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.realFolderName);
-                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.mainBookFolder);
-                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.fileSubCatname);
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.sdfsfd34dsfds);
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.dsfsdf34dsdsfd);
+                    topCatDir = Path.Combine(topCatDir, customSubCatToBeRemoved.dfsgrd4534fdg56435fgfd);
 
                     RemoveFileInfo removeFileSubCatDir = new RemoveFileInfo();
                     removeFileSubCatDir.filename = topCatDir;
@@ -410,9 +410,9 @@ namespace SyleVia.Interface.Tab
                     // The sub-category's catalog file is named after its unique ID and sits under
                     // CatalogRootDir, not BookFilesRootDir.
                     string subCatFileToBeRemoved = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
-                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
-                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.topSubcatNameuniqueID + ".xml");
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.sdfsfd34dsfds);
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.dsfsdf34dsdsfd);
+                    subCatFileToBeRemoved = Path.Combine(subCatFileToBeRemoved, customSubCatToBeRemoved.fdgs4dfgdfg + ".xml");
 
                     RemoveFileInfo removeFileSubCatFile = new RemoveFileInfo();
                     removeFileSubCatFile.filename = subCatFileToBeRemoved;
@@ -426,9 +426,9 @@ namespace SyleVia.Interface.Tab
                     }
 
                     string bookCatFileToBeRemoved = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
-                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.realFolderName);
-                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.mainBookFolder);
-                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.fileSubCatname);
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.sdfsfd34dsfds);
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.dsfsdf34dsdsfd);
+                    bookCatFileToBeRemoved = Path.Combine(bookCatFileToBeRemoved, customSubCatToBeRemoved.dfsgrd4534fdg56435fgfd);
 
                     RemoveFileInfo removeFileBookCatDir = new RemoveFileInfo();
                     removeFileBookCatDir.filename = bookCatFileToBeRemoved;
@@ -456,9 +456,9 @@ namespace SyleVia.Interface.Tab
 
                     // The ID is also recorded in the deleted-ID set. The book and note searchers
                     // can then filter this category out before the queued index removals have run.
-                    if (!GlobalData.IDsToBeDeletedMain.deletedids.Contains(customSubCatUniqueIDToBeRemoved))
+                    if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Contains(customSubCatUniqueIDToBeRemoved))
                     {
-                        GlobalData.IDsToBeDeletedMain.deletedids.Add(customSubCatUniqueIDToBeRemoved);
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.dsferwer.Add(customSubCatUniqueIDToBeRemoved);
                     }
 
                     RemoveFileInfo removeFileNoteSubCat = new RemoveFileInfo();
@@ -533,7 +533,7 @@ namespace SyleVia.Interface.Tab
                                         {
                                             if (BookSearchEngine.TaskList[itask].BookToken.indexBook != null)
                                             {
-                                                if (BookSearchEngine.TaskList[itask].BookToken.indexBook.BookID == Tag.ToString())
+                                                if (BookSearchEngine.TaskList[itask].BookToken.indexBook.ghfghfg545 == Tag.ToString())
                                                 {
                                                     BookSearchEngine.TaskList.RemoveAt(itask);
                                                 }
@@ -548,37 +548,37 @@ namespace SyleVia.Interface.Tab
                     // Dirty search data and queued external file moves for this ID are dropped,
                     // each under its own lock, so no background work refers to the deleted
                     // category.
-                    lockObject = GlobalData.BookControlSearchDataDirtiesLock;
+                    lockObject = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjjds8iu3984u38dsjhfujhj34ud;
                     lock (lockObject)
                     {
-                        if (GlobalData.BookControlSearchDataDirties.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count > 0)
                         {
-                            for (int isearchdirtydata = GlobalData.BookControlSearchDataDirties.Count - 1; isearchdirtydata >= 0; isearchdirtydata--)
+                            for (int isearchdirtydata = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; isearchdirtydata >= 0; isearchdirtydata--)
                             {
-                                if (GlobalData.BookControlSearchDataDirties[isearchdirtydata].BookID == Tag.ToString())
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[isearchdirtydata].ghfghfg545 == Tag.ToString())
                                 {
-                                    GlobalData.BookControlSearchDataDirties.RemoveAt(isearchdirtydata);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(isearchdirtydata);
                                 }
                             }
                         }
                     }
 
-                    lockObject = GlobalData.ExternalFilesMoveListLockObject;
+                    lockObject = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfij3i4jijkdsfmkjk3j4sdfsd;
                     lock (lockObject)
                     {
-                        if (GlobalData.AllExternalFilesList.Count > 0)
+                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0)
                         {
-                            for (int iex = GlobalData.AllExternalFilesList.Count - 1; iex >= 0; iex--)
+                            for (int iex = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; iex >= 0; iex--)
                             {
-                                if (GlobalData.AllExternalFilesList[iex].indexBook.BookID == Tag.ToString())
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[iex].indexBook.ghfghfg545 == Tag.ToString())
                                 {
-                                    GlobalData.AllExternalFilesList.RemoveAt(iex);
+                                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(iex);
                                 }
                             }
                         }
                     }
 
-                    List<SubCatViewModel> TopSubCatsToBeRemoved = new List<SubCatViewModel>();
+                    List<dsfgsedfsdfds343> TopSubCatsToBeRemoved = new List<dsfgsedfsdfds343>();
                     if (customSubCatToBeRemoved != null)
                     {
                         TopSubCatsToBeRemoved.Add(customSubCatToBeRemoved);
@@ -631,25 +631,23 @@ namespace SyleVia.Interface.Tab
 
                     // The view model and its catalog entry are removed before the tab. The top
                     // category's lists are then rebuilt from the updated model.
-                    allLibs.AllLibsViewModel.RemoveSubCatMainXMLAndSubCat(Tag.ToString());
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dhfdghf5465454(Tag.ToString());
                     customTabControl1.RemoveItem(this);
 
-                    for (int i = 0; i < allLibs.AllLibsViewModel.OriginalTopCatList.Count; i++)
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                     {
-                        if (allLibs.AllLibsViewModel.OriginalTopCatList[i].topCatNameuniqueID == allLibs.AllLibsViewModel.selectedTopCatID)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.AllLibsViewModel.OriginalTopCatList[i].MakeSelectedSubCatBooks();
-                            allLibs.AllLibsViewModel.OriginalTopCatList[i].MakeTopCatSubCatViewModelControls();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
-                            // When the top category has no sub-categories left, the note and book
-                            // viewers are unloaded and their references are cleared, so nothing
+                            // When the top category has no sub-categories left, the book viewer
+                            // is unloaded and the current book ID is cleared, so nothing
                             // from the deleted category stays on screen.
-                            if (allLibs.AllLibsViewModel.OriginalTopCatList[i].TopCatSubCatList.Count == 0)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0)
                             {
-                                allControls.LoadNoteControl(null);
-                                allControls.NoteControl = null;
                                 allControls.dfsgwdsf45324234(null);
-                                allControls.dsfwsdrfr3432 = null;
+                                allControls.fgdf8567546 = null;
                             }
 
                             break;

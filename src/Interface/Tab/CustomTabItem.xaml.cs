@@ -228,22 +228,22 @@ namespace SyleVia.Interface.Tab
 				allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
 			}
 
-			if (allLibs != null && allLibs.allWindow != null)
+			if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
 			{
-				allLibs.allWindow.ClearMermoryBookDatas();
+				allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 			}
 
-			// Reads the stored previous subcategory for the window's selected tab; only the first
-			// entry with a matching TabID is used.
-			if (allLibs != null && allLibs.allWindow != null)
+			// Reads the selected subcategory of the selected top category; only the first
+			// entry with a matching ID is used.
+			if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
 			{
-				for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
+				for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
 				{
-					if (allLibs.allWindow.HomeWindowBookData[i].TabID == allLibs.allWindow.SelectedTabID)
+					if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
 					{
-						allLibs.allWindow.HomeWindowBookData[i].LoadMermoryBookDatas();
+						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
-						prevSubCatId = allLibs.allWindow.HomeWindowBookData[i].prevSubCatId;
+						prevSubCatId = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
 
 						break;
 					}
@@ -275,51 +275,6 @@ namespace SyleVia.Interface.Tab
 			}
 			#endregion 🐘END
 
-			#region スクロールして戻ってきた時に選択中のタブをハイライトさせるコード
-			// On a plain load of the selected tab, such as after scrolling back, the tabs listed
-			// in LatestSubCategoryData are highlighted once. The create flag and the list are then
-			// reset so this does not happen again.
-			if ((!Keyboard.IsKeyDown(Key.LeftShift) &&
-				!Keyboard.IsKeyDown(Key.RightShift) &&
-				!Keyboard.IsKeyDown(Key.LeftCtrl) &&
-				!Keyboard.IsKeyDown(Key.RightCtrl)) && allControls.saddasdweqwewqeqwe.SelectedItem == this && allLibs != null && allLibs.allWindow != null)
-			{
-				for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
-				{
-					if (allLibs.allWindow.HomeWindowBookData[i].TabID == allLibs.allWindow.SelectedTabID)
-					{
-						allLibs.allWindow.HomeWindowBookData[i].LoadMermoryBookDatas();
-
-						if (allLibs.allWindow.HomeWindowBookData[i].IsClickedCreateCategoryButton && allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Count > 0)
-						{
-							allLibs.allWindow.HomeWindowBookData[i].IsClickedCreateCategoryButton = false;
-
-							int LoopCnt = 0;
-
-							for (int j = 0; j < allControls.saddasdweqwewqeqwe.Items.Count; j++)
-							{
-								if (allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Contains((allControls.saddasdweqwewqeqwe.Items[j] as CustomTabItem).Tag.ToString()))
-								{
-									LoopCnt += 1;
-
-									(allControls.saddasdweqwewqeqwe.Items[j] as CustomTabItem).CreateHighLightAdorner();
-
-									// The loop stops once as many tabs have been highlighted as
-									// there are tags, which saves scanning the rest of the list.
-									if (LoopCnt == allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Count)
-									{
-										break;
-									}
-								}
-							}
-
-							allLibs.allWindow.HomeWindowBookData[i].LatestSubCategoryData.Clear();
-						}
-						break;
-					}
-				} // END for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
-			} // END if ((!Keyboard.IsKeyDown(Key.LeftShift) &&
-			#endregion 🌺END
 		} // END CustomTabItem_Loaded(object sender, RoutedEventArgs e)
 
 		private void CustomTabItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -469,21 +424,21 @@ namespace SyleVia.Interface.Tab
 			// The memory data is cleared, the entry for the window's selected tab is loaded, its
 			// prevSubCatId is updated and it is saved again. The Save must follow the Load, or the
 			// entry would be written back without the rest of its data.
-			if (allLibs != null && allLibs.allWindow != null)
+			if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
 			{
-				allLibs.allWindow.ClearMermoryBookDatas();
+				allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 
-				for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
+				for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
 				{
 					// A disabled tab is still selected but is never recorded as the previous
 					// subcategory.
-					if (this.IsEnabled && allLibs.allWindow.HomeWindowBookData[i].TabID == allLibs.allWindow.SelectedTabID)
+					if (this.IsEnabled && allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
 					{
-						allLibs.allWindow.HomeWindowBookData[i].LoadMermoryBookDatas();
+						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
-						allLibs.allWindow.HomeWindowBookData[i].prevSubCatId = this.Tag.ToString();
+						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg = this.Tag.ToString();
 
-						allLibs.allWindow.HomeWindowBookData[i].SaveMermoryBookDatas();
+						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
 						break;
 					}
 				}
@@ -930,17 +885,17 @@ namespace SyleVia.Interface.Tab
 			// loaded or changed here.
 			if (prevSubCatId != null && this.Tag.ToString() != prevSubCatId)
 			{
-				if (allLibs != null && allLibs.allWindow != null)
+				if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
 				{
-					allLibs.allWindow.ClearMermoryBookDatas();
+					allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 
 					prevSubCatId = this.Tag.ToString();
 
-					for (int i = 0; i < allLibs.allWindow.HomeWindowBookData.Count; i++)
+					for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
 					{
-						if (allLibs.allWindow.HomeWindowBookData[i].TabID == allLibs.allWindow.SelectedTabID)
+						if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
 						{
-							allLibs.allWindow.HomeWindowBookData[i].SaveMermoryBookDatas();
+							allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
 							break;
 						}
 					}

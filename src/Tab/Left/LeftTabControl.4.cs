@@ -304,7 +304,7 @@ namespace SyleVia.Tab.Left
                         // folders may hold its notes.
                         if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ReloadNotes();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {

@@ -1,3 +1,4 @@
+using SyleVia.BookData;
 using System;
 using System.Collections.Generic;
 

@@ -361,7 +361,7 @@ namespace SyleVia.Tab.Left
             tmp.Header = tmp.TabItemTextBlock;
             // sLib is used before its null check here. The Tag below also depends on
             // getTopCatIDsBynm having found an ID for nm.
-            sLib.MakeSureAllVarsInited();
+            sLib.kjfgh34fgdhhgf();
             if (sLib != null)
             {
                 tmp.Tag = sLib.getTopCatIDsBynm(nm);
@@ -371,11 +371,11 @@ namespace SyleVia.Tab.Left
             tmp.CreateHighLightAdorner();
             // The tab is added to the strip before its category record is updated. If no category
             // matches the tag, the tab stays in the strip without a source directory.
-            for (int i = 0; i < sLib.MyTopCategories.Count; i++)
+            for (int i = 0; i < sLib.sdf34e23fds.Count; i++)
             {
-                if (sLib.MyTopCategories[i].ID == tmp.Tag.ToString())
+                if (sLib.sdf34e23fds[i].adfs234dfsdfd == tmp.Tag.ToString())
                 {
-                    fds43r45342dd NPg = sLib.MyTopCategories[i];
+                    fds43r45342dd NPg = sLib.sdf34e23fds[i];
                     NPg.PDFFileOriginalDir = OrigFileName;
                     NPg.GenerateUniqueID();
                     break;
@@ -405,12 +405,12 @@ namespace SyleVia.Tab.Left
                     return;
             }
             fds43r45342dd NPg = null;
-            sLib.MakeSureAllVarsInited();
-            for (int i = 0; i < sLib.MyTopCategories.Count; i++)
+            sLib.kjfgh34fgdhhgf();
+            for (int i = 0; i < sLib.sdf34e23fds.Count; i++)
             {
-                if (sLib.MyTopCategories[i].ID == id)
+                if (sLib.sdf34e23fds[i].adfs234dfsdfd == id)
                 {
-                    NPg = sLib.MyTopCategories[i];
+                    NPg = sLib.sdf34e23fds[i];
                     break;
                 }
             }
@@ -420,7 +420,7 @@ namespace SyleVia.Tab.Left
                 {
                     // The folder path is library root, then library name, then the category's
                     // NormalDesc.
-                    string dirMain = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sLib.LibName);
+                    string dirMain = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sLib.sdf3423dsfsdf);
                     dirMain = Path.Combine(dirMain, NPg.NormalDesc);
                     DirectoryInfo dirMainINfo = new DirectoryInfo(dirMain);
                     DirectoryInfo[] dirs = dirMainINfo.GetDirectories();
@@ -517,7 +517,7 @@ namespace SyleVia.Tab.Left
             foreach (var item in this.Items)
             {
                 if (item != null && item is LeftTabItem && (item as LeftTabItem).Tag != null
-                    && (item as LeftTabItem).Tag.ToString() == tc.ID)
+                    && (item as LeftTabItem).Tag.ToString() == tc.adfs234dfsdfd)
                     return;
             }
 
@@ -555,13 +555,13 @@ namespace SyleVia.Tab.Left
             var br = (SolidColorBrush)bc.ConvertFromString("#E5E5E5");
             br.Freeze();
             tmp.TabItemTextBlock.Foreground = br;
-            tmp.TabItemTextBlock.Text = tc.Displaytxt;
+            tmp.TabItemTextBlock.Text = tc.sdf32432dsfsdf;
             tmp.Header = tmp.TabItemTextBlock;
-            tmp.Tag = tc.ID;
+            tmp.Tag = tc.adfs234dfsdfd;
             tmp.UpdateWidth();
             TabInfo MyTabInfo = new TabInfo(TabControlType.LeftTabItem);
-            MyTabInfo.LibID = tc.ParentLibID;
-            MyTabInfo.TopCatID = tc.ID;
+            MyTabInfo.LibID = tc.sdfsd32432ffd;
+            MyTabInfo.TopCatID = tc.adfs234dfsdfd;
             tmp.MyTabInfo = MyTabInfo;
             allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             // When this is the only category, it becomes the current bookmark category. Only the

@@ -179,7 +179,7 @@ namespace SyleVia.Tab.Right
             // IsWorkingOnData is raised around the bulk add, and again around SelectedIndex below,
             // so handlers reacting to item changes can tell this is a programmatic update.
             allControls.dsfssdf34r23423.IsWorkingOnData = true;
-            List<SyleVia.BookData.Book> tempBookList = new List<SyleVia.BookData.Book>();
+            List<dfsdfderew> tempBookList = new List<dfsdfderew>();
 
             // The loading sign is shown only for 15 or more files.
             if (fileList.Count >= 15 && System.Windows.Application.Current != null && System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is mainWindow)
@@ -208,7 +208,7 @@ namespace SyleVia.Tab.Right
                     // The original extension is kept on the stored file name, for example "a.pdf"
                     // becomes "a" plus ".pdf".
                     tttName += Path.GetExtension(fileList[i]);
-                    SyleVia.BookData.Book tempBook = allControls.dsfssdf34r23423.AddNewItem(titleName, tttName);
+                    dfsdfderew tempBook = allControls.dsfssdf34r23423.AddNewItem(titleName, tttName);
                     MoveFilePair moveFile = new MoveFilePair();
                     if (tempBook != null && !tempBookList.Contains(tempBook))
                     {
@@ -219,7 +219,7 @@ namespace SyleVia.Tab.Right
                     
                     if (tempBook != null)
                     {
-                        tempBook.FileName = tttName;
+                        tempBook.gfhgf5645654fghgf = tttName;
                         // The copy target uses the book's StoredFileName, which may differ from
                         // tttName; without a book the target stays empty and DoWork skips the
                         // pair.
@@ -355,7 +355,7 @@ namespace SyleVia.Tab.Right
                     moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.StoredFileName != null)
                 {
 
-                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
                     if (currentFileCategory != null && this.allLibs != null)
                     {
                         SelectMovedBook(currentFileCategory);
@@ -399,7 +399,7 @@ namespace SyleVia.Tab.Right
                 }
                 else if (moveArg.TobeMovedList.Count > 0)
 	            {
-                    Book currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
+                    dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
                     if (currentFileCategory != null && this.allLibs != null && currentFileCategory.IsLoadFirst)
                     {
                         SelectMovedBook(currentFileCategory);
@@ -425,7 +425,7 @@ namespace SyleVia.Tab.Right
         /// Walks library, top category, sub category and book by ID, making each the current one,
         /// then asks the controls to show that book; any level that does not match ends the search.
         /// </summary>
-        private void SelectMovedBook(Book currentFileCategory)
+        private void SelectMovedBook(dfsdfderew currentFileCategory)
         {
             for (int i = 0; i < this.allLibs.sdfer3wer.Count; i++)
             {
@@ -450,18 +450,18 @@ namespace SyleVia.Tab.Right
                         this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                         for (int m = 0; m < this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                         {
-                            if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == currentFileCategory.BookID)
+                            if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == currentFileCategory.dsf3r3d)
                             {
                                 this.allLibs.sdfsdf32343232sdf32 = currentFileCategory.LibraryID;
                                 this.allLibs.sdfer3wer[i].y4543dsfs3432dfd = currentFileCategory.TopCategoryID;
                                 this.allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = currentFileCategory.SubCategoryID;
-                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = currentFileCategory.BookID;
+                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = currentFileCategory.dsf3r3d;
                                 currentFileCategory.IsCopied = true;
                                 currentFileCategory.IsSelected = true;
                                 if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                 {
                                     (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.LibraryID, currentFileCategory.TopCategoryID,
-                                        currentFileCategory.SubCategoryID, currentFileCategory.BookID, currentFileCategory.FilePath);
+                                        currentFileCategory.SubCategoryID, currentFileCategory.dsf3r3d, currentFileCategory.fgh5654gfhfgh45);
                                 }
                                 return;
                             }

@@ -404,7 +404,7 @@ namespace SyleVia.Tab.Right
         /// category and sub-category where none exist. Returns null when the main data is missing,
         /// subcat is null or the import fails.
         /// </summary>
-        public SyleVia.BookData.Book ImportNewItem(string Name, string fileName, global::SyleVia.BookData.SubCategory subcat)
+        public dfsdfderew ImportNewItem(string Name, string fileName, global::dsfgsedfsdfds343 subcat)
         {
             // The shared library and control objects are fetched from the main window on first
             // use.
@@ -475,10 +475,10 @@ namespace SyleVia.Tab.Right
             BrushConverter bc = new BrushConverter();
             Brush Brush64 = (SolidColorBrush)bc.ConvertFromString("#E5E5E5");
             Brush64.Freeze();
-            SyleVia.BookData.Book targetBook = null;
+            dfsdfderew targetBook = null;
             // Books are loaded before importing so the new book is added to the current list
             // rather than an empty one.
-            subcat.LoadBooks();
+            subcat.dfgshgddfgd();
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 targetBook = subcat.ImportBook(Name, fileName);
@@ -533,13 +533,13 @@ namespace SyleVia.Tab.Right
                     break;
                 }
             }
-            subcat.SaveBooks();
+            subcat.dfgdsfg454fdg454();
             return targetBook;
         }
         /// <summary>
         /// This method will add new RightTabItem
         /// </summary>
-        public SyleVia.BookData.Book AddNewItem(string Name, string OriginalFileName)
+        public dfsdfderew AddNewItem(string Name, string OriginalFileName)
         {
             if ((allLibs == null) || (allControls == null))
             {
@@ -607,7 +607,7 @@ namespace SyleVia.Tab.Right
             {
                 newItem.TabItemTextBlock.Foreground = Brush64;
             }
-            SyleVia.BookData.Book targetBook = null;
+            dfsdfderew targetBook = null;
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 // The result of AddNewBook is used without a null check, unlike the import path.

@@ -34,9 +34,9 @@ namespace SyleVia.Tab.Right
         /// </summary>
         public void CutAndPasteSomeRightTabItems()
         {
-            if (this.allControls.LibTabControl == null ||
-                this.allControls.dfd967856dfg == null ||
-                this.allControls.saddasdweqwewqeqwe == null)
+            if (this.allControls.dfd967856dfg == null ||
+                this.allControls.saddasdweqwewqeqwe == null ||
+                this.allControls.dsfssdf34r23423 == null)
             {
                 return;
             }
@@ -47,7 +47,7 @@ namespace SyleVia.Tab.Right
             List<dfsdfderew> snapshotpairs = new List<dfsdfderew>();
             BackGroundWorkerInputData inputdata = new BackGroundWorkerInputData();
             List<string> ExistedNames = new List<string>();
-            this.allControls.saddasdweqwewqeqwe.IsWorkingOnData = true;
+            this.allControls.dsfssdf34r23423.IsWorkingOnData = true;
             RightTabItem.MultiSelectedRightItem.Clear();
             List<string> ListP = new List<string>();
             if (allLibs == null || allControls == null)
@@ -68,9 +68,9 @@ namespace SyleVia.Tab.Right
                 allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd == null)
             {
                 // 必须建立一个新的顶目录
-                this.allControls.LibTabControl.AddNewTopCat();
+                this.allControls.dfd967856dfg.AddNewTopCat();
 
-                this.allControls.dfd967856dfg.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                this.allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                 this.allControls.sada5643543 = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             }
             
@@ -87,8 +87,8 @@ namespace SyleVia.Tab.Right
                         allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg == null)
                     {
                         // 必须建立一个新的subcat
-                        this.allControls.dfd967856dfg.AddNewSubCat();
-                        this.allControls.saddasdweqwewqeqwe.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
+                        this.allControls.saddasdweqwewqeqwe.AddNewSubCat();
+                        this.allControls.dsfssdf34r23423.Tag = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                         this.allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                     }
 
@@ -307,14 +307,14 @@ namespace SyleVia.Tab.Right
             for (int i = 0; i < FinalList.Count; i++)
             {
                 dfsdfderew removedItem = FinalList[i];
-                string removedItemID = removedItem.BookID;
+                string removedItemID = removedItem.dsf3r3d;
                 // Order matters here. The book is flagged removed and its document released before
                 // Save and ClearCache, so the saved state records the removal and no open handle
                 // blocks the file deletion that follows.
-                removedItem.IsRemoved = true;
-                removedItem.ReleaseDocument();
-                removedItem.Save();
-                removedItem.ClearCache();
+                removedItem.fgfdgdfgfd = true;
+                removedItem.jkdfppo3por3kjldfksdf00342jdf00203();
+                removedItem.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+                removedItem.kd3ppdfsgkm2wfdsg345k34efjhns();
 
                 // Clears any earlier pending removals for this ID before adding fresh ones, so
                 // each ID carries only one set of entries with current time stamps.
@@ -331,16 +331,16 @@ namespace SyleVia.Tab.Right
                 // paths. TimeTick records when each entry was queued.
                 string filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d;
 
-                filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
+                filepath = System.IO.Path.Combine(filepath, removedItem.kyuhj5efdrkj43234df23);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjhk54x45342543fdg3nyhj);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjg43543s435u6fhrf);
                 
                 // 删除原pdf文档
-                if (removedItem.FileName != null)
+                if (removedItem.gfhgf5645654fghgf != null)
                 {
                     // The pdf entry is added only when FileName is set. The xml file, the data
                     // directory and the two search entries are queued for every book.
-                    filepath = System.IO.Path.Combine(filepath, removedItem.FileName);
+                    filepath = System.IO.Path.Combine(filepath, removedItem.gfhgf5645654fghgf);
 
                     RemoveFileInfo temp = new RemoveFileInfo();
                     temp.filename = filepath;
@@ -359,10 +359,10 @@ namespace SyleVia.Tab.Right
                 // 删除原xml文档
                 filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.BookID + ".xml");
+                filepath = System.IO.Path.Combine(filepath, removedItem.kyuhj5efdrkj43234df23);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjhk54x45342543fdg3nyhj);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjg43543s435u6fhrf);
+                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d + ".xml");
                 
                 RemoveFileInfo temp1 = new RemoveFileInfo();
                 temp1.filename = filepath;
@@ -380,10 +380,10 @@ namespace SyleVia.Tab.Right
                 // 移除存储目录
                 filepath = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs;
 
-                filepath = System.IO.Path.Combine(filepath, removedItem.LibFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.TopCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.SubCatFolder);
-                filepath = System.IO.Path.Combine(filepath, removedItem.BookID);
+                filepath = System.IO.Path.Combine(filepath, removedItem.kyuhj5efdrkj43234df23);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjhk54x45342543fdg3nyhj);
+                filepath = System.IO.Path.Combine(filepath, removedItem.jkhjg43543s435u6fhrf);
+                filepath = System.IO.Path.Combine(filepath, removedItem.dsf3r3d);
                 
                 RemoveFileInfo temp2 = new RemoveFileInfo();
                 temp2.filename = filepath;
@@ -474,9 +474,9 @@ namespace SyleVia.Tab.Right
                         {
                             existedbookIDs.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].dsf3r3d);
 
-                            if (!ExistedNames.Contains(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].Name))
+                            if (!ExistedNames.Contains(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].sdfsdfe))
                             {
-                                ExistedNames.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].Name);
+                                ExistedNames.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].sdfsdfe);
                             }
                         }
                     }
@@ -493,28 +493,28 @@ namespace SyleVia.Tab.Right
                     dfsdfderew item = snapshotpairs[i];
                     // The old ID is kept before CreateNewID because the source data directory is
                     // named after it. The pasted copy lives under the new ID.
-                    string oldID = item.BookID;
+                    string oldID = item.dsf3r3d;
                     item.IsPasted = true;
                     item.CreateNewID(existedbookIDs);
-                    item.LibID = this.allLibs.sdfsdf32343232sdf32;
-                    item.LibFolder = this.allLibs.sdfsdf32343232sdf32;
+                    item.fgfdgdfgfddf = this.allLibs.sdfsdf32343232sdf32;
+                    item.kyuhj5efdrkj43234df23 = this.allLibs.sdfsdf32343232sdf32;
                     if (this.allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        item.TopCatID = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
-                        item.TopCatFolder = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        item.ghjntytyertre = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
+                        item.jkhjhk54x45342543fdg3nyhj = this.allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                         if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                         {
-                            item.SubCatID = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
-                            item.SubCatFolder = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            item.ghfghfg545 = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            item.jkhjg43543s435u6fhrf = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
                     item.UpdatePaths();
-                    item.Save();
+                    item.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch
                     // cannot pick the same one.
-                    if (!existedbookIDs.Contains(item.BookID))
+                    if (!existedbookIDs.Contains(item.dsf3r3d))
                     {
-                        existedbookIDs.Add(item.BookID);
+                        existedbookIDs.Add(item.dsf3r3d);
                     }
                     
                     // The files hold [source path, destination path, new BookID]. The source is
@@ -529,8 +529,8 @@ namespace SyleVia.Tab.Right
                         Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
-                        item.FileName))));
-                    filePaths[2] = item.BookID;
+                        item.gfhgf5645654fghgf))));
+                    filePaths[2] = item.dsf3r3d;
                     inputdata.FileInfoPairs.Add(filePaths);
 
                     // The data directories hold [old-ID directory, new-ID directory, new BookID]
@@ -543,16 +543,16 @@ namespace SyleVia.Tab.Right
                         Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
-                        item.BookID))));
-                    dataPaths[2] = item.BookID;
+                        item.dsf3r3d))));
+                    dataPaths[2] = item.dsf3r3d;
                     inputdata.DataInfoPairs.Add(dataPaths);
 
                     // 重命名
-                    item.Name = Utilities.FindNextName(item.Name, ExistedNames);
+                    item.sdfsdfe = Utilities.FindNextName(item.sdfsdfe, ExistedNames);
 
-                    if (!ExistedNames.Contains(item.Name))
+                    if (!ExistedNames.Contains(item.sdfsdfe))
                     {
-                        ExistedNames.Add(item.Name);
+                        ExistedNames.Add(item.sdfsdfe);
                     }
 
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.AddBook(item);

@@ -29,7 +29,7 @@ namespace SyleVia.Tab.Right
             RightTabItem.MultiSelectedRightItem.Clear();
 
             // This list will keep all books that need to be copied
-            List<Book> CopiedList = new List<Book>();
+            List<dfsdfderew> CopiedList = new List<dfsdfderew>();
             // This list keeps list of book IDs
             List<string> BookIDList = new List<string>();
             BackGroundWorkerInputData BG_Args = new BackGroundWorkerInputData();
@@ -233,12 +233,12 @@ namespace SyleVia.Tab.Right
                                 {
                                     string[] CroppedFileNameList = new string[3];
                                     string[] filesname = new string[3];
-                                    Book item = CopiedList[i];
+                                    dfsdfderew item = CopiedList[i];
 
                                     // Read before LoadBookData, so the source path below uses the
                                     // ID the book had before loading, while the target path uses
-                                    // item.UniqueFileID afterwards.
-                                    string UpzipFilePath = item.UniqueFileID;
+                                    // item.dsf3r3d afterwards.
+                                    string UpzipFilePath = item.dsf3r3d;
 
                                     // Load Boook Data
                                     item.LoadBookData(filenames);
@@ -251,10 +251,10 @@ namespace SyleVia.Tab.Right
                                     item.NumberOfHighlights = 0;
                                     item.NumberOfAnnotations = 0;
 
-                                    if (!filenames.Contains(item.UniqueFileID)) filenames.Add(item.UniqueFileID);
+                                    if (!filenames.Contains(item.dsf3r3d)) filenames.Add(item.dsf3r3d);
 
                                     // Change Book Data into new One
-                                    CopiedList[i].UniqueFileID = item.UniqueFileID;
+                                    CopiedList[i].UniqueFileID = item.dsf3r3d;
                                     CopiedList[i].IsLoaded = false;
                                     CopiedList[i].IsDataChanged = false;
                                     CopiedList[i].IsPDFNeedtobeDisposed = false;
@@ -277,7 +277,7 @@ namespace SyleVia.Tab.Right
                                         CroppedFileNameList[0] = null;
 
                                     filesname[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
-                                    filesname[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.UniqueFileID));
+                                    filesname[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.dsf3r3d));
 
                                     // Every book adds an entry here. The worker treats these
                                     // entries as directories: slot 0 is the source and slot 1 the
@@ -293,15 +293,15 @@ namespace SyleVia.Tab.Right
                                     if (item.ModifiedFileName != null && CroppedFileNameList[0] != null &&
                                         CroppedFileNameList[1] != null)
                                     {
-                                        CroppedFileNameList[2] = item.UniqueFileID;
+                                        CroppedFileNameList[2] = item.dsf3r3d;
                                         BG_Args.FileInfoPairs.Add(CroppedFileNameList);
                                     }
 
                                     // Gives the copy an ID not yet in BookIDList. Adding it right
                                     // away keeps the next book in the batch from getting the same
                                     // ID.
-                                    item.ID = SyleVia.Utilities.Utilities.FindNextName(item.ID, BookIDList);
-                                    if (!BookIDList.Contains(item.ID)) BookIDList.Add(item.ID);
+                                    item.dsf3r3d = SyleVia.Utilities.Utilities.FindNextName(item.dsf3r3d, BookIDList);
+                                    if (!BookIDList.Contains(item.dsf3r3d)) BookIDList.Add(item.dsf3r3d);
 
                                     // One tag per book, holding library ID, top category ID,
                                     // subcategory ID and file ID, for the undo command.
@@ -322,12 +322,12 @@ namespace SyleVia.Tab.Right
                                             this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count, CopiedList[i]);
                                         this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Insert(
                                             this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Count,
-                                            new IDandCroppedFileName(item.ID, item.UniqueFileID));
+                                            new sdf3423dsfsd(item.dsf3r3d, item.dsf3r3d));
                                     }
                                     else
                                     {
                                         this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Insert(tedd, CopiedList[i]);
-                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Insert(tedd, new IDandCroppedFileName(item.ID, item.UniqueFileID));
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdfsdf34dsfds.Insert(tedd, new sdf3423dsfsd(item.dsf3r3d, item.dsf3r3d));
 
                                         if (i == 0) myfirstindex = tedd;
                                         else if (i == CopiedList.Count - 1) mylastindex = tedd;
@@ -336,7 +336,7 @@ namespace SyleVia.Tab.Right
                                     // lands after it, and the rebuild below selects it.
                                     if (i == CopiedList.Count - 1)
                                     {
-                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].InsertedBeforeID = item.UniqueFileID;
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].InsertedBeforeID = item.dsf3r3d;
                                     }
                                     tedd++;
                                 }
@@ -509,7 +509,7 @@ namespace SyleVia.Tab.Right
             if (MyResult != null && MyResult.InfoPairs.Count > 0)
             {
                 this.allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
-                Library TgtMyLib = null;
+                drfreew TgtMyLib = null;
                 // get target library
                 for (int LibIndex = 0; LibIndex < this.allLibs.sdfer3wer.Count; LibIndex++)
                 {
@@ -525,28 +525,28 @@ namespace SyleVia.Tab.Right
                     ImportFileArg IAG = new ImportFileArg();
                     IAG.IsStopLoading = true;
 
-                    for (int TopCatIndex = 0; TopCatIndex < TgtMyLib.Categories.Count; TopCatIndex++)
+                    for (int TopCatIndex = 0; TopCatIndex < TgtMyLib.sdf34e23fds.Count; TopCatIndex++)
                     {
-                        if (TgtMyLib.Categories[TopCatIndex].CategoryLevel == MyResult.SelectedTopCatID)
+                        if (TgtMyLib.sdf34e23fds[TopCatIndex].adfs234dfsdfd == MyResult.SelectedTopCatID)
                         {
-                            TgtMyLib.Categories[TopCatIndex].LoadXMLAtFirst();
-                            for (int SubCatIndex = 0; SubCatIndex < TgtMyLib.Categories[TopCatIndex].SubCategories.Count; SubCatIndex++)
+                            TgtMyLib.sdf34e23fds[TopCatIndex].fghfgh443rfgrnuy56tgh();
+                            for (int SubCatIndex = 0; SubCatIndex < TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433.Count; SubCatIndex++)
                             {
-                                if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].memberTreeLevel == MyResult.SelectedSubCatID)
+                                if (TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].fdgs4dfgdfg == MyResult.SelectedSubCatID)
                                 {
-                                    TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].LoadOrderedBookIDXmlAtFirst();
+                                    TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].dfgshgddfgd();
                                     for (int MoveIndex = 0; MoveIndex < MyResult.InfoPairs.Count; MoveIndex++)
                                     {
-                                        for (int BookIndex = 0; BookIndex < TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList.Count; BookIndex++)
+                                        for (int BookIndex = 0; BookIndex < TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count; BookIndex++)
                                         {
-                                            if (TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UniqueFileID ==
+                                            if (TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].dsf3r3d ==
                                                 MyResult.InfoPairs[MoveIndex][0])
                                             {
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearAnnotationsandHighlightsUICollection();
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].IsLoading = false;
-                                                IAG.BookList.Add(TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex]);
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].UnloadBook(true);
-                                                TgtMyLib.Categories[TopCatIndex].SubCategories[SubCatIndex].BookFileNameList[BookIndex].ClearBookDatainMemory();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearAnnotationsandHighlightsUICollection();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].IsLoading = false;
+                                                IAG.BookList.Add(TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex]);
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].UnloadBook(true);
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearBookDatainMemory();
                                                 break;
                                             }
                                         }

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using Lucene.Net.Analysis.Standard;
+using Lucene.Net.Documents;
+using Lucene.Net.Index;
+using Lucene.Net.QueryParsers.Classic;
+using Lucene.Net.Search;
+using Lucene.Net.Search.VectorHighlight;
+using Lucene.Net.Store;
+using Lucene.Net.Util;
+using SyleVia.BookData;
+using Xunit;
+
+namespace SyleVia.Tests
+{
+    public class SearchTests
+    {
+        private static Query Parse(string text)
+        {
+            return new QueryParser(LuceneVersion.LUCENE_48, "Text", new StandardAnalyzer(LuceneVersion.LUCENE_48)).Parse(text);
+        }
+
+        private static int Count(string folder, string text, string field, string value)
+        {
+            using (DirectoryReader reader = DirectoryReader.Open(FSDirectory.Open(folder)))
+            {
+                BooleanQuery query = new BooleanQuery();
+                query.Add(new TermQuery(new Term(field, value)), Occur.MUST);
+                if (text != null)
+                    query.Add(Parse(text), Occur.MUST);
+                return new IndexSearcher(reader).Search(query, 10).TotalHits;
+            }
+        }
+
+        private static dfgdf45dgdd NewNote(string text)
+        {
+            dfgdf45dgdd note = new dfgdf45dgdd(text, new Point(10, 20));
+            note.SetLocation("L1", "T1", "S1", "B" + Guid.NewGuid().ToString("N"));
+            note.RenewNoteId();
+            note.PageNumber = 3;
+            return note;
+        }
+
+        [Fact]
+        public void NoteIsFoundWithTheOffsetsOfItsHits()
+        {
+            MyNoteSearch notes = new MyNoteSearch();
+            dfgdf45dgdd note = NewNote("A red fox jumps over the red fence");
+            notes.DoIndexNote(note);
+
+            using (DirectoryReader reader = DirectoryReader.Open(FSDirectory.Open(notes.NoteIndexDirectory)))
+            {
+                IndexSearcher searcher = new IndexSearcher(reader);
+                ScoreDoc[] hits = searcher.Search(new TermQuery(new Term("NoteID", note.NoteID)), 10).ScoreDocs;
+                Assert.Single(hits);
+                Assert.Equal("3", searcher.Doc(hits[0].Doc).Get("PageNum"));
+                FieldTermStack stack = new FieldTermStack(reader, hits[0].Doc, "Text", new FastVectorHighlighter(true, true).GetFieldQuery(Parse("red")));
+                List<int> starts = new List<int>();
+                while (!stack.IsEmpty)
+                    starts.Add(stack.Pop().StartOffset);
+                Assert.Equal(new[] { 2, 25 }, starts);
+            }
+        }
+
+        [Fact]
+        public void EditedNoteReplacesItsOldText()
+        {
+            MyNoteSearch notes = new MyNoteSearch();
+            dfgdf45dgdd note = NewNote("green apple");
+            notes.DoIndexNote(note);
+            note.Text = "blue sky";
+            notes.DoIndexNote(note);
+
+            Assert.Equal(1, Count(notes.NoteIndexDirectory, null, "NoteID", note.NoteID));
+            Assert.Equal(0, Count(notes.NoteIndexDirectory, "apple", "NoteID", note.NoteID));
+            Assert.Equal(1, Count(notes.NoteIndexDirectory, "sky", "NoteID", note.NoteID));
+        }
+
+        [Fact]
+        public void DeletedBookLeavesTheIndexAndIsRemembered()
+        {
+            BookSearchEngine engine = new BookSearchEngine();
+            engine.OpenIndexWriter();
+            string bookID = "B" + Guid.NewGuid().ToString("N");
+            Document page = new Document();
+            page.Add(new StringField("BookID", bookID, Field.Store.YES));
+            BookSearchEngine.MyIndexWriter.AddDocument(page);
+            engine.CommitIt();
+            Assert.Equal(1, Count(engine.SearchIndexFolder, null, "BookID", bookID));
+
+            engine.DeleteBooksFromIndex(new List<string> { bookID });
+
+            Assert.Equal(0, Count(engine.SearchIndexFolder, null, "BookID", bookID));
+            Assert.Contains(bookID, engine.debddsfe);
+        }
+
+        [Fact]
+        public void PendingIndexTaskIsHandedOutBeforeOlderDeletes()
+        {
+            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                BookSearchEngine.TaskList.Clear();
+            IndexTask delete = new IndexTask { IndexTaskType = IndexTask.TaskType.DeleteSingleBook, TobeDeletedSingleBookID = "B1" };
+            IndexTask index = new IndexTask { IndexTaskType = IndexTask.TaskType.Index };
+            BookSearchEngine.AddOrGetTask(false, delete);
+            BookSearchEngine.AddOrGetTask(false, index);
+            BookSearchEngine.AddOrGetTask(false, index);
+
+            Assert.Equal(2, BookSearchEngine.TaskList.Count);
+            Assert.Same(index, BookSearchEngine.AddOrGetTask(true, null));
+            Assert.Same(delete, BookSearchEngine.AddOrGetTask(true, null));
+            Assert.Null(BookSearchEngine.AddOrGetTask(true, null));
+        }
+    }
+}
