@@ -298,7 +298,7 @@ namespace SyleVia.Controls
                                         df45324654rdfgddfgd.updatestatus = PageUpdateStatus.Sixth;
                                     }
                                     df45324654rdfgddfgd.CahcePageCounter++;
-                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.dfg435dfg345dfg43 >= 50)
+                                    if (IsVisible && ew4r324dsfsd != null && ew4r324dsfsd.isbooktrial && ew4r324dsfsd.dfg435dfg345dfg43 >= 50)
                                     {
                                         var endidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 10 * df45324654rdfgddfgd.CahcePageCounter);
                                         var startidx = System.Math.Min(ew4r324dsfsd.dfg435dfg345dfg43, 9 * df45324654rdfgddfgd.CahcePageCounter);

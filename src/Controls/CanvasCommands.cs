@@ -308,7 +308,7 @@ namespace SyleVia.Controls
                         note.position = new Point(_addedPoint.X, _addedPoint.Y);
                         note.PageNumber = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg;
 
-                        // This Contains check only blocks a duplicate if dfgdf45dgdd defines its
+                        // This Contains check only blocks a duplicate if MyInsertion defines its
                         // own equality. A freshly created object is otherwise never equal to an
                         // existing one.
                         if (!(System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfgrd534543.Contains(note))

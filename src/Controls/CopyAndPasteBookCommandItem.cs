@@ -11,7 +11,7 @@ namespace SyleVia.Controls
 
     /// <summary>
     /// Undoable command for a paste of books: Undo marks each pasted book deleted and queues its
-    /// files and search entries for removal, Redo brings the same dfsdfderew objects back into their
+    /// files and search entries for removal, Redo brings the same BookItem objects back into their
     /// folder.
     /// </summary>
     public class CopyAndPasteBookCommandItem : FileCommandItem

@@ -173,11 +173,11 @@ public class CustomEditableTextBoxAdorner : Adorner
                 fdserwezdsfe allctrls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 if (allctrls != null
-                    && allctrls.TabListControl != null)
+                    && allctrls.saddasdweqwewqeqwe != null)
                 {
                     // just pass old dname.. from here and have it changed..
                     // update name here..
-                    allctrls.TabListControl.UpdateSelectedItemName(oldText, customTabItem);
+                    allctrls.saddasdweqwewqeqwe.UpdateSelectedItemName(oldText, customTabItem);
                 }
             }
 
@@ -233,9 +233,9 @@ public class CustomEditableTextBoxAdorner : Adorner
             fdserwezdsfe allctrls = (Application.Current.MainWindow as mainWindow).allControls;
 
             if (allctrls != null
-                && allctrls.TabListControl != null)
+                && allctrls.saddasdweqwewqeqwe != null)
             {
-                allctrls.TabListControl.UpdateSelectedItemName(oldText, customTabItem);
+                allctrls.saddasdweqwewqeqwe.UpdateSelectedItemName(oldText, customTabItem);
             }
         }
 

@@ -43,7 +43,7 @@ namespace SyleVia.Controls
             : base(commandStack)
         {
             // Both lists are copied, so later changes to the caller's lists do not change what
-            // Undo and Redo act on. The dfsdfderew objects themselves are still shared with the
+            // Undo and Redo act on. The BookIndexInfo objects themselves are still shared with the
             // caller.
             UndoTobePasteBooks = new List<dfsdfderew>(ToBePasteBookList);
             UndoTobeCutBooks = new List<dfsdfderew>(ToBeCutBookList);

@@ -183,7 +183,7 @@ namespace SyleVia.Controls
                 }
             }
 
-            // Every stored item and every queued removal entry is stamped with the new item's tick, so
+            // Every stored item and every MergeData entry is stamped with the new item's tick, so
             // the half-hour staleness check measures idle time since the last action, not the age
             // of the oldest entry.
             foreach (var i in FileUndoStack)

@@ -1,4 +1,5 @@
 using SyleVia.BookData;
+using static SyleVia.Controls.SearchControl;
 using SyleVia.Resources.Languages;
 using Lucene.Net.Analysis;
 using SyleVia.Interface;
@@ -15,7 +16,7 @@ namespace SyleVia.Controls
     /// <summary>
     /// Undoable command for a library import. Undo takes the imported libraries out of the
     /// collection, cancels their indexing, queues their files for timed deletion and closes their
-    /// tabs. Redo puts the same drfreew objects back.
+    /// tabs. Redo puts the same LibData objects back.
     /// </summary>
     public class ImportLibCommandItem : FileCommandItem
     {
@@ -196,8 +197,8 @@ namespace SyleVia.Controls
                                 searchNoteLibInfo.TimeTick = DateTime.Now.Ticks;
                                 if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Contains(searchNoteLibInfo)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajkj324993osoo3s.Add(searchNoteLibInfo);
 
-                                if (!SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
-                                    SearchControl.MyNoteSearcher.DeletedLibIDs.Add(id);
+                                if (!MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    MyNoteSearcher.DeletedLibIDs.Add(id);
 
                                 // The timer is created once and shared. Later Undo calls only
                                 // restart it if it has been stopped, so one five-second tick
@@ -217,7 +218,7 @@ namespace SyleVia.Controls
 
                                 // Clears any earlier snapshot with the same ID before adding the
                                 // current object, so after repeated undo/redo cycles RedoLibs
-                                // holds exactly one drfreew per ID and Redo restores the latest
+                                // holds exactly one LibData per ID and Redo restores the latest
                                 // state.
                                 for (int ijg = RedoLibs.Count - 1; ijg >= 0; ijg--)
                                 {
@@ -401,8 +402,8 @@ namespace SyleVia.Controls
                                 if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id))
                                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
 
-                                if (SearchControl.MyNoteSearcher.DeletedLibIDs.Contains(id))
-                                    SearchControl.MyNoteSearcher.DeletedLibIDs.Remove(id);
+                                if (MyNoteSearcher.DeletedLibIDs.Contains(id))
+                                    MyNoteSearcher.DeletedLibIDs.Remove(id);
 
                                 // IsDeleted is cleared before AddLib and Open, then Save, Open and
                                 // LoadData run in that order, so the library is back in the

@@ -374,7 +374,7 @@ namespace SyleVia.Controls
                                                     // The removal timer is created on first use with a 5
                                                     // second interval, or restarted if it was stopped,
                                                     // so the queued entries are processed by
-                                                    // jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.skjkksdjfiiiii399dsf8934sdf.
+                                                    // GlobalData.RemoveFileTimer_Tick.
                                                     if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d == null)
                                                     {
                                                         jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d = new DispatcherTimer();

@@ -1,5 +1,6 @@
 using SyleVia.BookData;
 using SyleVia.Tab.Left;
+using static SyleVia.Controls.SearchControl;
 using System.Collections.Generic;
 using System.Windows;
 using System;
@@ -236,9 +237,9 @@ namespace SyleVia.Controls
                                             // Adding the ID here hides the chapter from note
                                             // search right away, before the queued deletion runs.
                                             // Redo removes it again.
-                                            if (!SearchControl.MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
+                                            if (!MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
                                             {
-                                                SearchControl.MyNoteSearcher.DeletedTopCatIDs.Add(topCatId);
+                                                MyNoteSearcher.DeletedTopCatIDs.Add(topCatId);
                                             }
 
                                             // One shared timer with a 5 second interval. It is
@@ -544,9 +545,9 @@ namespace SyleVia.Controls
                                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdferwe.Remove(topCatId);
                                             }
 
-                                            if (SearchControl.MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
+                                            if (MyNoteSearcher.DeletedTopCatIDs.Contains(topCatId))
                                             {
-                                                SearchControl.MyNoteSearcher.DeletedTopCatIDs.Remove(topCatId);
+                                                MyNoteSearcher.DeletedTopCatIDs.Remove(topCatId);
                                             }
 
                                             // The chapter is inserted first, then renumbered and

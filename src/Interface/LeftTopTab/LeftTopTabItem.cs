@@ -841,9 +841,9 @@ namespace SyleVia.Interface.LeftTopTab
             List<string> newid = new List<string>();
 
             drfreew newLibInfo = allLibs.dsfoo32ro32o90s3;
-            if (!newLibInfo.IsLoaded)
+            if (!newLibInfo.sdfsdfsd)
             {
-                newLibInfo.Load();
+                newLibInfo.kjfgh34fgdhhgf();
             }
             // The names of existing top categories seed the name list, so FindNextName can give
             // each imported folder a name that does not clash with those names or with names

@@ -97,9 +97,9 @@ namespace SyleVia.Interface.Tab
                             // Finds the index of the source's current subcategory in DocIDs so the
                             // undo command can restore the selection. If there is no match, the
                             // index stays 0.
-                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].DocIDs.Count; k++)
+                            for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfg434dgdf.Count; k++)
                             {
-                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].DocIDs[k].ID == allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg)
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfg434dgdf[k].ID == allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg)
                                 {
                                     tempubcatpos = k;
                                     break;
@@ -210,7 +210,7 @@ namespace SyleVia.Interface.Tab
                 fn = Path.Combine(fn, temp.sdfsfd34dsfds);
                 fn = Path.Combine(fn, temp.dsfsdf34dsdsfd);
 
-                fn = Path.Combine(fn, temp.OldSubCatFolder);
+                fn = Path.Combine(fn, temp.dfsgrd4534fdg56435fgfd);
 
                 RemoveFileInfo rm = new RemoveFileInfo();
 
@@ -321,7 +321,7 @@ namespace SyleVia.Interface.Tab
                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.xjmnjje388dusfji343d.Start();
             }
             List<string> allnames = new List<string>();
-            bgwdata.SelectedLibID = allLibs.GUID;
+            bgwdata.SelectedLibID = allLibs.sdfsdf32343232sdf32;
             if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
                 bgwdata.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
@@ -357,8 +357,8 @@ namespace SyleVia.Interface.Tab
 
                     // The pasted copy belongs to the current library and top category. Both the
                     // GUID and the folder name are set to that GUID.
-                    temp.SourceLibGUID = allLibs.GUID;
-                    temp.sdfsfd34dsfds = allLibs.GUID;
+                    temp.SourceLibGUID = allLibs.sdfsdf32343232sdf32;
+                    temp.sdfsfd34dsfds = allLibs.sdfsdf32343232sdf32;
 
                     if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
@@ -379,7 +379,7 @@ namespace SyleVia.Interface.Tab
                     // background worker. The book-data pairs go into FileInfoPairs and the
                     // XML-data pairs go into DataInfoPairs.
                     filespair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(libname, Path.Combine(topcatname, temp.dfsgrd4534fdg56435fgfd)));
-                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.OldSubCatFolder)));
+                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.dfsgrd4534fdg56435fgfd)));
                     filespair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.FileInfoPairs.Add(filespair);
@@ -401,7 +401,7 @@ namespace SyleVia.Interface.Tab
 
 
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Add(temp);
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.DocIDs.Add(new DocIDItem(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Add(new DocIDItem(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
 
                     // If the target had no selection, or this is its only subcategory, the first
                     // subcategory becomes current.

@@ -132,16 +132,16 @@ namespace SyleVia.Interface.Tab
                 // ones.
                 List<string> HighLightTheseTabItems = new List<string>();
 
-                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList.Count; i++)
+                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds.Count; i++)
                 {
-                    String name = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].Name;
-                    String id = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID;
+                    String name = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].Name;
+                    String id = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID;
 
-                    HighLightTheseTabItems.Add(this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID);
+                    HighLightTheseTabItems.Add(this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID);
 
                     // LAS is the ID of the entry to reselect. Its tab is added as selected and its
                     // position is remembered.
-                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.SubCatList[i].ID == this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
+                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID == this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
                     {
                         AddNewUIOnlySecondaryCat(name, id, true);
                         theChosenOne = i;
@@ -178,8 +178,8 @@ namespace SyleVia.Interface.Tab
                     allControls.UpdateWhenSubCategoryHolderSelectionChanges(null);
                     allControls.UpdateChaptersTOCWhenSubCategoryHolderSelectionChanges(null);
                     allControls.SelectedBook = null;
-                    allControls.SelectedSubCategoryHolderID = null;
-                    allControls.SelectedBookHolderID = null;
+                    allControls.dsfds86745vbcvcx = null;
+                    allControls.fgdf8567546 = null;
                 }
 
                 allControls.dfd967856dfg.IsWorkingOnData = false;
@@ -220,7 +220,7 @@ namespace SyleVia.Interface.Tab
 
                             allControls.UpdateWhenSubCategoryHolderSelectionChanges(r);
 
-                            allControls.SelectedSubCategoryHolderID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
 
                             LoadBookControlInputData bookInputData = new LoadBookControlInputData();
                             bookInputData.WorkingLibID = allLibs.sdfsdf32343232sdf32;
@@ -244,7 +244,7 @@ namespace SyleVia.Interface.Tab
 
                             // Recorded after the load call so the stored ID matches the book just
                             // loaded.
-                            allControls.SelectedBookHolderID = bookInputData.SelectedBookID;
+                            allControls.fgdf8567546 = bookInputData.SelectedBookID;
 
                             break;
                         }

@@ -702,9 +702,9 @@ namespace SyleVia.Interface.Tab
                         FileCommandStack.IsWorkingOnFiles = false;
                         // Everything here is deleted, so the grids shown for this category are
                         // released.
-                        allControls.sdfdsfwqu65464dfg((mainGrid)null);
+                        allControls.sdfdsfwqu65464dfg(null);
                         allControls.dsfds86745vbcvcx = null;
-                        allControls.dfsgwdsf45324234((SubCatGrid)null);
+                        allControls.dfsgwdsf45324234(null);
                         allControls.fgdf8567546 = null;
                         
                         // All clipboard-like selections are reset in every tab control. Pending
@@ -1075,8 +1075,8 @@ namespace SyleVia.Interface.Tab
                                 allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Count == 0)
                                 {
-                                    allControls.sdfdsfwqu65464dfg((mainGrid)null);
-                                    allControls.dfsgwdsf45324234((SubCatGrid)null);
+                                    allControls.sdfdsfwqu65464dfg(null);
+                                    allControls.dfsgwdsf45324234(null);
                                     allControls.fgdf8567546 = null;
                                     allControls.dsfds86745vbcvcx = null;
                                 }
@@ -1087,7 +1087,7 @@ namespace SyleVia.Interface.Tab
                                     // subcategory object is gone or has an empty list.
                                     if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count == 0)
                                     {
-                                        allControls.dfsgwdsf45324234((SubCatGrid)null);
+                                        allControls.dfsgwdsf45324234(null);
                                         allControls.fgdf8567546 = null;
                                     }
 

@@ -206,16 +206,16 @@ namespace SyleVia.Interface.Tab
                 {
                     // The library is reloaded before the change so that the save writes over fresh
                     // data rather than a stale copy.
-                    allLibs.dsfoo32ro32o90s3.Reload();
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                     for (int x = 0; x < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; x++)
                     {
                         // Only the top category that is currently selected gets this tab as its
                         // selected sub category, and only while the tab is enabled.
                         if (IsEnabled && allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].adfs234dfsdfd ==
-                            allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID)
+                            allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
-                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].SelectedSubCategoryID = this.Tag.ToString();
-                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].Save();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].adf4ygfgh54fg = this.Tag.ToString();
+                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].fhfg546hggfh5654gfg();
                             break;
                         }
                     }
@@ -458,15 +458,15 @@ namespace SyleVia.Interface.Tab
                 {
                     if (allLibs.dsfoo32ro32o90s3 != null)
                     {
-                        allLibs.dsfoo32ro32o90s3.Reload();
+                        allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                         for (int x = 0; x < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; x++)
                         {
                             if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[x].adfs234dfsdfd ==
-                                allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID)
+                                allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                             {
                                 if (CustomTabControl.ToBeCutList.Count > 0)
                                     if (CustomTabControl.CutTopCatID != null)
-                                        if (allLibs.dsfoo32ro32o90s3.SelectedTopCategoryID !=
+                                        if (allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd !=
                                            CustomTabControl.CutTopCatID)
                                         {
                                             pasted = true;

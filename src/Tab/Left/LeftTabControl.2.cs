@@ -188,7 +188,7 @@ namespace SyleVia.Tab.Left
                 // A cut is pasteable here only when it came from a library other than the root
                 // library. Cutting categories and pasting them back into the same library is not
                 // offered.
-                if (IsThereACut && CutLibID != allLibs.RootLibID && ToBeCutList.Count > 0)
+                if (IsThereACut && CutLibID != allLibs.sdfsdf32343232sdf32 && ToBeCutList.Count > 0)
                 {
                     addPastItem = true;
                 }
@@ -311,8 +311,8 @@ namespace SyleVia.Tab.Left
 
                                 lttc.AddNewLib();
 
-                                allControls.tbGenericName.Tag = allLibs.RootLibID;
-                                allControls.xfsdfbngrteer = allLibs.RootLibID;
+                                allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                                allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
                             }
                             if (allLibs.dsfoo32ro32o90s3 == null)
                             {
@@ -321,7 +321,7 @@ namespace SyleVia.Tab.Left
 
                             // The current top categories are written out before the import starts,
                             // so the import works from saved state.
-                            allLibs.dsfoo32ro32o90s3.SaveTopCategories();
+                            allLibs.dsfoo32ro32o90s3.rte4rtertre();
 
 
 
@@ -437,15 +437,15 @@ namespace SyleVia.Tab.Left
 
                     lttc.AddNewLib();
 
-                    allControls.tbGenericName.Tag = allLibs.RootLibID;
-                    allControls.xfsdfbngrteer = allLibs.RootLibID;
+                    allControls.dfd967856dfg.Tag = allLibs.sdfsdf32343232sdf32;
+                    allControls.xfsdfbngrteer = allLibs.sdfsdf32343232sdf32;
                 }
                 if (allLibs.dsfoo32ro32o90s3 == null)
                 {
                     return;
                 }
 
-                allLibs.dsfoo32ro32o90s3.SaveTopCategories();
+                allLibs.dsfoo32ro32o90s3.rte4rtertre();
 
 
 
@@ -460,7 +460,7 @@ namespace SyleVia.Tab.Left
             // after a create, paste or import.
             if (needUpdateIndex && allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.dsfoo32ro32o90s3.UpdateTopCategorySortIndex();
+                allLibs.dsfoo32ro32o90s3.rte4rtertre();
             }
         }
 
@@ -472,7 +472,7 @@ namespace SyleVia.Tab.Left
             // Builds copies of the top categories listed in ToBeCopiedList from library
             // CopiedLibID and adds them to the current library. Their folders are copied on a
             // background worker, and the strip reloads when the worker completes.
-            List<AbstractRenderBase> allRenderBases = new List<AbstractRenderBase>();
+            List<dfsdfderew> allRenderBases = new List<dfsdfderew>();
 
             List<List<string>> renderBaseIDsInEachLib = new List<List<string>>();
 
@@ -480,7 +480,7 @@ namespace SyleVia.Tab.Left
 
             LeftTabItem.MultiSelectedLeftItem.Clear();
 
-            List<Document> DocumentsN = new List<Document>();
+            List<fds43r45342dd> DocumentsN = new List<fds43r45342dd>();
 
 
             List<string> AllNames = new List<string>();
@@ -493,18 +493,18 @@ namespace SyleVia.Tab.Left
                 {
                     // The source library is saved first so its info string and categories reflect
                     // the current state before copying.
-                    allLibs.sdfer3wer[i].SaveTopCategories();
-                    sourceTopCategoryInfoString = allLibs.sdfer3wer[i].LibInfoString;
+                    allLibs.sdfer3wer[i].rte4rtertre();
+                    sourceTopCategoryInfoString = allLibs.sdfer3wer[i].sdf3432gfsdf;
                     for (int j = 0; j < ToBeCopiedList.Count; j++)
                     {
                         for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                         {
-                            if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == ToBeCopiedList[j])
+                            if (allLibs.sdfer3wer[i].sdf34e23fds[k].adfs234dfsdfd == ToBeCopiedList[j])
                             {
                                 // File eligibility for pasting is gathered on the source category
                                 // before the new instance is made from it.
-                                allLibs.sdfer3wer[i].sdf34e23fds[k].GetAllFilesCanPaste();
-                                DocumentsN.Add(allLibs.sdfer3wer[i].sdf34e23fds[k].GetNNewCopiedInstance());
+                                allLibs.sdfer3wer[i].sdf34e23fds[k].fghfgh443rfgrnuy56tgh();
+                                DocumentsN.Add(allLibs.sdfer3wer[i].sdf34e23fds[k].dfdsfsd8546342ff());
                                 break;
                             }
                         }
@@ -523,14 +523,14 @@ namespace SyleVia.Tab.Left
 
             // The completed handler finds the target library by this ID, so the pasted categories
             // must belong to the root library.
-            backGWorkerInput.SelectedLibID = allLibs.RootLibID;
+            backGWorkerInput.SelectedLibID = allLibs.sdfsdf32343232sdf32;
 
             // Existing IDs in the target library are collected so each copy receives an ID that
             // does not clash with them.
             List<string> tuniqueIDs = new List<string>();
             for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
             {
-                tuniqueIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].UniqueID);
+                tuniqueIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd);
                 // Existing names are collected so copies can be renamed apart from them.
                 if (!AllNames.Contains(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf))
                 {
@@ -545,24 +545,23 @@ namespace SyleVia.Tab.Left
                     string[] fileInfo = new string[3];
                     string[] dataInfo = new string[3];
 
-                    Document documentN = DocumentsN[i];
+                    fds43r45342dd documentN = DocumentsN[i];
 
                     // The source ID is saved before a new ID is generated, because the source data
                     // folder is keyed by the old ID.
-                    string sourceDocUniqueIDBack = documentN.UniqueID;
+                    string sourceDocUniqueIDBack = documentN.adfs234dfsdfd;
 
-                    documentN.NeedCreateUniqueID = true;
-                    documentN.GetNeededUniqueID(tuniqueIDs);
-                    documentN.ParentLibID = allLibs.RootLibID;
-                    documentN.SourceParentLibID = allLibs.RootLibID;
-                    documentN.GetDirectoryInfoForCopyAndPaste();
-                    documentN.SaveTopCategories();
+                    documentN.fgdg437556(tuniqueIDs);
+                    documentN.sdfsd32432ffd = allLibs.sdfsdf32343232sdf32;
+                    documentN.sdafsad243523dfdfs = allLibs.sdfsdf32343232sdf32;
+                    documentN.dfgfdg45342fgfd();
+                    documentN.sfgd43gh565j54();
 
                     // Each new ID joins the taken list, so a later copy in the same batch cannot
                     // receive it.
-                    if (!tuniqueIDs.Contains(documentN.UniqueID))
+                    if (!tuniqueIDs.Contains(documentN.adfs234dfsdfd))
                     {
-                        tuniqueIDs.Add(documentN.UniqueID);
+                        tuniqueIDs.Add(documentN.adfs234dfsdfd);
                     }
 
 
@@ -570,53 +569,53 @@ namespace SyleVia.Tab.Left
                     // Each entry holds the source folder, the target folder and the new category
                     // ID. The worker reports failures by that ID, and the completed handler
                     // matches categories by it.
-                    fileInfo[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(sourceTopCategoryInfoString, documentN.SourceInfoString));
-                    fileInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.LibInfoString, documentN.InfoString));
+                    fileInfo[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(sourceTopCategoryInfoString, documentN.dsf3223dsfdsfds));
+                    fileInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, documentN.sdfsd324dvcv3));
 
 
-                    fileInfo[2] = documentN.UniqueID;
+                    fileInfo[2] = documentN.adfs234dfsdfd;
                     backGWorkerInput.FileInfoPairs.Add(fileInfo);
 
                     // Data folders use the old ID on the source side and the new ID on the target
                     // side, both under DataRootDir.
                     dataInfo[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(sourceTopCategoryInfoString, sourceDocUniqueIDBack));
-                    dataInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.LibInfoString, documentN.UniqueID));
+                    dataInfo[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, documentN.adfs234dfsdfd));
 
-                    dataInfo[2] = documentN.UniqueID;
+                    dataInfo[2] = documentN.adfs234dfsdfd;
                     backGWorkerInput.DataInfoPairs.Add(dataInfo);
                     #endregion
 
                     // The name is checked against the existing names and earlier copies in this
                     // batch, so pasted names stay distinct.
-                    documentN.Name = Utilities.Utilities.FindNextName(documentN.Name, AllNames);
+                    documentN.sdf32432dsfsdf = Utilities.Utilities.FindNextName(documentN.sdf32432dsfsdf, AllNames);
 
-                    if (!AllNames.Contains(documentN.Name))
+                    if (!AllNames.Contains(documentN.sdf32432dsfsdf))
                     {
-                        AllNames.Add(documentN.Name);
+                        AllNames.Add(documentN.sdf32432dsfsdf);
                     }
 
                     allLibs.dsfoo32ro32o90s3.sdf34e23fds.Add(documentN);
-                    allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Add(new sdf3423dsfsd(documentN.Name, documentN.UniqueID));
+                    allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Add(new sdf3423dsfsd(documentN.sdf32432dsfsdf, documentN.adfs234dfsdfd));
 
 
                     // When the library was empty before this paste, the first pasted category
                     // becomes the selected one.
                     if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
                     {
-                        allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = allLibs.dsfoo32ro32o90s3.sdf34e23fds[0].UniqueID;
+                        allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = allLibs.dsfoo32ro32o90s3.sdf34e23fds[0].adfs234dfsdfd;
                     }
 
                     // Each entry is a pair of library ID and category ID. The undo command uses
                     // these pairs to find what this paste added.
                     List<string> catIDnPath = new List<string>();
 
-                    catIDnPath.Add(documentN.ParentLibID);
-                    catIDnPath.Add(documentN.UniqueID);
+                    catIDnPath.Add(documentN.sdfsd32432ffd);
+                    catIDnPath.Add(documentN.adfs234dfsdfd);
 
                     renderBaseIDsInEachLib.Add(catIDnPath);
 
 
-                    allRenderBases.AddRange(documentN.GetAllRenderBases());
+                    allRenderBases.AddRange(documentN.fgh5465967hhj445());
                 }
             }
             else
@@ -709,11 +708,11 @@ namespace SyleVia.Tab.Left
                         {
                             for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
-                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].UniqueID == MyBackInput.DataInfoPairs[k][2])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == MyBackInput.DataInfoPairs[k][2])
                                 {
-                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveDocIndexListRecord();
-                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveSubCatUIINfo();
-                                    allLibs.sdfer3wer[i].sdf34e23fds[j].SaveSubCategories(true);
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].fgdhfg545654867hhgfhfgf(true);
                                     break;
                                 }
                             }
@@ -724,9 +723,9 @@ namespace SyleVia.Tab.Left
                         {
                             for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                             {
-                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == MyBackInput.FailedDocumentIDs[j])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].adfs234dfsdfd == MyBackInput.FailedDocumentIDs[j])
                                 {
-                                    allLibs.sdfer3wer[i].sdf34e23fds[k].ShouldRecopyAndRepasteFolder = true;
+                                    allLibs.sdfer3wer[i].sdf34e23fds[k].dsfsd32423cxvcx342 = true;
                                     break;
                                 }
                             }
@@ -738,9 +737,9 @@ namespace SyleVia.Tab.Left
                         {
                             for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds.Count; k++)
                             {
-                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].UniqueID == MyBackInput.FailedDataIDs[j])
+                                if (allLibs.sdfer3wer[i].sdf34e23fds[k].adfs234dfsdfd == MyBackInput.FailedDataIDs[j])
                                 {
-                                    allLibs.sdfer3wer[i].sdf34e23fds[k].ShouldRetagFolder = true;
+                                    allLibs.sdfer3wer[i].sdf34e23fds[k].sdfa32423bvcb43 = true;
                                     break;
                                 }
                             }
@@ -800,7 +799,7 @@ namespace SyleVia.Tab.Left
 
             // Sort indices are rewritten after the reload, because the pasted categories were
             // appended at the end.
-            allLibs.dsfoo32ro32o90s3.UpdateTopCategorySortIndex();
+            allLibs.dsfoo32ro32o90s3.rte4rtertre();
 
             if (Application.Current.MainWindow is mainWindow)
             {

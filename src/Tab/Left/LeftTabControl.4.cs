@@ -66,18 +66,18 @@ namespace SyleVia.Tab.Left
                                     // Element 2 of each data pair is compared with a CategoryID,
                                     // so it holds the category ID of that pair. Element 0 is the
                                     // source path and element 1 is the destination.
-                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.DataInfoPairs[d][2])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].adfs234dfsdfd == bg.DataInfoPairs[d][2])
                                     {
-                                        if (!FailedLibNames.Contains(allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID))
+                                        if (!FailedLibNames.Contains(allLibs.sdfer3wer[j].sdf34e23fds[c].adfs234dfsdfd))
                                         {
-                                            FailedLibNames.Add(allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID);
+                                            FailedLibNames.Add(allLibs.sdfer3wer[j].sdf34e23fds[c].adfs234dfsdfd);
                                         }
                                         // Unload comes before load so that the category rereads
                                         // its books from the copied folders instead of keeping the
                                         // cached list.
-                                        allLibs.sdfer3wer[j].sdf34e23fds[c].UnloadBooks();
-                                        allLibs.sdfer3wer[j].sdf34e23fds[c].LoadBooks();
-                                        allLibs.sdfer3wer[j].sdf34e23fds[c].UpdateCategory(true);
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].sfgsdf435438656gh435();
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].fghfgh443rfgrnuy56tgh();
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].fgdhfg545654867hhgfhfgf(true);
                                         // Category IDs are taken as unique within a library, so
                                         // the first match ends the inner search.
                                         break;
@@ -92,9 +92,9 @@ namespace SyleVia.Tab.Left
                                     // FailedDocumentIDs holds element 2 of the file pairs from
                                     // DoWork, which is matched here against category IDs. An ID
                                     // with no match is ignored.
-                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.FailedDocumentIDs[f])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].adfs234dfsdfd == bg.FailedDocumentIDs[f])
                                     {
-                                        allLibs.sdfer3wer[j].sdf34e23fds[c].HasDocumentCopyFailed = true;
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].dsfsd32423cxvcx342 = true;
                                         break;
                                     }
                                 }
@@ -104,9 +104,9 @@ namespace SyleVia.Tab.Left
                             {
                                 for (int c = 0; c < allLibs.sdfer3wer[j].sdf34e23fds.Count; c++)
                                 {
-                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].CategoryID == bg.FailedDataIDs[f])
+                                    if (allLibs.sdfer3wer[j].sdf34e23fds[c].adfs234dfsdfd == bg.FailedDataIDs[f])
                                     {
-                                        allLibs.sdfer3wer[j].sdf34e23fds[c].HasDataCopyFailed = true;
+                                        allLibs.sdfer3wer[j].sdf34e23fds[c].sdfa32423bvcb43 = true;
                                         break;
                                     }
                                 }
@@ -129,7 +129,7 @@ namespace SyleVia.Tab.Left
 
                 if (allLibs.dsfoo32ro32o90s3 != null)
                 {
-                    allLibs.dsfoo32ro32o90s3.Reload();
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 }
 
                 // Tag holds the LibID that the tabs were last built for. A different working
@@ -139,7 +139,7 @@ namespace SyleVia.Tab.Left
                     // WorkingLib is dereferenced here without the null check used above.
                     if (allLibs.dsfoo32ro32o90s3.dsfsfsdf != Tag.ToString())
                     {
-                        allControls.LoadLib(allLibs.dsfoo32ro32o90s3.dsfsfsdf);
+                        allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                     }
                 }
 
@@ -148,11 +148,11 @@ namespace SyleVia.Tab.Left
                 // Stays at 0 when no top category matches SelectedTopCatID, so the first tab is
                 // selected by default.
                 int selectedTabIndex = 0;
-                for (int p = 0; p < allLibs.dsfoo32ro32o90s3.TopCategoryInfos.Count; p++)
+                for (int p = 0; p < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; p++)
                 {
-                    string tabName = allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].Name;
-                    string tabID = allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].ID;
-                    if (allLibs.dsfoo32ro32o90s3.TopCategoryInfos[p].ID == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
+                    string tabName = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[p].Name;
+                    string tabID = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[p].ID;
+                    if (allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[p].ID == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
                         AddNewUIOnlyLeftTabItem(tabName, tabID, true);
                         selectedTabIndex = p;
@@ -183,7 +183,7 @@ namespace SyleVia.Tab.Left
                 // When a cut source library was recorded, it is loaded after the tabs are rebuilt.
                 if (CutLibID != null)
                 {
-                    allControls.LoadLib(CutLibID);
+                    allControls.xfsdfbngrteer = CutLibID;
                 }
 
 
@@ -198,7 +198,7 @@ namespace SyleVia.Tab.Left
                     allControls.sdfdsfwqu65464dfg(null);
                     allControls.dfsgwdsf45324234(null);
 
-                    allControls.SelectedLeftTabID = null;
+                    allControls.sada5643543 = null;
                     allControls.dsfds86745vbcvcx = null;
                     allControls.fgdf8567546 = null;
                 }
@@ -279,10 +279,10 @@ namespace SyleVia.Tab.Left
                 }
                 // Persists the restored selection at the library level and, when one exists, at
                 // the top category level.
-                allLibs.dsfoo32ro32o90s3.SaveSelection();
+                allLibs.dsfoo32ro32o90s3.rte4rtertre();
                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.SaveSelection();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fhfg546hggfh5654gfg();
                 }
                 // mainWindow.fdoeroweosdfjoerwo is static, so it is assigned through the type. The
                 // loading indicators stop only when the main window is a mainWindow.

@@ -100,7 +100,7 @@ namespace SyleVia.Tab.Left
             }
             else if (mainWindow.KeyFocus == FocusTarget.BookControl)
             {
-                if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
+                if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
                 {
 
                     allControls.dsfwsdrfr3432.Focus();
@@ -203,7 +203,7 @@ namespace SyleVia.Tab.Left
                     // is handled in both cases so the TabControl never turns it into a tab change.
                     if (Keyboard.IsKeyDown(Key.Right))
                     {
-                        if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
+                        if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
                         {
                             PrevTab = "Book";
                             allControls.dsfwsdrfr3432.CreateHighLightAdorner();
@@ -292,7 +292,7 @@ namespace SyleVia.Tab.Left
                     {
                         if (e.OriginalSource is SyleVia.Controls.BookControl)
                         {
-                            if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.CurrentBook != null && allControls.dsfwsdrfr3432.CurrentBook.Document != null)
+                            if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
                             {
 
                                 allControls.dsfwsdrfr3432.Focus();
@@ -379,7 +379,7 @@ namespace SyleVia.Tab.Left
 
                     // Refresh forces pending rendering so the selection change shows before the
                     // next repeated key is processed.
-                    UIHelp.Refresh();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
 
                     e.Handled = true;
                 }
@@ -447,7 +447,7 @@ namespace SyleVia.Tab.Left
                         }
                     }
 
-                    UIHelp.Refresh();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                     e.Handled = true;
                 }
                 else if (e.Key == Key.Home)
@@ -632,7 +632,7 @@ namespace SyleVia.Tab.Left
                         {
                             if (cc.IsVisible == true && cc.IsEnabled == true)
                             {
-                                if (cc.ew4r324dsfsd != null && cc.ew4r324dsfsd.Document != null)
+                                if (cc.ew4r324dsfsd != null)
                                 {
                                     // If PageState already tracks the current book, only the time
                                     // is updated, and the status is reset when the page changed.
@@ -833,10 +833,10 @@ namespace SyleVia.Tab.Left
             }
             else if (!LeftTabItem.IsDoubleClicked)
             {
-                SyleVia.BookData.CategoryGroup newTopCat = null;
+                drfreew newTopCat = null;
                 if (allLibs != null)
                 {
-                    newTopCat = allLibs.TopCategories;
+                    newTopCat = allLibs.dsfoo32ro32o90s3;
                 }
                 // The order before the move is captured as text and tag pairs, so the queued
                 // command can restore it.
@@ -910,7 +910,7 @@ namespace SyleVia.Tab.Left
                     {
                         if ((Application.Current.MainWindow as mainWindow).allControls != null)
                         {
-                            cfi.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.UniqueId;
+                            cfi.TabControlID = (Application.Current.MainWindow as mainWindow).allControls.xfsdfbngrteer;
 
                         }
                     }

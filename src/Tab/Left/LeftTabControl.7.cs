@@ -73,7 +73,7 @@ namespace SyleVia.Tab.Left
 
             // The libraries must be deserialized before Libs is searched; otherwise the list can
             // still be empty.
-            allLibs.dsfoo32ro32o90s3.Deserialize();
+            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 
             if ((this.SelectedItem as LeftTabItem).Tag != null)
             {
@@ -83,17 +83,17 @@ namespace SyleVia.Tab.Left
                     // Libs[i].ID.
                     if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == (this.SelectedItem as LeftTabItem).Tag.ToString())
                     {
-                        if (allLibs.dsfoo32ro32o90s3.hasDeserialized == false)
+                        if (allLibs.dsfoo32ro32o90s3.sdfsdfsd == false)
                         {
-                            allLibs.dsfoo32ro32o90s3.Deserialize();
+                            allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                         }
                         allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = (this.SelectedItem as LeftTabItem).Tag.ToString();
 
                         // NormalCat is loaded at most once. The loop stops at the first matching
                         // ID either way.
-                        if (allLibs.dsfoo32ro32o90s3.NormalCat == null || allLibs.dsfoo32ro32o90s3.NormalCat.DeserializeFinnished) { break; }
+                        if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.hb4523dsdfds) { break; }
 
-                        allLibs.dsfoo32ro32o90s3.NormalCat.Deserialize();
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                         break;
                     }
                 }
@@ -106,15 +106,15 @@ namespace SyleVia.Tab.Left
             // This is a second attempt for when the earlier Deserialize still left hasDeserialized
             // false. Only the selected top category's entry is loaded, and only if it is not
             // already finished.
-            if (allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd != null && allLibs.dsfoo32ro32o90s3.hasDeserialized == false)
+            if (allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd != null && allLibs.dsfoo32ro32o90s3.sdfsdfsd == false)
             {
-                allLibs.dsfoo32ro32o90s3.Deserialize();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
                     if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].DeserializeFinnished) { break; }
-                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].Deserialize();
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].hb4523dsdfds) { break; }
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
                         break;
                     }
@@ -207,7 +207,7 @@ namespace SyleVia.Tab.Left
        
             // The new selection is saved before the other panels are told about it, so they read
             // the same state.
-            allLibs.dsfoo32ro32o90s3.Serialize();
+            allLibs.dsfoo32ro32o90s3.rte4rtertre();
 
 
 
@@ -224,16 +224,16 @@ namespace SyleVia.Tab.Left
         {
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.dsfoo32ro32o90s3.Deserialize();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 // If there are no top categories, all three panels are cleared with null input and
                 // every Working* ID is reset.
                 if (allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 0) {
 
-                    allControls.LeftLowerTabControlInputDataChanged(null);
+                    allControls.sdfsdfsdfsdf(null);
                     allControls.xfsdfbngrteer = null;
-                    allControls.RightLowerTabControlInputDataChanged(null);
+                    allControls.sdfdsfwqu65464dfg(null);
                     allControls.sada5643543 = null;
-                    allControls.RightMiddleTabControlInputDataChanged(null);
+                    allControls.dfsgwdsf45324234(null);
                     allControls.dsfds86745vbcvcx = null;
 
                     return; }
@@ -270,12 +270,12 @@ namespace SyleVia.Tab.Left
                             {
                                 if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                                 {
-                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].Deserialize();
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].fghfgh443rfgrnuy56tgh();
 
                                     // The lower left panel key is [libraries hash, top category
                                     // ID].
                                     string[] tmpArray = new string[2];
-                                    tmpArray[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                    tmpArray[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                                     tmpArray[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                     SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                     toBeLoadedCustomTabControlIDs.Add(tmpArray);
@@ -296,12 +296,12 @@ namespace SyleVia.Tab.Left
                                     {
                                         if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].adf4ygfgh54fg)
                                         {
-                                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].Deserialize();
+                                            allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].dfgshgddfgd();
                                             toBeLoadedSubCatIDs.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg);
                                             // The right panel key is [libraries hash, top category
                                             // ID, sub-category ID].
                                             string[] tmpArray3 = new string[3];
-                                            tmpArray3[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                            tmpArray3[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                                             tmpArray3[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                             tmpArray3[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg;
                                             input2.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdgs4dfgdfg;
@@ -311,9 +311,9 @@ namespace SyleVia.Tab.Left
                                             input3.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].fdsg435hjghf56fgf;
                                             // The page to preload is set only when a page index
                                             // has been saved for this sub-category.
-                                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].ToBeReadPageIndex != null)
+                                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].sdfgfds54fggdfgdfg454fgf != null)
                                             {
-                                                input3.TobePreLoadPageNum = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].ToBeReadPageIndex.PageNum;
+                                                input3.TobePreLoadPageNum = allLibs.dsfoo32ro32o90s3.sdf34e23fds[u].dfgdf43dfg433[y].sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg;
                                             }
                                             // List.Contains compares string arrays by reference. A
                                             // freshly built array therefore never matches an
@@ -344,7 +344,7 @@ namespace SyleVia.Tab.Left
 
                     input.ToBeLoadedCustomTabControlIDs = toBeLoadedCustomTabControlIDs;
                     input.SelectedCustomTabControlID = SelectedTopCatID;
-                    allControls.LeftLowerTabControlInputDataChanged(input);
+                    allControls.sdfsdfsdfsdf(input);
                     // The Working* fields are filled one level down: WorkingLibID gets the top
                     // category ID, WorkingTopCatID the sub-category ID and WorkingSubCatID the
                     // book ID.
@@ -352,12 +352,12 @@ namespace SyleVia.Tab.Left
 
                     input2.ToBeLoadedRightTabControlIDs = toBeLoadedRightTabControlIDs;
                     input2.SelectedRightTabControlID = SelectedSubCatID;
-                    allControls.RightLowerTabControlInputDataChanged(input2);
+                    allControls.sdfdsfwqu65464dfg(input2);
                     allControls.sada5643543 = SelectedSubCatID;
 
 
                     input3.ToBeLoadedBookControlIDs = toBeLoadedBookControlIDs;
-                    allControls.RightMiddleTabControlInputDataChanged(input3);
+                    allControls.dfsgwdsf45324234(input3);
                     allControls.dsfds86745vbcvcx = input3.SelectedBookID;
 
 
@@ -382,14 +382,14 @@ namespace SyleVia.Tab.Left
                             allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             List<string[]> toBeLoadedCustomTabControlIDs = new List<string[]>();
                             string[] tmpArray = new string[2];
-                            tmpArray[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                            tmpArray[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                             tmpArray[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             toBeLoadedCustomTabControlIDs.Add(tmpArray);
                             input.ToBeLoadedCustomTabControlIDs = toBeLoadedCustomTabControlIDs;
                             input.SelectedCustomTabControlID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
 
 
-                            allControls.LeftLowerTabControlInputDataChanged(input);                          
+                            allControls.sdfsdfsdfsdf(input);                          
                             allControls.xfsdfbngrteer = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                             break;
                         }
@@ -407,19 +407,19 @@ namespace SyleVia.Tab.Left
             // sub-category.
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.dsfoo32ro32o90s3.Deserialize();
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                 for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
                     if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].Deserialize();
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
                         // A top category with no sub-categories clears both right panels and ends
                         // the method.
                         if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0) {
 
-                            allControls.RightLowerTabControlInputDataChanged(null);
+                            allControls.sdfdsfwqu65464dfg(null);
                             allControls.sada5643543 = null;
-                            allControls.RightMiddleTabControlInputDataChanged(null);
+                            allControls.dfsgwdsf45324234(null);
                             allControls.dsfds86745vbcvcx = null;
                             return; }
 
@@ -441,7 +441,7 @@ namespace SyleVia.Tab.Left
                                 // The right panel key is [libraries hash, top category ID,
                                 // selected sub-category ID].
                                 string[] tmpArray2 = new string[3];
-                                tmpArray2[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                tmpArray2[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                                 tmpArray2[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
                                 tmpArray2[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
 
@@ -460,7 +460,7 @@ namespace SyleVia.Tab.Left
                                     if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                                     {
 
-                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].Deserialize();
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].dfgshgddfgd();
 
                                         input2.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[r].fdsg435hjghf56fgf;
                                         break;
@@ -485,7 +485,7 @@ namespace SyleVia.Tab.Left
 
                         input2.ToBeLoadedRightTabControlIDs = input2ToBeLoadedCustomTabControlIDs;
                         input2.SelectedRightTabControlID = input2SelectedTopCatID;
-                        allControls.RightLowerTabControlInputDataChanged(input2);
+                        allControls.sdfdsfwqu65464dfg(input2);
 
                         allControls.sada5643543 = input2SelectedTopCatID;
 
@@ -497,22 +497,22 @@ namespace SyleVia.Tab.Left
 
                         // Without an active sub-category the book panel is left as it was. The
                         // break leaves the loop and the method ends without sending book input.
-                        if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.NormalCat == null || allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat == null) { break; }
+                        if (allLibs == null || allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd == null) { break; }
 
-                        allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Deserialize();
+                        allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
                         // The books are searched in NormalCat's active sub-category, but the IDs
                         // sent come from Libs[i].ActiveSubCat.
-                        for (int p = 0; p < allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Books.Count; p++)
+                        for (int p = 0; p < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count; p++)
                         {
-                            if (allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.Books[p].ID == allLibs.dsfoo32ro32o90s3.NormalCat.ActiveSubCat.SelectedBookID)
+                            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[p].dsf3r3d == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                             {
 
                                 string[] temparr3 = new string[4];
-                                temparr3[0] = allLibs.dsfoo32ro32o90s3.Hash;
+                                temparr3[0] = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                                 temparr3[1] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
                                 temparr3[2] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
-                                temparr3[3] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.SelectedBookID;
-                                input3.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.SelectedBookID;
+                                temparr3[3] = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ghdfg4534fgfdd.fdsg435hjghf56fgf;
+                                input3.SelectedBookID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                 input3.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg;
                                 input3.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
                                 toBeLoadedBookControlIDs.Add(temparr3);
@@ -523,14 +523,14 @@ namespace SyleVia.Tab.Left
 
                         // An empty book list sends a null book selection, which clears the middle
                         // panel's selection.
-                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ActiveSubCat.Books.Count == 0)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].ghdfg4534fgfdd.sdf34dsfsd.Count == 0)
                         {
                             input3.SelectedBookID = null;
                         }
 
 
                         input3.ToBeLoadedBookControlIDs = toBeLoadedBookControlIDs;
-                        allControls.RightMiddleTabControlInputDataChanged(input3);
+                        allControls.dfsgwdsf45324234(input3);
                         allControls.dsfds86745vbcvcx = input3.SelectedBookID;
 
                         return;
@@ -687,7 +687,7 @@ namespace SyleVia.Tab.Left
                 repeatUp.Click += delegate
                 {
                     if (scrollViewer != null) { this.shuffSelectedItem(-1); }
-                    AppSession.Refresh();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                 };
             }
 
@@ -698,14 +698,14 @@ namespace SyleVia.Tab.Left
                 {
 
                     if (scrollViewer != null) { this.shuffSelectedItem(1); }
-                    AppSession.Refresh();
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
 
                 };
             }
 
 
             #region LeftTabControl & RightTabControl Width setting
-            CustomWindows.CustomWindow window1 = Application.Current.MainWindow as CustomWindows.CustomWindow;
+            mainWindow window1 = Application.Current.MainWindow as mainWindow;
 
 
 
@@ -804,7 +804,7 @@ namespace SyleVia.Tab.Left
         }
         private void tmpContainerB_LayoutUpdated(object sender, EventArgs e)
         {
-            CustomWindows.CustomWindow window1 = Application.Current.MainWindow as CustomWindows.CustomWindow;
+            mainWindow window1 = Application.Current.MainWindow as mainWindow;
             if (window1 != null)
             {
                 FrameworkElement tmpContainerC = window1.FindName("LeftPanel") as FrameworkElement;

@@ -26,8 +26,8 @@ namespace SyleVia.Tab.Left
         public bool showTips;// if items can fit in area, not show tips
 
         LeftTabItem prevTabItem = null;
-        public MyControls allControls = null;
-        public MyLibs allLibs = null;
+        public fdserwezdsfe allControls = null;
+        public adsdsae21q323 allLibs = null;
         public bool IsWorkingOnData = false;
         /// <summary>
         /// Clipboard state is static, so copy and cut are shared by every left tab strip, not kept
@@ -341,11 +341,11 @@ namespace SyleVia.Tab.Left
 
             if (System.Windows.Application.Current.MainWindow is mainWindow && (System.Windows.Application.Current.MainWindow as mainWindow).allLibs != null)
             {
-                MyLibs myLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
+                adsdsae21q323 myLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
 
                 if (myLibs != null && myLibs.CurrentLib != null)
                 {
-                    MyLib lib = myLibs.CurrentLib;
+                    drfreew lib = myLibs.dsfoo32ro32o90s3;
                     // An empty library has nothing to preload, so the timer stops instead of
                     // ticking every 0.3 seconds.
                     if (lib.MyPDFFiles.Count == 0)
@@ -358,7 +358,7 @@ namespace SyleVia.Tab.Left
                     // Preloading only happens when this strip's Tag equals the current library's
                     // ID; a strip showing another library stops its timer through the bLoad test
                     // below.
-                    if (this.Tag != null && this.Tag.ToString() == lib.ID)
+                    if (this.Tag != null && this.Tag.ToString() == lib.dsfsfsdf)
                     {
                         for (int i = 0; i < lib.MyPDFFiles.Count; i++)
                         {

@@ -41,7 +41,7 @@ namespace SyleVia.Tab.Right
                     {
                         if (allLibs.sdfer3wer[i].dsfsfsdf == inputData.SelectedLibID)
                         {
-                            allLibs.CurrentChildLibraryID = inputData.SelectedLibID;
+                            allLibs.sdfsdf32343232sdf32 = inputData.SelectedLibID;
                             for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                             {
                                 if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == inputData.SelectedTopCatID)
@@ -189,12 +189,12 @@ namespace SyleVia.Tab.Right
                     allControls.currentBookRightControl1 = null;
                 }
 
-                allControls.aTabControlControlScrollViewerTabControl.IsWorkingOnData = false;
+                allControls.dsfssdf34r23423.IsWorkingOnData = false;
                 // When no category tabs remain, the secondary tab control is emptied as well, so
                 // it cannot show tabs from the old location.
-                if (allControls.categoryTabControl.Items.Count == 0)
+                if (allControls.saddasdweqwewqeqwe.Items.Count == 0)
                 {
-                    allControls.aTabControlControlScrollViewerTabControl.Items.Clear();
+                    allControls.dsfssdf34r23423.Items.Clear();
                 }
                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
@@ -203,15 +203,15 @@ namespace SyleVia.Tab.Right
                         if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf != null)
                         {
 
-                            for (int i = 0; i < allControls.aTabControlControlScrollViewerTabControl.Items.Count; i++)
+                            for (int i = 0; i < allControls.dsfssdf34r23423.Items.Count; i++)
                             {
-                                if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag != null)
+                                if ((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag != null)
                                 {
-                                    if ((allControls.aTabControlControlScrollViewerTabControl.Items[i] as RightTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
+                                    if ((allControls.dsfssdf34r23423.Items[i] as RightTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf)
                                     {
                                         this.SelectedIndex = i;
                                         LoadBookControlInputData idx = new LoadBookControlInputData();
-                                        idx.WorkingLibID = allLibs.CurrentChildLibraryID;
+                                        idx.WorkingLibID = allLibs.sdfsdf32343232sdf32;
                                         idx.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                         idx.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                         idx.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
@@ -220,7 +220,7 @@ namespace SyleVia.Tab.Right
                                         // document. This is the path used to load the reopened
                                         // document's control.
                                         string[] x = new string[4];
-                                        x[0] = allLibs.CurrentChildLibraryID;
+                                        x[0] = allLibs.sdfsdf32343232sdf32;
                                         x[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
                                         x[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                                         x[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;

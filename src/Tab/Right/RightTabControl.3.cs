@@ -92,8 +92,8 @@ namespace SyleVia.Tab.Right
                 return;
             }
             string tobeMovedDir = Path.Combine(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf),
-                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.FolderName);
-            tobeMovedDir = Path.Combine(tobeMovedDir, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.FolderName);
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3);
+            tobeMovedDir = Path.Combine(tobeMovedDir, allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd);
             List<string> tagList = new List<string>();
             if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
@@ -223,7 +223,7 @@ namespace SyleVia.Tab.Right
                         // The copy target uses the book's StoredFileName, which may differ from
                         // tttName; without a book the target stays empty and DoWork skips the
                         // pair.
-                        pair1[1] = System.IO.Path.Combine(tobeMovedDir, tempBook.StoredFileName);
+                        pair1[1] = System.IO.Path.Combine(tobeMovedDir, tempBook.gfhfghfghg);
                     }
                     moveFile.fpair = pair1;
 
@@ -252,14 +252,14 @@ namespace SyleVia.Tab.Right
                 {
                     (this.Items[i] as RightTabItem).TabItemTextBlock.Foreground = brush;
                     if (this.Items[i] is RightTabItem && (this.Items[i] as RightTabItem).Tag != null &&
-                                            (this.Items[i] as RightTabItem).Tag.ToString() == moveArg.TobeMovedList[0].TobeMovedBook.BookID.ToString())
+                                            (this.Items[i] as RightTabItem).Tag.ToString() == moveArg.TobeMovedList[0].TobeMovedBook.dsf3r3d.ToString())
                     {
                         (this.Items[i] as RightTabItem).TabItemTextBlock.Foreground = brush1;
                         if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null &&
                             allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null &&
                             allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                         {
-                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf = moveArg.TobeMovedList[0].TobeMovedBook.BookID;
+                            allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf = moveArg.TobeMovedList[0].TobeMovedBook.dsf3r3d;
                         }
                         this.IsWorkingOnData = true;
                         this.SelectedIndex = i;
@@ -274,7 +274,7 @@ namespace SyleVia.Tab.Right
             {
                 for (int j = 0; j < this.Items.Count; j++)
                 {
-                    if (tempBookList[i].BookID == (this.Items[j] as RightTabItem).Tag.ToString())
+                    if (tempBookList[i].dsf3r3d == (this.Items[j] as RightTabItem).Tag.ToString())
                     {
                         (this.Items[j] as RightTabItem).CreateHighLightAdorner();
                         break;
@@ -294,10 +294,10 @@ namespace SyleVia.Tab.Right
                     List<string> lst = new List<string>();
                     if (moveArg.TobeMovedList[i].TobeMovedBook != null)
                     {
-                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.LibraryID);
-                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.TopCategoryID);
-                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.SubCategoryID);
-                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.BookID);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.fgfdgdfgfddf);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.ghjntytyertre);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.ghfghfg545);
+                        lst.Add(moveArg.TobeMovedList[i].TobeMovedBook.dsf3r3d);
                         bookList.Add(lst);
                     }
                 }
@@ -352,7 +352,7 @@ namespace SyleVia.Tab.Right
                 // falls to the else branch, which also selects it because IsLoadFirst is still set
                 // there.
                 if (moveArg.TobeMovedList.Count > 1 && moveArg.TobeMovedList[0].TobeMovedBook != null &&
-                    moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.StoredFileName != null)
+                    moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.gfhfghfghg != null)
                 {
 
                     dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
@@ -429,21 +429,21 @@ namespace SyleVia.Tab.Right
         {
             for (int i = 0; i < this.allLibs.sdfer3wer.Count; i++)
             {
-                if (this.allLibs.sdfer3wer[i].dsfsfsdf != currentFileCategory.LibraryID)
+                if (this.allLibs.sdfer3wer[i].dsfsfsdf != currentFileCategory.fgfdgdfgfddf)
                 {
                     continue;
                 }
                 this.allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                 for (int j = 0; j < this.allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                 {
-                    if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd != currentFileCategory.TopCategoryID)
+                    if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd != currentFileCategory.ghjntytyertre)
                     {
                         continue;
                     }
                     this.allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                     for (int k = 0; k < this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                     {
-                        if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg != currentFileCategory.SubCategoryID)
+                        if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg != currentFileCategory.ghfghfg545)
                         {
                             continue;
                         }
@@ -452,16 +452,16 @@ namespace SyleVia.Tab.Right
                         {
                             if (this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == currentFileCategory.dsf3r3d)
                             {
-                                this.allLibs.sdfsdf32343232sdf32 = currentFileCategory.LibraryID;
-                                this.allLibs.sdfer3wer[i].y4543dsfs3432dfd = currentFileCategory.TopCategoryID;
-                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = currentFileCategory.SubCategoryID;
+                                this.allLibs.sdfsdf32343232sdf32 = currentFileCategory.fgfdgdfgfddf;
+                                this.allLibs.sdfer3wer[i].y4543dsfs3432dfd = currentFileCategory.ghjntytyertre;
+                                this.allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = currentFileCategory.ghfghfg545;
                                 this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = currentFileCategory.dsf3r3d;
                                 currentFileCategory.IsCopied = true;
                                 currentFileCategory.IsSelected = true;
                                 if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                 {
-                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.LibraryID, currentFileCategory.TopCategoryID,
-                                        currentFileCategory.SubCategoryID, currentFileCategory.dsf3r3d, currentFileCategory.fgh5654gfhfgh45);
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.fgfdgdfgfddf, currentFileCategory.ghjntytyertre,
+                                        currentFileCategory.ghfghfg545, currentFileCategory.dsf3r3d, currentFileCategory.fgh5654gfhfgh45);
                                 }
                                 return;
                             }

@@ -1,3 +1,4 @@
+using SyleVia.BookData;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -326,7 +327,7 @@ namespace SyleVia.Tab.Right
                         }
 
                         // The active view is refreshed even when no scroll viewer was found.
-                        SyleVia.AppGlobals.RefreshActiveView();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                     };
             }
 
@@ -341,7 +342,7 @@ namespace SyleVia.Tab.Right
                             shuffSelectedItem(1);
                         }
 
-                        SyleVia.AppGlobals.RefreshActiveView();
+                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafsoijk34io3o0i909dfgijk34();
                     };
             }
 
@@ -404,7 +405,7 @@ namespace SyleVia.Tab.Right
         /// category and sub-category where none exist. Returns null when the main data is missing,
         /// subcat is null or the import fails.
         /// </summary>
-        public dfsdfderew ImportNewItem(string Name, string fileName, global::dsfgsedfsdfds343 subcat)
+        public dfsdfderew ImportNewItem(string Name, string fileName, SyleVia.BookData.dsfgsedfsdfds343 subcat)
         {
             // The shared library and control objects are fetched from the main window on first
             // use.
@@ -481,10 +482,10 @@ namespace SyleVia.Tab.Right
             subcat.dfgshgddfgd();
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                targetBook = subcat.ImportBook(Name, fileName);
+                targetBook = subcat.fgdfgfddgfd(Name, fileName);
                 // A failed import returns before any tab is added, so no empty tab is left behind.
                 if (targetBook == null) return null;
-                newItem.Tag = targetBook.TagID;
+                newItem.Tag = targetBook.dsf3r3d;
             }
             // The header's Name is set from the tab's Tag, so it needs the Tag set above.
             newItem.TabItemTextBlock.Name = newItem.Tag.ToString();
@@ -611,8 +612,8 @@ namespace SyleVia.Tab.Right
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
                 // The result of AddNewBook is used without a null check, unlike the import path.
-                targetBook = allLibs.dsfoo32ro32o90s3.AddNewBook(Name, OriginalFileName);
-                newItem.Tag = targetBook.TagID;
+                targetBook = allLibs.dsfoo32ro32o90s3.dfgds43hgjh54(Name, OriginalFileName);
+                newItem.Tag = targetBook.dsf3r3d;
             }
             // The tab keeps a reference back to this control; ImportNewItem does not set it.
             newItem.MyRightTabControl = this;

@@ -142,7 +142,7 @@ namespace SyleVia.Tab.Right
                                         if (ToBeCutList.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d))
                                         {
                                             TempList.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m]);
-                                            snapshotpairs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].CreateSnapshot());
+                                            snapshotpairs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].afsaji324923989sdfjkjjksdjf93942());
                                             if (!ListP.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d))
                                             {
                                                 ListP.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d);
@@ -170,7 +170,7 @@ namespace SyleVia.Tab.Right
                                         // book has found its slot.
                                         for (int n = TempList.Count - 1; n >= 0; n--)
                                         {
-                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds[m].ID == TempList[n].BookID)
+                                            if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds[m].ID == TempList[n].dsf3r3d)
                                             {
                                                 if (FinalList.Contains(TempList[n]))
                                                 {
@@ -228,16 +228,16 @@ namespace SyleVia.Tab.Right
 
             // Open reader tabs for the moved books are closed before their files are released and
             // queued for deletion, so no tab keeps a handle on a path that is about to disappear.
-            if (this.allControls.OpenedBookTabs != null && this.allControls.OpenedBookTabs.Count > 0)
+            if (this.allControls.sfsdrfsdfrerewr != null && this.allControls.sfsdrfsdfrerewr.Count > 0)
             {
                 for (int i = 0; i < ListP.Count; i++)
                 {
-                    for (int j = 0; j < this.allControls.OpenedBookTabs.Count; j++)
+                    for (int j = 0; j < this.allControls.sfsdrfsdfrerewr.Count; j++)
                     {
-                        if (this.allControls.OpenedBookTabs[j].Tag != null 
-                            && this.allControls.OpenedBookTabs[j].Tag.ToString() == ListP[i])
+                        if (this.allControls.sfsdrfsdfrerewr[j].Tag != null 
+                            && this.allControls.sfsdrfsdfrerewr[j].Tag.ToString() == ListP[i])
                         {
-                            this.allControls.CloseBookTab(ListP[i]);
+                            this.allControls.fdgfdgfd(ListP[i]);
 
                             break;
                         }
@@ -265,7 +265,7 @@ namespace SyleVia.Tab.Right
                                 if (BookSearchEngine.TaskList[p].IndexTaskType == IndexTask.TaskType.Index
                                     && BookSearchEngine.TaskList[p].BookToken != null
                                     && BookSearchEngine.TaskList[p].BookToken.indexBook != null
-                                    && BookSearchEngine.TaskList[p].BookToken.indexBook.BookID == delID)
+                                    && BookSearchEngine.TaskList[p].BookToken.indexBook.dsf3r3d == delID)
                                 {
                                     BookSearchEngine.TaskList.RemoveAt(p);
                                 }
@@ -279,7 +279,7 @@ namespace SyleVia.Tab.Right
                         {
                             for (int p = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count - 1; p >= 0; p--)
                             {
-                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[p].BookID == delID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[p].dsf3r3d == delID)
                                 {
                                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.RemoveAt(p);
                                 }
@@ -293,7 +293,7 @@ namespace SyleVia.Tab.Right
                         {
                             for (int p = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count - 1; p >= 0; p--)
                             {
-                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[p].indexBook.BookID == delID)
+                                if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd[p].indexBook.dsf3r3d == delID)
                                 {
                                     jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfjj3ijijskdfjikji3j4isfjkj343dfd.RemoveAt(p);
                                 }
@@ -491,11 +491,10 @@ namespace SyleVia.Tab.Right
                     string[] filePaths = new string[3];
                     string[] dataPaths = new string[3];
                     dfsdfderew item = snapshotpairs[i];
-                    // The old ID is kept before CreateNewID because the source data directory is
+                    // The old ID is kept before the new ID is made because the source data directory is
                     // named after it. The pasted copy lives under the new ID.
                     string oldID = item.dsf3r3d;
-                    item.IsPasted = true;
-                    item.CreateNewID(existedbookIDs);
+                    item.sdfsji3249839809dsjjfikjj32894dsfs(existedbookIDs);
                     item.fgfdgdfgfddf = this.allLibs.sdfsdf32343232sdf32;
                     item.kyuhj5efdrkj43234df23 = this.allLibs.sdfsdf32343232sdf32;
                     if (this.allLibs.dsfoo32ro32o90s3 != null)
@@ -508,7 +507,6 @@ namespace SyleVia.Tab.Right
                             item.jkhjg43543s435u6fhrf = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
-                    item.UpdatePaths();
                     item.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch
                     // cannot pick the same one.
@@ -524,7 +522,7 @@ namespace SyleVia.Tab.Right
                     filePaths[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, 
                         Path.Combine(LibName, 
                         Path.Combine(topCatName, 
-                        Path.Combine(subcatName, item.OldFileName))));
+                        Path.Combine(subcatName, item.fdgdf45345))));
                     filePaths[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
                         Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
@@ -555,7 +553,7 @@ namespace SyleVia.Tab.Right
                         ExistedNames.Add(item.sdfsdfe);
                     }
 
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.AddBook(item);
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dsgdf43543fgfd(item);
                 }
             }
             else
@@ -590,14 +588,14 @@ namespace SyleVia.Tab.Right
                                     // deletes them.
                                     for (int m = 0; m < ListP.Count; m++)
                                     {
-                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].RemoveBook(ListP[m]);
+                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dgf43dfg435324fdgd(ListP[m]);
                                     }
                                     
                                     // 更新GUI
-                                    this.allControls.RefreshSubCat(CutSubCatID);
+                                    this.allControls.dfgdfg4534(CutSubCatID);
 
                                     //重新加载
-                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].ReloadBooks();
+                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
                                     break;
                                 }

@@ -156,7 +156,7 @@ namespace SyleVia.Tab.Right
                                         // what gets changed below.
                                         if (ToBeCopiedList.Contains(this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookCount].dsf3r3d))
                                         {
-                                            CopiedList.Add(this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookCount].CopyBook());
+                                            CopiedList.Add(this.allLibs.sdfer3wer[LibIndex].sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookCount].afsaji324923989sdfjkjjksdjf93942());
                                             // Stops scanning once as many books as requested have
                                             // been collected.
                                             if (CopiedList.Count == ToBeCopiedList.Count)
@@ -192,8 +192,8 @@ namespace SyleVia.Tab.Right
             {
                 for (int i = 0; i < CopiedList.Count; i++)
                 {
-                    if (!copied_myfilenames.Contains(CopiedList[i].UniqueFileID))
-                        copied_myfilenames.Add(CopiedList[i].UniqueFileID);
+                    if (!copied_myfilenames.Contains(CopiedList[i].dsf3r3d))
+                        copied_myfilenames.Add(CopiedList[i].dsf3r3d);
                 }
             }
 
@@ -254,7 +254,7 @@ namespace SyleVia.Tab.Right
                                     if (!filenames.Contains(item.dsf3r3d)) filenames.Add(item.dsf3r3d);
 
                                     // Change Book Data into new One
-                                    CopiedList[i].UniqueFileID = item.dsf3r3d;
+                                    CopiedList[i].dsf3r3d = item.dsf3r3d;
                                     CopiedList[i].IsLoaded = false;
                                     CopiedList[i].IsDataChanged = false;
                                     CopiedList[i].IsPDFNeedtobeDisposed = false;
@@ -309,7 +309,7 @@ namespace SyleVia.Tab.Right
                                     TagItem.Add(CopiedList[i].NewLibraryID);
                                     TagItem.Add(CopiedList[i].NewTopCategoryID);
                                     TagItem.Add(CopiedList[i].NewSubCategoryID);
-                                    TagItem.Add(CopiedList[i].UniqueFileID);
+                                    TagItem.Add(CopiedList[i].dsf3r3d);
                                     Tags.Add(TagItem);
 
                                     // BookFileNameList and IDandCroppedFileName are always
@@ -485,7 +485,7 @@ namespace SyleVia.Tab.Right
             List<string> mytabitems = new List<string>();
             for (int i = 0; i < CopiedList.Count; i++)
             {
-                mytabitems.Add(CopiedList[i].UniqueFileID);
+                mytabitems.Add(CopiedList[i].dsf3r3d);
             }
             this.allControls.dsfssdf34r23423.HighLightTabItems(mytabitems);            
             RightTabItem.MultiSelectedRightItem.Clear();
