@@ -44,9 +44,9 @@ namespace SyleVia.Interface.LeftTopTab
             DefaultStyleKeyProperty.OverrideMetadata(typeof(LeftTopTabItem), new FrameworkPropertyMetadata(typeof(LeftTopTabItem)));
         }
 
-        AllControls allControls;
+        fdserwezdsfe allControls;
         BackgroundWorker MoveFileBackgroundWorker;
-        SyleVia.BookData.AllLibs allLibs;
+        adsdsae21q323 allLibs;
 
         /// <summary>
         /// Only the background worker is released.
@@ -574,7 +574,7 @@ namespace SyleVia.Interface.LeftTopTab
             #region if (item.Tag.Equals("sort"))
             else if (item.Tag.Equals("sort"))
             {
-                SyleVia.BookData.AllLibs sortLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                adsdsae21q323 sortLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                 if (sortLibs == null)
                 {
                     return;
@@ -592,7 +592,7 @@ namespace SyleVia.Interface.LeftTopTab
                 string WorkingLibID = null;
                 if (sortLibs != null)
                 {
-                    WorkingLibID = sortLibs.WorkingLibID;
+                    WorkingLibID = sortLibs.sdfsdf32343232sdf32;
                 }
                 #endregion string WorkingLibID = null;
 
@@ -602,22 +602,22 @@ namespace SyleVia.Interface.LeftTopTab
                     // and the tab marked as working is the one rebuilt as selected. Finally the
                     // list is written back from the UI order, so the data and the UI end up
                     // identical.
-                    sortLibs.sort();
+                    sortLibs.sdfs22sdf232d();
                 }
 
                 TopLeftTabControl.WorkingOnData = true;
 
                 #region add lib info in UI
                 TopLeftTabControl.Items.Clear();
-                for (int i = 0; i < sortLibs.LibNameList.Count; i++)
+                for (int i = 0; i < sortLibs.sdf3ersdsd.Count; i++)
                 {
-                    if (sortLibs.LibNameList[i].ID == sortLibs.WorkingLibID)
+                    if (sortLibs.sdf3ersdsd[i].ID == sortLibs.sdfsdf32343232sdf32)
                     {
-                        TopLeftTabControl.AddLibUIOnly(sortLibs.LibNameList[i].Name, sortLibs.LibNameList[i].ID, true);
+                        TopLeftTabControl.AddLibUIOnly(sortLibs.sdf3ersdsd[i].Name, sortLibs.sdf3ersdsd[i].ID, true);
                     }
                     else
                     {
-                        TopLeftTabControl.AddLibUIOnly(sortLibs.LibNameList[i].Name, sortLibs.LibNameList[i].ID, false);
+                        TopLeftTabControl.AddLibUIOnly(sortLibs.sdf3ersdsd[i].Name, sortLibs.sdf3ersdsd[i].ID, false);
                     }
                 }
                 #endregion add lib info in UI
@@ -626,18 +626,18 @@ namespace SyleVia.Interface.LeftTopTab
                 #region Update AllLibs
                 if (sortLibs != null)
                 {
-                    sortLibs.LibNameList.Clear();
+                    sortLibs.sdf3ersdsd.Clear();
                     for (int i = 0; i < TopLeftTabControl.Items.Count; i++)
                     {
                         string libName = (TopLeftTabControl.Items[i] as LeftTopTabItem).TabItemTextBlock.Text;
                         string libID = (TopLeftTabControl.Items[i] as LeftTopTabItem).Tag.ToString();
                         sdf3423dsfsd nameID = new sdf3423dsfsd(libName, libID);
-                        if (!sortLibs.LibNameList.Contains(nameID))
+                        if (!sortLibs.sdf3ersdsd.Contains(nameID))
                         {
-                            sortLibs.LibNameList.Add(nameID);
+                            sortLibs.sdf3ersdsd.Add(nameID);
                         }
                     }
-                    sortLibs.Save();
+                    sortLibs.dsfaszxcv232dsd();
                 }
                 #endregion Update AllLibs
 
@@ -656,7 +656,7 @@ namespace SyleVia.Interface.LeftTopTab
             #region item.Tag.Equals("paste")
             else if (item.Tag.Equals("paste"))
             {
-                AllControls myAllControls = (Application.Current.MainWindow as mainWindow).allControls;
+                fdserwezdsfe myAllControls = (Application.Current.MainWindow as mainWindow).allControls;
 
                 // When both a cut and a copy are pending, the cut takes precedence. It is applied
                 // only when the target library differs from CutLibID, which matches the rule used
@@ -664,11 +664,11 @@ namespace SyleVia.Interface.LeftTopTab
                 if (myAllControls != null && SyleVia.Tab.Left.LeftTabControl.IsThereACut &&
                     this.Tag.ToString() != SyleVia.Tab.Left.LeftTabControl.CutLibID)
                 {
-                    myAllControls.MyLeftTabControl.CutAndPasteLeftTabItems();
+                    myAllControls.dfd967856dfg.CutAndPasteLeftTabItems();
                 }
                 else if (myAllControls != null && SyleVia.Tab.Left.LeftTabControl.IsThereACopy)
                 {
-                    myAllControls.MyLeftTabControl.CopyAndPasteLeftTabItems();
+                    myAllControls.dfd967856dfg.CopyAndPasteLeftTabItems();
                 }
 
                 // After any paste, every in-app copy and cut list is cleared, so the same items
@@ -818,7 +818,7 @@ namespace SyleVia.Interface.LeftTopTab
                 return;
             }
 
-            // The busy flag is set before the early returns below, so those returns leave it set.
+            // IsLoadingFiles is set before the early returns below, so those returns leave it set.
             mainWindow.fdoeroweosdfjoerwo = true;
 
             if (allLibs == null)
@@ -874,7 +874,7 @@ namespace SyleVia.Interface.LeftTopTab
                 }
             }
             // For the first path only, every ancestor is walked up to the drive root. If any
-            // ancestor equals jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, the whole import is refused, so a folder already
+            // ancestor equals Globals.RootPath, the whole import is refused, so a folder already
             // inside the data root cannot be imported into it. For example, with RootPath D:\Data,
             // importing D:\Data\Lib1\Cat checks D:\Data\Lib1\Cat, then D:\Data\Lib1, then D:\Data,
             // and stops there.
@@ -981,7 +981,7 @@ namespace SyleVia.Interface.LeftTopTab
 
                     #region 后台复制文件
                     // One worker per tab is created on first use and reused afterwards. While it
-                    // runs, it is listed in jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.
+                    // runs, it is listed in Globals.BackgroundWorkers.
                     if (MoveFileBackgroundWorker == null)
                     {
                         MoveFileBackgroundWorker = new BackgroundWorker();
@@ -1014,7 +1014,7 @@ namespace SyleVia.Interface.LeftTopTab
             // copy started.
             if (fileInfoArray.Count > 0)
             {
-                allLibs.dsfoo32ro32o90s3.Save();
+                allLibs.dsfoo32ro32o90s3.rte4rtertre();
             }
         }
 
@@ -1055,9 +1055,9 @@ namespace SyleVia.Interface.LeftTopTab
                     // library is reloaded first, so it reflects what was just imported.
                     if (i == 0)
                     {
-                        BookData.TopCatInfo tocat = null;
+                        fds43r45342dd tocat = null;
 
-                        allLibs.dsfoo32ro32o90s3.Load();
+                        allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                         for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
                         {
                             if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd == id)
@@ -1068,19 +1068,19 @@ namespace SyleVia.Interface.LeftTopTab
                         }
                         if (tocat != null)
                         {
-                            tocat.Load();
-                            allLibs.dsfoo32ro32o90s3.WorkingTopCatID = tocat.ID;
-                            if (tocat.SubCats != null)
+                            tocat.fghfgh443rfgrnuy56tgh();
+                            allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = tocat.adfs234dfsdfd;
+                            if (tocat.ghdfg4534fgfdd != null)
                             {
-                                tocat.SubCats.Load();
-                                if (tocat.SubCats.WorkingBook != null)
+                                tocat.ghdfg4534fgfdd.dfgshgddfgd();
+                                if (tocat.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                                 {
-                                    tocat.SubCats.WorkingBook.Load();
+                                    tocat.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.fgddgmopo45io300dfgbvcvji9045i34();
                                 }
                             }
-                            if (tocat.ID != null && tocat.SubCats != null && tocat.SubCats.WorkingBook != null)
+                            if (tocat.adfs234dfsdfd != null && tocat.ghdfg4534fgfdd != null && tocat.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null)
                             {
-                                allControls.SelectBook(allLibs.sdfsdf32343232sdf32, tocat.ID, tocat.WorkingSubCatID, tocat.SubCats.WorkingBookID, tocat.SubCats.WorkingBook.PageNum);
+                                allControls.dfsdfrwerwe(allLibs.sdfsdf32343232sdf32, tocat.adfs234dfsdfd, tocat.adf4ygfgh54fg, tocat.ghdfg4534fgfdd.fdsg435hjghf56fgf, tocat.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dfg43dfg4534dfg);
                             }
                         }
                     }
@@ -1671,7 +1671,7 @@ namespace SyleVia.Interface.LeftTopTab
             if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
             {
                 BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
-                if (currBookControl != null && currBookControl.IsVisible && currBookControl.IsEnabled && currBookControl.ew4r324dsfsd != null && currBookControl.ew4r324dsfsd.Document != null)
+                if (currBookControl != null && currBookControl.IsVisible && currBookControl.IsEnabled && currBookControl.ew4r324dsfsd != null)
                 {
                     // This is the same snapshot rule as in the timer tick. It records the visible
                     // book's page as soon as the pointer enters any tab, even the selected one,
@@ -1804,7 +1804,7 @@ namespace SyleVia.Interface.LeftTopTab
                 return;
             }
 
-            // The preload runs under jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs, and the timer is stopped first, so one
+            // The preload runs under Globals.LoadBookLock, and the timer is stopped first, so one
             // hover produces at most one load request.
             lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.dsafjkji4387d8sfuuih3423dfdfs)
             {
@@ -1850,21 +1850,21 @@ namespace SyleVia.Interface.LeftTopTab
                 {
                     if (allLibs.sdfer3wer[j].dsfsfsdf != null && allLibs.sdfer3wer[j].dsfsfsdf == this.Tag.ToString())
                     {
-                        allLibs.sdfer3wer[j].Load();
-                        if (allLibs.sdfer3wer[j].WorkingTopCat != null)
+                        allLibs.sdfer3wer[j].kjfgh34fgdhhgf();
+                        if (allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds != null)
                         {
-                            allLibs.sdfer3wer[j].WorkingTopCat.Load();
-                            if (allLibs.sdfer3wer[j].WorkingTopCat.SubCats != null)
+                            allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
+                            if (allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                             {
-                                allLibs.sdfer3wer[j].WorkingTopCat.SubCats.Load();
+                                allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
                             }
                         }
-                        if (allLibs.sdfer3wer[j].WorkingTopCat != null && allLibs.sdfer3wer[j].WorkingTopCat.SubCats != null && allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBookID != null)
+                        if (allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds != null && allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf != null)
                         {
-                            allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBook.Load();
-                            topCatID = allLibs.sdfer3wer[j].WorkingTopCatID;
-                            subCatID = allLibs.sdfer3wer[j].WorkingTopCat.WorkingSubCatID;
-                            bookID = allLibs.sdfer3wer[j].WorkingTopCat.SubCats.WorkingBookID;
+                            allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.fgddgmopo45io300dfgbvcvji9045i34();
+                            topCatID = allLibs.sdfer3wer[j].y4543dsfs3432dfd;
+                            subCatID = allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.adf4ygfgh54fg;
+                            bookID = allLibs.sdfer3wer[j].dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                         }
                         break;
                     }
@@ -1905,7 +1905,7 @@ namespace SyleVia.Interface.LeftTopTab
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                     {
                         BookControl currBookControl = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
-                        if (currBookControl != null && currBookControl.ew4r324dsfsd != null && currBookControl.ew4r324dsfsd.Document != null && this.IsVisible && this.IsEnabled && currBookControl.IsVisible)
+                        if (currBookControl != null && currBookControl.ew4r324dsfsd != null && this.IsVisible && this.IsEnabled && currBookControl.IsVisible)
                         {
                             if (currBookControl.ew4r324dsfsd.dsf3r3d == currBookControl.df45324654rdfgddfgd.BookID)
                             {
@@ -2103,7 +2103,7 @@ namespace SyleVia.Interface.LeftTopTab
                                 if ((TopLeftTabControl.Items[j] as LeftTopTabItem).Tag != null && (TopLeftTabControl.Items[j] as LeftTopTabItem).Tag.ToString() == libID)
                                 {
                                     posInt = j;
-                                    libInfo.Position = j;
+                                    libInfo.sdfs454325fgf = j;
 
                                     TopLeftTabControl.Items.RemoveAt(j);
                                     break;
@@ -2114,21 +2114,21 @@ namespace SyleVia.Interface.LeftTopTab
                         // Each shared index list is pruned under its own lock, using Enter with a
                         // ref flag so the lock is released only if it was taken. The lists are
                         // walked backwards so RemoveAt does not skip entries.
-                        object obj = SyleVia.Model.BookSearchEngine.AddOrRemoveTaskLock;
+                        object obj = BookSearchEngine.AddOrRemoveTaskLock;
                         bool gotLock = false;
                         try
                         {
                             System.Threading.Monitor.Enter(obj, ref gotLock);
-                            if (SyleVia.Model.BookSearchEngine.TaskList != null && SyleVia.Model.BookSearchEngine.TaskList.Count > 0)
+                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                             {
-                                for (int i = SyleVia.Model.BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
+                                for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
                                 {
-                                    if (SyleVia.Model.BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
-                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken != null &&
-                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken.indexBook != null &&
-                                        SyleVia.Model.BookSearchEngine.TaskList[i].BookToken.indexBook.LibID == libID)
+                                    if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
+                                        BookSearchEngine.TaskList[i].BookToken != null &&
+                                        BookSearchEngine.TaskList[i].BookToken.indexBook != null &&
+                                        BookSearchEngine.TaskList[i].BookToken.indexBook.fgfdgdfgfddf == libID)
                                     {
-                                        SyleVia.Model.BookSearchEngine.TaskList.RemoveAt(i);
+                                        BookSearchEngine.TaskList.RemoveAt(i);
                                     }
                                 }
                             }
@@ -2226,42 +2226,42 @@ namespace SyleVia.Interface.LeftTopTab
                         {
                             if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                             {
-                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.SaveNote();
+                                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                             }
                             if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                             {
                                 (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                             }
 
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearSearch();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                             (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                         }
 
-                        SyleVia.BookData.AllLibs myAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+                        adsdsae21q323 myAllLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                         if (myAllLibs != null)
                         {
                             // The library is removed from the data and saved only after the UI,
                             // the queues and the undo entry are updated.
-                            myAllLibs.RemoveLib(this.Tag.ToString());
-                            myAllLibs.Save();
+                            myAllLibs.sdfsfdsf322xzcv(this.Tag.ToString());
+                            myAllLibs.dsfaszxcv232dsd();
                         }
 
                         // When the last library is gone, every dependent view is loaded with null
                         // and its data cleared, so no view keeps showing content from the deleted
                         // library.
-                        if (myAllLibs.LibInfoList.Count == 0)
+                        if (myAllLibs.sdfer3wer.Count == 0)
                         {
-                            AllControls myAllControls = (Application.Current.MainWindow as mainWindow).allControls;
+                            fdserwezdsfe myAllControls = (Application.Current.MainWindow as mainWindow).allControls;
                             if (myAllControls != null)
                             {
-                                myAllControls.LoadTopCats(null);
-                                myAllControls.TopCatsData = null;
-                                myAllControls.LoadSubCats(null);
-                                myAllControls.SubCatsData = null;
-                                myAllControls.LoadBooks(null);
-                                myAllControls.BooksData = null;
-                                myAllControls.LoadBookControls(null);
-                                myAllControls.BookControlsData = null;
+                                myAllControls.dsfsdfrweewrwe(null);
+                                myAllControls.xfsdfbngrteer = null;
+                                myAllControls.sdfsdfsdfsdf(null);
+                                myAllControls.sada5643543 = null;
+                                myAllControls.sdfdsfwqu65464dfg(null);
+                                myAllControls.dsfds86745vbcvcx = null;
+                                myAllControls.dfsgwdsf45324234(null);
+                                myAllControls.fgdf8567546 = null;
                             }
                         }
 

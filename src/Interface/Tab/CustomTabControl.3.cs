@@ -27,7 +27,7 @@ namespace SyleVia.Interface.Tab
     {
         /// <summary>
         /// Moves the subcategories listed in ToBeCutList out of the category given by CutLibID and
-        /// CutTopCatID and into allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds. The old data is queued for removal, an
+        /// CutTopCatID and into allLibs.customCurrentTopCat. The old data is queued for removal, an
         /// undo command is pushed, and the folders are copied on a background worker. The shared
         /// cut and copy state of every tab control is cleared at the end.
         /// </summary>
@@ -40,7 +40,7 @@ namespace SyleVia.Interface.Tab
                 return;
             }
 
-            List<ReportDataInfo> undoitems = new List<ReportDataInfo>();
+            List<dfsdfderew> undoitems = new List<dfsdfderew>();
 
             BackGroundWorkerInputData bgwdata = new BackGroundWorkerInputData();
 
@@ -56,7 +56,7 @@ namespace SyleVia.Interface.Tab
 
             if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
             {
-                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ClearTopCat();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
             }
             string libname = null;
             string topcatname = null;
@@ -67,20 +67,19 @@ namespace SyleVia.Interface.Tab
                 if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
                     libname = allLibs.sdfer3wer[i].sdf3432gfsdf;
-                    allLibs.sdfer3wer[i].ClearTopCat();
+                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                     for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
                         if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            topcatname = allLibs.sdfer3wer[i].sdf34e23fds[j].sdf32432dsfsdf;
-                            allLibs.sdfer3wer[i].sdf34e23fds[j].ClearCurrentSubCat();
+                            topcatname = allLibs.sdfer3wer[i].sdf34e23fds[j].sdfsd324dvcv3;
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
                             for (int k = 0; k < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433.Count; k++)
                             {
                                 if (ToBeCutList.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg))
                                 {
-                                    allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].DetachParent();
                                     dlist.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k]);
-                                    adata.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].CopyDataToCopySubCatData());
+                                    adata.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgdfg4534d43d43());
                                     if (!listallsubcatids.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg))
                                     {
                                         listallsubcatids.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdgs4dfgdfg);
@@ -114,15 +113,15 @@ namespace SyleVia.Interface.Tab
 
             // Closes any open PDF view tagged with a cut subcategory ID. Only the first matching
             // view per ID is closed here.
-            if (allControls.allPdfDisplayControls != null && allControls.allPdfDisplayControls.Count > 0)
+            if (allControls.sfdsagrtytrytr != null && allControls.sfdsagrtytrytr.Count > 0)
             {
                 for (int j = 0; j < listallsubcatids.Count; j++)
                 {
-                    for (int i = 0; i < allControls.allPdfDisplayControls.Count; i++)
+                    for (int i = 0; i < allControls.sfdsagrtytrytr.Count; i++)
                     {
-                        if (allControls.allPdfDisplayControls[i].Tag != null && allControls.allPdfDisplayControls[i].Tag.ToString() == listallsubcatids[j])
+                        if (allControls.sfdsagrtytrytr[i].Tag != null && allControls.sfdsagrtytrytr[i].Tag.ToString() == listallsubcatids[j])
                         {
-                            allControls.ClosePdfDisplayControl(listallsubcatids[j]);
+                            allControls.dfgdfg4534(listallsubcatids[j]);
                             break;
                         }
                     }
@@ -188,9 +187,7 @@ namespace SyleVia.Interface.Tab
 
                 string tempsubid = temp.fdgs4dfgdfg;
 
-                temp.IsCutUsed = true;
-
-                temp.InsertDeleteRecord();
+                temp.dfg4354gdfgfd = true;
 
 
                 // Older removal entries for this ID are dropped first, so only the entries queued
@@ -348,27 +345,25 @@ namespace SyleVia.Interface.Tab
 
                     dsfgsedfsdfds343 temp = adata[i];
                     // The ID is read before generateSubCatName because the old data directory is
-                    // addressed by the old ID, while the new one uses temp.fdgs4dfgdfg.
+                    // addressed by the old ID, while the new one uses temp.ID.
                     string oldsubid = temp.fdgs4dfgdfg;
 
-                    temp.IsCopySubCat = true;
-
-                    temp.generateSubCatName(allnames);
+                    temp.dfgds4dfg346554fdgh(allnames);
 
                     // The pasted copy belongs to the current library and top category. Both the
                     // GUID and the folder name are set to that GUID.
-                    temp.SourceLibGUID = allLibs.sdfsdf32343232sdf32;
+                    temp.dfgsddfsgdgfd = allLibs.sdfsdf32343232sdf32;
                     temp.sdfsfd34dsfds = allLibs.sdfsdf32343232sdf32;
 
                     if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                     {
-                        temp.SourceTopCatGUID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                        temp.dfgs4354fgdfgdfgfd = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                         temp.dsfsdf34dsdsfd = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
                     }
 
-                    temp.generateFolder();
+                    temp.dfgsdfg45435fgfd();
 
-                    temp.generateNullPageAndNote();
+                    temp.sgff45fdgfd();
 
                     if (!allnames.Contains(temp.fdgs4dfgdfg))
                     {
@@ -379,13 +374,13 @@ namespace SyleVia.Interface.Tab
                     // background worker. The book-data pairs go into FileInfoPairs and the
                     // XML-data pairs go into DataInfoPairs.
                     filespair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(libname, Path.Combine(topcatname, temp.dfsgrd4534fdg56435fgfd)));
-                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.dfsgrd4534fdg56435fgfd)));
+                    filespair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3, temp.dfsgrd4534fdg56435fgfd)));
                     filespair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.FileInfoPairs.Add(filespair);
 
                     datapair[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(libname, Path.Combine(topcatname, oldsubid)));
-                    datapair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf, temp.fdgs4dfgdfg)));
+                    datapair[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdafsad243523dfdfs, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3, temp.fdgs4dfgdfg)));
                     datapair[2] = temp.fdgs4dfgdfg;
 
                     bgwdata.DataInfoPairs.Add(datapair);
@@ -401,7 +396,7 @@ namespace SyleVia.Interface.Tab
 
 
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433.Add(temp);
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Add(new DocIDItem(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Add(new sdf3423dsfsd(temp.fdg4dfsgdfgfd, temp.fdgs4dfgdfg));
 
                     // If the target had no selection, or this is its only subcategory, the first
                     // subcategory becomes current.
@@ -410,7 +405,7 @@ namespace SyleVia.Interface.Tab
                         allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfgdf43dfg433[0].fdgs4dfgdfg;
                     }
 
-                    undoitems.AddRange(temp.CopyDataBackToReportDataInfo());
+                    undoitems.AddRange(temp.fgfdgfd4543fdgfd());
 
                 }
             }
@@ -427,23 +422,23 @@ namespace SyleVia.Interface.Tab
             {
                 if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
-                    allLibs.sdfer3wer[i].ClearTopCat();
+                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                     for (int j = 0; j < allLibs.sdfer3wer[i].sdf34e23fds.Count; j++)
                     {
                         if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            allLibs.sdfer3wer[i].sdf34e23fds[j].ClearCurrentSubCat();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
 
                             for (int k = 0; k < listallsubcatids.Count; k++)
                             {
-                                allLibs.sdfer3wer[i].sdf34e23fds[j].RemoveDocDataRowByID(listallsubcatids[k]);
+                                allLibs.sdfer3wer[i].sdf34e23fds[j].dhfdghf5465454(listallsubcatids[k]);
                             }
 
                             // RecreateNavBar receives the source category ID, so it is the
                             // source's bar that is rebuilt, not the target's.
-                            allControls.RecreateNavBar(CutTopCatID);
+                            allControls.y56yfdg4342(CutTopCatID);
 
-                            allLibs.sdfer3wer[i].sdf34e23fds[j].ResetCurrentSubCat();
+                            allLibs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                             break;
                         }

@@ -518,8 +518,8 @@ namespace SyleVia.Interface.Tab
                                     {
                                         allLibs.dsfoo32ro32o90s3.sdf34e23fds[l].dfgdf43dfg433[k].dfgshgddfgd();
                                     }
-                                    // The book strip keeps the first sub-category it was given,
-                                    // while the shown book strip always follows the current
+                                    // The tab host keeps the first sub-category it was given,
+                                    // while SelectedSubCategoryID always follows the current
                                     // selection.
                                     if (allControls.dsfssdf34r23423.Tag == null)
                                     {

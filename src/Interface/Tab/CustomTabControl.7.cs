@@ -512,7 +512,7 @@ namespace SyleVia.Interface.Tab
             }
             
             // A missing library is created first, because everything below reads
-            // allLibs.dsfoo32ro32o90s3.
+            // allLibs.allLibraries.
             if (allLibs.sdfer3wer.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 SyleVia.Interface.LeftTopTab.LeftTopTabControl y = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
@@ -625,8 +625,8 @@ namespace SyleVia.Interface.Tab
                 TabItemAdded(this, new TabItemEventArgs(TmpCreatedTabItem));
             }
 
-            // The sub-category created under the new key is kept for the undo record.
-            // It is the only one with that key.
+            // The first book already filed under the new key, if any, is kept for the undo record.
+            // For a fresh key the list is usually empty.
             string cmpSelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;
             for (int v = 0; v < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; v++)
             {
@@ -670,9 +670,9 @@ namespace SyleVia.Interface.Tab
         }
 
         /// <summary>
-        /// Adds an imported sub-category named name to tpc and a tab for it, and returns the new
-        /// sub-category after setting its original folder name. Returns null when tpc is null,
-        /// the library model cannot be found, or the sub-category is not found.
+        /// Adds a tab for an imported sub-category named name to tpc and returns the first book
+        /// filed under it after setting that book's original file name. Returns null when tpc is
+        /// null, the library model cannot be found, or no book matches.
         /// </summary>
         public dsfgsedfsdfds343 ImportNewSubCat(String name, String OriginalFileName, fds43r45342dd tpc)
         {
@@ -720,7 +720,7 @@ namespace SyleVia.Interface.Tab
                 tpc.fghfgh443rfgrnuy56tgh();
                 for (int v = 0; v < tpc.dfgdf43dfg433.Count; v++)
                 {
-                    // Only the sub-category with the new key is updated.
+                    // Only the first book whose parent is the new sub-category is updated.
                     if (tpc.dfgdf43dfg433[v].fdgs4dfgdfg == TmpCreatedTabItem.Tag.ToString())
                     {
                         deltreeNode = tpc.dfgdf43dfg433[v];

@@ -49,9 +49,9 @@ namespace SyleVia.Interface.Tab
                                             // dates, page math and name.
                                             if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].fdgs4dfgdfg == b.DataInfoPairs[k][2])
                                             {
-                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].UpdateLastReadDate();
-                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].DoTheMathForFirstLastPagesMatch();
-                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].ShouldThisDocumentNameBeChanged(true);
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].dfgsdfg45435fgfd();
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].dfgshgddfgd();
+                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[l].dfgdsfg454fdg454();
 
                                                 // Only the first document with a matching ID is
                                                 // updated, so IDs are expected to be unique within a
@@ -69,7 +69,6 @@ namespace SyleVia.Interface.Tab
                                         {
                                             if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].fdgs4dfgdfg == b.FailedDocumentIDs[m])
                                             {
-                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].CouldNotLoadDocument = true;
                                                 break;
                                             }
                                         }
@@ -81,7 +80,6 @@ namespace SyleVia.Interface.Tab
                                         {
                                             if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].fdgs4dfgdfg == b.FailedDataIDs[m])
                                             {
-                                                allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[n].CouldNotLoadData = true;
                                                 break;
                                             }
                                         }
@@ -106,7 +104,7 @@ namespace SyleVia.Interface.Tab
 
                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                 {
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.UpdateSubCatMarks();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
                 }
 
                 string lastOne = null;
@@ -114,13 +112,6 @@ namespace SyleVia.Interface.Tab
                 if (allLibs != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
                     lastOne = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                }
-
-                // Tag holds the previously shown top category ID. The flyout menu is refreshed
-                // only when the selection differs from it.
-                if (Tag != null && lastOne != Tag.ToString())
-                {
-                    allControls.UpdateFlyOutMenuOn_SetTagMethod(lastOne);
                 }
 
                 Items.Clear();
@@ -132,16 +123,16 @@ namespace SyleVia.Interface.Tab
                 // ones.
                 List<string> HighLightTheseTabItems = new List<string>();
 
-                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds.Count; i++)
+                for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf.Count; i++)
                 {
-                    String name = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].Name;
-                    String id = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID;
+                    String name = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[i].Name;
+                    String id = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[i].ID;
 
-                    HighLightTheseTabItems.Add(this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID);
+                    HighLightTheseTabItems.Add(this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[i].ID);
 
                     // LAS is the ID of the entry to reselect. Its tab is added as selected and its
                     // position is remembered.
-                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfsdf34dsfds[i].ID == this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
+                    if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dfg434dgdf[i].ID == this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg)
                     {
                         AddNewUIOnlySecondaryCat(name, id, true);
                         theChosenOne = i;
@@ -172,61 +163,60 @@ namespace SyleVia.Interface.Tab
                 // none points at a removed entry.
                 if (Items.Count == 0)
                 {
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS = null;
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg = null;
 
-                    allControls.UpdateWhenTopCatHolderSelectionChangesIn2WayBinding(null);
-                    allControls.UpdateWhenSubCategoryHolderSelectionChanges(null);
-                    allControls.UpdateChaptersTOCWhenSubCategoryHolderSelectionChanges(null);
-                    allControls.SelectedBook = null;
+                    allControls.sdfsdfsdfsdf(null);
+                    allControls.sdfdsfwqu65464dfg(null);
+                    allControls.dfsgwdsf45324234(null);
                     allControls.dsfds86745vbcvcx = null;
                     allControls.fgdf8567546 = null;
                 }
 
-                allControls.dfd967856dfg.IsWorkingOnData = false;
+                allControls.saddasdweqwewqeqwe.IsWorkingOnData = false;
 
                 // An empty left holder leaves nothing to show in the top category holder.
                 if (allControls.dfd967856dfg.Items.Count == 0)
                 {
-                    allControls.SelectedTopCatHolder.Items.Clear();
+                    allControls.saddasdweqwewqeqwe.Items.Clear();
                 }
 
                 // Restoring the right panels needs a selected book and a stored LAS. Without them
                 // the panels keep their current state.
-                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS != null)
+                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg != null)
                 {
-                    for (int k = 0; k < allControls.dfd967856dfg.Items.Count; k++)
+                    for (int k = 0; k < allControls.saddasdweqwewqeqwe.Items.Count; k++)
                     {
                         // Tabs are matched by their Tag, which carries the entry ID. The found
                         // position k becomes this control's selected index.
-                        if ((allControls.dfd967856dfg.Items[k] as CustomTabItem).Tag != null && (allControls.dfd967856dfg.Items[k] as CustomTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS)
+                        if ((allControls.saddasdweqwewqeqwe.Items[k] as CustomTabItem).Tag != null && (allControls.saddasdweqwewqeqwe.Items[k] as CustomTabItem).Tag.ToString() == allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg)
                         {
                             this.SelectedIndex = k;
 
                             LoadRightTabControlInputData r = new LoadRightTabControlInputData();
                             r.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                            r.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            r.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                             r.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                             List<string[]> rtbs = new List<string[]>();
                             // Layout: [0] library ID, [1] top category ID, [2] entry ID.
                             string[] arr = new string[3];
                             arr[0] = allLibs.sdfsdf32343232sdf32;
                             arr[1] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                            arr[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            arr[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                             rtbs.Add(arr);
 
                             r.ToBeLoadedRightTabControlIDs = rtbs;
 
-                            r.SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            r.SelectedRightTabControlID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
-                            allControls.UpdateWhenSubCategoryHolderSelectionChanges(r);
+                            allControls.sdfdsfwqu65464dfg(r);
 
-                            allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            allControls.dsfds86745vbcvcx = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
                             LoadBookControlInputData bookInputData = new LoadBookControlInputData();
                             bookInputData.WorkingLibID = allLibs.sdfsdf32343232sdf32;
                             bookInputData.SelectedBookID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                             bookInputData.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                            bookInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            bookInputData.SelectedSubCatID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
 
                             List<string[]> btbs = new List<string[]>();
                             // Layout: [0] library ID, [1] top category ID, [2] entry ID, [3] book
@@ -234,13 +224,13 @@ namespace SyleVia.Interface.Tab
                             string[] bID = new string[4];
                             bID[0] = allLibs.sdfsdf32343232sdf32;
                             bID[1] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                            bID[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.LAS;
+                            bID[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                             bID[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdfgfds54fggdfgdfg454fgf.dsf3r3d;
                             btbs.Add(bID);
 
                             bookInputData.ToBeLoadedBookControlIDs = btbs;
 
-                            allControls.UpdateChaptersTOCWhenSubCategoryHolderSelectionChanges(bookInputData);
+                            allControls.dfsgwdsf45324234(bookInputData);
 
                             // Recorded after the load call so the stored ID matches the book just
                             // loaded.
@@ -253,12 +243,8 @@ namespace SyleVia.Interface.Tab
 
                 // Runs after the tabs and panels are rebuilt, so the top category updates its
                 // selected entry against the new state.
-                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.CallAfterMoveDirectoryWorkForUpdateOfSubCatListSelectedSubCatToBe();
+                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fhfg546hggfh5654gfg();
 
-                if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
-                {
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.UpdateWhatKindOfDefaultMarkISSelected();
-                }
 
                 // The type check guards the cast, since the main window can be of another type
                 // during startup or shutdown.
@@ -393,9 +379,9 @@ namespace SyleVia.Interface.Tab
             }
 
             // The worker is taken off the holder list before its result is handed back.
-            if (backgroundWorkerHolderHolder.BackWorkerHolderWorkerHolderHolder.Contains(MoveDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveDirectoryBackgroundWorker))
             {
-                backgroundWorkerHolderHolder.BackWorkerHolderWorkerHolderHolder.Remove(MoveDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveDirectoryBackgroundWorker);
             }
 
             // b is non-null here, because the lists can only be filled when the input object was

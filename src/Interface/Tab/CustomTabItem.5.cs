@@ -41,7 +41,7 @@ namespace SyleVia.Interface.Tab
                 {
                     if (control.df45324654rdfgddfgd != null && control.ew4r324dsfsd != null)
                     {
-                        // When the update status already tracks the open book, only the access time
+                        // When BookCtlLocalData already tracks the open book, only the access time
                         // is refreshed. The page number and update status are reset only if the
                         // shown page differs, so a page that is already up to date is not marked
                         // for redraw again.
@@ -612,13 +612,13 @@ namespace SyleVia.Interface.Tab
                     {
                         if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
-                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearFavouriteIfIsFavourite();
+                            (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
                         }
                         if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                         {
                             (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearSearch();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                         (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                     }
 
@@ -641,8 +641,8 @@ namespace SyleVia.Interface.Tab
                             allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
                             allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
 
-                            // When the top category has no sub-categories left, the book viewer
-                            // is unloaded and the current book ID is cleared, so nothing
+                            // When the top category has no sub-categories left, the note and book
+                            // viewers are unloaded and their references are cleared, so nothing
                             // from the deleted category stays on screen.
                             if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count == 0)
                             {

@@ -164,7 +164,7 @@ namespace SyleVia.Interface.Tab
 		}
 
 		/// <summary>
-		/// Keeps mainWindow.sdfikioeorowe in step with the visibility of the menu that raised
+		/// Keeps mainWindow.ContextMenuIsOpen in step with the visibility of the menu that raised
 		/// the event; a sender that is not a ContextMenu is ignored.
 		/// </summary>
 		private void Tabcm_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -233,8 +233,8 @@ namespace SyleVia.Interface.Tab
 				allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
 			}
 
-			// Reads the selected subcategory of the selected top category; only the first
-			// entry with a matching ID is used.
+			// Reads the stored previous subcategory for the window's selected tab; only the first
+			// entry with a matching TabID is used.
 			if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
 			{
 				for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)

@@ -203,8 +203,8 @@ namespace SyleVia.Interface.Tab
             // run against the new count.
             this._actualChildCount = itemsControl.Items.Count;
             CustomTabControl tabControl_stuff = this.TemplatedParent as CustomTabControl;
-            // The sub-category refresh runs only while the panel is enabled, sits in a
-            // CustomTabControl and the top category strip exists and is not working on data.
+            // The sub-category refresh runs only while the panel is enabled, the data manager
+            // exists and the manager is not working on data.
             if (IsEnabled == true && tabControl_stuff != null && allContrls != null && allContrls.dfd967856dfg != null)
             {
                 if (!allContrls.dfd967856dfg.IsWorkingOnData)

@@ -48,7 +48,7 @@ namespace SyleVia.Tab.Left
             _adornedElement = adornedElement;
             _adornerLayer = layer;
 
-            // Multiple selection: titles are collected in tab order from the sub category strip by
+            // Multiple selection: titles are collected in tab order from FileTabControl by
             // matching each tab's Tag string against the selection.
             if (SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem != null 
                 && SyleVia.Interface.Tab.CustomTabItem.MultiSelectedCustomItem.Count > 1)

@@ -133,15 +133,15 @@ namespace SyleVia.Tab.Left
                     // the indexer uses, so a worker cannot pick one up halfway through. The loop
                     // runs backwards so RemoveAt does not skip the next item. Only tasks of type
                     // Index are dropped; other task types stay queued.
-                    lock (IndexingState.AddOrRemoveTaskLock)
+                    lock (BookSearchEngine.AddOrRemoveTaskLock)
                     {
-                        if (IndexingState.TaskList != null && IndexingState.TaskList.Count > 0)
+                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
                         {
-                            for (int m = IndexingState.TaskList.Count - 1; m >= 0; m--)
+                            for (int m = BookSearchEngine.TaskList.Count - 1; m >= 0; m--)
                             {
-                                if (IndexingState.TaskList[m].IndexTaskType == IndexTask.TaskType.Index && IndexingState.TaskList[m].BookToken != null && IndexingState.TaskList[m].BookToken.indexBook != null && IndexingState.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatID)
+                                if (BookSearchEngine.TaskList[m].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[m].BookToken != null && BookSearchEngine.TaskList[m].BookToken.indexBook != null && BookSearchEngine.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatID)
                                 {
-                                    IndexingState.TaskList.RemoveAt(m);
+                                    BookSearchEngine.TaskList.RemoveAt(m);
                                 }
                             }
                         }

@@ -202,7 +202,7 @@ namespace SyleVia.Tab.Left
                     allControls.dsfds86745vbcvcx = null;
                     allControls.fgdf8567546 = null;
                 }
-                // Goes through allControls.dfd967856dfg rather than this, so it acts on whichever left
+                // Goes through allControls.LeftTabs rather than this, so it acts on whichever left
                 // tab control is registered there.
                 allControls.dfd967856dfg.IsWorkingOnData = false;
                 if (allControls.dfd967856dfg.Items.Count == 0)
@@ -284,7 +284,7 @@ namespace SyleVia.Tab.Left
                 {
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fhfg546hggfh5654gfg();
                 }
-                // mainWindow.fdoeroweosdfjoerwo is static, so it is assigned through the type. The
+                // mainWindow.IsLoadingLib is static, so it is assigned through the type. The
                 // loading indicators stop only when the main window is a mainWindow.
                 if (Application.Current.MainWindow is mainWindow)
                 {
@@ -310,7 +310,7 @@ namespace SyleVia.Tab.Left
                         {
                             (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
                         }
-                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ClearHighlights();
+                        (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.hdooweoseerc();
                         (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                     }
                 }

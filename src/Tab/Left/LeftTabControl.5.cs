@@ -100,7 +100,7 @@ namespace SyleVia.Tab.Left
             }
             else if (mainWindow.KeyFocus == FocusTarget.BookControl)
             {
-                if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
+                if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                 {
 
                     allControls.dsfwsdrfr3432.Focus();
@@ -203,7 +203,7 @@ namespace SyleVia.Tab.Left
                     // is handled in both cases so the TabControl never turns it into a tab change.
                     if (Keyboard.IsKeyDown(Key.Right))
                     {
-                        if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
+                        if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                         {
                             PrevTab = "Book";
                             allControls.dsfwsdrfr3432.CreateHighLightAdorner();
@@ -292,7 +292,7 @@ namespace SyleVia.Tab.Left
                     {
                         if (e.OriginalSource is SyleVia.Controls.BookControl)
                         {
-                            if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null && allControls.dsfwsdrfr3432.ew4r324dsfsd.Document != null)
+                            if (allControls != null && allControls.dsfwsdrfr3432 != null && allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
                             {
 
                                 allControls.dsfwsdrfr3432.Focus();
@@ -900,7 +900,7 @@ namespace SyleVia.Tab.Left
 
                     // The new order is saved before the command is queued. IsWorkingOnFiles wraps
                     // the enqueue so the command stack treats it as one file operation.
-                    allLibs.TopCategories.SaveOrder();
+                    allLibs.dsfoo32ro32o90s3.rte4rtertre();
                     SyleVia.Controls.FileCommandStack.IsWorkingOnFiles = true;
                     SyleVia.Controls.ChangeOrderTopCatCommandItem cfi = new SyleVia.Controls.ChangeOrderTopCatCommandItem((Application.Current.MainWindow as mainWindow).MyFileCommandStack, newTopCat,da);
                     cfi.TabType = SyleVia.Controls.TabControlType.LeftTabControl;

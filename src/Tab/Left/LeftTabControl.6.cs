@@ -50,12 +50,12 @@ namespace SyleVia.Tab.Left
                     // Each selected entry is removed as soon as it is found, and the inner loop
                     // breaks right after RemoveAt. Going on would skip the element that shifts
                     // into index k. An ID that is selected but not in the list is simply ignored.
-                    for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; k++)
+                    for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; k++)
                     {
-                        if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[k].adfs234dfsdfd)
+                        if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[k].ID)
                         {
-                            TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[k]);
-                            allLibs.dsfoo32ro32o90s3.sdf34e23fds.RemoveAt(k);
+                            TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[k]);
+                            allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.RemoveAt(k);
                             break;
                         }
                     }
@@ -67,35 +67,35 @@ namespace SyleVia.Tab.Left
                     // The drop target's index is looked up only after the selected entries are
                     // removed, so j already reflects the shortened list. If the target is not
                     // found, the removed entries are never put back.
-                    for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; j++)
+                    for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; j++)
                     {
-                        if (LeftTabItem.DropedTabItem.Tag.ToString() == allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].adfs234dfsdfd)
+                        if (LeftTabItem.DropedTabItem.Tag.ToString() == allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[j].ID)
                         {
                             // Dropping on the left section of the target tab inserts before it,
                             // and the right section inserts after it. If the section is neither,
                             // the entries stay removed.
                             if (LeftTabItem.tabItemClickedSection == LeftTabItemClickedSection.LeftSection)
                             {
-                                allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(j, TempPageDescList);
+                                allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.InsertRange(j, TempPageDescList);
                             }
                             else if (LeftTabItem.tabItemClickedSection == LeftTabItemClickedSection.RightSection)
                             {
-                                allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(j + 1, TempPageDescList);
+                                allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.InsertRange(j + 1, TempPageDescList);
                             }
                             break;
                         }
                     }
                     // Records which tab was dragged so the rebuild below can give that one tab the
                     // flagged form of AddNewUIOnlyLeftTabItem.
-                    allLibs.dsfoo32ro32o90s3.DraggedItemID = (LeftTabItem.DraggedLeftTabItem as LeftTabItem).Tag.ToString();
+                    allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd = (LeftTabItem.DraggedLeftTabItem as LeftTabItem).Tag.ToString();
                     // The strip is rebuilt in full from TopCatEntries rather than moved item by
                     // item, so the UI order always mirrors the data order after a drop.
                     this.Items.Clear();
-                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
+                    for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; i++)
                     {
-                        string nm = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf;
-                        string id = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
-                        if (id == allLibs.dsfoo32ro32o90s3.DraggedItemID)
+                        string nm = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].Name;
+                        string id = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].ID;
+                        if (id == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                         {
                             this.AddNewUIOnlyLeftTabItem(nm, id, true);
                         }
@@ -159,12 +159,12 @@ namespace SyleVia.Tab.Left
             {
                 // Breaks after RemoveAt for the same reason as in the drag version: continuing
                 // would skip the shifted element.
-                for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; k++)
+                for (int k = 0; k < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; k++)
                 {
-                    if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf34e23fds[k].adfs234dfsdfd)
+                    if (LeftTabItem.MultiSelectedLeftItem[i] == allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[k].ID)
                     {
-                        TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[k]);
-                        allLibs.dsfoo32ro32o90s3.sdf34e23fds.RemoveAt(k);
+                        TempPageDescList.Add(allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[k]);
+                        allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.RemoveAt(k);
                         break;
                     }
                 }
@@ -173,21 +173,21 @@ namespace SyleVia.Tab.Left
             {
                 if (IsMoveToFirst)
                 {
-                    allLibs.dsfoo32ro32o90s3.sdf34e23fds.InsertRange(0, TempPageDescList);
+                    allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.InsertRange(0, TempPageDescList);
                 }
                 else
                 {
-                    allLibs.dsfoo32ro32o90s3.sdf34e23fds.AddRange(TempPageDescList);
+                    allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.AddRange(TempPageDescList);
                 }
             }
             // Unlike the drag version, the strip is rebuilt and an undo entry is queued even when
             // nothing matched, so an empty selection still adds an undo step.
             this.Items.Clear();
-            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
+            for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Count; i++)
             {
-                string nm = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].sdf32432dsfsdf;
-                string id = allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd;
-                if (id == allLibs.dsfoo32ro32o90s3.DraggedItemID)
+                string nm = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].Name;
+                string id = allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs[i].ID;
+                if (id == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                 {
                     this.AddNewUIOnlyLeftTabItem(nm, id, true);
                 }
@@ -364,7 +364,7 @@ namespace SyleVia.Tab.Left
             sLib.kjfgh34fgdhhgf();
             if (sLib != null)
             {
-                tmp.Tag = sLib.getTopCatIDsBynm(nm);
+                tmp.Tag = sLib.kjfdgdaa43456fgh(nm);
             }
             tmp.TabItemTextBlock.Name = (tmp.Tag.ToString());
             this.Items.Add(tmp);
@@ -376,8 +376,7 @@ namespace SyleVia.Tab.Left
                 if (sLib.sdf34e23fds[i].adfs234dfsdfd == tmp.Tag.ToString())
                 {
                     fds43r45342dd NPg = sLib.sdf34e23fds[i];
-                    NPg.PDFFileOriginalDir = OrigFileName;
-                    NPg.GenerateUniqueID();
+                    NPg.fhfg546hggfh5654gfg();
                     break;
                 }
             }
@@ -420,28 +419,28 @@ namespace SyleVia.Tab.Left
                 {
                     // The folder path is library root, then library name, then the category's
                     // NormalDesc.
-                    string dirMain = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sLib.sdf3423dsfsdf);
-                    dirMain = Path.Combine(dirMain, NPg.NormalDesc);
+                    string dirMain = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, sLib.sdf3432gfsdf);
+                    dirMain = Path.Combine(dirMain, NPg.sdfsd324dvcv3);
                     DirectoryInfo dirMainINfo = new DirectoryInfo(dirMain);
                     DirectoryInfo[] dirs = dirMainINfo.GetDirectories();
                     FileInfo[] files = dirMainINfo.GetFiles();
                     if (dirs.Length != 0 && files.Length == 0)
                     {
-                        NPg.InitChapters();
+                        NPg.fghfgh443rfgrnuy56tgh();
                         for (int i = 0; i < dirs.Length; i++)
                         {
                             String dirFilename = Path.GetFileName(dirs[i].FullName);
                             // Each chapter folder is renamed to the chapter's unique ID. NormalNm
                             // keeps the display name until the move is confirmed, then it is
                             // cleared.
-                            string Filename = NPg.getUniqueChapIDBynm(dirFilename);
-                            ChapPagesDesc cpg = null;
-                            for (int j = 0; j < NPg.MyChapters.Count; j++)
+                            string Filename = NPg.dfghfgd54654gfhfgf(dirFilename);
+                            dsfgsedfsdfds343 cpg = null;
+                            for (int j = 0; j < NPg.dfgdf43dfg433.Count; j++)
                             {
-                                if (NPg.MyChapters[j].UniqueID == Filename)
+                                if (NPg.dfgdf43dfg433[j].fdgs4dfgdfg == Filename)
                                 {
-                                    cpg = NPg.MyChapters[j];
-                                    cpg.NormalNm = dirFilename;
+                                    cpg = NPg.dfgdf43dfg433[j];
+                                    cpg.sdfsty456gfhftgh = dirFilename;
                                     break;
                                 }
                             }
@@ -454,14 +453,14 @@ namespace SyleVia.Tab.Left
                                     DirectoryInfo driMovedTo = new DirectoryInfo(dirMoveTo);
                                     if (cpg != null && driMovedTo != null && driMovedTo.Exists)
                                     {
-                                        cpg.NormalNm = null;
+                                        cpg.sdfsty456gfhftgh = null;
                                     }
                                 }
                                 catch { }
                             }
                             if (cpg != null)
                             {
-                                cpg.GenerateUniqueID();
+                                cpg.dfgdsfg454fdg454();
 
                                 // dirs[i] is read again after MoveTo. A successful move updates
                                 // the DirectoryInfo to the new path, so the files are listed from
@@ -481,23 +480,23 @@ namespace SyleVia.Tab.Left
                                             {
                                                 String testFilename4 = Path.GetFileNameWithoutExtension(CHapInnerFiles[j].FullName);
                                                 String testFileFullname4 = Path.GetFileName(CHapInnerFiles[j].FullName);
-                                                SubChapPagesDesc sbpg = cpg.AfterCreateNewSubChapterAtChapter(testFilename4, testFileFullname4);
+                                                dfsdfderew sbpg = cpg.fgdfgfddgfd(testFilename4, testFileFullname4);
                                                 if (sbpg != null)
                                                 {
-                                                    sbpg.GenerateUniqueID();
+                                                    sbpg.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                 }
                                             }
                                         }
                                         catch { }
                                     }
                                 }
-                                cpg.MakeSureAllInited();
+                                cpg.dfgdsfg454fdg454();
                             }
                         }
                     }
                 }
                 catch { }
-                NPg.GenerateUniqueID();
+                NPg.fhfg546hggfh5654gfg();
             }
             allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
         }
@@ -523,7 +522,7 @@ namespace SyleVia.Tab.Left
 
             // With no library loaded, a new library is created first. Loading controls tagged with
             // its ID are released so they stop showing background work.
-            if (allLibs.AllDataBases.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
+            if (allLibs.sdfer3wer.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 LeftTopTabControl ltc = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTabControl;
                 if (ltc == null)
@@ -531,13 +530,13 @@ namespace SyleVia.Tab.Left
                 ltc.AddNewLib();
                 if (allControls != null)
                 {
-                    for (int i = 0; i < allControls.sfsdrfsdfrerewr.Count; i++)
+                    for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
                     {
-                        if (allControls.sfsdrfsdfrerewr[i].Tag != null 
-                            && allControls.sfsdrfsdfrerewr[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
+                        if (allControls.sfsf3werwerew[i].Tag != null 
+                            && allControls.sfsf3werwerew[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
                         {
-                            allControls.sfsdrfsdfrerewr[i].IsWorkingOnBackgroundUI = false;
-                            allControls.sfsdrfsdfrerewr[i].Tag = null;
+                            allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
+                            allControls.sfsf3werwerew[i].Tag = null;
                         }
                     }
                 }
@@ -568,17 +567,17 @@ namespace SyleVia.Tab.Left
             // first bookmark control tagged with its ID is released.
             if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
             {
-                for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
+                for (int i = 0; i < allControls.dfgdf345435.Count; i++)
                 {
-                    if (allControls.sfsf3werwerew[i].Tag != null 
-                        && allControls.sfsf3werwerew[i].Tag.ToString() == tmp.Tag.ToString())
+                    if (allControls.dfgdf345435[i].Tag != null 
+                        && allControls.dfgdf345435[i].Tag.ToString() == tmp.Tag.ToString())
                     {
-                        allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
-                        allControls.sfsf3werwerew[i].Tag = null;
+                        allControls.dfgdf345435[i].IsWorkingOnBackgroundUI = false;
+                        allControls.dfgdf345435[i].Tag = null;
                         break;
                     }
                 }
-                allControls.CurrentBookMarkTopCatTabControl.Tag = tmp.Tag.ToString();
+                allControls.saddasdweqwewqeqwe.Tag = tmp.Tag.ToString();
                 allControls.sada5643543 = tmp.Tag.ToString();
                 
             }
@@ -611,7 +610,7 @@ namespace SyleVia.Tab.Left
                 if (allLibs == null || allControls == null)
                     return;
             }
-            if (allLibs.AllDataBases.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
+            if (allLibs.sdfer3wer.Count == 0 || allLibs.dsfoo32ro32o90s3 == null)
             {
                 LeftTopTabControl ltc = Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTabControl;
                 if (ltc == null)
@@ -619,12 +618,12 @@ namespace SyleVia.Tab.Left
                 ltc.AddNewLib();
                 if (allControls != null)
                 {
-                    for (int i = 0; i < allControls.sfsdrfsdfrerewr.Count; i++)
+                    for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
                     {
-                        if (allControls.sfsdrfsdfrerewr[i].Tag != null && allControls.sfsdrfsdfrerewr[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
+                        if (allControls.sfsf3werwerew[i].Tag != null && allControls.sfsf3werwerew[i].Tag.ToString() == allLibs.sdfsdf32343232sdf32)
                         {
-                            allControls.sfsdrfsdfrerewr[i].IsWorkingOnBackgroundUI = false;
-                            allControls.sfsdrfsdfrerewr[i].Tag = null;
+                            allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
+                            allControls.sfsf3werwerew[i].Tag = null;
                         }
                     }
                 }
@@ -644,29 +643,28 @@ namespace SyleVia.Tab.Left
             br.Freeze();
             tmp.TabItemTextBlock.Foreground = br;
             // N comes from the library's numbering so the default name stays unique. The tab's ID
-            // is then looked up by that name, which assumes getTopCatIDsBynm returns an ID for the
-            // new name.
+            // is that of the top category created with the new name.
             int idet = allLibs.dsfoo32ro32o90s3.NewTopCatNmBasedOnNum();
             tmp.TabItemTextBlock.Text = Strings.Untitled + " " + idet.ToString();
             tmp.Header = tmp.TabItemTextBlock;
             allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
             if (allLibs.dsfoo32ro32o90s3 != null)
             {
-                tmp.Tag = allLibs.dsfoo32ro32o90s3.getTopCatIDsBynm(tmp.TabItemTextBlock.Text);
+                tmp.Tag = allLibs.dsfoo32ro32o90s3.kjfdgdaa43456fgh(tmp.TabItemTextBlock.Text);
             }
             // When this is the only category, it becomes the current bookmark category. Unlike
             // AddNewItem, this releases every matching bookmark control, not just the first.
             if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count == 1)
             {
-                for (int i = 0; i < allControls.sfsf3werwerew.Count; i++)
+                for (int i = 0; i < allControls.dfgdf345435.Count; i++)
                 {
-                    if (allControls.sfsf3werwerew[i].Tag != null && allControls.sfsf3werwerew[i].Tag.ToString() == tmp.Tag.ToString())
+                    if (allControls.dfgdf345435[i].Tag != null && allControls.dfgdf345435[i].Tag.ToString() == tmp.Tag.ToString())
                     {
-                        allControls.sfsf3werwerew[i].IsWorkingOnBackgroundUI = false;
-                        allControls.sfsf3werwerew[i].Tag = null;
+                        allControls.dfgdf345435[i].IsWorkingOnBackgroundUI = false;
+                        allControls.dfgdf345435[i].Tag = null;
                     }
                 }
-                allControls.CurrentBookMarkTopCatTabControl.Tag = tmp.Tag.ToString();
+                allControls.saddasdweqwewqeqwe.Tag = tmp.Tag.ToString();
                 allControls.sada5643543 = tmp.Tag.ToString();
 
             }
@@ -694,11 +692,11 @@ namespace SyleVia.Tab.Left
             {
                 // Add the directory here
                 DirectoryInfo dirMainINfo = new DirectoryInfo(Path.Combine(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
-                                                    allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf), tmp.Tag.ToString()));
+                                                    allLibs.dsfoo32ro32o90s3.sdf3432gfsdf), tmp.Tag.ToString()));
                 if (!dirMainINfo.Exists)
                     dirMainINfo.Create();
                 DirectoryInfo dirImageINfo = new DirectoryInfo(Path.Combine(Path.Combine(
-                    GlobalVariables.WantedPDFS, allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf), tmp.Tag.ToString()));
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, allLibs.dsfoo32ro32o90s3.sdf3432gfsdf), tmp.Tag.ToString()));
                 if (!dirImageINfo.Exists)
                     dirImageINfo.Create();
             }

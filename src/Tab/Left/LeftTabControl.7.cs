@@ -28,7 +28,7 @@ namespace SyleVia.Tab.Left
             if (this.IsEnabled == false) { return; }
 
 
-            // Only the instance registered as allControls.dfd967856dfg reacts. Any other
+            // Only the instance registered as allControls.MyLeftTabControl reacts. Any other
             // LeftTabControl sharing the same allControls ignores its own selection changes.
             if (allControls != null && allControls.dfd967856dfg != null && allControls.dfd967856dfg != this) {  return; }
             // prevTabItem is cleared while data work is running, so the first pick after the work

@@ -343,12 +343,13 @@ namespace SyleVia.Tab.Left
             {
                 adsdsae21q323 myLibs = (System.Windows.Application.Current.MainWindow as mainWindow).allLibs;
 
-                if (myLibs != null && myLibs.CurrentLib != null)
+                if (myLibs != null && myLibs.dsfoo32ro32o90s3 != null && myLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
                     drfreew lib = myLibs.dsfoo32ro32o90s3;
-                    // An empty library has nothing to preload, so the timer stops instead of
+                    List<dfsdfderew> libBooks = lib.dsfsdfs33qdcgdfds.fgh5465967hhj445();
+                    // An empty top category has nothing to preload, so the timer stops instead of
                     // ticking every 0.3 seconds.
-                    if (lib.MyPDFFiles.Count == 0)
+                    if (libBooks.Count == 0)
                     {
                         LoadFirstPageImageTimer.Stop();
                         return;
@@ -360,22 +361,22 @@ namespace SyleVia.Tab.Left
                     // below.
                     if (this.Tag != null && this.Tag.ToString() == lib.dsfsfsdf)
                     {
-                        for (int i = 0; i < lib.MyPDFFiles.Count; i++)
+                        for (int i = 0; i < libBooks.Count; i++)
                         {
-                            if (lib.MyPDFFiles[i].MyCacheObject != null && lib.MyPDFFiles[i].MyCacheObject.MyBook != null)
+                            if (libBooks[i] != null)
                             {
-                                MyPDFBook matchBook = lib.MyPDFFiles[i].MyCacheObject.MyBook;
+                                dfsdfderew matchBook = libBooks[i];
                                 // A book is a candidate only when its pages exist and no
                                 // thumbnail, thumbnail-portion or text load is running for it, so
                                 // the same book is never queued twice while busy.
-                                if (matchBook.MyPDFPages != null && !matchBook.IsThumbLoading && !matchBook.IsThumbPortionLoading && !matchBook.IsTextLoading)
+                                if (!matchBook.fgh5776gf33 && !matchBook.fghfdg54645ghfg && !matchBook.hjhgfu7yu)
                                 {
                                     bool bfound = false;
                                     // A book already present in TocList (matched on both library
                                     // ID and PDF ID) counts as loaded and is skipped.
-                                    for (int j = 0; j < MyPDFBook.TocList.Count; j++)
+                                    for (int j = 0; j < jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd.Count; j++)
                                     {
-                                        if (MyPDFBook.TocList[j].MyID == matchBook.ParentLibID && MyPDFBook.TocList[j].MyPDFID == matchBook.ParentPDFID)
+                                        if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfasjij3i4jijsdikfjij34wsdfd[j].dsf3r3d == matchBook.dsf3r3d)
                                         {
                                             bfound = true;
                                             break;
@@ -388,7 +389,7 @@ namespace SyleVia.Tab.Left
                                     if (!bfound)
                                     {
                                         bLoad = true;
-                                        MyPDFBook.AddOneLoadingList(matchBook);
+                                        jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsijj3u9843989dsjikj34u99sfd3(matchBook);
                                         break;
                                     }
                                 }
@@ -525,7 +526,7 @@ namespace SyleVia.Tab.Left
                 // On re-enable, a strip with no current library or PDF is emptied and detached
                 // from allControls; IsWorkingOnData is raised around Clear so selection handlers
                 // can tell the change is not from the user.
-                if (allLibs.dsfoo32ro32o90s3 == null || allLibs.CurrentPDF == null)
+                if (allLibs.dsfoo32ro32o90s3 == null || allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds == null)
                 {
                     if (this.Tag != null)
                     {
@@ -533,7 +534,6 @@ namespace SyleVia.Tab.Left
                         this.Items.Clear();
                         this.IsWorkingOnData = false;
                         this.Tag = null;
-                        this.allControls.dfd967856dfg = null;
                     }
                 }
             }
@@ -674,18 +674,18 @@ namespace SyleVia.Tab.Left
                 return;
             }
 
-            for (int i = 0; i < allLibs.MyLibsData.Count; i++)
+            for (int i = 0; i < allLibs.sdfer3wer.Count; i++)
             {
-                if (allLibs.MyLibsData[i].ID == ResetLibID)
+                if (allLibs.sdfer3wer[i].dsfsfsdf == ResetLibID)
                 {
                     // SortPageList runs first because SortedPDFFiles is what gets enumerated
                     // below.
-                    allLibs.MyLibsData[i].SortPageList();
-                    for (int j = 0; j < allLibs.MyLibsData[i].SortedPDFFiles.Count; j++)
+                    allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
+                    for (int j = 0; j < allLibs.sdfer3wer[i].sdf3423dsfgefs.Count; j++)
                     {
-                        string pdfTitle = allLibs.MyLibsData[i].SortedPDFFiles[j].Name;
-                        string pdfID = allLibs.MyLibsData[i].SortedPDFFiles[j].ID;
-                        if (pdfID == allLibs.MyLibsData[i].CurrentPDFID)
+                        string pdfTitle = allLibs.sdfer3wer[i].sdf3423dsfgefs[j].Name;
+                        string pdfID = allLibs.sdfer3wer[i].sdf3423dsfgefs[j].ID;
+                        if (pdfID == allLibs.sdfer3wer[i].y4543dsfs3432dfd)
                         {
                             leftTabControl.AddNewUIOnlyLeftTabItem(pdfTitle, pdfID, true);
                         }

@@ -57,21 +57,17 @@ namespace SyleVia.Tab.Right
                                                 for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
                                                     // Index [2] of a data pair is compared with the
-                                                    // document's Directory. Each match is collected for
-                                                    // highlighting at the end and reset to a collapsed,
-                                                    // reloaded state. The break means only the first
-                                                    // document with that directory is touched.
-                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.DataInfoPairs[l][2])
+                                                    // document's ID. Each match is collected for
+                                                    // highlighting at the end. The break means only the
+                                                    // first document with that ID is touched.
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == inputData.DataInfoPairs[l][2])
                                                     {
                                                         // Guards against the same directory being listed
                                                         // twice when several pairs carry the same ID.
-                                                        if (!failedIDs.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory))
+                                                        if (!failedIDs.Contains(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d))
                                                         {
-                                                            failedIDs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory);
+                                                            failedIDs.Add(allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d);
                                                         }
-                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Collapse();
-                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].ResetScrollIntoView();
-                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].GetAllDocuments(true);
                                                         break;
                                                     }
                                                 }
@@ -80,12 +76,9 @@ namespace SyleVia.Tab.Right
                                             {
                                                 for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
-                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.FailedDocumentIDs[l])
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == inputData.FailedDocumentIDs[l])
                                                     {
-                                                        // Flags from the worker are set on the document
-                                                        // model. Documents outside the selected subcategory
-                                                        // are never flagged.
-                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].IsFailedtoMove = true;
+                                                        if (!failedIDs.Contains(inputData.FailedDocumentIDs[l])) failedIDs.Add(inputData.FailedDocumentIDs[l]);
                                                         break;
                                                     }
                                                 }
@@ -94,9 +87,9 @@ namespace SyleVia.Tab.Right
                                             {
                                                 for (int m = 0; m < allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd.Count; m++)
                                                 {
-                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].Directory == inputData.FailedDataIDs[l])
+                                                    if (allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].dsf3r3d == inputData.FailedDataIDs[l])
                                                     {
-                                                        allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].sdf34dsfsd[m].IsFailedtoMoveData = true;
+                                                        if (!failedIDs.Contains(inputData.FailedDataIDs[l])) failedIDs.Add(inputData.FailedDataIDs[l]);
                                                         break;
                                                     }
                                                 }
@@ -119,7 +112,7 @@ namespace SyleVia.Tab.Right
                 IsWorkingOnData = true;
                 if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 {
-                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.Expand();
+                    allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
                 }
                 string subCat = null;
                 if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
@@ -132,7 +125,7 @@ namespace SyleVia.Tab.Right
                 {
                     if (subCat != this.Tag.ToString())
                     {
-                        allControls.CreateSubCategoryUIs(subCat);
+                        allControls.dsfds86745vbcvcx = subCat;
                     } 
 
                 }
@@ -183,10 +176,8 @@ namespace SyleVia.Tab.Right
                 if (this.Items.Count == 0)
                 {
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf = null;
-                    allControls.SetSubCategoryInfo(null);
-                    allControls.CreateBookUIs(null);
-                    allControls.dsfwsdrfr3432 = null;
-                    allControls.currentBookRightControl1 = null;
+                    allControls.dfsgwdsf45324234(null);
+                    allControls.fgdf8567546 = null;
                 }
 
                 allControls.dsfssdf34r23423.IsWorkingOnData = false;
@@ -226,10 +217,10 @@ namespace SyleVia.Tab.Right
                                         x[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
                                         pps.Add(x);
                                         idx.ToBeLoadedBookControlIDs = pps;
-                                        allControls.CreateBookUIs(idx);
+                                        allControls.dfsgwdsf45324234(idx);
                                         // Remembers which document the right control now shows. It
                                         // stays null if no tab matched.
-                                        allControls.currentBookRightControl1=idx.SelectedBookID;
+                                        allControls.fgdf8567546 = idx.SelectedBookID;
                                         break;
                                     }
                                 }
@@ -260,18 +251,13 @@ namespace SyleVia.Tab.Right
                 {
                     (Application.Current.MainWindow as mainWindow).mySearchControl.Clear();
                 }
-                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.startPageControl != null)
+                if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
                 {
-                    if ((Application.Current.MainWindow as mainWindow).allControls.startPageControl != null)
-                    {
-                        (Application.Current.MainWindow as mainWindow).allControls.startPageControl.LoadRecentFilesandCategories();
-                    }
-                    if ((Application.Current.MainWindow as mainWindow).mySnapShots != null)
-                    {
-                        (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
-                    }
-                    (Application.Current.MainWindow as mainWindow).allControls.startPageControl.RefreshView();
-                    (Application.Current.MainWindow as mainWindow).allControls.startPageControl.HideDigitPopup();
+                    (Application.Current.MainWindow as mainWindow).mySnapShots.RefreshItems();
+                }
+                if ((Application.Current.MainWindow as mainWindow).allControls != null && (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
+                {
+                    (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.HideDigitPopup();
                 }
                 // Highlighting comes last so it applies to the tab items created above rather than
                 // to the ones that were cleared.

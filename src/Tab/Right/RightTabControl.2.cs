@@ -44,7 +44,7 @@ namespace SyleVia.Tab.Right
                 Tabcm.Placement = PlacementMode.Top;
                 Tabcm.MaxHeight = 200;
                 Tabcm.Style = Application.Current.TryFindResource("TabMenuItemStyle") as Style;
-                // Keeps mainWindow.sdfikioeorowe in step with whether this menu is actually on
+                // Keeps mainWindow.IsContextMenuOpen in step with whether this menu is actually on
                 // screen.
                 Tabcm.IsVisibleChanged +=new DependencyPropertyChangedEventHandler(Tabcm_IsVisibleChanged);
                 

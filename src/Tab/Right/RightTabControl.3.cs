@@ -46,7 +46,7 @@ namespace SyleVia.Tab.Right
             // it so the following steps have a current library.
             if (allLibs.sdfer3wer.Count == 0)
             {
-                LeftTopTab.LeftTopTabControl MyLeftTopTabControl = System.Windows.Application.Current.MainWindow.FindName("MyLeftTopTabControl") as LeftTopTab.LeftTopTabControl;
+                SyleVia.Interface.LeftTopTab.LeftTopTabControl MyLeftTopTabControl = System.Windows.Application.Current.MainWindow.FindName("MyLeftTopTabControl") as SyleVia.Interface.LeftTopTab.LeftTopTabControl;
                 if (MyLeftTopTabControl == null)
                 {
                     return;
@@ -103,15 +103,15 @@ namespace SyleVia.Tab.Right
             {
                 allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
             }
-            SubSubSubCategory currentFileCategory = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd;
-            currentFileCategory.LoadBooks();
+            dsfgsedfsdfds343 currentFileCategory = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd;
+            currentFileCategory.dfgshgddfgd();
             // Existing titles seed the name list so new titles never collide with books already in
             // the category.
-            for (int i = 0; i < currentFileCategory.Books.Count; i++)
+            for (int i = 0; i < currentFileCategory.sdf34dsfsd.Count; i++)
             {
-                if (!tagList.Contains(currentFileCategory.Books[i].Title))
+                if (!tagList.Contains(currentFileCategory.sdf34dsfsd[i].sdfsdfe))
                 {
-                    tagList.Add(currentFileCategory.Books[i].Title);
+                    tagList.Add(currentFileCategory.sdf34dsfsd[i].sdfsdfe);
                 }
             }
 
@@ -240,7 +240,6 @@ namespace SyleVia.Tab.Right
             if (IsLoadFirstOne && moveArg.TobeMovedList.Count > 0 && moveArg.TobeMovedList[0].TobeMovedBook != null)
             {
                 mainWindow.fdoeroweosdfjoerwo = true;
-                moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst = true;
                 var converter = new System.Windows.Media.BrushConverter();
                 var brush1 = (SolidColorBrush)converter.ConvertFromString("#E5E5E5");
                 brush1.Freeze();
@@ -352,7 +351,7 @@ namespace SyleVia.Tab.Right
                 // falls to the else branch, which also selects it because IsLoadFirst is still set
                 // there.
                 if (moveArg.TobeMovedList.Count > 1 && moveArg.TobeMovedList[0].TobeMovedBook != null &&
-                    moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.gfhfghfghg != null)
+                    moveArg.IsLoadFirst && moveArg.TobeMovedList[0].TobeMovedBook.gfhfghfghg != null)
                 {
 
                     dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
@@ -361,16 +360,16 @@ namespace SyleVia.Tab.Right
                         SelectMovedBook(currentFileCategory);
                     }
                     ImportFileArg firstImp = new ImportFileArg();
-                    moveArg.TobeMovedList[0].TobeMovedBook.IsCopied = true;
-                    moveArg.TobeMovedList[0].TobeMovedBook.IsWaiting = false;
+                    moveArg.TobeMovedList[0].TobeMovedBook.hjhgfu7yu = false;
                     firstImp.BookList.Add(moveArg.TobeMovedList[0].TobeMovedBook);
-                    AppGlobals.ImportBooks(firstImp);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(firstImp);
 
                     if (moveArg.TobeMovedList.Count > 0)
                     {
                         // Removing the first item before restarting means the next DoWork sees a
                         // list whose head is not IsLoadFirst, so it copies every remaining file.
                         moveArg.TobeMovedList.RemoveAt(0);
+                        moveArg.IsLoadFirst = false;
                     }
                     //再次开启
                     try
@@ -387,8 +386,8 @@ namespace SyleVia.Tab.Right
                             {
                                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Add(this.MoveFileBackgroundWorker);
                             }
-                            // The same MoveFileArg is reused, so the rest of the list and its
-                            // IsLoadFirst flag carry into the second run.
+                            // The same MoveFileArg is reused, so the rest of the list carries
+                            // into the second run.
                             this.MoveFileBackgroundWorker.RunWorkerAsync(moveArg);
                         }
                     }
@@ -400,18 +399,18 @@ namespace SyleVia.Tab.Right
                 else if (moveArg.TobeMovedList.Count > 0)
 	            {
                     dfsdfderew currentFileCategory = moveArg.TobeMovedList[0].TobeMovedBook;
-                    if (currentFileCategory != null && this.allLibs != null && currentFileCategory.IsLoadFirst)
+                    if (currentFileCategory != null && this.allLibs != null && moveArg.IsLoadFirst)
                     {
                         SelectMovedBook(currentFileCategory);
                     }
                     ImportFileArg s1 = new ImportFileArg();
                     for (int i = 0; i < moveArg.TobeMovedList.Count; i++)
                     {
-                        moveArg.TobeMovedList[i].TobeMovedBook.IsWaiting = false;
+                        moveArg.TobeMovedList[i].TobeMovedBook.hjhgfu7yu = false;
                         s1.BookList.Add(moveArg.TobeMovedList[i].TobeMovedBook);
                     }
                     s1.IsStopLoading = true;
-                    AppGlobals.ImportBooks(s1);
+                    jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(s1);
                     // Only the last pass clears IsWorkingOnFiles, which ImportPDFFile set before
                     // queuing the import command.
                     FileCommandStack.IsWorkingOnFiles = false;
@@ -456,12 +455,10 @@ namespace SyleVia.Tab.Right
                                 this.allLibs.sdfer3wer[i].y4543dsfs3432dfd = currentFileCategory.ghjntytyertre;
                                 this.allLibs.sdfer3wer[i].sdf34e23fds[j].adf4ygfgh54fg = currentFileCategory.ghfghfg545;
                                 this.allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdsg435hjghf56fgf = currentFileCategory.dsf3r3d;
-                                currentFileCategory.IsCopied = true;
-                                currentFileCategory.IsSelected = true;
                                 if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls != null)
                                 {
-                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.SelectBook(currentFileCategory.fgfdgdfgfddf, currentFileCategory.ghjntytyertre,
-                                        currentFileCategory.ghfghfg545, currentFileCategory.dsf3r3d, currentFileCategory.fgh5654gfhfgh45);
+                                    (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(currentFileCategory.fgfdgdfgfddf, currentFileCategory.ghjntytyertre,
+                                        currentFileCategory.ghfghfg545, currentFileCategory.dsf3r3d, currentFileCategory.dfg43dfg4534dfg);
                                 }
                                 return;
                             }
@@ -494,7 +491,7 @@ namespace SyleVia.Tab.Right
             // When the first book is to open at once, only that one file is copied in this run;
             // the completed handler opens it, drops it from the list and runs the worker again for
             // the rest.
-            if (moveArg.TobeMovedList[0].TobeMovedBook.IsLoadFirst)
+            if (moveArg.IsLoadFirst)
             {
                 tempCount = 1;
             }

@@ -66,7 +66,7 @@ namespace SyleVia.Tab.Right
                         nwq[1] = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd; 
                         nwq[2] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         nwq[3] = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
-                        // WorkingLibID is taken from allLibs.sdfsdf32343232sdf32, while the path entry
+                        // WorkingLibID is taken from allLibs.CurrentLibID, while the path entry
                         // above uses CurrentLib.LibID.
                         Input.WorkingLibID = allLibs.sdfsdf32343232sdf32;
                         Input.SelectedTopCatID = allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd;

@@ -491,7 +491,7 @@ namespace SyleVia.Tab.Right
                     string[] filePaths = new string[3];
                     string[] dataPaths = new string[3];
                     dfsdfderew item = snapshotpairs[i];
-                    // The old ID is kept before the new ID is made because the source data directory is
+                    // The old ID is kept before CreateNewID because the source data directory is
                     // named after it. The pasted copy lives under the new ID.
                     string oldID = item.dsf3r3d;
                     item.sdfsji3249839809dsjjfikjj32894dsfs(existedbookIDs);

@@ -272,20 +272,20 @@ namespace SyleVia.Tab.Right
             // no-op. A copy needs no such check.
             if (RightTabControl.IsThereACut && allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
-                allLibs.dsfoo32ro32o90s3.SetToBeCutLists();
-                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.MyBSubCategories.Count; i++)
+                allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                for (int i = 0; i < allLibs.dsfoo32ro32o90s3.sdf34e23fds.Count; i++)
                 {
-                    if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].ID == allLibs.dsfoo32ro32o90s3.MyBCatID)
+                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
                     {
-                        allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].SetPDFToBeCutList();
-                        for (int j = 0; j < allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS.Count; j++)
+                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+                        for (int j = 0; j < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433.Count; j++)
                         {
-                            if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].ID == allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].MyPDFCatID)
+                            if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdgs4dfgdfg == allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg)
                             {
-                                allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].SetPDFs();
+                                allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].dfgshgddfgd();
                                 if (RightTabControl.IsThereACut && RightTabControl.CutSubCatID != null)
                                 {
-                                    if (allLibs.dsfoo32ro32o90s3.MyBSubCategories[i].PDFS[j].ID != RightTabControl.CutSubCatID)
+                                    if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdgs4dfgdfg != RightTabControl.CutSubCatID)
                                     {
                                         canPaste = true;
                                     }
@@ -307,9 +307,8 @@ namespace SyleVia.Tab.Right
                 tabcm.Items.Add(pasteitem);
             }
 
-            // Import is hidden while a directory scan of the library root is running, and when any
-            // part of that chain is missing.
-            if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.MyBStructure != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root.Dir != null && allLibs.dsfoo32ro32o90s3.MyBStructure.Root.Dir.ScanProcess == null)
+            // Import is hidden when no library is loaded.
+            if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
             {
                 MenuItem importitem = new MenuItem();
                 importitem.Header = Strings.Import;

@@ -113,7 +113,7 @@ namespace SyleVia.Tab.Right
                                 // The index is one past the anchor. For example, an anchor at
                                 // position 2 gives BookIndex 3, so the pasted books follow it.
                                 if (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdfsdf34dsfds[k].ID ==
-                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].InsertedBeforeID)
+                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdsg435hjghf56fgf)
                                 { BookIndex = k + 1; break; }
                             }
                             // Holds every existing book ID in the target, so FindNextName below
@@ -237,60 +237,50 @@ namespace SyleVia.Tab.Right
 
                                     // Read before LoadBookData, so the source path below uses the
                                     // ID the book had before loading, while the target path uses
-                                    // item.dsf3r3d afterwards.
+                                    // item.UniqueFileID afterwards.
                                     string UpzipFilePath = item.dsf3r3d;
 
                                     // Load Boook Data
-                                    item.LoadBookData(filenames);
-                                    // The pasted copy starts with no loading state, translation
-                                    // state, highlights or annotations of its own.
-                                    item.IsResizeShadow = true;
-                                    item.IsLoading = false;
-                                    item.IsEmptyTranslation = false;
-                                    item.IsExtractedtoTempFolder = false;
-                                    item.NumberOfHighlights = 0;
-                                    item.NumberOfAnnotations = 0;
+                                    item.sdfsji3249839809dsjjfikjj32894dsfs(filenames);
+                                    item.hjhgfu7yu = false;
 
                                     if (!filenames.Contains(item.dsf3r3d)) filenames.Add(item.dsf3r3d);
 
                                     // Change Book Data into new One
                                     CopiedList[i].dsf3r3d = item.dsf3r3d;
-                                    CopiedList[i].IsLoaded = false;
-                                    CopiedList[i].IsDataChanged = false;
-                                    CopiedList[i].IsPDFNeedtobeDisposed = false;
-                                    CopiedList[i].IsMarkDeleted = false;
+                                    CopiedList[i].fgfdgdfgfd = false;
 
                                     // The New* fields record where the copy now lives. They are
                                     // also the first three values of the undo tag below.
-                                    CopiedList[i].NewLibraryID = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
-                                    CopiedList[i].NewUniqueLibraryFolderName = allLibs.dsfoo32ro32o90s3.sdf3432gfsdf;
-                                    CopiedList[i].NewTopCategoryID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                                    CopiedList[i].NewUniqueTopCategoryFolderName = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                                    CopiedList[i].NewSubCategoryID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdgs4dfgdfg;
-                                    CopiedList[i].NewUniqueSubCategoryFolderName = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd;
+                                    CopiedList[i].fgfdgdfgfddf = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
+                                    CopiedList[i].kyuhj5efdrkj43234df23 = allLibs.dsfoo32ro32o90s3.sdf3432gfsdf;
+                                    CopiedList[i].ghjntytyertre = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                                    CopiedList[i].jkhjhk54x45342543fdg3nyhj = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                                    CopiedList[i].ghfghfg545 = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdgs4dfgdfg;
+                                    CopiedList[i].jkhjg43543s435u6fhrf = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd;
 
                                     // Without a TranColFileID, slot 0 stays null and the pair
                                     // below is not queued.
-                                    if (item.TranColFileID != null)
-                                        CroppedFileNameList[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(SrcUniqueLibFolder, item.TranColFileID));
+                                    if (item.fdgdf45345 != null)
+                                        CroppedFileNameList[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, item.fdgdf45345));
                                     else
                                         CroppedFileNameList[0] = null;
 
-                                    filesname[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
-                                    filesname[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.dsf3r3d));
+                                    filesname[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(SrcUniqueLibFolder, UpzipFilePath));
+                                    filesname[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(TgtUniqueLibFolder, item.dsf3r3d));
 
                                     // Every book adds an entry here. The worker treats these
                                     // entries as directories: slot 0 is the source and slot 1 the
                                     // target.
                                     BG_Args.DataInfoPairs.Add(filesname);
 
-                                    CroppedFileNameList[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, Path.Combine(TgtUniqueLibFolder, item.ModifiedFileName));
+                                    CroppedFileNameList[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.gfhgf5645654fghgf));
 
                                     // The worker treats this pair as a file copy. It is queued
                                     // only when both paths exist. Slot 2 carries the new
                                     // UniqueFileID, which comes back in InfoPairs to the
                                     // completion handler.
-                                    if (item.ModifiedFileName != null && CroppedFileNameList[0] != null &&
+                                    if (item.gfhgf5645654fghgf != null && CroppedFileNameList[0] != null &&
                                         CroppedFileNameList[1] != null)
                                     {
                                         CroppedFileNameList[2] = item.dsf3r3d;
@@ -306,9 +296,9 @@ namespace SyleVia.Tab.Right
                                     // One tag per book, holding library ID, top category ID,
                                     // subcategory ID and file ID, for the undo command.
                                     List<string> TagItem = new List<string>();
-                                    TagItem.Add(CopiedList[i].NewLibraryID);
-                                    TagItem.Add(CopiedList[i].NewTopCategoryID);
-                                    TagItem.Add(CopiedList[i].NewSubCategoryID);
+                                    TagItem.Add(CopiedList[i].fgfdgdfgfddf);
+                                    TagItem.Add(CopiedList[i].ghjntytyertre);
+                                    TagItem.Add(CopiedList[i].ghfghfg545);
                                     TagItem.Add(CopiedList[i].dsf3r3d);
                                     Tags.Add(TagItem);
 
@@ -336,7 +326,7 @@ namespace SyleVia.Tab.Right
                                     // lands after it, and the rebuild below selects it.
                                     if (i == CopiedList.Count - 1)
                                     {
-                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].InsertedBeforeID = item.dsf3r3d;
+                                        this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].fdsg435hjghf56fgf = item.dsf3r3d;
                                     }
                                     tedd++;
                                 }
@@ -425,7 +415,7 @@ namespace SyleVia.Tab.Right
                                 // selected.
                                 if ((IsPasteAtTheEndORightTabControl && k == (this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd.Count - 1) ||
                                     !IsPasteAtTheEndORightTabControl && this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].sdf34dsfsd[k].dsf3r3d ==
-                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].InsertedBeforeID))
+                                   this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].fdsg435hjghf56fgf))
                                 {
                                     this.allControls.dsfssdf34r23423.AddNewItemUIOnly(ItemName, UniqueID, true);
                                 }
@@ -542,11 +532,10 @@ namespace SyleVia.Tab.Right
                                             if (TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].dsf3r3d ==
                                                 MyResult.InfoPairs[MoveIndex][0])
                                             {
-                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearAnnotationsandHighlightsUICollection();
-                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].IsLoading = false;
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].kd3ppdfsgkm2wfdsg345k34efjhns();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].hjhgfu7yu = false;
                                                 IAG.BookList.Add(TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex]);
-                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].UnloadBook(true);
-                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].ClearBookDatainMemory();
+                                                TgtMyLib.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[BookIndex].jkdfppo3por3kjldfksdf00342jdf00203();
                                                 break;
                                             }
                                         }
@@ -558,7 +547,7 @@ namespace SyleVia.Tab.Right
                         }
                     }
                     // Need to load Data Again
-                   LibraryManager.TellXMLtoStopLoadingData(IAG);
+                   jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfdsij34ijijdisfjij3432dfs(IAG);
                 }
             }
 
