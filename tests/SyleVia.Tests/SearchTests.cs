@@ -21,9 +21,9 @@ namespace SyleVia.Tests
             return new QueryParser(LuceneVersion.LUCENE_48, "Text", new StandardAnalyzer(LuceneVersion.LUCENE_48)).Parse(text);
         }
 
-        private static int Count(string folder, string text, string field, string value)
+        private static int Count(DirectoryReader reader, string text, string field, string value)
         {
-            using (DirectoryReader reader = DirectoryReader.Open(FSDirectory.Open(folder)))
+            using (reader)
             {
                 BooleanQuery query = new BooleanQuery();
                 query.Add(new TermQuery(new Term(field, value)), Occur.MUST);
@@ -31,6 +31,22 @@ namespace SyleVia.Tests
                     query.Add(Parse(text), Occur.MUST);
                 return new IndexSearcher(reader).Search(query, 10).TotalHits;
             }
+        }
+
+        // The index folders hang off the static class, whose static data needs
+        // PresentationCore; the tests hand the engines a writer on memory instead.
+        private static IndexWriter NewWriter(RAMDirectory dir)
+        {
+            return new IndexWriter(dir, new IndexWriterConfig(LuceneVersion.LUCENE_48, new StandardAnalyzer(LuceneVersion.LUCENE_48)));
+        }
+
+        private static RAMDirectory UseNewNoteIndex()
+        {
+            RAMDirectory dir = new RAMDirectory();
+            MyNoteSearch.MyNoteWriter = NewWriter(dir);
+            MyNoteSearch.MyNoteReader = null;
+            MyNoteSearch.MyNoteSearcher = null;
+            return dir;
         }
 
         private static dfgdf45dgdd NewNote(string text)
@@ -45,11 +61,11 @@ namespace SyleVia.Tests
         [Fact]
         public void NoteIsFoundWithTheOffsetsOfItsHits()
         {
-            MyNoteSearch notes = new MyNoteSearch();
+            RAMDirectory dir = UseNewNoteIndex();
             dfgdf45dgdd note = NewNote("A red fox jumps over the red fence");
-            notes.DoIndexNote(note);
+            new MyNoteSearch().DoIndexNote(note);
 
-            using (DirectoryReader reader = DirectoryReader.Open(FSDirectory.Open(notes.NoteIndexDirectory)))
+            using (DirectoryReader reader = DirectoryReader.Open(dir))
             {
                 IndexSearcher searcher = new IndexSearcher(reader);
                 ScoreDoc[] hits = searcher.Search(new TermQuery(new Term("NoteID", note.NoteID)), 10).ScoreDocs;
@@ -66,32 +82,32 @@ namespace SyleVia.Tests
         [Fact]
         public void EditedNoteReplacesItsOldText()
         {
+            RAMDirectory dir = UseNewNoteIndex();
             MyNoteSearch notes = new MyNoteSearch();
             dfgdf45dgdd note = NewNote("green apple");
             notes.DoIndexNote(note);
             note.Text = "blue sky";
             notes.DoIndexNote(note);
 
-            Assert.Equal(1, Count(notes.NoteIndexDirectory, null, "NoteID", note.NoteID));
-            Assert.Equal(0, Count(notes.NoteIndexDirectory, "apple", "NoteID", note.NoteID));
-            Assert.Equal(1, Count(notes.NoteIndexDirectory, "sky", "NoteID", note.NoteID));
+            Assert.Equal(1, Count(DirectoryReader.Open(dir), null, "NoteID", note.NoteID));
+            Assert.Equal(0, Count(DirectoryReader.Open(dir), "apple", "NoteID", note.NoteID));
+            Assert.Equal(1, Count(DirectoryReader.Open(dir), "sky", "NoteID", note.NoteID));
         }
 
         [Fact]
         public void DeletedBookLeavesTheIndexAndIsRemembered()
         {
             BookSearchEngine engine = new BookSearchEngine();
-            engine.OpenIndexWriter();
+            BookSearchEngine.MyIndexWriter = NewWriter(new RAMDirectory());
             string bookID = "B" + Guid.NewGuid().ToString("N");
             Document page = new Document();
             page.Add(new StringField("BookID", bookID, Field.Store.YES));
             BookSearchEngine.MyIndexWriter.AddDocument(page);
-            engine.CommitIt();
-            Assert.Equal(1, Count(engine.SearchIndexFolder, null, "BookID", bookID));
+            Assert.Equal(1, Count(BookSearchEngine.MyIndexWriter.GetReader(true), null, "BookID", bookID));
 
             engine.DeleteBooksFromIndex(new List<string> { bookID });
 
-            Assert.Equal(0, Count(engine.SearchIndexFolder, null, "BookID", bookID));
+            Assert.Equal(0, Count(BookSearchEngine.MyIndexWriter.GetReader(true), null, "BookID", bookID));
             Assert.Contains(bookID, engine.debddsfe);
         }
 
