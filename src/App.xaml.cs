@@ -1,5 +1,8 @@
 using System.Windows;
 
+// The tests reach the internal static class of the program.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SyleVia.Tests")]
+
 namespace SyleVia
 {
     /// <summary>
