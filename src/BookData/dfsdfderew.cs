@@ -30,6 +30,13 @@ namespace SyleVia.BookData
             Dispose(false);
         }
 
+        /// <summary>
+        /// True for a trial book; the thumbnail batches of BookControl.5 run only for such a book.
+        /// Nothing marks a book as a trial.
+        /// </summary>
+        [XmlIgnore]
+        public bool isbooktrial;
+
         [XmlIgnore]
         public bool fgfdgdfgfd
         {

@@ -189,6 +189,27 @@ namespace SyleVia.BookData
         }
 
         /// <summary>
+        /// Returns the lowest free N among the top category names of the exact form "Untitled N",
+        /// by the same rule as fds43r45342dd.fdkhgj546gfdhgh43df for sub categories.
+        /// </summary>
+        public Int32 NewTopCatNmBasedOnNum()
+        {
+            List<Int32> ilst = new List<Int32>();
+            foreach (sdf3423dsfsd item in sdf3423dsfgefs)
+            {
+                string[] sarr = item.Name.Split(new char[] { ' ', ',', '.', ':', '\t' });
+                Int32 num;
+                if (sarr.Length == 2 && sarr[0].Trim() == SyleVia.Resources.Languages.Strings.Untitled && Int32.TryParse(sarr[1].Trim(), out num) && !ilst.Contains(num)) ilst.Add(num);
+            }
+            ilst.Sort();
+            for (int a = 0; a < ilst.Count; a++)
+            {
+                if (a != ilst[a]) return a;
+            }
+            return ilst.Count > 0 ? ilst[ilst.Count - 1] + 1 : 0;
+        }
+
+        /// <summary>
         /// Loads the top categories from &lt;local app data&gt;/&lt;folder&gt;/&lt;id&gt;.xml. Nothing is loaded
         /// while locked.
         /// </summary>
