@@ -18,7 +18,7 @@ using Lucene.Net.Store;
 
 namespace SyleVia
 {
-    public class BookSearchEngine : IDisposable
+    public class mdsiowoeroriee : IDisposable
     {
         private const int MaxQueryLength = 1000;
 
@@ -68,7 +68,7 @@ namespace SyleVia
             }
         }
 
-        ~BookSearchEngine()
+        ~mdsiowoeroriee()
         {
             Dispose(false);
         }

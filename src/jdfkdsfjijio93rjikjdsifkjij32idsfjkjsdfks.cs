@@ -134,7 +134,7 @@ namespace SyleVia
         /// <summary>
         /// This object has some important class functions.
         /// </summary>
-        public static BookSearchEngine safdjkj3ikjisdjfii32sd;
+        public static mdsiowoeroriee safdjkj3ikjisdjfii32sd;
 
         /// <summary>
         /// Books currently open, released after a while.
@@ -193,14 +193,14 @@ namespace SyleVia
         /// <summary>
         /// Object for safdjkj3ikjisdjfii32sd
         /// </summary>
-        public static BookSearchEngine asdfjiskjk3ijsdfs
+        public static mdsiowoeroriee asdfjiskjk3ijsdfs
         {
             // Created on first use. Other members reach this object only through this property, so
             // it is never null when read here.
             get
             {
                 if (safdjkj3ikjisdjfii32sd == null)
-                    safdjkj3ikjisdjfii32sd = new BookSearchEngine();
+                    safdjkj3ikjisdjfii32sd = new mdsiowoeroriee();
 
                 return safdjkj3ikjisdjfii32sd;
             }
@@ -1606,7 +1606,7 @@ namespace SyleVia
                                                             itask.TobeDeletedSingleBookID = taskInfo.ID;
                                                             // Saved delete tasks go back into the shared task
                                                             // queue, and their IDs into the deleted-ID lists.
-                                                            BookSearchEngine.AddOrGetTask(false, itask);
+                                                            mdsiowoeroriee.AddOrGetTask(false, itask);
 
                                                             if (taskInfo.ID != null && !asdfjiskjk3ijsdfs.debddsfe.Contains(taskInfo.ID))
                                                                 asdfjiskjk3ijsdfs.debddsfe.Add(taskInfo.ID);
@@ -1624,7 +1624,7 @@ namespace SyleVia
                                                             if (taskInfo != null && taskInfo.IDs != null)
                                                             {
                                                                 itask.DeleteSearchIDs.AddRange(taskInfo.IDs);
-                                                                BookSearchEngine.AddOrGetTask(false, itask);
+                                                                mdsiowoeroriee.AddOrGetTask(false, itask);
 
                                                                 for (int idIndex = 0; idIndex < taskInfo.IDs.Count; idIndex++)
                                                                 {
@@ -1637,7 +1637,7 @@ namespace SyleVia
                                                         {
                                                             itask.IndexTaskType = IndexTask.TaskType.DeleteByLibID;
                                                             itask.TobeDeletedID = taskInfo.ID;
-                                                            BookSearchEngine.AddOrGetTask(false, itask);
+                                                            mdsiowoeroriee.AddOrGetTask(false, itask);
 
                                                             if (taskInfo.ID != null && !asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(taskInfo.ID))
                                                                 asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Add(taskInfo.ID);
@@ -1646,7 +1646,7 @@ namespace SyleVia
                                                         {
                                                             itask.IndexTaskType = IndexTask.TaskType.DeleteByTopCatID;
                                                             itask.TobeDeletedID = taskInfo.ID;
-                                                            BookSearchEngine.AddOrGetTask(false, itask);
+                                                            mdsiowoeroriee.AddOrGetTask(false, itask);
 
                                                             if (taskInfo.ID != null && !asdfjiskjk3ijsdfs.sdfsdferwe.Contains(taskInfo.ID))
                                                                 asdfjiskjk3ijsdfs.sdfsdferwe.Add(taskInfo.ID);
@@ -1655,7 +1655,7 @@ namespace SyleVia
                                                         {
                                                             itask.IndexTaskType = IndexTask.TaskType.DeleteBySubCatID;
                                                             itask.TobeDeletedID = taskInfo.ID;
-                                                            BookSearchEngine.AddOrGetTask(false, itask);
+                                                            mdsiowoeroriee.AddOrGetTask(false, itask);
 
                                                             if (taskInfo.ID != null && !asdfjiskjk3ijsdfs.dsferwer.Contains(taskInfo.ID))
                                                                 asdfjiskjk3ijsdfs.dsferwer.Add(taskInfo.ID);
@@ -1665,10 +1665,10 @@ namespace SyleVia
 
                                                 // Starts the index timer so the requeued deletions
                                                 // run without waiting for new work.
-                                                if (BookSearchEngine.IndexTimer != null && !BookSearchEngine.IndexTimer.IsEnabled)
+                                                if (mdsiowoeroriee.IndexTimer != null && !mdsiowoeroriee.IndexTimer.IsEnabled)
                                                 {
-                                                    BookSearchEngine.IndexTimer.IsEnabled = true;
-                                                    BookSearchEngine.IndexTimer.Start();
+                                                    mdsiowoeroriee.IndexTimer.IsEnabled = true;
+                                                    mdsiowoeroriee.IndexTimer.Start();
                                                 }
                                             }
                                         }
@@ -2215,10 +2215,10 @@ namespace SyleVia
                     safdaji3jijkosdjfkj0934090kolkdkf3xcx();
                 }
                 // The object is disposed only if it was ever created.
-                if (safdjkj3ikjisdjfii32sd != null && BookSearchEngine.MyIndexWriter != null)
+                if (safdjkj3ikjisdjfii32sd != null && mdsiowoeroriee.MyIndexWriter != null)
                 {
-                    BookSearchEngine.MyIndexWriter.Dispose(false);
-                    BookSearchEngine.MyIndexWriter = null;
+                    mdsiowoeroriee.MyIndexWriter.Dispose(false);
+                    mdsiowoeroriee.MyIndexWriter = null;
                 }
             }
             catch { }
@@ -3403,14 +3403,14 @@ namespace SyleVia
                 }
             }
 
-            lock (BookSearchEngine.AddOrRemoveTaskLock)
+            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
             {
                 lock (sdfsdkjo34sdfse)
                 {
-                    if (BookSearchEngine.IndexTimer != null)
+                    if (mdsiowoeroriee.IndexTimer != null)
                     {
-                        BookSearchEngine.IndexTimer.Stop();
-                        BookSearchEngine.IndexTimer.IsEnabled = false;
+                        mdsiowoeroriee.IndexTimer.Stop();
+                        mdsiowoeroriee.IndexTimer.IsEnabled = false;
                     }
                 }
             }
@@ -3454,7 +3454,7 @@ namespace SyleVia
                     {
                         // Resumes when all three queues are empty, or when the pause flag has been
                         // cleared elsewhere. && binds tighter than ||.
-                        if (sdfasjij3i4jijsdikfjij34wsdfd.Count == 0 && sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count == 0 && BookSearchEngine.TaskList.Count == 0 || sdfjio3i4jkdsfjs == false)
+                        if (sdfasjij3i4jijsdikfjij34wsdfd.Count == 0 && sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count == 0 && mdsiowoeroriee.TaskList.Count == 0 || sdfjio3i4jkdsfjs == false)
                         {
                             sdfsij3i4jijdsfi98834983df.Stop();
                             sdfsij3i4jijdsfi98834983df.IsEnabled = false;
@@ -3464,10 +3464,10 @@ namespace SyleVia
                                 sdfasiji32j4ijisdfji34sfsd.IsEnabled = true;
                                 sdfasiji32j4ijisdfji34sfsd.Start();
                             }
-                            if (BookSearchEngine.IndexTimer != null)
+                            if (mdsiowoeroriee.IndexTimer != null)
                             {
-                                BookSearchEngine.IndexTimer.IsEnabled = true;
-                                BookSearchEngine.IndexTimer.Start();
+                                mdsiowoeroriee.IndexTimer.IsEnabled = true;
+                                mdsiowoeroriee.IndexTimer.Start();
                             }
 
                             if (Application.Current.MainWindow is mainWindow)
@@ -3477,7 +3477,7 @@ namespace SyleVia
                                 // A search is rerun only when all indexing is finished, so results
                                 // include the newly indexed books.
                                 if (sdfasjij3i4jijsdikfjij34wsdfd.Count == 0 && sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count
-                                    == 0 && BookSearchEngine.TaskList.Count == 0 && (Application.Current.MainWindow as mainWindow).mySearchControl != null &&
+                                    == 0 && mdsiowoeroriee.TaskList.Count == 0 && (Application.Current.MainWindow as mainWindow).mySearchControl != null &&
                                     (Application.Current.MainWindow as mainWindow).mySearchControl.MySearchTextBox != null)
                                 {
                                     (Application.Current.MainWindow as mainWindow).mySearchControl.MySearchTextBox.ReSearchIt();
@@ -3488,7 +3488,7 @@ namespace SyleVia
                             return;
                         }
 
-                        if (sdfasjij3i4jijsdikfjij34wsdfd.Count > 0 || sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0 || BookSearchEngine.TaskList.Count > 0)
+                        if (sdfasjij3i4jijsdikfjij34wsdfd.Count > 0 || sdfjj3ijijskdfjikji3j4isfjkj343dfd.Count > 0 || mdsiowoeroriee.TaskList.Count > 0)
                         {
                             long nowTick = DateTime.Now.Ticks;
 
@@ -3618,7 +3618,7 @@ namespace SyleVia
                                     }
                                 }
                             }
-                            else if (BookSearchEngine.TaskList.Count > 0)
+                            else if (mdsiowoeroriee.TaskList.Count > 0)
                             {
                                 // check Search Engine Task List
                                 if (asdfjiskjk3ijsdfs.IsWorkingOnTask == true)
@@ -3629,7 +3629,7 @@ namespace SyleVia
                                 IndexTask indexTask = null;
                                 asdfjiskjk3ijsdfs.IsWorkingOnTask = true;
 
-                                indexTask = BookSearchEngine.AddOrGetTask(true, null);
+                                indexTask = mdsiowoeroriee.AddOrGetTask(true, null);
 
                                 try
                                 {
@@ -3687,7 +3687,7 @@ namespace SyleVia
                                     // A failed task is put back into the queue and retried on a
                                     // later tick.
                                     if (indexTask != null)
-                                        BookSearchEngine.AddOrGetTask(false, indexTask);
+                                        mdsiowoeroriee.AddOrGetTask(false, indexTask);
 
                                     asdfjiskjk3ijsdfs.IsWorkingOnTask = false;
                                     return;

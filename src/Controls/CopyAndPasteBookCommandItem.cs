@@ -236,7 +236,7 @@ namespace SyleVia.Controls
                                                                     Monitor.Exit(positionUpdateLock);
                                                                 }
                                                             }
-                                                            positionUpdateLock = BookSearchEngine.AddOrRemoveTaskLock;
+                                                            positionUpdateLock = mdsiowoeroriee.AddOrRemoveTaskLock;
                                                             lockTaken = false;
                                                             try
                                                             {
@@ -244,13 +244,13 @@ namespace SyleVia.Controls
                                                                 // Only Index tasks whose token refers to this book
                                                                 // are taken out; tasks of any other type stay in the
                                                                 // list.
-                                                                if ((BookSearchEngine.TaskList != null) && (BookSearchEngine.TaskList.Count > 0))
+                                                                if ((mdsiowoeroriee.TaskList != null) && (mdsiowoeroriee.TaskList.Count > 0))
                                                                 {
-                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = mdsiowoeroriee.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (((BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (BookSearchEngine.TaskList[n].BookToken != null)) && ((BookSearchEngine.TaskList[n].BookToken.indexBook != null) && (BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
+                                                                        if (((mdsiowoeroriee.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (mdsiowoeroriee.TaskList[n].BookToken != null)) && ((mdsiowoeroriee.TaskList[n].BookToken.indexBook != null) && (mdsiowoeroriee.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
                                                                         {
-                                                                            BookSearchEngine.TaskList.RemoveAt(n);
+                                                                            mdsiowoeroriee.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -672,18 +672,18 @@ namespace SyleVia.Controls
                                                                         Monitor.Exit(positionUpdateLock);
                                                                     }
                                                                 }
-                                                                positionUpdateLock = BookSearchEngine.AddOrRemoveTaskLock;
+                                                                positionUpdateLock = mdsiowoeroriee.AddOrRemoveTaskLock;
                                                                 lockTaken = false;
                                                                 try
                                                                 {
                                                                     Monitor.Enter(positionUpdateLock, ref lockTaken);
-                                                                    if ((BookSearchEngine.TaskList != null) && (BookSearchEngine.TaskList.Count > 0))
+                                                                    if ((mdsiowoeroriee.TaskList != null) && (mdsiowoeroriee.TaskList.Count > 0))
                                                                     {
-                                                                        for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
+                                                                        for (int n = mdsiowoeroriee.TaskList.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (((BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (BookSearchEngine.TaskList[n].BookToken != null)) && ((BookSearchEngine.TaskList[n].BookToken.indexBook != null) && (BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
+                                                                            if (((mdsiowoeroriee.TaskList[n].IndexTaskType == IndexTask.TaskType.Index) && (mdsiowoeroriee.TaskList[n].BookToken != null)) && ((mdsiowoeroriee.TaskList[n].BookToken.indexBook != null) && (mdsiowoeroriee.TaskList[n].BookToken.indexBook.dsf3r3d == bookId)))
                                                                             {
-                                                                                BookSearchEngine.TaskList.RemoveAt(n);
+                                                                                mdsiowoeroriee.TaskList.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }

@@ -177,18 +177,18 @@ namespace SyleVia.Controls
                                                     // locks, since other threads read and change these
                                                     // lists. Each loop runs backwards so that RemoveAt
                                                     // does not skip elements.
-                                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                     {
-                                                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                         {
-                                                            for (int i2 = BookSearchEngine.TaskList.Count - 1; i2 >= 0; i2--)
+                                                            for (int i2 = mdsiowoeroriee.TaskList.Count - 1; i2 >= 0; i2--)
                                                             {
-                                                                if (BookSearchEngine.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
-                                                                    BookSearchEngine.TaskList[i2].BookToken != null && BookSearchEngine.TaskList[i2].BookToken.indexBook != null &&
-                                                                    BookSearchEngine.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
+                                                                if (mdsiowoeroriee.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
+                                                                    mdsiowoeroriee.TaskList[i2].BookToken != null && mdsiowoeroriee.TaskList[i2].BookToken.indexBook != null &&
+                                                                    mdsiowoeroriee.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
                                                                     )
                                                                 {
-                                                                    BookSearchEngine.TaskList.RemoveAt(i2);
+                                                                    mdsiowoeroriee.TaskList.RemoveAt(i2);
                                                                 }
                                                             }
                                                         }
@@ -570,18 +570,18 @@ namespace SyleVia.Controls
                                                 // Index work left over for this group is dropped
                                                 // under the same locks as in Undo, so the group is
                                                 // not indexed twice.
-                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                 {
-                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                     {
-                                                        for (int i2 = BookSearchEngine.TaskList.Count - 1; i2 >= 0; i2--)
+                                                        for (int i2 = mdsiowoeroriee.TaskList.Count - 1; i2 >= 0; i2--)
                                                         {
-                                                            if (BookSearchEngine.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
-                                                                BookSearchEngine.TaskList[i2].BookToken != null && BookSearchEngine.TaskList[i2].BookToken.indexBook != null &&
-                                                                BookSearchEngine.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
+                                                            if (mdsiowoeroriee.TaskList[i2].IndexTaskType == IndexTask.TaskType.Index &&
+                                                                mdsiowoeroriee.TaskList[i2].BookToken != null && mdsiowoeroriee.TaskList[i2].BookToken.indexBook != null &&
+                                                                mdsiowoeroriee.TaskList[i2].BookToken.indexBook.ghfghfg545 == newActiveNoteSubCatID
                                                                 )
                                                             {
-                                                                BookSearchEngine.TaskList.RemoveAt(i2);
+                                                                mdsiowoeroriee.TaskList.RemoveAt(i2);
                                                             }
                                                         }
                                                     }

@@ -517,17 +517,17 @@ namespace SyleVia.Controls
                                         // Only queued tasks of type Index for this category are
                                         // dropped. Other task types for the same category stay
                                         // queued.
-                                        lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                         {
-                                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                             {
-                                                for (int ix = BookSearchEngine.TaskList.Count - 1; ix >= 0; ix--)
+                                                for (int ix = mdsiowoeroriee.TaskList.Count - 1; ix >= 0; ix--)
                                                 {
-                                                    if (BookSearchEngine.TaskList[ix].IndexTaskType == IndexTask.TaskType.Index &&
-                                                        BookSearchEngine.TaskList[ix].BookToken != null && BookSearchEngine.TaskList[ix].BookToken.indexBook != null
-                                                        && BookSearchEngine.TaskList[ix].BookToken.indexBook.ghjntytyertre == Index3ID)
+                                                    if (mdsiowoeroriee.TaskList[ix].IndexTaskType == IndexTask.TaskType.Index &&
+                                                        mdsiowoeroriee.TaskList[ix].BookToken != null && mdsiowoeroriee.TaskList[ix].BookToken.indexBook != null
+                                                        && mdsiowoeroriee.TaskList[ix].BookToken.indexBook.ghjntytyertre == Index3ID)
                                                     {
-                                                        BookSearchEngine.TaskList.RemoveAt(ix);
+                                                        mdsiowoeroriee.TaskList.RemoveAt(ix);
                                                     }
                                                 }
                                             }

@@ -617,18 +617,18 @@ namespace SyleVia.Controls
                                                             // Only Index tasks whose token points at this book
                                                             // are dropped. Other task types for the book remain
                                                             // queued.
-                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                             {
-                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                 {
-                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = mdsiowoeroriee.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                            && BookSearchEngine.TaskList[n].BookToken != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
+                                                                        if (mdsiowoeroriee.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken != null
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken.indexBook != null
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                         {
-                                                                            BookSearchEngine.TaskList.RemoveAt(n);
+                                                                            mdsiowoeroriee.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -936,18 +936,18 @@ namespace SyleVia.Controls
                                                                     }
                                                                 }
                                                             }
-                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                             {
-                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                 {
-                                                                    for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
+                                                                    for (int n = mdsiowoeroriee.TaskList.Count - 1; n >= 0; n--)
                                                                     {
-                                                                        if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                            && BookSearchEngine.TaskList[n].BookToken != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                            && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
+                                                                        if (mdsiowoeroriee.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken != null
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken.indexBook != null
+                                                                            && mdsiowoeroriee.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                         {
-                                                                            BookSearchEngine.TaskList.RemoveAt(n);
+                                                                            mdsiowoeroriee.TaskList.RemoveAt(n);
                                                                         }
                                                                     }
                                                                 }
@@ -1159,18 +1159,18 @@ namespace SyleVia.Controls
                                                                         }
                                                                     }
                                                                 }
-                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                     {
-                                                                        for (int n = BookSearchEngine.TaskList.Count - 1; n >= 0; n--)
+                                                                        for (int n = mdsiowoeroriee.TaskList.Count - 1; n >= 0; n--)
                                                                         {
-                                                                            if (BookSearchEngine.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
-                                                                                && BookSearchEngine.TaskList[n].BookToken != null
-                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook != null
-                                                                                && BookSearchEngine.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
+                                                                            if (mdsiowoeroriee.TaskList[n].IndexTaskType == IndexTask.TaskType.Index
+                                                                                && mdsiowoeroriee.TaskList[n].BookToken != null
+                                                                                && mdsiowoeroriee.TaskList[n].BookToken.indexBook != null
+                                                                                && mdsiowoeroriee.TaskList[n].BookToken.indexBook.dsf3r3d == xBookID)
                                                                             {
-                                                                                BookSearchEngine.TaskList.RemoveAt(n);
+                                                                                mdsiowoeroriee.TaskList.RemoveAt(n);
                                                                             }
                                                                         }
                                                                     }

@@ -574,21 +574,21 @@ namespace SyleVia.Controls
                                                 // the same lock. Only Index tasks for this item are
                                                 // removed, and the scan runs backwards so RemoveAt
                                                 // does not skip any entry.
-                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                 {
                                                     // A null task list is tolerated here. The other two
                                                     // lists below are used without a null check.
-                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                     {
-                                                        for (int iTaskIndex = BookSearchEngine.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
+                                                        for (int iTaskIndex = mdsiowoeroriee.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
                                                         {
-                                                            if (BookSearchEngine.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
+                                                            if (mdsiowoeroriee.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
                                                             {
-                                                                if (BookSearchEngine.TaskList[iTaskIndex].BookToken != null && BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook != null)
+                                                                if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken != null && mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook != null)
                                                                 {
-                                                                    if (BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
+                                                                    if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
                                                                     {
-                                                                        BookSearchEngine.TaskList.RemoveAt(iTaskIndex);
+                                                                        mdsiowoeroriee.TaskList.RemoveAt(iTaskIndex);
                                                                     }
                                                                 }
                                                             }
@@ -1114,19 +1114,19 @@ namespace SyleVia.Controls
                                                                 // Index tasks for the hidden item are dropped under
                                                                 // their lock. The scan runs backwards so RemoveAt is
                                                                 // safe, the same pattern Redo's paste half uses.
-                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                     {
-                                                                        for (int iTaskIndex = BookSearchEngine.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
+                                                                        for (int iTaskIndex = mdsiowoeroriee.TaskList.Count - 1; iTaskIndex >= 0; iTaskIndex--)
                                                                         {
-                                                                            if (BookSearchEngine.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
+                                                                            if (mdsiowoeroriee.TaskList[iTaskIndex].IndexTaskType == IndexTask.TaskType.Index)
                                                                             {
-                                                                                if (BookSearchEngine.TaskList[iTaskIndex].BookToken != null && BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook != null)
+                                                                                if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken != null && mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook != null)
                                                                                 {
-                                                                                    if (BookSearchEngine.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
+                                                                                    if (mdsiowoeroriee.TaskList[iTaskIndex].BookToken.indexBook.ghfghfg545 == FolderID)
                                                                                     {
-                                                                                        BookSearchEngine.TaskList.RemoveAt(iTaskIndex);
+                                                                                        mdsiowoeroriee.TaskList.RemoveAt(iTaskIndex);
                                                                                     }
                                                                                 }
                                                                             }

@@ -439,17 +439,17 @@ namespace SyleVia.Controls
                                     // The task list is shared with the indexing work, so it may
                                     // only be changed while holding its lock. Only Index tasks for
                                     // this ID are dropped.
-                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                     {
-                                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                         {
-                                            for (int b = BookSearchEngine.TaskList.Count - 1; b >= 0; b--)
+                                            for (int b = mdsiowoeroriee.TaskList.Count - 1; b >= 0; b--)
                                             {
-                                                if (BookSearchEngine.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[b].BookToken != null
-                                                    && BookSearchEngine.TaskList[b].BookToken.indexBook != null
-                                                    && BookSearchEngine.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
+                                                if (mdsiowoeroriee.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[b].BookToken != null
+                                                    && mdsiowoeroriee.TaskList[b].BookToken.indexBook != null
+                                                    && mdsiowoeroriee.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
                                                 {
-                                                    BookSearchEngine.TaskList.RemoveAt(b);
+                                                    mdsiowoeroriee.TaskList.RemoveAt(b);
                                                 }
                                             }
                                         }
@@ -905,17 +905,17 @@ namespace SyleVia.Controls
                                             // Pending index tasks and queued entries for this item
                                             // are dropped, so the work never runs against an item
                                             // that is being removed.
-                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                             {
-                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                 {
-                                                    for (int b = BookSearchEngine.TaskList.Count - 1; b >= 0; b--)
+                                                    for (int b = mdsiowoeroriee.TaskList.Count - 1; b >= 0; b--)
                                                     {
-                                                        if (BookSearchEngine.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[b].BookToken != null
-                                                            && BookSearchEngine.TaskList[b].BookToken.indexBook != null
-                                                            && BookSearchEngine.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
+                                                        if (mdsiowoeroriee.TaskList[b].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[b].BookToken != null
+                                                            && mdsiowoeroriee.TaskList[b].BookToken.indexBook != null
+                                                            && mdsiowoeroriee.TaskList[b].BookToken.indexBook.ghjntytyertre == InnerBookID)
                                                         {
-                                                            BookSearchEngine.TaskList.RemoveAt(b);
+                                                            mdsiowoeroriee.TaskList.RemoveAt(b);
                                                         }
                                                     }
                                                 }

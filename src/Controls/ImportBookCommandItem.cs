@@ -203,15 +203,15 @@ namespace SyleVia.Controls
 
                                                             // Only Index tasks for this book are removed. Other
                                                             // task types for the same book are left in the list.
-                                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                             {
-                                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                 {
-                                                                    for (int l = BookSearchEngine.TaskList.Count - 1; l >= 0; l--)
+                                                                    for (int l = mdsiowoeroriee.TaskList.Count - 1; l >= 0; l--)
                                                                     {
-                                                                        if (BookSearchEngine.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[l].BookToken != null && BookSearchEngine.TaskList[l].BookToken.indexBook != null && BookSearchEngine.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
+                                                                        if (mdsiowoeroriee.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[l].BookToken != null && mdsiowoeroriee.TaskList[l].BookToken.indexBook != null && mdsiowoeroriee.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
                                                                         {
-                                                                            BookSearchEngine.TaskList.RemoveAt(l);
+                                                                            mdsiowoeroriee.TaskList.RemoveAt(l);
                                                                         }
                                                                     }
                                                                 }
@@ -625,15 +625,15 @@ namespace SyleVia.Controls
                                                                     }
                                                                 }
 
-                                                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                                 {
-                                                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                                     {
-                                                                        for (int l = BookSearchEngine.TaskList.Count - 1; l >= 0; l--)
+                                                                        for (int l = mdsiowoeroriee.TaskList.Count - 1; l >= 0; l--)
                                                                         {
-                                                                            if (BookSearchEngine.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[l].BookToken != null && BookSearchEngine.TaskList[l].BookToken.indexBook != null && BookSearchEngine.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
+                                                                            if (mdsiowoeroriee.TaskList[l].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[l].BookToken != null && mdsiowoeroriee.TaskList[l].BookToken.indexBook != null && mdsiowoeroriee.TaskList[l].BookToken.indexBook.dsf3r3d == BookID)
                                                                             {
-                                                                                BookSearchEngine.TaskList.RemoveAt(l);
+                                                                                mdsiowoeroriee.TaskList.RemoveAt(l);
                                                                             }
                                                                         }
                                                                     }

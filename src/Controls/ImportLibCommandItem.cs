@@ -104,17 +104,17 @@ namespace SyleVia.Controls
                                 // their own locks because background indexing reads and changes
                                 // these lists. Each loop walks backwards so RemoveAt does not
                                 // shift entries that have not been checked yet.
-                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                 {
-                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                     {
-                                        for (int ijj = BookSearchEngine.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        for (int ijj = mdsiowoeroriee.TaskList.Count - 1; ijj >= 0; ijj--)
                                         {
-                                            if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
-                                                && BookSearchEngine.TaskList[ijj].BookToken != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
-                                                BookSearchEngine.TaskList.RemoveAt(ijj);
+                                            if (mdsiowoeroriee.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken != null
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken.indexBook != null
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
+                                                mdsiowoeroriee.TaskList.RemoveAt(ijj);
                                         }
                                     }
                                 }
@@ -351,17 +351,17 @@ namespace SyleVia.Controls
                                 // pruning, so stale queued work for this ID is cleared before the
                                 // library is opened again.
                                 if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Contains(id)) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfjiskjk3ijsdfs.sdfsdfjoewoowoow.Remove(id);
-                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                 {
-                                    if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                    if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                     {
-                                        for (int ijj = BookSearchEngine.TaskList.Count - 1; ijj >= 0; ijj--)
+                                        for (int ijj = mdsiowoeroriee.TaskList.Count - 1; ijj >= 0; ijj--)
                                         {
-                                            if (BookSearchEngine.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
-                                                && BookSearchEngine.TaskList[ijj].BookToken != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook != null
-                                                && BookSearchEngine.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
-                                                BookSearchEngine.TaskList.RemoveAt(ijj);
+                                            if (mdsiowoeroriee.TaskList[ijj].IndexTaskType == IndexTask.TaskType.Index
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken != null
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken.indexBook != null
+                                                && mdsiowoeroriee.TaskList[ijj].BookToken.indexBook.fgfdgdfgfddf == id)
+                                                mdsiowoeroriee.TaskList.RemoveAt(ijj);
                                         }
                                     }
                                 }

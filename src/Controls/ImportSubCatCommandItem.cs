@@ -204,22 +204,22 @@ namespace SyleVia.Controls
                                                     // worker cannot pick one up halfway through. Only
                                                     // tasks of type Index for this id are dropped; other
                                                     // task types stay.
-                                                    object myLock = BookSearchEngine.AddOrRemoveTaskLock;
+                                                    object myLock = mdsiowoeroriee.AddOrRemoveTaskLock;
                                                     lock (myLock)
                                                     {
-                                                        if (BookSearchEngine.TaskList != null)
+                                                        if (mdsiowoeroriee.TaskList != null)
                                                         {
-                                                            if (BookSearchEngine.TaskList.Count > 0)
+                                                            if (mdsiowoeroriee.TaskList.Count > 0)
                                                             {
-                                                                for (int jj = BookSearchEngine.TaskList.Count - 1; jj >= 0; jj--)
+                                                                for (int jj = mdsiowoeroriee.TaskList.Count - 1; jj >= 0; jj--)
                                                                 {
-                                                                    if ((BookSearchEngine.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
-                                                                        (BookSearchEngine.TaskList[jj].BookToken != null) &&
-                                                                        (BookSearchEngine.TaskList[jj].BookToken.indexBook != null) &&
-                                                                        (BookSearchEngine.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
+                                                                    if ((mdsiowoeroriee.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
+                                                                        (mdsiowoeroriee.TaskList[jj].BookToken != null) &&
+                                                                        (mdsiowoeroriee.TaskList[jj].BookToken.indexBook != null) &&
+                                                                        (mdsiowoeroriee.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
                                                                     {
 
-                                                                        BookSearchEngine.TaskList.RemoveAt(jj);
+                                                                        mdsiowoeroriee.TaskList.RemoveAt(jj);
                                                                     }
                                                                 }
                                                             }
@@ -689,23 +689,23 @@ namespace SyleVia.Controls
                                             #region Delete Indices
                                             // Any index work still queued for this id is dropped
                                             // under the same locks Undo uses.
-                                            object myLock = BookSearchEngine.AddOrRemoveTaskLock;
+                                            object myLock = mdsiowoeroriee.AddOrRemoveTaskLock;
                                             lock (myLock)
                                             {
 
-                                                if (BookSearchEngine.TaskList != null)
+                                                if (mdsiowoeroriee.TaskList != null)
                                                 {
-                                                    if (BookSearchEngine.TaskList.Count > 0)
+                                                    if (mdsiowoeroriee.TaskList.Count > 0)
                                                     {
-                                                        for (int jj = BookSearchEngine.TaskList.Count - 1; jj >= 0; jj--)
+                                                        for (int jj = mdsiowoeroriee.TaskList.Count - 1; jj >= 0; jj--)
                                                         {
-                                                            if ((BookSearchEngine.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
-                                                                (BookSearchEngine.TaskList[jj].BookToken != null) &&
-                                                                (BookSearchEngine.TaskList[jj].BookToken.indexBook != null) &&
-                                                                (BookSearchEngine.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
+                                                            if ((mdsiowoeroriee.TaskList[jj].IndexTaskType == IndexTask.TaskType.Index) &&
+                                                                (mdsiowoeroriee.TaskList[jj].BookToken != null) &&
+                                                                (mdsiowoeroriee.TaskList[jj].BookToken.indexBook != null) &&
+                                                                (mdsiowoeroriee.TaskList[jj].BookToken.indexBook.ghfghfg545 == sub))
                                                             {
 
-                                                                BookSearchEngine.TaskList.RemoveAt(jj);
+                                                                mdsiowoeroriee.TaskList.RemoveAt(jj);
                                                             }
                                                         }
                                                     }

@@ -511,18 +511,18 @@ namespace SyleVia.Controls
                                             // Drops only queued Index tasks for this chapter.
                                             // Other task types and tasks missing a book token are
                                             // left.
-                                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                             {
-                                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                                 {
-                                                    for (int m = BookSearchEngine.TaskList.Count - 1; m >= 0; m--)
+                                                    for (int m = mdsiowoeroriee.TaskList.Count - 1; m >= 0; m--)
                                                     {
-                                                        if (BookSearchEngine.TaskList[m].IndexTaskType == IndexTask.TaskType.Index
-                                                            && BookSearchEngine.TaskList[m].BookToken != null
-                                                            && BookSearchEngine.TaskList[m].BookToken.indexBook != null
-                                                            && BookSearchEngine.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatId)
+                                                        if (mdsiowoeroriee.TaskList[m].IndexTaskType == IndexTask.TaskType.Index
+                                                            && mdsiowoeroriee.TaskList[m].BookToken != null
+                                                            && mdsiowoeroriee.TaskList[m].BookToken.indexBook != null
+                                                            && mdsiowoeroriee.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatId)
                                                         {
-                                                            BookSearchEngine.TaskList.RemoveAt(m);
+                                                            mdsiowoeroriee.TaskList.RemoveAt(m);
                                                         }
                                                     }
                                                 }

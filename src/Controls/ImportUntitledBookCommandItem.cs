@@ -380,14 +380,14 @@ namespace SyleVia.Controls {
 																	}
 																}
 															}
-															lock (BookSearchEngine.AddOrRemoveTaskLock) {
-																if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0) {
-																	for (int i4 = BookSearchEngine.TaskList.Count - 1; i4 >= 0; i4--) {
-																		if (BookSearchEngine.TaskList[i4].IndexTaskType == IndexTask.TaskType.Index &&
-																			BookSearchEngine.TaskList[i4].BookToken != null &&
-																			BookSearchEngine.TaskList[i4].BookToken.indexBook != null &&
-																			BookSearchEngine.TaskList[i4].BookToken.indexBook.dsf3r3d == paraID) {
-																			BookSearchEngine.TaskList.RemoveAt(i4);
+															lock (mdsiowoeroriee.AddOrRemoveTaskLock) {
+																if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0) {
+																	for (int i4 = mdsiowoeroriee.TaskList.Count - 1; i4 >= 0; i4--) {
+																		if (mdsiowoeroriee.TaskList[i4].IndexTaskType == IndexTask.TaskType.Index &&
+																			mdsiowoeroriee.TaskList[i4].BookToken != null &&
+																			mdsiowoeroriee.TaskList[i4].BookToken.indexBook != null &&
+																			mdsiowoeroriee.TaskList[i4].BookToken.indexBook.dsf3r3d == paraID) {
+																			mdsiowoeroriee.TaskList.RemoveAt(i4);
 																		}
 																	}
 																}

@@ -448,23 +448,23 @@ namespace SyleVia.Controls
                                                                     // under the task list's own lock, because another
                                                                     // thread may be reading the list. The list is walked
                                                                     // backwards so RemoveAt does not skip entries.
-                                                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                                     {
-                                                                        if (BookSearchEngine.TaskList != null)
+                                                                        if (mdsiowoeroriee.TaskList != null)
                                                                         {
-                                                                            if (BookSearchEngine.TaskList.Count > 0)
+                                                                            if (mdsiowoeroriee.TaskList.Count > 0)
                                                                             {
-                                                                                for (int i55 = BookSearchEngine.TaskList.Count - 1; i55 >= 0; i55--)
+                                                                                for (int i55 = mdsiowoeroriee.TaskList.Count - 1; i55 >= 0; i55--)
                                                                                 {
-                                                                                    if (BookSearchEngine.TaskList[i55].IndexTaskType == IndexTask.TaskType.Index)
+                                                                                    if (mdsiowoeroriee.TaskList[i55].IndexTaskType == IndexTask.TaskType.Index)
                                                                                     {
-                                                                                        if (BookSearchEngine.TaskList[i55].BookToken != null)
+                                                                                        if (mdsiowoeroriee.TaskList[i55].BookToken != null)
                                                                                         {
-                                                                                            if (BookSearchEngine.TaskList[i55].BookToken.indexBook != null)
+                                                                                            if (mdsiowoeroriee.TaskList[i55].BookToken.indexBook != null)
                                                                                             {
-                                                                                                if (BookSearchEngine.TaskList[i55].BookToken.indexBook.dsf3r3d == tmpID)
+                                                                                                if (mdsiowoeroriee.TaskList[i55].BookToken.indexBook.dsf3r3d == tmpID)
                                                                                                 {
-                                                                                                    BookSearchEngine.TaskList.RemoveAt(i55);
+                                                                                                    mdsiowoeroriee.TaskList.RemoveAt(i55);
                                                                                                 }
                                                                                             }
                                                                                         }
@@ -765,23 +765,23 @@ namespace SyleVia.Controls
                                                                             }
                                                                         }
                                                                     }
-                                                                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                                                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                                                     {
-                                                                        if (BookSearchEngine.TaskList != null)
+                                                                        if (mdsiowoeroriee.TaskList != null)
                                                                         {
-                                                                            if (BookSearchEngine.TaskList.Count > 0)
+                                                                            if (mdsiowoeroriee.TaskList.Count > 0)
                                                                             {
-                                                                                for (int i55 = BookSearchEngine.TaskList.Count - 1; i55 >= 0; i55--)
+                                                                                for (int i55 = mdsiowoeroriee.TaskList.Count - 1; i55 >= 0; i55--)
                                                                                 {
-                                                                                    if (BookSearchEngine.TaskList[i55].IndexTaskType == IndexTask.TaskType.Index)
+                                                                                    if (mdsiowoeroriee.TaskList[i55].IndexTaskType == IndexTask.TaskType.Index)
                                                                                     {
-                                                                                        if (BookSearchEngine.TaskList[i55].BookToken != null)
+                                                                                        if (mdsiowoeroriee.TaskList[i55].BookToken != null)
                                                                                         {
-                                                                                            if (BookSearchEngine.TaskList[i55].BookToken.indexBook != null)
+                                                                                            if (mdsiowoeroriee.TaskList[i55].BookToken.indexBook != null)
                                                                                             {
-                                                                                                if (BookSearchEngine.TaskList[i55].BookToken.indexBook.dsf3r3d == tmpID)
+                                                                                                if (mdsiowoeroriee.TaskList[i55].BookToken.indexBook.dsf3r3d == tmpID)
                                                                                                 {
-                                                                                                    BookSearchEngine.TaskList.RemoveAt(i55);
+                                                                                                    mdsiowoeroriee.TaskList.RemoveAt(i55);
                                                                                                 }
                                                                                             }
                                                                                         }

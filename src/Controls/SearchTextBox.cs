@@ -742,11 +742,11 @@ namespace SyleVia.Controls
                             if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                             {
                                 bool IsIndexing = false;
-                                if (BookSearchEngine.TaskList.Count > 0)
+                                if (mdsiowoeroriee.TaskList.Count > 0)
                                 {
-                                    for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
+                                    for (int i = 0; i < mdsiowoeroriee.TaskList.Count; i++)
                                     {
-                                        if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                        if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                         {
                                             IsIndexing = true;
                                             break;
@@ -874,11 +874,11 @@ namespace SyleVia.Controls
                                     if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                                     {
                                         bool IsIndexing = false;
-                                        if (BookSearchEngine.TaskList.Count > 0)
+                                        if (mdsiowoeroriee.TaskList.Count > 0)
                                         {
-                                            for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
+                                            for (int i = 0; i < mdsiowoeroriee.TaskList.Count; i++)
                                             {
-                                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                                if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                                 {
                                                     IsIndexing = true;
                                                     break;
@@ -1327,11 +1327,11 @@ namespace SyleVia.Controls
                                     if (mySearchOption == SearchOption.Library || ((mySearchOption == SearchOption.Page || mySearchOption == SearchOption.Book) && !IsNoteExisting))
                                     {
                                         bool IsIndexing = false;
-                                        if (BookSearchEngine.TaskList.Count > 0)
+                                        if (mdsiowoeroriee.TaskList.Count > 0)
                                         {
-                                            for (int i = 0; i < BookSearchEngine.TaskList.Count; i++)
+                                            for (int i = 0; i < mdsiowoeroriee.TaskList.Count; i++)
                                             {
-                                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
+                                                if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index)
                                                 {
                                                     IsIndexing = true;
                                                     break;
@@ -1745,8 +1745,7 @@ namespace SyleVia.Controls
                                             (Application.Current.MainWindow as SyleVia.mainWindow).allControls.dsfwsdrfr3432.ShowSearchHighlight();
 
                                             // Note hit on a page that is already laid out: the
-                                            // page is flagged for search highlighting when idle,
-                                            // the zoom is reset to fit, and the matching note is
+                                            // zoom is set back to 100%, and the matching note is
                                             // opened and highlighted. If the note canvas has no
                                             // size yet, or the page is not laid out, the timer
                                             // retries instead.

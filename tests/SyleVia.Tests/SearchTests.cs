@@ -97,35 +97,35 @@ namespace SyleVia.Tests
         [Fact]
         public void DeletedBookLeavesTheIndexAndIsRemembered()
         {
-            BookSearchEngine engine = new BookSearchEngine();
-            BookSearchEngine.MyIndexWriter = NewWriter(new RAMDirectory());
+            mdsiowoeroriee engine = new mdsiowoeroriee();
+            mdsiowoeroriee.MyIndexWriter = NewWriter(new RAMDirectory());
             string bookID = "B" + Guid.NewGuid().ToString("N");
             Document page = new Document();
             page.Add(new StringField("BookID", bookID, Field.Store.YES));
-            BookSearchEngine.MyIndexWriter.AddDocument(page);
-            Assert.Equal(1, Count(BookSearchEngine.MyIndexWriter.GetReader(true), null, "BookID", bookID));
+            mdsiowoeroriee.MyIndexWriter.AddDocument(page);
+            Assert.Equal(1, Count(mdsiowoeroriee.MyIndexWriter.GetReader(true), null, "BookID", bookID));
 
             engine.DeleteBooksFromIndex(new List<string> { bookID });
 
-            Assert.Equal(0, Count(BookSearchEngine.MyIndexWriter.GetReader(true), null, "BookID", bookID));
+            Assert.Equal(0, Count(mdsiowoeroriee.MyIndexWriter.GetReader(true), null, "BookID", bookID));
             Assert.Contains(bookID, engine.debddsfe);
         }
 
         [Fact]
         public void PendingIndexTaskIsHandedOutBeforeOlderDeletes()
         {
-            lock (BookSearchEngine.AddOrRemoveTaskLock)
-                BookSearchEngine.TaskList.Clear();
+            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
+                mdsiowoeroriee.TaskList.Clear();
             IndexTask delete = new IndexTask { IndexTaskType = IndexTask.TaskType.DeleteSingleBook, TobeDeletedSingleBookID = "B1" };
             IndexTask index = new IndexTask { IndexTaskType = IndexTask.TaskType.Index };
-            BookSearchEngine.AddOrGetTask(false, delete);
-            BookSearchEngine.AddOrGetTask(false, index);
-            BookSearchEngine.AddOrGetTask(false, index);
+            mdsiowoeroriee.AddOrGetTask(false, delete);
+            mdsiowoeroriee.AddOrGetTask(false, index);
+            mdsiowoeroriee.AddOrGetTask(false, index);
 
-            Assert.Equal(2, BookSearchEngine.TaskList.Count);
-            Assert.Same(index, BookSearchEngine.AddOrGetTask(true, null));
-            Assert.Same(delete, BookSearchEngine.AddOrGetTask(true, null));
-            Assert.Null(BookSearchEngine.AddOrGetTask(true, null));
+            Assert.Equal(2, mdsiowoeroriee.TaskList.Count);
+            Assert.Same(index, mdsiowoeroriee.AddOrGetTask(true, null));
+            Assert.Same(delete, mdsiowoeroriee.AddOrGetTask(true, null));
+            Assert.Null(mdsiowoeroriee.AddOrGetTask(true, null));
         }
     }
 }

@@ -2114,21 +2114,21 @@ namespace SyleVia.Interface.LeftTopTab
                         // Each shared index list is pruned under its own lock, using Enter with a
                         // ref flag so the lock is released only if it was taken. The lists are
                         // walked backwards so RemoveAt does not skip entries.
-                        object obj = BookSearchEngine.AddOrRemoveTaskLock;
+                        object obj = mdsiowoeroriee.AddOrRemoveTaskLock;
                         bool gotLock = false;
                         try
                         {
                             System.Threading.Monitor.Enter(obj, ref gotLock);
-                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                             {
-                                for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
+                                for (int i = mdsiowoeroriee.TaskList.Count - 1; i >= 0; i--)
                                 {
-                                    if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
-                                        BookSearchEngine.TaskList[i].BookToken != null &&
-                                        BookSearchEngine.TaskList[i].BookToken.indexBook != null &&
-                                        BookSearchEngine.TaskList[i].BookToken.indexBook.fgfdgdfgfddf == libID)
+                                    if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index &&
+                                        mdsiowoeroriee.TaskList[i].BookToken != null &&
+                                        mdsiowoeroriee.TaskList[i].BookToken.indexBook != null &&
+                                        mdsiowoeroriee.TaskList[i].BookToken.indexBook.fgfdgdfgfddf == libID)
                                     {
-                                        BookSearchEngine.TaskList.RemoveAt(i);
+                                        mdsiowoeroriee.TaskList.RemoveAt(i);
                                     }
                                 }
                             }

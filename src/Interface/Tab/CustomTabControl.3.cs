@@ -136,15 +136,15 @@ namespace SyleVia.Interface.Tab
                     // Takes the same lock the index task manager uses, so queued index tasks are
                     // not changed while a worker reads them. The loop walks backwards so RemoveAt
                     // does not skip the next element.
-                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                     {
-                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                         {
-                            for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
+                            for (int i = mdsiowoeroriee.TaskList.Count - 1; i >= 0; i--)
                             {
-                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.ghfghfg545 == subid)
+                                if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[i].BookToken != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook.ghfghfg545 == subid)
                                 {
-                                    BookSearchEngine.TaskList.RemoveAt(i);
+                                    mdsiowoeroriee.TaskList.RemoveAt(i);
                                 }
                             }
                         }

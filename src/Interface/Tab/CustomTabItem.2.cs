@@ -501,20 +501,20 @@ namespace SyleVia.Interface.Tab
                                 // Index tasks for each deleted ID are dropped under the queue's
                                 // own lock. The loop walks backwards so RemoveAt does not skip the
                                 // entry that follows.
-                                lock (BookSearchEngine.AddOrRemoveTaskLock)
+                                lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                                 {
-                                    if (BookSearchEngine.TaskList != null)
+                                    if (mdsiowoeroriee.TaskList != null)
                                     {
-                                        if (BookSearchEngine.TaskList.Count > 0)
+                                        if (mdsiowoeroriee.TaskList.Count > 0)
                                         {
-                                            for (int x = BookSearchEngine.TaskList.Count - 1; x >= 0; x--)
+                                            for (int x = mdsiowoeroriee.TaskList.Count - 1; x >= 0; x--)
                                             {
-                                                if (BookSearchEngine.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
-                                                    BookSearchEngine.TaskList[x].BookToken != null &&
-                                                    BookSearchEngine.TaskList[x].BookToken.indexBook != null &&
-                                                    BookSearchEngine.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
+                                                if (mdsiowoeroriee.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
+                                                    mdsiowoeroriee.TaskList[x].BookToken != null &&
+                                                    mdsiowoeroriee.TaskList[x].BookToken.indexBook != null &&
+                                                    mdsiowoeroriee.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
                                                 {
-                                                    BookSearchEngine.TaskList.RemoveAt(x);
+                                                    mdsiowoeroriee.TaskList.RemoveAt(x);
                                                 }
                                             }
                                         }
@@ -872,20 +872,20 @@ namespace SyleVia.Interface.Tab
                         string dfu = aaaa[edfsdf];
                         if (dfu != null)
                         {
-                            lock (BookSearchEngine.AddOrRemoveTaskLock)
+                            lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                             {
-                                if (BookSearchEngine.TaskList != null)
+                                if (mdsiowoeroriee.TaskList != null)
                                 {
-                                    if (BookSearchEngine.TaskList.Count > 0)
+                                    if (mdsiowoeroriee.TaskList.Count > 0)
                                     {
-                                        for (int x = BookSearchEngine.TaskList.Count - 1; x >= 0; x--)
+                                        for (int x = mdsiowoeroriee.TaskList.Count - 1; x >= 0; x--)
                                         {
-                                            if (BookSearchEngine.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
-                                                BookSearchEngine.TaskList[x].BookToken != null &&
-                                                BookSearchEngine.TaskList[x].BookToken.indexBook != null &&
-                                                BookSearchEngine.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
+                                            if (mdsiowoeroriee.TaskList[x].IndexTaskType == IndexTask.TaskType.Index &&
+                                                mdsiowoeroriee.TaskList[x].BookToken != null &&
+                                                mdsiowoeroriee.TaskList[x].BookToken.indexBook != null &&
+                                                mdsiowoeroriee.TaskList[x].BookToken.indexBook.ghfghfg545 == dfu)
                                             {
-                                                BookSearchEngine.TaskList.RemoveAt(x);
+                                                mdsiowoeroriee.TaskList.RemoveAt(x);
                                             }
                                         }
                                     }

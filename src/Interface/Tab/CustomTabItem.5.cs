@@ -518,24 +518,24 @@ namespace SyleVia.Interface.Tab
                     // Pending index tasks for this ID are dropped under the task manager's lock,
                     // so a worker cannot run one for the deleted category. The loop goes backwards
                     // for the same reason as above.
-                    object lockObject = BookSearchEngine.AddOrRemoveTaskLock;
+                    object lockObject = mdsiowoeroriee.AddOrRemoveTaskLock;
                     lock (lockObject)
                     {
-                        if (BookSearchEngine.TaskList != null)
+                        if (mdsiowoeroriee.TaskList != null)
                         {
-                            if (BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList.Count > 0)
                             {
-                                for (int itask = BookSearchEngine.TaskList.Count - 1; itask >= 0; itask--)
+                                for (int itask = mdsiowoeroriee.TaskList.Count - 1; itask >= 0; itask--)
                                 {
-                                    if (BookSearchEngine.TaskList[itask].IndexTaskType == IndexTask.TaskType.Index)
+                                    if (mdsiowoeroriee.TaskList[itask].IndexTaskType == IndexTask.TaskType.Index)
                                     {
-                                        if (BookSearchEngine.TaskList[itask].BookToken != null)
+                                        if (mdsiowoeroriee.TaskList[itask].BookToken != null)
                                         {
-                                            if (BookSearchEngine.TaskList[itask].BookToken.indexBook != null)
+                                            if (mdsiowoeroriee.TaskList[itask].BookToken.indexBook != null)
                                             {
-                                                if (BookSearchEngine.TaskList[itask].BookToken.indexBook.ghfghfg545 == Tag.ToString())
+                                                if (mdsiowoeroriee.TaskList[itask].BookToken.indexBook.ghfghfg545 == Tag.ToString())
                                                 {
-                                                    BookSearchEngine.TaskList.RemoveAt(itask);
+                                                    mdsiowoeroriee.TaskList.RemoveAt(itask);
                                                 }
                                             }
                                         }

@@ -133,15 +133,15 @@ namespace SyleVia.Tab.Left
                     // the indexer uses, so a worker cannot pick one up halfway through. The loop
                     // runs backwards so RemoveAt does not skip the next item. Only tasks of type
                     // Index are dropped; other task types stay queued.
-                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                     {
-                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                         {
-                            for (int m = BookSearchEngine.TaskList.Count - 1; m >= 0; m--)
+                            for (int m = mdsiowoeroriee.TaskList.Count - 1; m >= 0; m--)
                             {
-                                if (BookSearchEngine.TaskList[m].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[m].BookToken != null && BookSearchEngine.TaskList[m].BookToken.indexBook != null && BookSearchEngine.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatID)
+                                if (mdsiowoeroriee.TaskList[m].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[m].BookToken != null && mdsiowoeroriee.TaskList[m].BookToken.indexBook != null && mdsiowoeroriee.TaskList[m].BookToken.indexBook.ghjntytyertre == topCatID)
                                 {
-                                    BookSearchEngine.TaskList.RemoveAt(m);
+                                    mdsiowoeroriee.TaskList.RemoveAt(m);
                                 }
                             }
                         }

@@ -965,15 +965,15 @@ namespace SyleVia.Tab.Left
                     // the record goes away. Each list is changed only under its own lock, because
                     // worker threads read these lists. Each list is walked backwards so that
                     // RemoveAt does not skip entries.
-                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                     {
-                        if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                        if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                         {
-                            for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
+                            for (int i = mdsiowoeroriee.TaskList.Count - 1; i >= 0; i--)
                             {
-                                if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.ghjntytyertre == this.Tag.ToString())
+                                if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[i].BookToken != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook.ghjntytyertre == this.Tag.ToString())
                                 {
-                                    BookSearchEngine.TaskList.RemoveAt(i);
+                                    mdsiowoeroriee.TaskList.RemoveAt(i);
                                 }
                             }
                         }
@@ -2073,15 +2073,15 @@ namespace SyleVia.Tab.Left
                     string thisID = needRemoveAdds[i];
                     if (thisID != null)
                     {
-                        lock (BookSearchEngine.AddOrRemoveTaskLock)
+                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                         {
-                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                             {
-                                for (int k = BookSearchEngine.TaskList.Count - 1; k >= 0; k--)
+                                for (int k = mdsiowoeroriee.TaskList.Count - 1; k >= 0; k--)
                                 {
-                                    if (BookSearchEngine.TaskList[k].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[k].BookToken != null && BookSearchEngine.TaskList[k].BookToken.indexBook != null && BookSearchEngine.TaskList[k].BookToken.indexBook.ghjntytyertre == thisID)
+                                    if (mdsiowoeroriee.TaskList[k].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[k].BookToken != null && mdsiowoeroriee.TaskList[k].BookToken.indexBook != null && mdsiowoeroriee.TaskList[k].BookToken.indexBook.ghjntytyertre == thisID)
                                     {
-                                        BookSearchEngine.TaskList.RemoveAt(k);
+                                        mdsiowoeroriee.TaskList.RemoveAt(k);
                                     }
                                 }
                             }
@@ -2427,15 +2427,15 @@ namespace SyleVia.Tab.Left
                     string thisID = needRemoveAdds[i];
                     if (thisID != null)
                     {
-                        lock (BookSearchEngine.AddOrRemoveTaskLock)
+                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                         {
-                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                             {
-                                for (int k = BookSearchEngine.TaskList.Count - 1; k >= 0; k--)
+                                for (int k = mdsiowoeroriee.TaskList.Count - 1; k >= 0; k--)
                                 {
-                                    if (BookSearchEngine.TaskList[k].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[k].BookToken != null && BookSearchEngine.TaskList[k].BookToken.indexBook != null && BookSearchEngine.TaskList[k].BookToken.indexBook.ghjntytyertre == thisID)
+                                    if (mdsiowoeroriee.TaskList[k].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[k].BookToken != null && mdsiowoeroriee.TaskList[k].BookToken.indexBook != null && mdsiowoeroriee.TaskList[k].BookToken.indexBook.ghjntytyertre == thisID)
                                     {
-                                        BookSearchEngine.TaskList.RemoveAt(k);
+                                        mdsiowoeroriee.TaskList.RemoveAt(k);
                                     }
                                 }
                             }

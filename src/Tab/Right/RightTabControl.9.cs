@@ -255,19 +255,19 @@ namespace SyleVia.Tab.Right
 
                 if (delID != null)
                 {
-                    lock (BookSearchEngine.AddOrRemoveTaskLock)
+                    lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                     {
-                        if (BookSearchEngine.TaskList != null 
-                            && BookSearchEngine.TaskList.Count > 0)
+                        if (mdsiowoeroriee.TaskList != null 
+                            && mdsiowoeroriee.TaskList.Count > 0)
                         {
-                            for (int p = BookSearchEngine.TaskList.Count - 1; p >= 0; p--)
+                            for (int p = mdsiowoeroriee.TaskList.Count - 1; p >= 0; p--)
                             {
-                                if (BookSearchEngine.TaskList[p].IndexTaskType == IndexTask.TaskType.Index
-                                    && BookSearchEngine.TaskList[p].BookToken != null
-                                    && BookSearchEngine.TaskList[p].BookToken.indexBook != null
-                                    && BookSearchEngine.TaskList[p].BookToken.indexBook.dsf3r3d == delID)
+                                if (mdsiowoeroriee.TaskList[p].IndexTaskType == IndexTask.TaskType.Index
+                                    && mdsiowoeroriee.TaskList[p].BookToken != null
+                                    && mdsiowoeroriee.TaskList[p].BookToken.indexBook != null
+                                    && mdsiowoeroriee.TaskList[p].BookToken.indexBook.dsf3r3d == delID)
                                 {
-                                    BookSearchEngine.TaskList.RemoveAt(p);
+                                    mdsiowoeroriee.TaskList.RemoveAt(p);
                                 }
                             }
                         }

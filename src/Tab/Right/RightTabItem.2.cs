@@ -507,15 +507,15 @@ namespace SyleVia.Tab.Right
                             // Pending indexing tasks for this book are removed under the shared
                             // task lock. Walking backwards keeps indices valid while RemoveAt
                             // shifts the later items.
-                            lock(BookSearchEngine.AddOrRemoveTaskLock)
+                            lock(mdsiowoeroriee.AddOrRemoveTaskLock)
                             {
-                                if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                                if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                                 {
-                                    for (int i = BookSearchEngine.TaskList.Count - 1; i >= 0; i--)
+                                    for (int i = mdsiowoeroriee.TaskList.Count - 1; i >= 0; i--)
                                     {
-                                        if (BookSearchEngine.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && BookSearchEngine.TaskList[i].BookToken != null && BookSearchEngine.TaskList[i].BookToken.indexBook != null && BookSearchEngine.TaskList[i].BookToken.indexBook.dsf3r3d == id)
+                                        if (mdsiowoeroriee.TaskList[i].IndexTaskType == IndexTask.TaskType.Index && mdsiowoeroriee.TaskList[i].BookToken != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook != null && mdsiowoeroriee.TaskList[i].BookToken.indexBook.dsf3r3d == id)
                                         {
-                                            BookSearchEngine.TaskList.RemoveAt(i);
+                                            mdsiowoeroriee.TaskList.RemoveAt(i);
 
                                         }
                                     }

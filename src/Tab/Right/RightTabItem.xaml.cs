@@ -476,20 +476,20 @@ namespace SyleVia.Tab.Right
                     {
                         // Pending index tasks for the deleted book are dropped under the same lock
                         // the indexer uses, so the book is never indexed after it is deleted.
-                        lock (BookSearchEngine.AddOrRemoveTaskLock)
+                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                         {
-                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                             {
                                 // The loops run backwards so RemoveAt does not shift indices that
                                 // have not been checked yet.
-                                for (int z = BookSearchEngine.TaskList.Count - 1; z >= 0; z--)
+                                for (int z = mdsiowoeroriee.TaskList.Count - 1; z >= 0; z--)
                                 {
-                                    if (BookSearchEngine.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
-                                        BookSearchEngine.TaskList[z].BookToken != null &&
-                                        BookSearchEngine.TaskList[z].BookToken.indexBook != null &&
-                                        BookSearchEngine.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
+                                    if (mdsiowoeroriee.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
+                                        mdsiowoeroriee.TaskList[z].BookToken != null &&
+                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook != null &&
+                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
                                     {
-                                        BookSearchEngine.TaskList.RemoveAt(z);
+                                        mdsiowoeroriee.TaskList.RemoveAt(z);
                                     }
                                 }
                             }
@@ -1012,18 +1012,18 @@ namespace SyleVia.Tab.Right
                     string tmpRemoveID = IDList[i];
                     if (tmpRemoveID != null)
                     {
-                        lock (BookSearchEngine.AddOrRemoveTaskLock)
+                        lock (mdsiowoeroriee.AddOrRemoveTaskLock)
                         {
-                            if (BookSearchEngine.TaskList != null && BookSearchEngine.TaskList.Count > 0)
+                            if (mdsiowoeroriee.TaskList != null && mdsiowoeroriee.TaskList.Count > 0)
                             {
-                                for (int z = BookSearchEngine.TaskList.Count - 1; z >= 0; z--)
+                                for (int z = mdsiowoeroriee.TaskList.Count - 1; z >= 0; z--)
                                 {
-                                    if (BookSearchEngine.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
-                                        BookSearchEngine.TaskList[z].BookToken != null &&
-                                        BookSearchEngine.TaskList[z].BookToken.indexBook != null &&
-                                        BookSearchEngine.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
+                                    if (mdsiowoeroriee.TaskList[z].IndexTaskType == IndexTask.TaskType.Index &&
+                                        mdsiowoeroriee.TaskList[z].BookToken != null &&
+                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook != null &&
+                                        mdsiowoeroriee.TaskList[z].BookToken.indexBook.dsf3r3d == tmpRemoveID)
                                     {
-                                        BookSearchEngine.TaskList.RemoveAt(z);
+                                        mdsiowoeroriee.TaskList.RemoveAt(z);
                                     }
                                 }
                             }
