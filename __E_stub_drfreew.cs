@@ -1,1 +1,0 @@
-namespace SyleVia.BookData { public partial class drfreew { } }
