@@ -685,7 +685,7 @@ namespace SyleVia
                       // Only "Text" is analysed, and it keeps positions and offsets for
                       // highlighting. It is not stored, so the display text comes from "RawText".
                       doc.Add(new Field("Text", "", Field.Store.NO, Field.Index.ANALYZED,Field.TermVector.WITH_POSITIONS_OFFSETS));
-                      doc.Add(new Field("RawText", "", Field.Store.YES, Field.Index.NOT_ANALYZED_NO_NORMS));
+                      doc.Add(new Field("RawText", "", Field.Store.YES, Field.Index.NO));
                       doc.Add(new Field("PageNum", "", Field.Store.YES, Field.Index.NOT_ANALYZED_NO_NORMS));
 
 

@@ -63,6 +63,15 @@ namespace SyleVia.Controls
         {
             base.OnTextChanged(e);
             ShouldSuppressSelectionHighlightAdorner = true;
+            // Typed text goes into the note; the viewer saves it to the page and the notes list, and
+            // the note search indexes it. Setting the loaded text (equal to the note's) does nothing.
+            if (mnote != null && mnote.Text != Text)
+            {
+                mnote.Text = Text;
+                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.IsNoteInkDirty = true;
+                (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.svsfmlerloewxcrne();
+                mnote.IndexNote();
+            }
             if (areSuggestionsVisible)
                 HideSuggestions();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
@@ -92,6 +93,16 @@ namespace SyleVia.Tests
             Assert.Equal(1, Count(DirectoryReader.Open(dir), null, "NoteID", note.NoteID));
             Assert.Equal(0, Count(DirectoryReader.Open(dir), "apple", "NoteID", note.NoteID));
             Assert.Equal(1, Count(DirectoryReader.Open(dir), "sky", "NoteID", note.NoteID));
+        }
+
+        [Fact]
+        public void LongNoteIsFoundByItsWords()
+        {
+            RAMDirectory dir = UseNewNoteIndex();
+            dfgdf45dgdd note = NewNote("zebra " + string.Concat(Enumerable.Repeat("words ", 6000)));
+            new MyNoteSearch().DoIndexNote(note);
+
+            Assert.Equal(1, Count(DirectoryReader.Open(dir), "zebra", "NoteID", note.NoteID));
         }
 
         [Fact]
