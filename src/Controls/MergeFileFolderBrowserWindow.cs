@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using SyleVia.Tab.FileMerge;
@@ -68,6 +69,61 @@ namespace SyleVia.Controls
             {
                 Result.Add((MergeTabControl.Items[i] as FileMergeTabItem).Tag.ToString());
             }
+
+            // The books, in the order shown, are merged into one file in the chosen folder; each
+            // is opened by its file path and password, as the viewer opens it.
+            string output = Path.Combine(folder[0], SyleVia.Resources.Languages.Strings.MergedFiles + ".pdf");
+            if (File.Exists(output))
+            {
+                MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.OutputFileExists, true);
+                return;
+            }
+            string message = SyleVia.Resources.Languages.Strings.Failed;
+            bool written = false;
+            DebenuPDFLibraryDLL1114.PDFLibrary library = new DebenuPDFLibraryDLL1114.PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
+            library.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);
+            if (library.Unlocked() == 1)
+            {
+                // The books are looked up where the Merge menu checked them.
+                SyleVia.BookData.adsdsae21q323 ml = (Application.Current.MainWindow as mainWindow).allLibs;
+                SyleVia.BookData.dsfgsedfsdfds343 shelf = ml.dsfoo32ro32o90s3 != null && ml.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null ? ml.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd : null;
+                int first = 0;
+                bool merged = true;
+                for (int i = 1; i < Result.Count && merged; i++)
+                {
+                    SyleVia.BookData.dfsdfderew book = shelf == null ? null : shelf.sdf34dsfsd.Find(b => b.dsf3r3d == Result[i]);
+                    int documentID = 0;
+                    if (book != null)
+                    {
+                        lock (book.dfgdf45435dfgg43)
+                        {
+                            documentID = library.LoadFromFile(book.fgh5654gfhfgh45, book.dfg345dfgdf);
+                        }
+                    }
+                    if (documentID == 0)
+                    {
+                        message = library.LastErrorCode() == 404 ? SyleVia.Resources.Languages.Strings.OneOfFileIsEncrypted : SyleVia.Resources.Languages.Strings.InvalidFile;
+                        merged = false;
+                    }
+                    else if (first == 0)
+                    {
+                        first = documentID;
+                    }
+                    else
+                    {
+                        library.SelectDocument(first);
+                        merged = library.MergeDocument(documentID) == 1;
+                    }
+                }
+                if (merged && library.SelectDocument(first) == 1 && library.SaveToFile(output) == 1)
+                {
+                    message = SyleVia.Resources.Languages.Strings.MergedFiles + ": " + output;
+                    written = true;
+                }
+                library.ReleaseLibrary();
+            }
+            MySimpleMessageBox.Show(this, this, message, true);
+            if (!written) return;
             DialogResult = true;
         }
 

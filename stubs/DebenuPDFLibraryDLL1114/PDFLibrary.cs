@@ -4,7 +4,8 @@
 //   PdfPig 0.1.16  - page count, page sizes, page text with positions (the CSV that PDFCSVReader
 //                    in BookData/OCRCenter.cs reads), plain page text, title and author, outline,
 //                    password open, whether a file is encrypted (EncryptionStatus);
-//   PDFsharp 6.2.4 - ExtractPages and SaveToFile, password open for change, Encrypt, Decrypt.
+//   PDFsharp 6.2.4 - ExtractPages, MergeDocument and SaveToFile, password open for change,
+//                    Encrypt, Decrypt.
 // Page rendering is a renderer and is not handed on: DARenderPageToString returns a blank white
 // bitmap (BMP) of the page's real size at the asked resolution.
 // UnlockKey/Unlocked is the library's licence check and stays in force: this stand-in knows no
@@ -406,6 +407,58 @@ namespace DebenuPDFLibraryDLL1114
                 using (MemoryStream stream = new MemoryStream())
                 {
                     part.Save(stream, false);
+                    data = stream.ToArray();
+                }
+                UglyToad.PdfPig.PdfDocument reader = OpenReader(data, "");
+                if (reader == null)
+                {
+                    return 0;
+                }
+                Close(document);
+                document.Data = data;
+                document.Password = "";
+                document.Reader = reader;
+                document.Encrypted = false;
+                document.Changed = false;
+                return 1;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Appends the pages of the loaded document documentID to the selected document, which
+        /// stays selected; 1 when done. The other document stays loaded.
+        /// </summary>
+        public int MergeDocument(int documentID)
+        {
+            LoadedDocument document = Selected;
+            LoadedDocument other;
+            if (document == null || documentID == selectedDocument || !documents.TryGetValue(documentID, out other))
+            {
+                return 0;
+            }
+            try
+            {
+                PdfSharp.Pdf.PdfDocument merged = new PdfSharp.Pdf.PdfDocument();
+                foreach (LoadedDocument part in new[] { document, other })
+                {
+                    PdfSharp.Pdf.PdfDocument source;
+                    using (MemoryStream stream = new MemoryStream(part.Data))
+                    {
+                        source = PdfReader.Open(stream, part.Password, PdfDocumentOpenMode.Import);
+                    }
+                    foreach (PdfSharp.Pdf.PdfPage page in source.Pages)
+                    {
+                        merged.AddPage(page);
+                    }
+                }
+                byte[] data;
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    merged.Save(stream, false);
                     data = stream.ToArray();
                 }
                 UglyToad.PdfPig.PdfDocument reader = OpenReader(data, "");
