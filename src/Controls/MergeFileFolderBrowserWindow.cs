@@ -9,8 +9,9 @@ namespace SyleVia.Controls
 {
     /// <summary>
     /// The merge dialog: the selected books in a FileMergeTabControl, where they can be put in
-    /// order or taken out, and the folder to write into. Show returns that folder followed by the
-    /// book IDs in the chosen order, or null when cancelled.
+    /// order or taken out, and the folder to write into. OK merges the books, in that order, into
+    /// one PDF there. Show returns that folder followed by the book IDs in the chosen order, or
+    /// null when cancelled.
     /// </summary>
     public class MergeFileFolderBrowserWindow : Window
     {
@@ -76,6 +77,7 @@ namespace SyleVia.Controls
             if (File.Exists(output))
             {
                 MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.OutputFileExists, true);
+                Result = null;
                 return;
             }
             string message = SyleVia.Resources.Languages.Strings.Failed;
@@ -123,7 +125,12 @@ namespace SyleVia.Controls
                 library.ReleaseLibrary();
             }
             MySimpleMessageBox.Show(this, this, message, true);
-            if (!written) return;
+            if (!written)
+            {
+                // The dialog stays open; Show still returns null if it is then cancelled.
+                Result = null;
+                return;
+            }
             DialogResult = true;
         }
 
