@@ -126,9 +126,12 @@ namespace SyleVia.Zoom
 
         private void TableContent_Loaded(object sender, RoutedEventArgs e)
         {
-            // Assumes the bar sits inside a BookControl; without one, bkc is null and the next
-            // line throws.
+            // Outside a BookControl (FastLoadingBookControl) there are no contents to list.
             bkc = FindParentControl<BookControl>(this);
+            if (bkc == null)
+            {
+                return;
+            }
             ZmBox = bkc.myZoom;
 
             this.MouseEnter += this.ContentTable_MouseEnter;
