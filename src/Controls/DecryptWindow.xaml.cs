@@ -257,7 +257,7 @@ namespace SyleVia.Controls
                                                 {
                                                     // The decrypted copy's name is recorded only after
                                                     // the second save returns nonzero.
-                                                    PDFContent.gfhgf5645654fghgf = PDFContent.dsf3r3d + "_decrypted.pdf";
+                                                    PDFContent.gfhfghfghg = PDFContent.dsf3r3d + "_decrypted.pdf";
                                                     PDFContent.fdg43gjhgf5 = false;
                                                     PDFContent.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                     BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
@@ -323,7 +323,7 @@ namespace SyleVia.Controls
                                             }
                                             else
                                             {
-                                                PDFContent.gfhgf5645654fghgf = PDFContent.dsf3r3d + ".pdf";
+                                                PDFContent.gfhfghfghg = null;
                                                 BookControl DecBookControl_ = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                 if (DecBookControl_ != null)
                                                 {

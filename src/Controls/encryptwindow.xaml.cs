@@ -365,7 +365,7 @@ namespace SyleVia.Controls
                                                 var re7 = library.SaveToFile(fpa3);
                                                 if (re7 != 0)
                                                 {
-                                                    bookData.gfhgf5645654fghgf = bookData.dsf3r3d + "_encrypted.pdf";
+                                                    bookData.gfhfghfghg = bookData.dsf3r3d + "_encrypted.pdf";
 
                                                     bookData.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                                                     var ba = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
@@ -420,7 +420,7 @@ namespace SyleVia.Controls
                                             }
                                             else
                                             {
-                                                bookData.gfhgf5645654fghgf = bookData.dsf3r3d + ".pdf";
+                                                bookData.gfhfghfghg = null;
                                                 var ba = (Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432;
                                                 if (ba != null)
                                                 {

@@ -298,7 +298,7 @@ namespace SyleVia.Interface.Tab
                                             {
                                                 string fileExt = System.IO.Path.GetExtension(movedItem.gfhgf5645654fghgf);
 
-                                                movedItem.gfhgf5645654fghgf = SyleVia.Utilities.Utilities.FindNextName
+                                                movedItem.gfhfghfghg = SyleVia.Utilities.Utilities.FindNextName
                                                 (System.IO.Path.GetFileNameWithoutExtension(movedItem.gfhgf5645654fghgf), _NamesList) 
                                                 + fileExt;
                                             }

@@ -1779,7 +1779,7 @@ namespace SyleVia.Tab.Left
                     allControl.dfd967856dfg.IsWorkingOnData = true;
                     allControl.dfd967856dfg.Items.Remove(this);
                     allControl.dfd967856dfg.Items.Insert(0, this);
-                    allControl.dfd967856dfg.IsWorkingOnData = true;
+                    allControl.dfd967856dfg.IsWorkingOnData = false;
 
                     //Correct the order in the library.
                     if (allLib != null && allControl.dfd967856dfg.Tag != null && allLib.dsfoo32ro32o90s3 != null && allLib.sdfsdf32343232sdf32 == allControl.dfd967856dfg.Tag.ToString())

@@ -219,10 +219,9 @@ namespace SyleVia.Tab.Right
                     
                     if (tempBook != null)
                     {
-                        tempBook.gfhgf5645654fghgf = tttName;
-                        // The copy target uses the book's StoredFileName, which may differ from
-                        // tttName; without a book the target stays empty and DoWork skips the
-                        // pair.
+                        tempBook.gfhfghfghg = tttName;
+                        // The copy target uses the file name just stored on the book; without a
+                        // book the target stays empty and DoWork skips the pair.
                         pair1[1] = System.IO.Path.Combine(tobeMovedDir, tempBook.gfhfghfghg);
                     }
                     moveFile.fpair = pair1;

@@ -113,7 +113,7 @@ namespace SyleVia.Tab.Right
             {
                 if (allLibs.sdfer3wer[i].dsfsfsdf == CutLibID)
                 {
-                    LibName = allLibs.sdfer3wer[i].sdf3423dsfsdf;
+                    LibName = allLibs.sdfer3wer[i].sdf3432gfsdf;
                     // 要先load
                     allLibs.sdfer3wer[i].kjfgh34fgdhhgf();
                     
@@ -121,7 +121,7 @@ namespace SyleVia.Tab.Right
                     {
                         if (allLibs.sdfer3wer[i].sdf34e23fds[j].adfs234dfsdfd == CutTopCatID)
                         {
-                            topCatName = allLibs.sdfer3wer[i].sdf34e23fds[j].sdf32432dsfsdf;
+                            topCatName = allLibs.sdfer3wer[i].sdf34e23fds[j].sdfsd324dvcv3;
                             // 先load一下
 
                             allLibs.sdfer3wer[i].sdf34e23fds[j].fghfgh443rfgrnuy56tgh();
@@ -133,7 +133,7 @@ namespace SyleVia.Tab.Right
                                     // 先load
                                     allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
-                                    subcatName = allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].fdg4dfsgdfgfd;
+                                    subcatName = allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfsgrd4534fdg56435fgfd;
                                     
                                     allLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
@@ -516,17 +516,17 @@ namespace SyleVia.Tab.Right
                     }
                     
                     // The files hold [source path, destination path, new BookID]. The source is
-                    // built from the cut lib, topcat and subcat names plus OldFileName; the
-                    // destination from the selected names plus the new FileName. Disk folders here
-                    // use names, while the removal paths above use the Folder fields.
+                    // built from the cut lib, topcat and subcat folders plus OldFileName; the
+                    // destination from the selected folders plus the new FileName, the same
+                    // Folder fields the removal paths above use.
                     filePaths[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, 
                         Path.Combine(LibName, 
                         Path.Combine(topCatName, 
-                        Path.Combine(subcatName, item.fdgdf45345))));
+                        Path.Combine(subcatName, item.adfsji234i23uidf9834892ijdf))));
                     filePaths[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd,
                         item.gfhgf5645654fghgf))));
                     filePaths[2] = item.dsf3r3d;
                     inputdata.FileInfoPairs.Add(filePaths);
@@ -538,9 +538,9 @@ namespace SyleVia.Tab.Right
                         Path.Combine(topCatName,
                         Path.Combine(subcatName, oldID))));
                     dataPaths[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3423dsfsdf,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdf32432dsfsdf,
-                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdg4dfsgdfgfd,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3,
+                        Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd,
                         item.dsf3r3d))));
                     dataPaths[2] = item.dsf3r3d;
                     inputdata.DataInfoPairs.Add(dataPaths);

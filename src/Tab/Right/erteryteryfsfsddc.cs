@@ -255,14 +255,14 @@ namespace SyleVia.Tab.Right
                                     CopiedList[i].fgfdgdfgfddf = allLibs.dsfoo32ro32o90s3.dsfsfsdf;
                                     CopiedList[i].kyuhj5efdrkj43234df23 = allLibs.dsfoo32ro32o90s3.sdf3432gfsdf;
                                     CopiedList[i].ghjntytyertre = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
-                                    CopiedList[i].jkhjhk54x45342543fdg3nyhj = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adfs234dfsdfd;
+                                    CopiedList[i].jkhjhk54x45342543fdg3nyhj = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3;
                                     CopiedList[i].ghfghfg545 = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdgs4dfgdfg;
                                     CopiedList[i].jkhjg43543s435u6fhrf = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd;
 
-                                    // Without a TranColFileID, slot 0 stays null and the pair
-                                    // below is not queued.
-                                    if (item.fdgdf45345 != null)
-                                        CroppedFileNameList[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, item.fdgdf45345));
+                                    // Without the source book's file name, slot 0 stays null and
+                                    // the pair below is not queued.
+                                    if (item.adfsji234i23uidf9834892ijdf != null)
+                                        CroppedFileNameList[0] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(SrcUniqueLibFolder, item.adfsji234i23uidf9834892ijdf));
                                     else
                                         CroppedFileNameList[0] = null;
 
