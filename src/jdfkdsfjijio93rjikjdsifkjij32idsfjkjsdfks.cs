@@ -691,6 +691,15 @@ namespace SyleVia
         {
             hhhhd883h4udhjjj3 = true;
 
+            // LoadSettings found no settings file: restore it from its backup (or rebuild it from
+            // the library files) here on the UI thread, before the libraries load from it. Its
+            // last step re-imports library folders through the window. Restored settings are not
+            // a first run, so the guide is not imported then.
+            if (!System.IO.File.Exists(dfsjjsdijfji349993jsfs) && sdfsjik329i9sdfkok3sfs())
+            {
+                sdfsj3i4jijdsf3sd = false;
+            }
+
             // Subscribers receive null sender and null arguments.
             if (bncjhh388djjj34328usf3s != null)
             {
@@ -1837,8 +1846,8 @@ namespace SyleVia
                     jjjsd883jisjf993s.lbosnneow.InfoString = libNames;
                 }
 
-                // SaveSettings does nothing until settings have loaded, so a rebuild made earlier
-                // is not written.
+                // Called from OnSettingsLoaded, after the settings-loaded flag is set, so
+                // SaveSettings writes the rebuild.
                 SaveSettings();
                 return true;
             }

@@ -117,7 +117,25 @@ namespace SyleVia
 
         private void mainWindow_Closing(object sender, CancelEventArgs e)
         {
+            // The selected library and the library list go into the settings the shutdown body
+            // saves.
+            allLibs.SaveLibrarySettings();
             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdafdsji3iuiijsdkofjoikjoi3j2ijsdfs();
+        }
+
+        /// <summary>
+        /// Opens the licence window; closing it leaves the program running.
+        /// </summary>
+        private void LicenseButton_Click(object sender, RoutedEventArgs e)
+        {
+            MyFolderBrowser.ShowLicense(true);
+        }
+
+        private void AboutButton_Click(object sender, RoutedEventArgs e)
+        {
+            AboutWindow about = new AboutWindow();
+            about.Owner = this;
+            about.ShowDialog();
         }
 
         private void mainWindow_PreviewMouseKeyInput(object sender, InputEventArgs e)
@@ -140,8 +158,8 @@ namespace SyleVia
                 try
                 {
                     Process.Start(downloaddestination);
-                    Application.Current.Shutdown();
-                    Environment.Exit(0);
+                    // Closing runs the shutdown body, then the application ends with its window.
+                    Close();
                 }
                 catch
                 {

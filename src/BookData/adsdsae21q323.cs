@@ -430,7 +430,7 @@ namespace SyleVia.BookData
         /// <summary>
         /// Called just before close the main window
         /// </summary>
-        private void SaveLibrarySettings()
+        public void SaveLibrarySettings()
         {
             // Stores the validated selection, so a stale ID is saved as null.
             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.jjjsd883jisjf993s.slfoelewlboiid = this.sdfsdf32343232sdf32;

@@ -436,9 +436,14 @@ namespace SyleVia.Controls
                                                             {
                                                                 if ((info.ExpiredDateTime - DateTime.Now).TotalDays < 0)
                                                                 {
-                                                                    if (Math.Abs((info.ExpiredDateTime - DateTime.Now).TotalDays) <= 15)
+                                                                    // Renewed online only within 15 days of the expiry; otherwise the renewal
+                                                                    // prompt opens (its OK opens the renewal page). WorkingStatus is set first
+                                                                    // so a tick under the modal prompt does not run this check again.
+                                                                    if (Math.Abs((info.ExpiredDateTime - DateTime.Now).TotalDays) > 15 ||
+                                                                        !jdfooeoopw003kkio(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"))))
                                                                     {
-                                                                        jdfooeoopw003kkio(File.ReadAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic")));
+                                                                        WorkingStatus = PageUpdateStatus.Nineth;
+                                                                        RenewLicenseMessageBoxWindow.Show(Application.Current.MainWindow, this, SyleVia.Resources.Languages.Strings.LicenseExpired, true);
                                                                     }
                                                                 }
                                                             }

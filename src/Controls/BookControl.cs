@@ -76,8 +76,8 @@ namespace SyleVia.Controls
             {
               File.WriteAllText(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, "license.lic"), newkey, Encoding.UTF8);
             }
+            return true;
           }
-          return true;
         }
         return false;
       }
@@ -201,8 +201,8 @@ namespace SyleVia.Controls
               {
 
                 Process.Start(downloaddestination);
-                Application.Current.Shutdown();
-                Environment.Exit(0);
+                // Closing the main window runs the shutdown body, then the application ends.
+                Application.Current.MainWindow.Close();
 
               }
               catch

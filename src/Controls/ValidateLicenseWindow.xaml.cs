@@ -175,7 +175,7 @@ namespace SyleVia.Controls
                 {
                     IsExpiredLicense = true;
                     SyleVia.Controls.ValidateLicenseWindow.CheckItNow_status = SyleVia.License.LicenseStatus.INVALID;
-                    MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.LicenseExpired, true);
+                    RenewLicenseMessageBoxWindow.Show(this, this, SyleVia.Resources.Languages.Strings.LicenseExpired, true);
                     return;
                 }
 
@@ -292,7 +292,7 @@ namespace SyleVia.Controls
             {
                 if (IsExpiredLicense)
                 {
-                    MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.LicenseExpired, true);
+                    RenewLicenseMessageBoxWindow.Show(this, this, SyleVia.Resources.Languages.Strings.LicenseExpired, true);
                     return;
                 }
                 MySimpleMessageBox.Show(this, this, SyleVia.Resources.Languages.Strings.IsNotValid,true);
