@@ -7,12 +7,25 @@ namespace SyleVia.Controls
 {
     public partial class BookControl : UserControl, IDisposable
     {
+        /// <summary>
+        /// Called once the shown page holds its full image: draws the pending hit when it is on
+        /// this book's shown page.
+        /// </summary>
+        private void ShowPendingSearchHighlight()
+        {
+            if (SearchTextBox.myHighlight != null && ew4r324dsfsd != null && SearchTextBox.myHighlight.BookID == ew4r324dsfsd.dsf3r3d && SearchTextBox.myHighlight.PageNum == ew4r324dsfsd.dfg43dfg4534dfg.ToString())
+            {
+                UpdateLayout();
+                ShowSearchHighlight();
+            }
+        }
+
         public void ShowSearchHighlight()
         {
             // Every early return before the match leaves myHighlight set, so a later call can
             // retry once the page and layout are ready. Only the empty text-block case and the end
-            // of the method clear it.
-            if (SearchTextBox.myHighlight == null)
+            // of the method clear it. A note hit is shown in its note, never on the page's text.
+            if (SearchTextBox.myHighlight == null || SearchTextBox.myHighlight.IsNoteHighlight)
             {
                 return;
             }

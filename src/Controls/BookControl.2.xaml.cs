@@ -261,6 +261,7 @@ namespace SyleVia.Controls
                             // holds a Big image.
                             ew4r324dsfsd.dfg435fdgdf43 = false;
                             ew4r324dsfsd.dgf43543fdgfdf = false;
+                            ShowPendingSearchHighlight();
                         }
                     }
                     IsEnteredUpdateImagFirstTimer = false;
@@ -357,6 +358,7 @@ namespace SyleVia.Controls
                             {
                                 ew4r324dsfsd.dfg435fdgdf43 = false;
                                 ew4r324dsfsd.dgf43543fdgfdf = false;
+                                ShowPendingSearchHighlight();
                             }
                         }
                         IsEnteredUpdateImagFirstTimer = false;

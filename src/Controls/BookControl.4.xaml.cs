@@ -693,6 +693,7 @@ namespace SyleVia.Controls
                                                 {
                                                     ew4r324dsfsd.dfg435fdgdf43 = false;
                                                     ew4r324dsfsd.dgf43543fdgfdf = false;
+                                                    ShowPendingSearchHighlight();
                                                 }
                                             }
                                         }

@@ -181,7 +181,7 @@ namespace SyleVia.Controls
                             {
                                 if (Application.Current.MainWindow is mainWindow)
                                 {
-                                    (Application.Current.MainWindow as mainWindow).Print();
+                                    SnapshotViewControl.Print(igosooerweoowg[slsooejgoemg].Source);
                                     return;
                                 }
                             }

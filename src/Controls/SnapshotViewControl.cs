@@ -1185,7 +1185,7 @@ namespace SyleVia.Controls
                             bmp.Freeze();
                         }
 
-                        this.Print(bmp);
+                        Print(bmp);
                     }
                 }
             }
@@ -1196,7 +1196,7 @@ namespace SyleVia.Controls
             e.Handled = true;
         }
 
-        private void Print(System.Windows.Media.Imaging.BitmapImage bmp)
+        internal static void Print(System.Windows.Media.ImageSource bmp)
         {
             if (bmp == null)
             {
