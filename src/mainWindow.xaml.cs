@@ -345,7 +345,8 @@ namespace SyleVia
         }
 
         /// <summary>
-        /// Prints the book view in front.
+        /// Prints the page shown in the book view in front (its page menu's Print), as the
+        /// snapshot list prints its image.
         /// </summary>
         public void Print()
         {
@@ -353,11 +354,7 @@ namespace SyleVia
             {
                 return;
             }
-            PrintDialog printDialog = new PrintDialog();
-            if (printDialog.ShowDialog() == true)
-            {
-                printDialog.PrintVisual(allControls.dsfwsdrfr3432, Title);
-            }
+            SnapshotViewControl.Print(allControls.dsfwsdrfr3432.igosooerweoowg[allControls.dsfwsdrfr3432.slsooejgoemg].Source);
         }
     }
 }

@@ -181,7 +181,7 @@ namespace SyleVia.Controls
                             {
                                 if (Application.Current.MainWindow is mainWindow)
                                 {
-                                    SnapshotViewControl.Print(igosooerweoowg[slsooejgoemg].Source);
+                                    (Application.Current.MainWindow as mainWindow).Print();
                                     return;
                                 }
                             }
