@@ -374,13 +374,14 @@ namespace SyleVia.Interface.Tab
             if (!fitChildrenToAvailableSize)
             {
                 this.fitChildrenNoReSizing = false;
-                // Assumes the templated parent is a CustomTabControl. A negative selection is
+                // The templated parent is a CustomTabControl or, in the library strip, a
+                // LeftTopTabControl, read as their common Selector. A negative selection is
                 // replaced with 0 and written back, which selects the first tab as a side effect.
-                int selIndex9 = (this.TemplatedParent as CustomTabControl).SelectedIndex;
+                int selIndex9 = (this.TemplatedParent as Selector).SelectedIndex;
                 if (selIndex9 < 0)
                 {
                     selIndex9 = 0;
-                    (this.TemplatedParent as CustomTabControl).SelectedIndex = 0;
+                    (this.TemplatedParent as Selector).SelectedIndex = 0;
                 }
 
                 // The selected tab is measured again at infinite size so it keeps its full clamped
@@ -465,11 +466,11 @@ namespace SyleVia.Interface.Tab
             if (!fitChildrenToAvailableSize)
             {
                 this.fitChildrenNoReSizing = false;
-                int selIndex9 = (this.TemplatedParent as CustomTabControl).SelectedIndex;
+                int selIndex9 = (this.TemplatedParent as Selector).SelectedIndex;
                 if (selIndex9 < 0)
                 {
                     selIndex9 = 0;
-                    (this.TemplatedParent as CustomTabControl).SelectedIndex = 0;
+                    (this.TemplatedParent as Selector).SelectedIndex = 0;
                 }
 
                 FrameworkElement child = itemsControl.Items[selIndex9] as FrameworkElement;
@@ -515,11 +516,11 @@ namespace SyleVia.Interface.Tab
                     calcChildWidth = Math.Min(this.MaximumChildWidth, Math.Max(this.MinimumChildWidth, calcChildWidth));
 
                     // Ensure the SelectedIndex tabItem is visible!
-                    int selIndex = (this.TemplatedParent as CustomTabControl).SelectedIndex;
+                    int selIndex = (this.TemplatedParent as Selector).SelectedIndex;
                     if (selIndex < 0)
                     {
                         selIndex = 0;
-                        (this.TemplatedParent as CustomTabControl).SelectedIndex = 0;
+                        (this.TemplatedParent as Selector).SelectedIndex = 0;
                     }
 
                     // Adds the selected tab to the count, so 6 becomes 7 visible.
@@ -563,11 +564,11 @@ namespace SyleVia.Interface.Tab
                 else
                 {
                     // Only 1 tab can fit given the user-supplied constraints
-                    int selIndex = (this.TemplatedParent as CustomTabControl).SelectedIndex;
+                    int selIndex = (this.TemplatedParent as Selector).SelectedIndex;
                     if (selIndex < 0)
                     {
                         selIndex = 0;
-                        (this.TemplatedParent as CustomTabControl).SelectedIndex = 0;
+                        (this.TemplatedParent as Selector).SelectedIndex = 0;
                     }
                     // Set before FirstVisibleIndex so the setter clamps with a one-tab window.
                     this._maxVisibleItems = 1;
