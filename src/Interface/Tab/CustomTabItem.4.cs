@@ -364,6 +364,24 @@ namespace SyleVia.Interface.Tab
 
                                     allLibs.dsfoo32ro32o90s3.fdgfdgdf34dfgdf(movedItem.dsf3r3d);
 
+                                    // The book keeps its ID, so its data folder moves along to the
+                                    // target's folder. The copy then takes the target's IDs and
+                                    // folders, as a book added to a sub-category does, and its XML
+                                    // is saved there.
+                                    try
+                                    {
+                                        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, targetDirectory));
+                                        new System.IO.DirectoryInfo(System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, sourceDirectory, movedItem.dsf3r3d)).MoveTo(
+                                            System.IO.Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, targetDirectory, movedItem.dsf3r3d));
+                                    }
+                                    catch
+                                    {
+                                    }
+
+                                    allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].dfgsdfg45435fgfd();
+
+                                    movedItem.asfdsajiu32488dsfjij3i4j238udsfu32423df();
+
                                     // The moved document's tab is taken off the visible right-hand
                                     // tab control. The cast assumes every item there is a
                                     // RightTabItem.
@@ -582,7 +600,7 @@ namespace SyleVia.Interface.Tab
                                                     sdf34dsfsd[m].dsf3r3d == backGroundWorkerOutputData.InfoPairs[k][0])
                                                     {
                                                         allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[j].
-                                                        sdf34dsfsd[m].gfhgf5645654fghgf
+                                                        sdf34dsfsd[m].gfhfghfghg
                                                         = System.IO.Path.GetFileName(backGroundWorkerOutputData.InfoPairs[k][1]);
 
                                                         break;
