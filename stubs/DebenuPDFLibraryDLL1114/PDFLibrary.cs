@@ -403,29 +403,37 @@ namespace DebenuPDFLibraryDLL1114
                 {
                     part.AddPage(source.Pages[i]);
                 }
-                byte[] data;
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    part.Save(stream, false);
-                    data = stream.ToArray();
-                }
-                UglyToad.PdfPig.PdfDocument reader = OpenReader(data, "");
-                if (reader == null)
-                {
-                    return 0;
-                }
-                Close(document);
-                document.Data = data;
-                document.Password = "";
-                document.Reader = reader;
-                document.Encrypted = false;
-                document.Changed = false;
-                return 1;
+                return Replace(document, part);
             }
             catch (Exception)
             {
                 return 0;
             }
+        }
+
+        /// <summary>
+        /// Puts the built document in place of the loaded one (unencrypted, unchanged); 1 when done.
+        /// </summary>
+        private int Replace(LoadedDocument document, PdfSharp.Pdf.PdfDocument built)
+        {
+            byte[] data;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                built.Save(stream, false);
+                data = stream.ToArray();
+            }
+            UglyToad.PdfPig.PdfDocument reader = OpenReader(data, "");
+            if (reader == null)
+            {
+                return 0;
+            }
+            Close(document);
+            document.Data = data;
+            document.Password = "";
+            document.Reader = reader;
+            document.Encrypted = false;
+            document.Changed = false;
+            return 1;
         }
 
         /// <summary>
@@ -455,24 +463,7 @@ namespace DebenuPDFLibraryDLL1114
                         merged.AddPage(page);
                     }
                 }
-                byte[] data;
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    merged.Save(stream, false);
-                    data = stream.ToArray();
-                }
-                UglyToad.PdfPig.PdfDocument reader = OpenReader(data, "");
-                if (reader == null)
-                {
-                    return 0;
-                }
-                Close(document);
-                document.Data = data;
-                document.Password = "";
-                document.Reader = reader;
-                document.Encrypted = false;
-                document.Changed = false;
-                return 1;
+                return Replace(document, merged);
             }
             catch (Exception)
             {
