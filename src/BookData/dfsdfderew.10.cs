@@ -1099,9 +1099,9 @@ namespace SyleVia.BookData
 		}
 
 		/// <summary>
-		/// Replaces the book's PDF with the file at fgh5654gfhfgh45. The old file is deleted before
-		/// the move, because MoveTo fails when the target exists. If the move then fails, the book
-		/// is left with no PDF and the error is hidden.
+		/// Replaces the book's PDF with the file at fgh5654gfhfgh45, when that file exists. The old
+		/// file is deleted before the move, because MoveTo fails when the target exists. If the move
+		/// then fails, the book is left with no PDF and the error is hidden.
 		/// </summary>
 		public void asdfsdajjj32492934892389dsjijsdfis()
 		{
@@ -1129,16 +1129,22 @@ namespace SyleVia.BookData
 					this.dsf3r3d + ".pdf"
 				});
 				FileInfo fileInfo = new FileInfo(path);
-				if (fileInfo != null && fileInfo.Exists)
-				{
-					fileInfo.Delete();
-				}
 				FileInfo fileInfo2 = new FileInfo(this.fgh5654gfhfgh45);
 				if (fileInfo2 != null && fileInfo2.Exists)
 				{
+					if (fileInfo != null && fileInfo.Exists)
+					{
+						fileInfo.Delete();
+					}
 					fileInfo2.MoveTo(path);
 					// Cleared only after a successful move, so a failed replacement is tried again
 					// on the next call.
+					this.gfhfghfghg = null;
+				}
+				else if (fileInfo != null && fileInfo.Exists)
+				{
+					// An earlier load already moved the file in, but the cleared name was not
+					// saved.
 					this.gfhfghfghg = null;
 				}
 			}

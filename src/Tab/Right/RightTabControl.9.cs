@@ -456,6 +456,9 @@ namespace SyleVia.Tab.Right
             
             // 准备数组
             List<string> existedbookIDs = new List<string>();
+            // Base names taken in the target folder, by its files and by its books, as the drop
+            // onto a sub category collects them.
+            List<string> takenNames = new List<string>();
             // The destination is whatever library, top cat and subcat is currently selected. The
             // copied items and the background worker input both use these IDs.
             inputdata.SelectedLibID = this.allLibs.sdfsdf32343232sdf32;
@@ -469,9 +472,18 @@ namespace SyleVia.Tab.Right
                     inputdata.SelectedSubCatID = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                     if (this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                     {
+                        try
+                        {
+                            foreach (System.IO.FileInfo fi in new System.IO.DirectoryInfo(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d,
+                                Path.Combine(allLibs.dsfoo32ro32o90s3.sdf3432gfsdf, Path.Combine(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.sdfsd324dvcv3,
+                                allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfsgrd4534fdg56435fgfd)))).GetFiles())
+                                takenNames.Add(Path.GetFileNameWithoutExtension(fi.Name));
+                        }
+                        catch { }
                         //只有被粘贴到的一个subcat中的book对象，需要预处理——名字和ID
                         for (int m = 0; m < allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd.Count; m++)
                         {
+                            takenNames.Add(Path.GetFileNameWithoutExtension(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].gfhgf5645654fghgf));
                             existedbookIDs.Add(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].dsf3r3d);
 
                             if (!ExistedNames.Contains(allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.sdf34dsfsd[m].sdfsdfe))
@@ -507,6 +519,12 @@ namespace SyleVia.Tab.Right
                             item.jkhjg43543s435u6fhrf = this.allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.adf4ygfgh54fg;
                         }
                     }
+                    // A file name taken in the target gets the next free one, kept in FileName,
+                    // so the worker never deletes another book's PDF or the source itself.
+                    string baseName = Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf);
+                    if (baseName != null && takenNames.Contains(baseName))
+                        item.gfhfghfghg = Utilities.FindNextName(baseName, takenNames) + Path.GetExtension(item.gfhgf5645654fghgf);
+                    takenNames.Add(Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf));
                     item.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch
                     // cannot pick the same one.

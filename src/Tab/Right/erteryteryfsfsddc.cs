@@ -224,8 +224,18 @@ namespace SyleVia.Tab.Right
                                 // each pasted book, so later books in the same batch are checked
                                 // against earlier ones too.
                                 List<string> filenames = new List<string>();
+                                // Base names taken in the target folder, by its files and by its
+                                // books, as the drop onto a sub category collects them.
+                                List<string> takenNames = new List<string>();
+                                try
+                                {
+                                    foreach (FileInfo fi in new DirectoryInfo(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, TgtUniqueLibFolder)).GetFiles())
+                                        takenNames.Add(Path.GetFileNameWithoutExtension(fi.Name));
+                                }
+                                catch { }
                                 for (int i = 0; i < this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd.Count; i++)
                                 {
+                                    takenNames.Add(Path.GetFileNameWithoutExtension(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[i].gfhgf5645654fghgf));
                                     if (!filenames.Contains(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[i].dsf3r3d))
                                         filenames.Add(this.allLibs.dsfoo32ro32o90s3.sdf34e23fds[TopCatIndex].dfgdf43dfg433[SubCatIndex].sdf34dsfsd[i].dsf3r3d);
                                 }
@@ -273,6 +283,14 @@ namespace SyleVia.Tab.Right
                                     // entries as directories: slot 0 is the source and slot 1 the
                                     // target.
                                     BG_Args.DataInfoPairs.Add(filesname);
+
+                                    // A file name taken in the target gets the next free one, kept in
+                                    // FileName, so the worker never deletes another book's PDF or
+                                    // the source itself.
+                                    string baseName = Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf);
+                                    if (baseName != null && takenNames.Contains(baseName))
+                                        item.gfhfghfghg = SyleVia.Utilities.Utilities.FindNextName(baseName, takenNames) + Path.GetExtension(item.gfhgf5645654fghgf);
+                                    takenNames.Add(Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf));
 
                                     CroppedFileNameList[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.gfhgf5645654fghgf));
 
