@@ -41,6 +41,10 @@ namespace SyleVia.Tests
             return new IndexWriter(dir, new IndexWriterConfig(LuceneVersion.LUCENE_48, new StandardAnalyzer(LuceneVersion.LUCENE_48)));
         }
 
+        // One engine held for the run, as the program holds one: a dropped engine's finalizer
+        // closes the shared writer while a later test is writing.
+        private static readonly MyNoteSearch Notes = new MyNoteSearch();
+
         private static RAMDirectory UseNewNoteIndex()
         {
             RAMDirectory dir = new RAMDirectory();
@@ -64,7 +68,7 @@ namespace SyleVia.Tests
         {
             RAMDirectory dir = UseNewNoteIndex();
             dfgdf45dgdd note = NewNote("A red fox jumps over the red fence");
-            new MyNoteSearch().DoIndexNote(note);
+            Notes.DoIndexNote(note);
 
             using (DirectoryReader reader = DirectoryReader.Open(dir))
             {
@@ -84,11 +88,10 @@ namespace SyleVia.Tests
         public void EditedNoteReplacesItsOldText()
         {
             RAMDirectory dir = UseNewNoteIndex();
-            MyNoteSearch notes = new MyNoteSearch();
             dfgdf45dgdd note = NewNote("green apple");
-            notes.DoIndexNote(note);
+            Notes.DoIndexNote(note);
             note.Text = "blue sky";
-            notes.DoIndexNote(note);
+            Notes.DoIndexNote(note);
 
             Assert.Equal(1, Count(DirectoryReader.Open(dir), null, "NoteID", note.NoteID));
             Assert.Equal(0, Count(DirectoryReader.Open(dir), "apple", "NoteID", note.NoteID));
@@ -100,7 +103,7 @@ namespace SyleVia.Tests
         {
             RAMDirectory dir = UseNewNoteIndex();
             dfgdf45dgdd note = NewNote("zebra " + string.Concat(Enumerable.Repeat("words ", 6000)));
-            new MyNoteSearch().DoIndexNote(note);
+            Notes.DoIndexNote(note);
 
             Assert.Equal(1, Count(DirectoryReader.Open(dir), "zebra", "NoteID", note.NoteID));
         }
