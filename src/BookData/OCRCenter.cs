@@ -412,7 +412,7 @@ namespace SyleVia.BookData {
                                     }
                                     total_width += b.CharacterWidthList[i];
                                 }
-                                double expect_width = Math.Abs(b.p1.X - b.p2.X);
+                                double expect_width = Math.Abs(b.p1.X - b.p2.X) * wd / CanvasWidth;
                                 if (expect_width == 0) expect_width = 30;
                                 if (total_width == 0) total_width = expect_width;
                                 for (int i = 0; i < b.CharacterWidthList.Count; i++) {
