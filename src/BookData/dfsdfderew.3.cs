@@ -644,12 +644,16 @@ namespace SyleVia.BookData
                                         }
                                     }
                                 }
+                                else
+                                {
+                                    createdCount++;
+                                }
                             }
 
                             // Split mode is only turned on when this count equals the number of
-                            // boundary entries. Otherwise the reader falls back to opening the
+                            // parts. Otherwise the reader falls back to opening the
                             // whole file.
-                            if (createdCount == dfgs43534hfg.Count)
+                            if (createdCount == dfgs43534hfg.Count - 1)
                             {
                                 dfg4543ghgfhfgf = true;
                             }
