@@ -188,6 +188,11 @@ namespace SyleVia.BookData
                                     countLibrary.LibraryVersion();
                                     countLibrary = null;
                                 }
+                                else
+                                {
+                                    countLibrary.ReleaseLibrary();
+                                    countLibrary = null;
+                                }
                             }
                         }
 
@@ -236,6 +241,16 @@ namespace SyleVia.BookData
                             }
                         }
 
+                        if (qp != null)
+                        {
+                            if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
+                            {
+                                qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                            }
+                            kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                            qp.ReleaseLibrary();
+                            qp = null;
+                        }
                         qp = new PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                         if (qp == null)
                         {
