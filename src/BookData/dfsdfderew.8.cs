@@ -113,8 +113,20 @@ namespace SyleVia.BookData
                     if (gfhgf5645654fghgf != null)
                     {
                         // A new library instance is created on every call and assigned to the
-                        // shared field. Whatever instance the field held before is not released
-                        // here.
+                        // shared field. Whatever instance the field held before is released
+                        // here first, together with its open handle.
+                        if (qp != null)
+                        {
+                            if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
+                            {
+                                qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                            }
+                            kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                            qp.LibraryVersion();
+                            qp.ReleaseLibrary();
+                            qp = null;
+                        }
+
                         qp = new PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
 
                         if (qp == null)
@@ -354,7 +366,7 @@ namespace SyleVia.BookData
                                 qp = null;
                             }
 
-                            return pageImage;
+                            return (pageImage != null && pageImage.sdfsd34235fgrs33 != null) ? pageImage : null;
                         }
                     }
 
