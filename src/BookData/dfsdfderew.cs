@@ -99,10 +99,10 @@ namespace SyleVia.BookData
                             return dsf3r3d.ToString() + ".pdf";
                         }
                         System.IO.FileInfo fi = new System.IO.FileInfo(origFilePath);
-                        // The move runs only when FileInfo reports that no file exists at the
+                        // The move runs only when FileInfo reports that a file exists at the
                         // original path. Any exception from the move is swallowed, and the getter
                         // falls back to OriginalFileName.
-                        if (fi != null && fi.Exists == false)
+                        if (fi != null && fi.Exists == true)
                         {
                             try
                             {
