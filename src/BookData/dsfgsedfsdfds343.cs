@@ -601,13 +601,8 @@ namespace SyleVia.BookData
 
             try
             {
-                // The old file is deleted before the new one is written. All exceptions are
-                // swallowed, so a failed write leaves no file, and nothing reports it.
-                if (file.Exists)
-                {
-                    file.Delete();
-                }
-
+                // The data is serialized in memory first; the old file is deleted only when that
+                // succeeded. All exceptions are swallowed, and nothing reports them.
                 sdf45345fgfd = new String[sdf34dsfsd.Count];
                 dfgsddsfd43 = new String[sdf34dsfsd.Count];
                 dfgdfggjhnfgdfgfd = new String[sdf34dsfsd.Count];
@@ -639,13 +634,21 @@ namespace SyleVia.BookData
 
                 lock (dfgsdgdfgdf)
                 {
-                    using (Stream stream = new FileStream(path, 
-                        FileMode.Create, FileAccess.Write, FileShare.None))
+                    using (MemoryStream buffer = new MemoryStream())
                     {
                         if (xmlszr != null)
                         {
-                             xmlszr.Serialize(stream, this);
-                        }                       
+                             xmlszr.Serialize(buffer, this);
+                        }
+                        if (file.Exists)
+                        {
+                            file.Delete();
+                        }
+                        using (Stream stream = new FileStream(path, 
+                            FileMode.Create, FileAccess.Write, FileShare.None))
+                        {
+                            buffer.WriteTo(stream);
+                        }
                     }
                 }
             }
@@ -1345,7 +1348,6 @@ namespace SyleVia.BookData
         public dsfgsedfsdfds343 fdgdfg4534d43d43()
         {
             this.dfgshgddfgd();
-            this.dfgsdgdfgf = true;
             dsfgsedfsdfds343 cm = new dsfgsedfsdfds343();
             cm.fdgs4dfgdfg = this.fdgs4dfgdfg;
             cm.fdg4dfsgdfgfd = this.fdg4dfsgdfgfd;
