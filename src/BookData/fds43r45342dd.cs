@@ -533,6 +533,7 @@ namespace SyleVia.BookData
             // The category is loaded first, so a save before any load does not overwrite the file
             // with an empty list.
             if (hb4523dsdfds == false) fghfgh443rfgrnuy56tgh();
+            if (hb4523dsdfds == false) return;
 
             string path = System.IO.Path.Combine(new string[] { System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cvhjdfh99348jijfidsji34sf3) });
@@ -548,9 +549,6 @@ namespace SyleVia.BookData
             ghgfdgdfdf322dfg = adf4ygfgh54fg;
             try
             {
-                // The old file is removed before writing, and FileMode.Create would truncate it
-                // anyway.
-                if (fif.Exists == true) fif.Delete();
 
                 // The arrays are rebuilt from the in-memory list, so their order and length always
                 // match, which loading relies on.
@@ -577,21 +575,27 @@ namespace SyleVia.BookData
                 }
 
                 FileStream fsSave = null;
+                string tmpPath = path + ".tmp";
                 lock (dfgfd4534657ghgfgf)
                 {
                     // FileShare.None together with the static lock keeps readers in this process
                     // out during the write.
-                    using (fsSave = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+                    using (fsSave = new FileStream(tmpPath, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
                         if (xmlszr != null)
                         {
                             xmlszr.Serialize(fsSave, this);
                         }
                     }
+                    // The old file is removed only after the new content has been written in full.
+                    if (fif.Exists == true) fif.Delete();
+                    File.Move(tmpPath, path);
                 }
             }
             catch
             {
+                // The instance stays in the pending list so the save can run again.
+                return;
             }
 
             // When the caller passes true, this instance is left in the pending list for that
