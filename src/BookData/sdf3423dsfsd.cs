@@ -79,7 +79,7 @@ namespace SyleVia.BookData
 
             for (; i < chars.Length; i++)
             {
-                if (!char.IsNumber(chars[i]))
+                if (chars[i] < '0' || chars[i] > '9')
                 {
                     break;
                 }
@@ -174,7 +174,7 @@ namespace SyleVia.BookData
             digits.Clear();
             for (; i < otherChars.Length; i++)
             {
-                if (!char.IsNumber(otherChars[i]))
+                if (otherChars[i] < '0' || otherChars[i] > '9')
                 {
                     break;
                 }

@@ -30,6 +30,11 @@ namespace SyleVia.Tests
             List<sdf3423dsfsd> names = new List<sdf3423dsfsd> { new sdf3423dsfsd("Book10", "1"), new sdf3423dsfsd("Book2", "2") };
             names.Sort();
             Assert.Equal("Book2", names[0].Name);
+
+            // A digit outside 0-9, such as a superscript, is not read as the number.
+            names.Add(new sdf3423dsfsd("Book\u00b2", "3"));
+            names.Sort();
+            Assert.Equal(new[] { "Book\u00b2", "Book2", "Book10" }, names.ConvertAll(n => n.Name));
         }
     }
 }
