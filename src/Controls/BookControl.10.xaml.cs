@@ -69,6 +69,10 @@ namespace SyleVia.Controls
                 // the Text tool picked again.
                 LeftToolBar.ActiveTool = ToolType.Selector;
                 ((Application.Current.MainWindow as mainWindow).myLeftToolBar.btSelector as System.Windows.Controls.Primitives.ToggleButton).IsChecked = true;
+                if (ew4r324dsfsd == null)
+                {
+                    return;
+                }
                 MyNote mnote = new MyNote();
                 // This one ID is copied to the text box and the saved data below, which is how the
                 // three are matched up.
