@@ -27,8 +27,8 @@ namespace SyleVia.Controls
             //1、先去掉画布中的
             for (int i = SearchHighlightCanvas.Children.Count - 1; i >= 0; i--)//去掉上次的高亮
             {
-                // Borders and tagged line bars are removed, but untagged word boxes from the
-                // previous call stay on the canvas. Iterating backwards keeps RemoveAt from
+                // Borders, tagged line bars and tagged word boxes from the previous call are
+                // removed. Iterating backwards keeps RemoveAt from
                 // shifting the indexes still to visit.
                 if (SearchHighlightCanvas.Children[i] is Border)
                 {
@@ -36,7 +36,8 @@ namespace SyleVia.Controls
                 }
                 else if(SearchHighlightCanvas.Children[i] is Rectangle
                     && (SearchHighlightCanvas.Children[i] as Rectangle).Tag != null
-                    && (SearchHighlightCanvas.Children[i] as Rectangle).Tag.ToString() == "linehighlighter")
+                    && ((SearchHighlightCanvas.Children[i] as Rectangle).Tag.ToString() == "linehighlighter"
+                    || (SearchHighlightCanvas.Children[i] as Rectangle).Tag.ToString() == "wordhighlighter"))
                 {
                     SearchHighlightCanvas.Children.RemoveAt(i);
                 }
@@ -123,6 +124,7 @@ namespace SyleVia.Controls
                     rect.Fill = Brushes.Blue;
 
                     rect.Opacity = 0.75;//不透明区域
+                    rect.Tag = "wordhighlighter";
                     double Y = 0;
                     // A 2-pixel margin is added only when the box is more than 2 pixels from the
                     // edge, so Left and Top never go negative. For X1 = 1, the margin is 0 and
@@ -146,8 +148,8 @@ namespace SyleVia.Controls
                     Canvas.SetTop(rect, Math.Max(0, Y1 - Y));
                     bool bIsHave = false;
                     // Any rectangle within 2 pixels in size and position is treated as a
-                    // duplicate. This includes word boxes left over from earlier calls, which
-                    // keeps repeated calls from stacking identical boxes.
+                    // duplicate. This includes word boxes already added in this call, which
+                    // keeps repeated hits from stacking identical boxes.
                     for (int j = 0; j < SearchHighlightCanvas.Children.Count; j++)
                     {
                         Rectangle rectObject = SearchHighlightCanvas.Children[j] as System.Windows.Shapes.Rectangle;
