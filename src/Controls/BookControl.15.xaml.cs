@@ -134,7 +134,7 @@ namespace SyleVia.Controls
             }
                 
 
-            ew4r324dsfsd.asdjnjui83289sj3998893248udfhuh32();
+            if (ew4r324dsfsd != null) ew4r324dsfsd.asdjnjui83289sj3998893248udfhuh32();
 
             // With no error flag set and the book needing a password, the password panel is shown
             // instead of an error overlay.
@@ -369,12 +369,17 @@ namespace SyleVia.Controls
                     sdfsdf3432dfsdfds.HorizontalAlignment = HorizontalAlignment.Center;
                     sdfsdf3432dfsdfds.VerticalAlignment = VerticalAlignment.Center;
                     sdfsdf3432dfsdfds.Visibility = Visibility.Collapsed;
+                    sdfsdf3432dfsdfds.PreviewMouseRightButtonDown -= MyInkCanvas_PreviewMouseRightButtonDown;
                     sdfsdf3432dfsdfds.PreviewMouseRightButtonDown += MyInkCanvas_PreviewMouseRightButtonDown;                    
                     sdfsdf3432dfsdfds.IsHitTestVisible = false;
 
+                    sdfsdf3432dfsdfds.SelectionMoving -= MyInkCanvas_SelectionMoveAndResizing;
                     sdfsdf3432dfsdfds.SelectionMoving += MyInkCanvas_SelectionMoveAndResizing;
+                    sdfsdf3432dfsdfds.SelectionResizing -= MyInkCanvas_SelectionMoveAndResizing;
                     sdfsdf3432dfsdfds.SelectionResizing += MyInkCanvas_SelectionMoveAndResizing;
+                    sdfsdf3432dfsdfds.MouseUp -= MyInkCanvas_MouseUp;
                     sdfsdf3432dfsdfds.MouseUp += MyInkCanvas_MouseUp;
+                    sdfsdf3432dfsdfds.Strokes.StrokesChanged -= Strokes_StrokesChanged;
                     sdfsdf3432dfsdfds.Strokes.StrokesChanged += Strokes_StrokesChanged;                    
 
                     NoteCanvas.HorizontalAlignment = HorizontalAlignment.Center;
@@ -575,10 +580,10 @@ namespace SyleVia.Controls
 
             if (CurrentPage != null && CurrentPage.sdf32sdfsdes != null)
             {
-                // The item is built from newRect and oldRect as read from the event before
-                // clamping. The operation count lets strokes touched by one gesture be grouped.
+                // The item is built from the event's rectangle after any clamping and from oldRect.
+                // The operation count lets strokes touched by one gesture be grouped.
                 CanvasCommandItem commandItem = new SelectionMovedOrResizedCommandItem(CurrentPage.sdf32sdfsdes,
-                                                        sdfsdf3432dfsdfds.GetSelectedStrokes(), newRect, oldRect, InkCanvasEditingOperationCount);
+                                                        sdfsdf3432dfsdfds.GetSelectedStrokes(), e.NewRectangle, oldRect, InkCanvasEditingOperationCount);
                 CurrentPage.sdf32sdfsdes.Enqueue(commandItem);
             }
 
