@@ -114,9 +114,10 @@ namespace SyleVia.Controls
                 if (ew4r324dsfsd.dfg435fdgdf43 || ew4r324dsfsd.dgf43543fdgfdf || !ew4r324dsfsd.sdfuh8u38294832jdsfijf8932949jdfijij328udf2)
                 {
                     e.Handled = true;
+                    this.ContextMenu = null;
                     // Only when dgf43543fdgfdf is set (the null content case is already excluded
                     // by the outer check) is an Import-only menu offered. Otherwise the click is
-                    // consumed with no new menu, and any previous ContextMenu stays assigned.
+                    // consumed with no menu, and any previous ContextMenu is cleared.
                     if (ew4r324dsfsd != null)
                     {
                         if (ew4r324dsfsd.dgf43543fdgfdf || ew4r324dsfsd.gfhgf5645654fghgf == null)
