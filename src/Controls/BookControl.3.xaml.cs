@@ -274,7 +274,7 @@ namespace SyleVia.Controls
                             {
                                 if (i != slsooejgoemg && igosooerweoowg[i].Tag != null)
                                 {
-                                    if ((igosooerweoowg[i].Tag as TagInfo).PageNum - loopPageNum < largestDistance)
+                                    if ((igosooerweoowg[i].Tag as TagInfo).PageNum - loopPageNum <= largestDistance)
                                     {
                                         largestDistance = (igosooerweoowg[i].Tag as TagInfo).PageNum - loopPageNum;
                                         newIndex = i;
