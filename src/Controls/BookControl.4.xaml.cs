@@ -643,7 +643,7 @@ namespace SyleVia.Controls
                                 || (igosooerweoowg[slsooejgoemg].Tag as TagInfo).imgType == ImageType.Tiny)))
                             {
                                 BookData.sdfjmsi3io2jijdkfjds lcd = ew4r324dsfsd.sdjfhj32829389dsfjhji2384df32dsf(ew4r324dsfsd.dfg43dfg4534dfg, true, true);
-                                if (lcd != null)
+                                if (lcd != null && lcd.sdfsd34235fgrs33 != null)
                                 {
                                     if (igosooerweoowg[slsooejgoemg].Source != null && igosooerweoowg[slsooejgoemg].Source is BitmapImage)
                                     {
