@@ -365,10 +365,10 @@ namespace SyleVia.Controls
                                                                             Tab.Right.RightTabItem tabItem = (Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423.SelectedItem as Tab.Right.RightTabItem;
                                                                             if (tabItem != null && selectedFiles != null && selectedFiles.Count > 0)
                                                                             {
-                                                                                // This Tag.ToString() throws if the control's Tag is
-                                                                                // null. Unlike the multi-file path above, this one
-                                                                                // has no Tag check.
-                                                                                tabItem.ImportPDFFile(selectedFiles, TabControlType.BookControl, this.Tag.ToString());
+                                                                                // A null Tag on the control is passed on as no
+                                                                                // target id. Unlike the multi-file path above, this
+                                                                                // one has no Tag check.
+                                                                                tabItem.ImportPDFFile(selectedFiles, TabControlType.BookControl, this.Tag != null ? this.Tag.ToString() : null);
                                                                                 return;
                                                                             }
                                                                         }
@@ -393,7 +393,7 @@ namespace SyleVia.Controls
                                                                                 Tab.Right.RightTabItem tabItem = (Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423.SelectedItem as Tab.Right.RightTabItem;
                                                                                 if (tabItem != null && selectedFiles != null && selectedFiles.Count > 0)
                                                                                 {
-                                                                                    tabItem.ImportPDFFile(selectedFiles, TabControlType.BookControl, this.Tag.ToString());
+                                                                                    tabItem.ImportPDFFile(selectedFiles, TabControlType.BookControl, this.Tag != null ? this.Tag.ToString() : null);
                                                                                     return;
                                                                                 }
                                                                             }
@@ -436,7 +436,7 @@ namespace SyleVia.Controls
                                                                                 {
                                                                                     List<string> singleFile = new List<string>();
                                                                                     singleFile.Add(paths[0]);
-                                                                                    ((Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423.SelectedItem as Tab.Right.RightTabItem).ImportPDFFile(singleFile, TabControlType.BookControl, this.Tag.ToString());
+                                                                                    ((Application.Current.MainWindow as mainWindow).allControls.dsfssdf34r23423.SelectedItem as Tab.Right.RightTabItem).ImportPDFFile(singleFile, TabControlType.BookControl, this.Tag != null ? this.Tag.ToString() : null);
                                                                                 }
                                                                                 // handled is set even when the selected item is not
                                                                                 // a RightTabItem. In that case the paste imports
