@@ -85,6 +85,7 @@ namespace SyleVia.Controls
             AdornerGrid.Opacity = 0.8;
             this.Opacity = 0.9;
             _child = AdornerGrid;
+            AddVisualChild(_child);
             // Keeps the overlay above other adorners on the same layer.
             Panel.SetZIndex(this, 1000);
             // The timer starts on Loaded, not in the constructor, so the countdown begins only
