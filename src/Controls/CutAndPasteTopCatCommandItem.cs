@@ -590,7 +590,7 @@ namespace SyleVia.Controls
 
                     if (Application.Current.MainWindow is mainWindow && (Application.Current.MainWindow as mainWindow).allControls != null)
                     {
-                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(LibID, bookID, bookID, InnerBookID, CurrentPageNum);
+                        (Application.Current.MainWindow as mainWindow).allControls.dfsdfrwerwe(LibID, bookID, TempDefaultTradName, InnerBookID, CurrentPageNum);
                         (Application.Current.MainWindow as mainWindow).allControls.fgdf8567546 = InnerBookID;
                         if ((Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432 != null)
                         {
