@@ -165,6 +165,10 @@ namespace SyleVia.Controls
                                 imgList[SelectedImageIndex].Visibility = System.Windows.Visibility.Visible;
 
                                 {
+                                    if (lbdata.LoadingBook != null)
+                                    {
+                                        savedTag.TotalPageNum = lbdata.LoadingBook.dfg435dfg345dfg43;
+                                    }
                                     UpdatePageNumLabel(savedTag.PageNum, savedTag.TotalPageNum);
                                     for (int j = 0; j < imgList.Count; j++)
                                     {
@@ -469,6 +473,7 @@ namespace SyleVia.Controls
             {
                 return;
             }
+            if (imgList.Count == 0) { return; }
 
             //如果在已经保存的页面集合里面存在，那么直接呈现出来
                 for (int i = 0; i < imgList.Count; i++)
@@ -548,7 +553,7 @@ namespace SyleVia.Controls
                     int distance = 0;
                     for (int i = 0; i < imgList.Count; i++)
                     {
-                        if (imgList[i].Tag != null && imgList[i].Tag is FastTagInfo)
+                        if (i != SelectedImageIndex && imgList[i].Tag != null && imgList[i].Tag is FastTagInfo)
                         {
                             if ((Math.Abs((imgList[i].Tag as FastTagInfo).IdxNum - indexOfBook) >= distance))
                             {
@@ -558,12 +563,11 @@ namespace SyleVia.Controls
                         }
                     }
             }
-            // When the book has no tab, this fallback can still clear slot 0 below even though
-            // nothing is decoded into it. That can evict the page being shown.
+            // When the book has no tab, nothing is decoded, so no slot is cleared below.
             if (placeToUse < 0) { placeToUse = 0; }
             //释放有空位的地方的资源(目前没有的，基本上为不存在的最差资源)
             //只要有需要用到的位置，是已经装载着东西的位置，就要清掉之前装载的东西
-            if (imgList[placeToUse].Source != null)
+            if (indexOfBook >= 0 && imgList[placeToUse].Source != null)
             {
                 if (imgList[placeToUse].Source is System.Windows.Media.Imaging.BitmapImage)
                 {
