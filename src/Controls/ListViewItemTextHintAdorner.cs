@@ -68,6 +68,7 @@ namespace SyleVia.Controls
             TextBlock t = new TextBlock() { Text = txt, FontSize = 10, HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(2) };
             panel.Children.Add(t);
             _child = panel;
+            AddVisualChild(_child);
             _adornedElement = adornedElement;
         }
         protected override Size MeasureOverride(Size constraint)
