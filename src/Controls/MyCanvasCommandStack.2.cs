@@ -650,6 +650,18 @@ namespace SyleVia.Controls
             if (_removed == null || this._commandStack == null || _removedPoint == null || _noteCanvas == null)
                 return;
 
+            // The deletion must run on the note's own page, so that page is loaded first when
+            // another page is shown.
+            if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls != null &&
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432 != null &&
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null &&
+                _removed.PageNumber != ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg)
+            {
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.upsdkoeorweosdjmsieg(_removed.PageNumber, false, true);
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ldfdsaovueronote();
+                ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.myZoom.zerewrewewreww(1);
+            }
+
             MyNote existingNote = null;
             for (int i = 0; i < this._noteCanvas.Children.Count; i++)
             {
