@@ -8,8 +8,8 @@ namespace SyleVia.Controls
     public partial class MyMessageBoxWindow : Window
     {
         /// <summary>
-        /// Static so the result outlives the closed window; it is not reset, so a failed show
-        /// returns the previous answer.
+        /// Static so the result outlives the closed window; each show starts it at No, so a
+        /// failed show or a window closed without Yes or No answers No.
         /// </summary>
         public static MessageBoxResult Result { get; set; }
 
@@ -51,6 +51,7 @@ namespace SyleVia.Controls
 
         public static MessageBoxResult Show(Window Owner, FrameworkElement sender, string messageBoxText)
         {
+            Result = MessageBoxResult.No;
             try
             {
                 _messageBoxWindow = new MyMessageBoxWindow();
