@@ -171,6 +171,7 @@ namespace SyleVia.Controls
             }
             catch
             {
+                Result = MessageBoxResult.None;
                 return Result;
             }
 
