@@ -433,7 +433,7 @@ namespace SyleVia.Controls
                                                 allTabs.sdfer3wer[i].sdf34e23fds[j].fhfg546hggfh5654gfg();
 
                                                 //Time to add book name and get rid of dfsdfderew data
-                                                for (int li = UndoBooks.Count - 1; li >= 0; li--)
+                                                for (int li = 0; li < UndoBooks.Count; li++)
                                                 {
                                                     CurrentID = UndoBooks[li].dsf3r3d;
 
