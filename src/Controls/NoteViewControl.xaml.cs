@@ -20,6 +20,8 @@ namespace SyleVia.Controls
         public string CreatedBookNoteID;
         private object NoteLock = new object();
         private int MaxPageNum = 1000;
+        private MouseButtonEventHandler DeleteHandler;
+        private ButtonBase DeleteButton;
 
 
         public NoteViewControl()
@@ -251,9 +253,14 @@ namespace SyleVia.Controls
                         }
                     }
                     // The delete logic runs on the button's own PreviewMouseLeftButtonDown, which
-                    // is subscribed here on mouse enter. A new subscription is added on each entry
-                    // while the mouse is over the button.
-                    button.PreviewMouseLeftButtonDown += (s, args) =>
+                    // is subscribed here on mouse enter. The previous subscription is removed
+                    // first, so only one is active at a time.
+                    if (DeleteButton != null && DeleteHandler != null)
+                    {
+                        DeleteButton.PreviewMouseLeftButtonDown -= DeleteHandler;
+                    }
+                    DeleteButton = button;
+                    DeleteHandler = (s, args) =>
                     {
                         ListBoxItem item2 = FindParentControl<ListBoxItem>(button);
                         if (item2 == null || item2 == null)
@@ -406,6 +413,7 @@ namespace SyleVia.Controls
                             }
                         }
                     };
+                    button.PreviewMouseLeftButtonDown += DeleteHandler;
                     // The event is marked handled so the ListBox does not also treat this as a
                     // click on the item.
                     e.Handled = true;
@@ -445,6 +453,11 @@ namespace SyleVia.Controls
             }
             if (lst == null || lst.Count == 0)
             {
+                if (this.CreatedBookNoteID != BookID)
+                {
+                    ReSetNoteViewControl();
+                    this.CreatedBookNoteID = BookID;
+                }
                 return;
             }
             // The lock keeps two calls from rebuilding the list at the same time, since each one
@@ -457,6 +470,10 @@ namespace SyleVia.Controls
                 if (this.CreatedBookNoteID == BookID && this.AllNotes.Notes.Count == lst.Count)
                 {
                     return;
+                }
+                if (this.CreatedBookNoteID != BookID)
+                {
+                    this.AllNotes.Notes.Clear();
                 }
                 this.CreatedBookNoteID = BookID;
 
