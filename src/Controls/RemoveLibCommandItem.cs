@@ -99,7 +99,7 @@ namespace SyleVia.Controls
                 fdserwezdsfe window = (Application.Current.MainWindow as mainWindow).allControls;
                 if (allLibs == null || window == null)
                     return;
-                // Libraries are walked from last to first, and Undo uses the same order. Each
+                // Libraries are walked from last to first, and Undo walks them first to last. Each
                 // library's tab index is recorded at the moment it is removed, so Undo,
                 // reinserting in reverse, puts each tab back into a strip of the same shape it
                 // left.
@@ -404,9 +404,9 @@ namespace SyleVia.Controls
                 BookData.adsdsae21q323 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
                 if (allLibs == null)
                     return;
-                // Libraries are walked in the same last-to-first order as Redo, so each saved tab
+                // Libraries are walked first to last, the reverse of Redo's order, so each saved tab
                 // position is valid again when that library is reinserted.
-                for (int k = UndoLibs.Count - 1; k >= 0; k--)
+                for (int k = 0; k < UndoLibs.Count; k++)
                 {
                     id = UndoLibs[k].dsfsfsdf;
                     int pos = UndoLibs[k].sdfs454325fgf;
@@ -469,7 +469,7 @@ namespace SyleVia.Controls
 
                     allLibs.sdf23sdf43232ds(lib);
                     // The restored library becomes the current one. After several restores, the
-                    // last one handled, which is the first in UndoLibs, stays current.
+                    // last one handled, which is the last in UndoLibs, stays current.
                     allLibs.sdfsdf32343232sdf32 = lib.dsfsfsdf;
                     allLibs.dsfaszxcv232dsd();
 
