@@ -483,9 +483,9 @@ namespace SyleVia.Controls
                                 }
                                 libs.sdfsdf32343232sdf32 = pdfID;
                                 libs.dsfaszxcv232dsd();
-                                // The same order as Redo is used, and each entry is restored at
-                                // the position Redo stored for it.
-                                for (int j = UndoTopCats.Count - 1; j >= 0; j--)
+                                // The reverse of Redo's order is used, and each entry is restored
+                                // at the position Redo stored for it.
+                                for (int j = 0; j < UndoTopCats.Count; j++)
                                 {
                                     string selID = UndoTopCats[j].adfs234dfsdfd;
 
