@@ -58,11 +58,13 @@ namespace SyleVia.Controls
                 drawingContext.PushOpacity(0.2);
 
                 drawingContext.DrawGeometry(Brushes.Blue, null, HighlightGeometry);
+                drawingContext.Pop(); // opacity
+                drawingContext.Pop(); // clip
             }
 
             // The geometry is rebuilt from mhl on every render, so anything added from outside is
             // drawn once by the block above and then discarded.
-            HighlightGeometry.Children.Clear(); // reset the geometry for next rendering pass
+            HighlightGeometry = new GeometryGroup(); // reset the geometry for next rendering pass
 
             if (!_noteTextBox.ShouldSuppressSelectionHighlightAdorner)
             {
@@ -161,6 +163,7 @@ namespace SyleVia.Controls
                 drawingContext.PushOpacity(0.2);
 
                 drawingContext.DrawGeometry(Brushes.Blue, null, HighlightGeometry);
+                HighlightGeometry = new GeometryGroup();
 
 
 
