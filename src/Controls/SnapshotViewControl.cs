@@ -1168,10 +1168,17 @@ namespace SyleVia.Controls
             }
             else if (mi.Tag.Equals("DeletedAllRemoved"))
             {
-                // The whole list is kept before the removed entries are deleted, so "undo" returns
-                // every shot, including the ones that were kept.
+                // The whole list is copied before the removed entries are deleted, and the shots
+                // still present afterwards are dropped from it, so "undo" returns only the deleted ones.
                 this.SavedShots = new System.Collections.ObjectModel.ObservableCollection<SnapShotItem>(AllShots.Shots);
                 AllShots.DeleteRemovedItems();
+                for (int i = this.SavedShots.Count - 1; i >= 0; i--)
+                {
+                    if (AllShots.Shots.Contains(this.SavedShots[i]))
+                    {
+                        this.SavedShots.RemoveAt(i);
+                    }
+                }
             }
             else if (mi.Tag.Equals("print"))
             {
