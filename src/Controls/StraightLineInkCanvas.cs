@@ -62,6 +62,13 @@ namespace SyleVia.Controls
         }
 
 
+        private static StylusPoint WithPosition(StylusPoint point, double x, double y)
+        {
+            point.X = x;
+            point.Y = y;
+            return point;
+        }
+
         /// <summary>
         /// With snapping on, a stroke that never settled on a direction, because it moved under 3
         /// units or had no dominant axis, is thrown away.
@@ -100,28 +107,28 @@ namespace SyleVia.Controls
                 {
                     for (int i = 0; i < stylusPoints.Count; i++)
                     {
-                        stylusPoints[i] = new StylusPoint(stylusPoints[i].X, stylusPoints[0].Y);
+                        stylusPoints[i] = WithPosition(stylusPoints[i], stylusPoints[i].X, stylusPoints[0].Y);
                     }
                 }
                 else if (FilterPlugin.IsVerticalDirection)
                 {
                     for (int i = 0; i < stylusPoints.Count; i++)
                     {
-                        stylusPoints[i] = new StylusPoint(stylusPoints[0].X, stylusPoints[i].Y);
+                        stylusPoints[i] = WithPosition(stylusPoints[i], stylusPoints[0].X, stylusPoints[i].Y);
                     }
                 }
                 else if (x > y)
                 {
                     for (int i = 0; i < stylusPoints.Count; i++)
                     {
-                        stylusPoints[i] = new StylusPoint(stylusPoints[i].X, stylusPoints[0].Y);
+                        stylusPoints[i] = WithPosition(stylusPoints[i], stylusPoints[i].X, stylusPoints[0].Y);
                     }
                 }
                 else
                 {
                     for (int i = 0; i < stylusPoints.Count; i++)
                     {
-                        stylusPoints[i] = new StylusPoint(stylusPoints[0].X, stylusPoints[i].Y);
+                        stylusPoints[i] = WithPosition(stylusPoints[i], stylusPoints[0].X, stylusPoints[i].Y);
                     }
                 }
             }
