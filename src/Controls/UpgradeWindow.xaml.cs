@@ -163,8 +163,9 @@ namespace SyleVia.Controls
             _messageBoxWindow.Left =RelativeLocalPoint.X;
             _messageBoxWindow.Owner = Owner;
 
+            Result = MessageBoxResult.None;
             _messageBoxWindow.ShowDialog();
-            // Result is static and keeps its previous value if the window is closed without
+            // Result is static and stays None if the window is closed without
             // pressing Yes or No.
             return Result;
         }
