@@ -161,6 +161,8 @@ namespace SyleVia
                 MyInkCanvas.IsHitTestVisible = false;
                 MyInkCanvas.SelectionMoving += MyInkCanvas_SelectionMoveAndResizing;
                 MyInkCanvas.SelectionResizing += MyInkCanvas_SelectionMoveAndResizing;
+                MyInkCanvas.SelectionMoved += MyInkCanvas_SelectionMovedOrResized;
+                MyInkCanvas.SelectionResized += MyInkCanvas_SelectionMovedOrResized;
                 MyInkCanvas.Strokes.StrokesChanged += new StrokeCollectionChangedEventHandler(Strokes_StrokesChanged);
                 UpdateCanvas();
             }
@@ -878,8 +880,12 @@ namespace SyleVia
                 Rect newRectNow = new Rect(l, t, newRect.Width, newRect.Height);
                 e.NewRectangle = newRectNow;
             }
-            // The move or resize is saved right away, because StrokesChanged does not fire for a
-            // selection edit.
+        }
+
+        // The finished move or resize is saved here, because StrokesChanged does not fire for a
+        // selection edit.
+        private void MyInkCanvas_SelectionMovedOrResized(object sender, EventArgs e)
+        {
             SaveNoteInk();
         }
         private void MyInkCanvas_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
@@ -1121,6 +1127,7 @@ namespace SyleVia
                 else
                 {
                     pageInfo = null;
+                    MyInkCanvas.Strokes.StrokesChanged += Strokes_StrokesChanged;
                 }
                 // Selects all strokes and then clears the selection, so the canvas ends with
                 // nothing selected.
@@ -1335,6 +1342,8 @@ namespace SyleVia
                     MyInkCanvas.PreviewMouseRightButtonDown -= MyInkCanvas_PreviewMouseRightButtonDown;
                     MyInkCanvas.SelectionMoving -= (MyInkCanvas_SelectionMoveAndResizing);
                     MyInkCanvas.SelectionResizing -= (MyInkCanvas_SelectionMoveAndResizing);
+                    MyInkCanvas.SelectionMoved -= MyInkCanvas_SelectionMovedOrResized;
+                    MyInkCanvas.SelectionResized -= MyInkCanvas_SelectionMovedOrResized;
                     MyInkCanvas.Strokes.StrokesChanged -= new StrokeCollectionChangedEventHandler(Strokes_StrokesChanged);
                     MyInkCanvas.Strokes.Clear();
                     MyInkCanvas.EditingMode = InkCanvasEditingMode.None;
