@@ -438,9 +438,12 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
                 // Selector turns ink editing off completely and hides shown notes. It is the mode
                 // that clicking an active tool again falls back to.
                 MyInkCanvasEditingMode = InkCanvasEditingMode.None;
-                fullScreenWindow.ActiveTool = Zoom.ToolType.Selector;
+                if (fullScreenWindow != null)
+                {
+                    fullScreenWindow.ActiveTool = Zoom.ToolType.Selector;
+                }
 
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     UpdateCanvasSize();
                     fullScreenWindow.FullScreenBookmyInkCanvas.Select(null, null);
@@ -685,7 +688,7 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "PenRed")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     PenAttributes.Color = Colors.Red;
                     fullScreenWindow.FullScreenBookmyInkCanvas.DefaultDrawingAttributes = PenAttributes;
@@ -693,7 +696,7 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "SmallPen")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     // Pen sizes are square tips of 1, 3 and 5 units.
                     PenAttributes.Width = 1;
@@ -724,7 +727,7 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
 
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "HighlighterYellow")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     // Highlighter colours all keep alpha 128. Green and red reuse the RGB of the
                     // named colours with that alpha.
@@ -763,7 +766,7 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "MediumHighlighter")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     HighLightAttributes.Width = 6;
                     HighLightAttributes.Height = 16;
@@ -782,7 +785,7 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
 
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "StraightHighlighter")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     // The straight-line flags are static on StraightLineInkCanvas, so they are
                     // shared by every canvas and kept across toolbars.
@@ -791,21 +794,21 @@ this.PreviewMouseRightButtonDown += new MouseButtonEventHandler(FullScreenToolBa
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "FreeHandHighlighter")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     StraightLineInkCanvas.IsStraightHighlighter = false;
                 }
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "StraightPen")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     StraightLineInkCanvas.IsStraightPen = true;
                 }
             }
             else if (((RadioButton)sender).Tag != null && ((RadioButton)sender).Tag.ToString() == "FreeHandPen")
             {
-                if (fullScreenWindow.FullScreenBookmyInkCanvas != null)
+                if (fullScreenWindow != null && fullScreenWindow.FullScreenBookmyInkCanvas != null)
                 {
                     StraightLineInkCanvas.IsStraightPen = false;
                 }
