@@ -775,13 +775,14 @@ namespace SyleVia.Interface.LeftTopTab
         public void ImportPDFFile(List<string> fullFileNames, bool IsRecover)
         {
             if (fullFileNames == null || fullFileNames.Count == 0) return;
-            // Set here and cleared at the end of MoveFileBackgroundWorker_RunWorkerCompleted.
+            // Set here and cleared at the end of MoveFileBackgroundWorker_RunWorkerCompleted, or
+            // before returning when no copy starts.
             mainWindow.fdoeroweosdfjoerwo = true;
 
             if (allLibs == null)
             {
                 allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
-                if (allLibs == null) return;
+                if (allLibs == null) { mainWindow.fdoeroweosdfjoerwo = false; return; }
             }
 
             // Destination root. Each imported library is copied into a subfolder named by its new
@@ -809,7 +810,7 @@ namespace SyleVia.Interface.LeftTopTab
             // Importing the destination root itself aborts the whole batch.
             for (int i = 0; i < fullFileNames.Count; i++)
             {
-                if (fullFileNames[i] == tpp) return;
+                if (fullFileNames[i] == tpp) { mainWindow.fdoeroweosdfjoerwo = false; return; }
             }
 
             // Walks the first folder and each of its parents. If any of them equals the
@@ -827,6 +828,7 @@ namespace SyleVia.Interface.LeftTopTab
                     {
                         if (n0 == tpp)
                         {
+                            mainWindow.fdoeroweosdfjoerwo = false;
                             return;
                         }
                         else
@@ -902,7 +904,7 @@ namespace SyleVia.Interface.LeftTopTab
 
                 try
                 {
-                    if (MoveFileBackgroundWorker == null)
+                    if (MoveFileBackgroundWorker == null || MoveFileBackgroundWorker.IsBusy)
                     {
                         MoveFileBackgroundWorker = new BackgroundWorker();
                         MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
@@ -934,6 +936,11 @@ namespace SyleVia.Interface.LeftTopTab
             {
                 allLibs.dsfaszxcv232dsd();
             }
+
+            if (uio.Count == 0)
+            {
+                mainWindow.fdoeroweosdfjoerwo = false;
+            }
         }
 
         /// <summary>
@@ -951,9 +958,9 @@ namespace SyleVia.Interface.LeftTopTab
                 if (allLibs == null || allControls == null) return;
             }
 
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             // DoWork returns the same list it was given, so every entry arrives here even when its
