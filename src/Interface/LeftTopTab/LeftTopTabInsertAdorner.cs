@@ -150,6 +150,10 @@ namespace SyleVia.Interface.LeftTopTab
                         _adornerLayer.Add(this);
                     }                  
                 }
+                else
+                {
+                    _adornerLayer.Add(this);
+                }
                 AdornerLayer geet = null;
                 try
                 {
