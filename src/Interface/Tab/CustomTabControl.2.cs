@@ -614,9 +614,9 @@ namespace SyleVia.Interface.Tab
 
                 (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(copyAndPasteSubCatCommandItem);
 
-                // The worker is created and its handlers attached only once, so repeated pastes do
-                // not add the handlers more than once.
-                if (MoveDirectoryBackgroundWorker == null)
+                // A worker is created when none exists or the current one is still busy, and its
+                // handlers are attached once per worker, so every paste gets its files copied.
+                if (MoveDirectoryBackgroundWorker == null || MoveDirectoryBackgroundWorker.IsBusy)
                 {
                     MoveDirectoryBackgroundWorker = new BackgroundWorker();
 
@@ -624,8 +624,7 @@ namespace SyleVia.Interface.Tab
                     MoveDirectoryBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveDirectoryBackgroundWorker_RunWorkerCompleted);
                 }
 
-                // If a copy is already running, this paste's data change and command stay in
-                // place, but its files are not copied here.
+                // The worker chosen above is idle here, so this paste's files are copied by it.
                 if (MoveDirectoryBackgroundWorker.IsBusy == false)
                 {
                     if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveDirectoryBackgroundWorker) == false)

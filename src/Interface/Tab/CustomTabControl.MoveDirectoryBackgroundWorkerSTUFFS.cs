@@ -379,9 +379,9 @@ namespace SyleVia.Interface.Tab
             }
 
             // The worker is taken off the holder list before its result is handed back.
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             // b is non-null here, because the lists can only be filled when the input object was
