@@ -305,9 +305,20 @@ namespace SyleVia.Interface.Tab
                 }
                 #endregion
             }
-            catch
+            catch (Exception ex)
             {
-
+                System.Diagnostics.Debug.WriteLine(ex);
+                FileCommandStack.IsWorkingOnFiles = false;
+                IsWorkingOnData = false;
+                if (allControls != null && allControls.saddasdweqwewqeqwe != null)
+                {
+                    allControls.saddasdweqwewqeqwe.IsWorkingOnData = false;
+                }
+                if (Application.Current.MainWindow is mainWindow)
+                {
+                    mainWindow.fdoeroweosdfjoerwo = false;
+                    (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
+                }
             }
         }
 
@@ -360,8 +371,8 @@ namespace SyleVia.Interface.Tab
                     catch
                     {
                         // The target is looked up again because the failed copy may already have
-                        // created it. The retry runs only when the target is still absent, and an
-                        // ID is recorded as failed only if that retry also throws.
+                        // created it. The retry runs only when the target is still absent; otherwise,
+                        // or if that retry also throws, the ID is recorded as failed.
                         tempCatToBeCutInfo = new DirectoryInfo(r.FileInfoPairs[i][1]);
                         if (!tempCatToBeCutInfo.Exists)
                         {
@@ -375,6 +386,10 @@ namespace SyleVia.Interface.Tab
                                 // so it does not appear in FailedDocumentIDs.
                                 failedDocumentIDs.Add(r.FileInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedDocumentIDs.Add(r.FileInfoPairs[i][2]);
                         }
                     }
                 }
@@ -423,6 +438,10 @@ namespace SyleVia.Interface.Tab
                             {
                                 failedDataIDs.Add(r.DataInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedDataIDs.Add(r.DataInfoPairs[i][2]);
                         }
                     }
                 }
