@@ -293,6 +293,7 @@ namespace SyleVia.Interface.Tab
                     break;
                 }
             }
+            IsWorkingOnData = false;
             HighLightTabItems(new List<String>(CustomTabItem.MultiSelectedCustomItem));
             CustomTabItem.MultiSelectedCustomItem.Clear();
         }
