@@ -164,8 +164,8 @@ namespace SyleVia.Interface.Tab {
             }
 
 
-            // A local variable that shadows the cvt field; the handlers below are attached to it,
-            // and it is dereferenced without a null check.
+            // A local variable that shadows the cvt field; the handlers below are attached to it
+            // only when it is not null.
             CustomVirtualizingTabPanel cvt = this.Template.FindName("PART_TabPanel", this) as CustomVirtualizingTabPanel;
             if (cvt != null)
                 showTips = !cvt.fitChildrenNoReSizing;
@@ -178,26 +178,44 @@ namespace SyleVia.Interface.Tab {
             this.Focusable = true;
             this.IsTabStop = false;
 
-            cvt.PreviewMouseLeftButtonDown += sv_PreviewMouseLeftButtonDown;
-            cvt.PreviewMouseLeftButtonUp += sv_PreviewMouseLeftButtonUp;
-            cvt.PreviewMouseMove += sv_PreviewMouseMove;
+            if (cvt != null) {
+                cvt.PreviewMouseLeftButtonDown -= sv_PreviewMouseLeftButtonDown;
+                cvt.PreviewMouseLeftButtonDown += sv_PreviewMouseLeftButtonDown;
+                cvt.PreviewMouseLeftButtonUp -= sv_PreviewMouseLeftButtonUp;
+                cvt.PreviewMouseLeftButtonUp += sv_PreviewMouseLeftButtonUp;
+                cvt.PreviewMouseMove -= sv_PreviewMouseMove;
+                cvt.PreviewMouseMove += sv_PreviewMouseMove;
 
-            cvt.PreviewDrop += sv_PreviewDrop;
-            cvt.PreviewDragEnter += sv_PreviewDragEnter;
-            cvt.PreviewDragLeave += sv_PreviewDragLeave;
-            cvt.PreviewDragOver += sv_PreviewDragOver;
+                cvt.PreviewDrop -= sv_PreviewDrop;
+                cvt.PreviewDrop += sv_PreviewDrop;
+                cvt.PreviewDragEnter -= sv_PreviewDragEnter;
+                cvt.PreviewDragEnter += sv_PreviewDragEnter;
+                cvt.PreviewDragLeave -= sv_PreviewDragLeave;
+                cvt.PreviewDragLeave += sv_PreviewDragLeave;
+                cvt.PreviewDragOver -= sv_PreviewDragOver;
+                cvt.PreviewDragOver += sv_PreviewDragOver;
+            }
 
+            this.PreviewKeyDown -= CustomTabControl_PreviewKeyDown;
             this.PreviewKeyDown += CustomTabControl_PreviewKeyDown;
+            this.PreviewMouseLeftButtonDown -= CustomTabControl_PreviewMouseLeftButtonDown;
             this.PreviewMouseLeftButtonDown += CustomTabControl_PreviewMouseLeftButtonDown;
 
+            this.LostFocus -= CustomTabControl_LostFocus;
             this.LostFocus += CustomTabControl_LostFocus;
+            this.PreviewMouseRightButtonUp -= CustomTabControl_PreviewMouseRightButtonUp;
             this.PreviewMouseRightButtonUp += CustomTabControl_PreviewMouseRightButtonUp;
+            this.IsEnabledChanged -= CustomTabControl_IsEnabledChanged;
             this.IsEnabledChanged += CustomTabControl_IsEnabledChanged;
+            this.PreviewMouseDown -= CustomTabControl_PreviewMouseDown;
             this.PreviewMouseDown += CustomTabControl_PreviewMouseDown;
 
+            this.IsVisibleChanged -= CustomTabControl_IsVisibleChanged;
             this.IsVisibleChanged += CustomTabControl_IsVisibleChanged;
 
+            this.MouseEnter -= CustomTabControl_MouseEnter;
             this.MouseEnter += CustomTabControl_MouseEnter;
+            this.MouseLeave -= CustomTabControl_MouseLeave;
             this.MouseLeave += CustomTabControl_MouseLeave;
         }
 
