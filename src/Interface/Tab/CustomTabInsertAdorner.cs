@@ -126,6 +126,7 @@ namespace SyleVia.Interface.Tab
             // Starts nearly invisible until tOpacity is set.
             this.Opacity = 0.01;
             _child = stp;
+            AddVisualChild(stp);
         }
 
         /// <summary>
@@ -136,7 +137,7 @@ namespace SyleVia.Interface.Tab
         {
             if (_adornerLayer != null)
             {
-                Adorner[] adorns = _adornerLayer.GetAdorners(_adornedElement);
+                Adorner[] adorns = _adornerLayer.GetAdorners(_adornedElement) ?? new Adorner[0];
                 if (adorns != null)
                 {
                     bool found = false;
