@@ -53,13 +53,15 @@ namespace SyleVia.Utilities
         }
 
         /// <summary>
-        /// Returns name when it is not in names, else name followed by the lowest free " (n)".
+        /// Returns name when it is not in names, else name followed by the lowest free " (n)". With
+        /// ignoreCase, a name that differs only in letter case is taken, as file names are.
         /// </summary>
-        public static string FindNextName(string name, List<string> names)
+        public static string FindNextName(string name, List<string> names, bool ignoreCase = false)
         {
-            if (names == null || !names.Contains(name)) return name;
+            StringComparison comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            if (names == null || !names.Exists(taken => string.Equals(taken, name, comparison))) return name;
             int n = 1;
-            while (names.Contains(name + " (" + n + ")")) n++;
+            while (names.Exists(taken => string.Equals(taken, name + " (" + n + ")", comparison))) n++;
             return name + " (" + n + ")";
         }
 

@@ -293,13 +293,13 @@ namespace SyleVia.Interface.Tab
                                             // original extension added back on. It is stored in
                                             // the item itself, so the list entry and the target
                                             // path agree.
-                                            if (_NamesList.Count > 0 && _NamesList.Contains
-                                            (System.IO.Path.GetFileNameWithoutExtension(movedItem.gfhgf5645654fghgf)))
+                                            if (_NamesList.Count > 0 && _NamesList.Exists(n => string.Equals(n,
+                                            System.IO.Path.GetFileNameWithoutExtension(movedItem.gfhgf5645654fghgf), StringComparison.OrdinalIgnoreCase)))
                                             {
                                                 string fileExt = System.IO.Path.GetExtension(movedItem.gfhgf5645654fghgf);
 
                                                 movedItem.gfhfghfghg = SyleVia.Utilities.Utilities.FindNextName
-                                                (System.IO.Path.GetFileNameWithoutExtension(movedItem.gfhgf5645654fghgf), _NamesList) 
+                                                (System.IO.Path.GetFileNameWithoutExtension(movedItem.gfhgf5645654fghgf), _NamesList, true) 
                                                 + fileExt;
                                             }
 
@@ -413,9 +413,10 @@ namespace SyleVia.Interface.Tab
             {
                 try
                 {
-                    // The worker is created once and reused. Handlers are attached only at
-                    // creation, so they never fire twice.
-                    if (MoveFilesBackgroundWorker == null)
+                    // The worker is reused when idle; a new one is created if none exists or the
+                    // previous one is still busy. Handlers are attached only at creation, so they
+                    // never fire twice.
+                    if (MoveFilesBackgroundWorker == null || MoveFilesBackgroundWorker.IsBusy)
                     {
                         MoveFilesBackgroundWorker = new BackgroundWorker();
 
@@ -426,9 +427,8 @@ namespace SyleVia.Interface.Tab
 
 
 
-                    // If a previous move is still running, this batch is not started and its files
-                    // stay where they are, even though the lists already show them in the target.
-                    // Any exception here is swallowed.
+                    // A still-running previous move gets its own worker above, so this batch is
+                    // started here as well. Any exception here is swallowed.
                     if (!MoveFilesBackgroundWorker.IsBusy)
                     {
                         // The worker is recorded in the shared sdfaji34ijdsfs collection. The
