@@ -508,7 +508,6 @@ namespace SyleVia.Interface.Tab
                                 {
                                     index = i;
                                     customSubCatToBeRemoved.Position = i;
-                                    customTabControl1.Items.RemoveAt(i);
                                     break;
                                 }
                             }
@@ -632,9 +631,8 @@ namespace SyleVia.Interface.Tab
                     // The view model and its catalog entry are removed before the tab. The top
                     // category's lists are then rebuilt from the updated model.
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.dhfdghf5465454(Tag.ToString());
-                    // The tab left the strip before the data did, so the panel's refresh saved
-                    // nothing; the top category's save is scheduled here, as the top-category
-                    // strip schedules its library's.
+                    // The top category's save is scheduled here, as the top-category strip
+                    // schedules its library's.
                     allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fhfg546hggfh5654gfg();
                     customTabControl1.RemoveItem(this);
 
