@@ -526,7 +526,7 @@ namespace SyleVia.Interface.Tab
                     // Adds the selected tab to the count, so 6 becomes 7 visible.
                     this._maxVisibleItems++;
                     // If the current FirstVisibleIndex is less than the newly selected index but [FirstVisibleIndex + _maxVisibleItems] can display it...
-                    if (this._firstVisibleIndex + this._maxVisibleItems > selIndex)
+                    if (this._firstVisibleIndex <= selIndex && this._firstVisibleIndex + this._maxVisibleItems > selIndex)
                     {
                         this.FirstVisibleIndex = this._firstVisibleIndex;
                     }
@@ -578,11 +578,11 @@ namespace SyleVia.Interface.Tab
                     totalItemWidth = 0;
 
                     totalItemWidth = Math.Min(this.MaximumChildWidth, Math.Max(this.MinimumChildWidth, itemSize));
-                    // Only slot 0 is written here. Rects for other indexes keep the values from
+                    // Only the selected slot is written here. Rects for other indexes keep the values from
                     // earlier passes.
-                    childWidthArr[0] = Math.Min(this.MaximumChildWidth, Math.Max(this.MinimumChildWidth, itemSize));
-                    this._childRects[0] = new Rect(accumulatedWidth, 0, childWidthArr[0], this._maxChildWidthOrHeight);
-                    accumulatedWidth += childWidthArr[0];
+                    childWidthArr[selIndex] = Math.Min(this.MaximumChildWidth, Math.Max(this.MinimumChildWidth, itemSize));
+                    this._childRects[selIndex] = new Rect(accumulatedWidth, 0, childWidthArr[selIndex], this._maxChildWidthOrHeight);
+                    accumulatedWidth += childWidthArr[selIndex];
                 }
 
                 // Update the scrollability of the virtualizing stackpanel...
