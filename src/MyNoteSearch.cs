@@ -273,16 +273,15 @@ namespace SyleVia
 
                  if (IsTaken)
                  {
-
+                     AddOrGetTask(false, new IndexTask { IndexTaskType = tp, DeleteNoteIDs = ids });
                      return;
                  }
 
                  // This returns without deleting while indexing or searching is flagged. The task
-                 // has already left the queue, so those IDs are not deleted in the index, and
-                 // Search still hides them only through the Deleted lists.
+                 // is put back on the queue, so the worker tries the delete again.
                  if (IsWorkingOnIndexing || IsWorkingOnSearch)
                  {
-
+                     AddOrGetTask(false, new IndexTask { IndexTaskType = tp, DeleteNoteIDs = ids });
                      return;
                  }
 
@@ -382,13 +381,13 @@ namespace SyleVia
 
                  if (IsTaken)
                  {
-
+                     AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.DeleteNote, DeleteNoteIDs = NoteIDs });
                      return;
                  }
 
                  if (IsWorkingOnIndexing || IsWorkingOnSearch)
                  {
-
+                     AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.DeleteNote, DeleteNoteIDs = NoteIDs });
                      return;
                  }
 
@@ -639,12 +638,12 @@ namespace SyleVia
               }
               // IndexNoteLock serialises indexing, deleting and searching in this instance.
               // IsTaken makes a second caller drop its work instead of blocking. A dropped call is
-              // not requeued.
+              // queued again.
               lock (IndexNoteLock)
               {
                   if (IsTaken)
                   {
-
+                      AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.Index, IndexNotes = new List<dfgdf45dgdd> { note } });
                       return;
                   }
 
@@ -655,6 +654,7 @@ namespace SyleVia
                   {
                       IsTaken = false;
                       IsWorkingOnIndexing = false;
+                      AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.Index, IndexNotes = new List<dfgdf45dgdd> { note } });
                       return;
                   }
 
@@ -1388,7 +1388,7 @@ namespace SyleVia
                                     // that ended it. Example: text "Ab. Cd" splits into "Ab" at
                                     // 0..1 and " Cd" at 3..5, and the search for " Cd" resumes at
                                     // offset 1.
-                                    currentSubStart = index + paras[ii].Length - 1;
+                                    currentSubStart = Math.Max(index, index + paras[ii].Length - 1);
 
                                     bool DidPlaceInMiddle = false;
 

@@ -96,6 +96,13 @@ namespace SyleVia.Tests
             Assert.Equal(1, Count(DirectoryReader.Open(dir), null, "NoteID", note.NoteID));
             Assert.Equal(0, Count(DirectoryReader.Open(dir), "apple", "NoteID", note.NoteID));
             Assert.Equal(1, Count(DirectoryReader.Open(dir), "sky", "NoteID", note.NoteID));
+
+            // An edit made while a search runs waits in the queue instead of being dropped.
+            note.Text = "grey cloud";
+            Notes.IsWorkingOnSearch = true;
+            Notes.DoIndexNote(note);
+            Notes.IsWorkingOnSearch = false;
+            Assert.Same(note, MyNoteSearch.TaskList.Last().IndexNotes.Single());
         }
 
         [Fact]
