@@ -196,6 +196,10 @@ namespace SyleVia
             {
                 ImageCrop();
             }
+            else
+            {
+                myDoubleAnimation_Completed(this, EventArgs.Empty);
+            }
 
 
             if (IsMouseCaptured) ReleaseMouseCapture();
@@ -263,7 +267,10 @@ namespace SyleVia
             unitsSelectedSize.X = Math.Max(Math.Min(unitsImageSize.X - unitsSelectedLocation.X, unitsSelectedSize.X), 0);
             unitsSelectedSize.Y = Math.Max(Math.Min(unitsImageSize.Y - unitsSelectedLocation.Y, unitsSelectedSize.Y), 0);
             if (unitsSelectedSize.X == 0 || unitsSelectedSize.Y == 0)
+            {
+                myDoubleAnimation_Completed(this, EventArgs.Empty);
                 return;
+            }
 
             // The casts truncate, which is safe because UnitsToPx already returns whole numbers.
             Int32Rect cropRect = new Int32Rect((int)unitsSelectedLocation.X, (int)unitsSelectedLocation.Y,
