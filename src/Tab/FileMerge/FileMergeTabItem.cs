@@ -42,6 +42,7 @@ namespace SyleVia.Tab.FileMerge
             // Handlers that look up template parts are attached on Loaded, when the template has
             // been applied.
             this.Loaded += RightTabItem_Loaded;
+            this.Unloaded += RightTabItem_Unloaded;
             // Without AllowDrop the preview drag events handled below are never raised for this
             // entry.
             this.AllowDrop = true;
@@ -198,6 +199,14 @@ namespace SyleVia.Tab.FileMerge
             }
         }
         #endregion
+
+        private void RightTabItem_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (ThisMergeTabControl != null)
+            {
+                ThisMergeTabControl.LayoutUpdated -= RightTabControl_LayoutUpdated;
+            }
+        }
 
         private void RightTabControl_LayoutUpdated(object sender, EventArgs e)
         {
