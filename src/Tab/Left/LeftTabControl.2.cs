@@ -652,16 +652,15 @@ namespace SyleVia.Tab.Left
                 (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(newFileCommand);
 
 
-                // The worker is created once and reused. Handlers are attached only at creation,
-                // so they are never attached twice.
-                if (this.MoveDirectoryBackgroundWorker == null)
+                // The worker is reused when idle; a new one is created if none exists or the
+                // previous one is still busy. Handlers are attached only at creation.
+                if (this.MoveDirectoryBackgroundWorker == null || this.MoveDirectoryBackgroundWorker.IsBusy)
                 {
                     this.MoveDirectoryBackgroundWorker = new BackgroundWorker();
                     this.MoveDirectoryBackgroundWorker.DoWork += new DoWorkEventHandler(MoveDirectoryBackgroundWorker_DoWork);
                     this.MoveDirectoryBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveDirectoryBackgroundWorker_RunWorkerCompleted);
                 }
-                // A new run starts only when the worker is idle. If it is busy, the categories
-                // above are already added, but this call starts no folder copy.
+                // The worker chosen above is idle, so this paste's folders are copied by it.
                 if (!this.MoveDirectoryBackgroundWorker.IsBusy)
                 {
                     // The worker is listed globally while it runs. DoWork removes it again when it
@@ -862,7 +861,7 @@ namespace SyleVia.Tab.Left
                     {
                         // After a failed copy, the copy is retried once, and only if the target
                         // folder does not exist. If the first attempt left a partial target, the
-                        // entry is neither retried nor recorded as failed.
+                        // entry is not retried but is recorded as failed.
                         targetDirectoryInfo = new DirectoryInfo(backGWorkerInput.FileInfoPairs[i][1]);
                         if (!targetDirectoryInfo.Exists)
                         {
@@ -872,10 +871,14 @@ namespace SyleVia.Tab.Left
                             }
                             catch
                             {
-                                // Only a failed retry marks the ID, and the completed handler then
+                                // A failed retry also marks the ID, and the completed handler then
                                 // flags that category for recopying.
                                 failedIDs.Add(backGWorkerInput.FileInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedIDs.Add(backGWorkerInput.FileInfoPairs[i][2]);
                         }
                     }
                 }
@@ -919,15 +922,19 @@ namespace SyleVia.Tab.Left
                                 failedIDsForData.Add(backGWorkerInput.DataInfoPairs[i][2]);
                             }
                         }
+                        else
+                        {
+                            failedIDsForData.Add(backGWorkerInput.DataInfoPairs[i][2]);
+                        }
                     }
                 }
             }
 
             // The worker removes itself from the global list before returning, so the list shows
             // only running workers.
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(this.MoveDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }     
 
             if (failedIDs.Count > 0)
