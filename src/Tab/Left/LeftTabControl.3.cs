@@ -103,6 +103,7 @@ namespace SyleVia.Tab.Left
 
             if (CopiedFileRecord.Count == 0 || CopyTopCatName == null)
             {
+                IsWorkingOnData = false;
                 return;
             }
 
@@ -446,14 +447,14 @@ namespace SyleVia.Tab.Left
                 }
                 (System.Windows.Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(cutcommand);
 
-                if (CutAndPasteDirectoryBackgroundWorker == null)
+                if (CutAndPasteDirectoryBackgroundWorker == null || CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     CutAndPasteDirectoryBackgroundWorker = new System.ComponentModel.BackgroundWorker();
                     CutAndPasteDirectoryBackgroundWorker.DoWork += CutAndPasteDirectoryBackgroundWorker_DoWork;
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerCompleted += CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted;
                 }
-                // If a copy from an earlier paste is still running, no new copy is started for
-                // this paste, although the undo command has already been queued.
+                // A copy from an earlier paste that is still running keeps its own worker; this
+                // paste gets the new one made above.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     if(!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
