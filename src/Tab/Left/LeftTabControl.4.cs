@@ -41,14 +41,18 @@ namespace SyleVia.Tab.Left
         /// <summary>
         /// Runs on the UI thread once the copy worker ends. It refreshes the categories the copy
         /// touched, flags failed copies, rebuilds the tabs for the working library and restores the
-        /// saved selection. Any exception here is swallowed by the empty catch, so a failure
-        /// partway leaves the UI in whatever state was reached.
+        /// saved selection. Any exception here is caught and traced and the working flags are
+        /// cleared, but a failure partway leaves the rest of the UI in whatever state was reached.
         /// </summary>
         void CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
-                BackGroundWorkerInputData bg = e.Result as BackGroundWorkerInputData;
+                if (e.Error != null)
+                {
+                    System.Diagnostics.Trace.TraceError(e.Error.ToString());
+                }
+                BackGroundWorkerInputData bg = (e.Error == null && !e.Cancelled) ? e.Result as BackGroundWorkerInputData : null;
                 // Despite the name, this collects the category IDs whose contents were reloaded,
                 // and these are the tabs highlighted at the end, not only failed ones.
                 List<string> FailedLibNames = new List<string>();
@@ -59,7 +63,7 @@ namespace SyleVia.Tab.Left
                     {
                         if (allLibs.sdfer3wer[j].dsfsfsdf == bg.SelectedLibID)
                         {
-                            for (int d = 0; d < bg.DataInfoPairs.Count; d++)
+                            for (int d = 0; bg.DataInfoPairs != null && d < bg.DataInfoPairs.Count; d++)
                             {
                                 for (int c = 0; c < allLibs.sdfer3wer[j].sdf34e23fds.Count; c++)
                                 {
@@ -322,7 +326,12 @@ namespace SyleVia.Tab.Left
                 }
                 #endregion
             }
-            catch { }
+            catch (Exception ex)
+            {
+                FileCommandStack.IsWorkingOnFiles = false;
+                IsWorkingOnData = false;
+                System.Diagnostics.Trace.TraceError(ex.ToString());
+            }
         }
 
         /// <summary>
@@ -435,6 +444,10 @@ namespace SyleVia.Tab.Left
                                 {
                                     FailedDataNames.Add(bg.DataInfoPairs[i][2]);
                                 }
+                            }
+                            else
+                            {
+                                FailedDataNames.Add(bg.DataInfoPairs[i][2]);
                             }
                         }
                     }
