@@ -70,6 +70,7 @@ namespace SyleVia.Tab.Left
             // entries stay where they are.
             if(temp.Count > 0)
             {
+                temp.AddRange(allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs);
                 allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.Clear();
                 allLibs.dsfoo32ro32o90s3.sdf3423dsfgefs.AddRange(temp);
             }
