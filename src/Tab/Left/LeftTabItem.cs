@@ -214,27 +214,39 @@ namespace SyleVia.Tab.Left
         {
             this.FocusVisualStyle = null;
 
+            this.MouseEnter -= new MouseEventHandler(LeftTabItem_MouseEnter);
             this.MouseEnter += new MouseEventHandler(LeftTabItem_MouseEnter);
+            this.MouseLeave -= new MouseEventHandler(LeftTabItem_MouseLeave);
             this.MouseLeave += new MouseEventHandler(LeftTabItem_MouseLeave);
 
             Border LeftTabBd = Template.FindName("LeftTabBd", this) as Border;
            
             //set dragging and dropping event handlers
 
+            this.PreviewMouseDown -= new MouseButtonEventHandler(LeftTabItem_PreviewMouseDown);
             this.PreviewMouseDown += new MouseButtonEventHandler(LeftTabItem_PreviewMouseDown);
+            this.MouseUp -= new MouseButtonEventHandler(LeftTabItem_MouseUp);
             this.MouseUp += new MouseButtonEventHandler(LeftTabItem_MouseUp);
 
+            this.PreviewDragEnter -= new DragEventHandler(CustomTabItem_PreviewDragEnter);
             this.PreviewDragEnter += new DragEventHandler(CustomTabItem_PreviewDragEnter);
+            this.PreviewDragLeave -= new DragEventHandler(LeftTabItem_PreviewDragLeave);
             this.PreviewDragLeave += new DragEventHandler(LeftTabItem_PreviewDragLeave);
+            this.PreviewDragOver -= new DragEventHandler(LeftTabItem_PreviewDragOver);
             this.PreviewDragOver += new DragEventHandler(LeftTabItem_PreviewDragOver);
 
+            MouseRightButtonDown -= new MouseButtonEventHandler(LeftTabItem_MouseRightButtonDown);
             MouseRightButtonDown += new MouseButtonEventHandler(LeftTabItem_MouseRightButtonDown);
+            MouseLeftButtonUp -= new MouseButtonEventHandler(LeftTabItem_MouseLeftButtonUp);
             MouseLeftButtonUp += new MouseButtonEventHandler(LeftTabItem_MouseLeftButtonUp);
+            PreviewMouseDoubleClick -= new MouseButtonEventHandler(LeftTabItem_PreviewMouseDoubleClick);
             PreviewMouseDoubleClick += new MouseButtonEventHandler(LeftTabItem_PreviewMouseDoubleClick);
+            PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(LeftTabItem_PreviewMouseLeftButtonDown);
             PreviewMouseLeftButtonDown += new MouseButtonEventHandler(LeftTabItem_PreviewMouseLeftButtonDown);
 
             this.FocusVisualStyle = null;
 
+            this.PreviewDrop -= new DragEventHandler(LeftTabItem_PreviewDrop);
             this.PreviewDrop += new DragEventHandler(LeftTabItem_PreviewDrop);
             IsTabStop = false;
 
@@ -3019,15 +3031,14 @@ namespace SyleVia.Tab.Left
                     importSubCatCmd.CreatedTimeTick = DateTime.Now.Ticks;
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(importSubCatCmd);
                     // copy the files in the background worker
-                    if (MoveFileBackgroundWorker == null)
+                    if (MoveFileBackgroundWorker == null || MoveFileBackgroundWorker.IsBusy)
                     {
                         MoveFileBackgroundWorker = new BackgroundWorker();
                         MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
                         MoveFileBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFileBackgroundWorker_RunWorkerCompleted);
                     }
 
-                    // If a copy is already running, this batch's files are not copied, although
-                    // its records and command already exist.
+                    // If a copy is already running, a new worker is created above for this batch.
                     if (!MoveFileBackgroundWorker.IsBusy)
                     {
                         // The worker is registered in the shared list of active workers and
@@ -3061,9 +3072,9 @@ namespace SyleVia.Tab.Left
         /// </summary>
         void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             List<string[]> files = e.Result as List<string[]>;
