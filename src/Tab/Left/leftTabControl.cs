@@ -97,6 +97,7 @@ namespace SyleVia.Tab.Left
             this.FocusVisualStyle = null;
             SetUp();
 
+            this.MouseLeave -= new MouseEventHandler(LeftTabControl_MouseLeave);
             this.MouseLeave += new MouseEventHandler(LeftTabControl_MouseLeave);
         }
 
@@ -214,6 +215,11 @@ namespace SyleVia.Tab.Left
                 showTips = !panel.fitChildrenNoReSizing;
             }
 
+            panel.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown); panel.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp); panel.PreviewMouseMove -= new MouseEventHandler(sv_PreviewMouseMove);
+            panel.PreviewDrop -= new DragEventHandler(sv_PreviewDrop); panel.PreviewDragEnter -= new DragEventHandler(sv_PreviewDragEnter); panel.PreviewDragLeave -= new DragEventHandler(sv_PreviewDragLeave); panel.PreviewDragOver -= new DragEventHandler(sv_PreviewDragOver);
+            this.PreviewKeyDown -= new KeyEventHandler(LeftTabControl_PreviewKeyDown); this.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(LeftTabControl_PreviewMouseLeftButtonDown); this.LostFocus -= new RoutedEventHandler(LeftTabControl_LostFocus);
+            this.PreviewMouseRightButtonUp -= new MouseButtonEventHandler(LeftTabControl_PreviewMouseRightButtonUp); this.PreviewMouseDown -= new MouseButtonEventHandler(LeftTabControl_PreviewMouseDown);
+            this.IsEnabledChanged -= new DependencyPropertyChangedEventHandler(LeftTabControl_IsEnabledChanged); this.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(LeftTabControl_IsVisibleChanged); this.MouseEnter -= new MouseEventHandler(LeftTabControl_MouseEnter);
             // The control takes focus for keyboard handling but stays out of Tab navigation.
             this.Focusable = true; this.IsTabStop = false; panel.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown);
             panel.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp); panel.PreviewMouseMove += new MouseEventHandler(sv_PreviewMouseMove);
@@ -516,7 +522,7 @@ namespace SyleVia.Tab.Left
             {
                 // Disabling the control while several items are multi-selected rebuilds the list,
                 // which also clears the multi-selection.
-                if (LeftTabItem.MultiSelectedLeftItem.Count > 0)
+                if (LeftTabItem.MultiSelectedLeftItem.Count > 0 && this.Tag != null)
                 {
                     ReSetLeftTabItems(this.Tag.ToString());
                 }
