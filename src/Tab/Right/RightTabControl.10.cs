@@ -19,8 +19,8 @@ namespace SyleVia.Tab.Right
     {
         /// <summary>
         /// Runs after the background copy finishes and touches WPF controls, so it must run on the
-        /// UI thread. Any exception skips all later refresh steps without notice because of the
-        /// empty catch at the end.
+        /// UI thread. An exception skips the later refresh steps; the catch at the end clears the
+        /// working flags and stops the loading signs.
         /// </summary>
         private void CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -266,7 +266,16 @@ namespace SyleVia.Tab.Right
                     HighLightTabItems(failedIDs);
                 }
             }
-            catch { }
+            catch
+            {
+                FileCommandStack.IsWorkingOnFiles = false;
+                IsWorkingOnData = false;
+                if (Application.Current.MainWindow is mainWindow)
+                {
+                    mainWindow.fdoeroweosdfjoerwo = false;
+                    (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
+                }
+            }
         }
 
         /// <summary>
@@ -305,7 +314,7 @@ namespace SyleVia.Tab.Right
                     catch
                     {
                         // The retry runs only when the target is still missing. If the first copy
-                        // failed but left a file behind, the pair is not retried and not reported
+                        // failed but left a file behind, the pair is not retried but is reported
                         // as failed.
                         newfileinfo = new FileInfo(inputData.FileInfoPairs[i][1]);
                         if (!newfileinfo.Exists)
@@ -316,10 +325,14 @@ namespace SyleVia.Tab.Right
                             }
                             catch
                             {
-                                // Only pairs that fail the retry are recorded. They are reported
+                                // Pairs that fail are recorded. They are reported
                                 // back through inputData, not thrown.
                                 failedIDs.Add(inputData.FileInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedIDs.Add(inputData.FileInfoPairs[i][2]);
                         }
                     }
                 }
