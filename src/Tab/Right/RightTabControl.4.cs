@@ -800,10 +800,14 @@ namespace SyleVia.Tab.Right
                         TabItemChanged(this, new RightTabItemEventArgs(RightTabItem.DraggedCustomTabItem as RightTabItem));
                     }
 
-                    if (allLibs.dsfoo32ro32o90s3 != null)
+                    if (allLibs.dsfoo32ro32o90s3 == null)
                     {
-                        allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
+                        OnlyOneDragAllow = false;
+                        RightTabItem.DraggedCustomTabItem = null;
+                        RightTabItem.DropedTabItem = null;
+                        return;
                     }
+                    allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
                     // The order record is updated and captured after the reorder, and it is passed
                     // to the command together with the earlier tab snapshot.
                     OrderBefore = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd;
