@@ -244,6 +244,8 @@ namespace SyleVia.Tab.Right
 
                                 allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
 
+                                List<BookData.sdf3423dsfsd> OriDataOrderList = new List<BookData.sdf3423dsfsd>(allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds);
+
                                 for (int x = 0; x < PrevHighLightedTabItemQueue.Count; x++)
                                 {
                                     for (int y = 0; y < allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds.Count; y++)
@@ -328,6 +330,11 @@ namespace SyleVia.Tab.Right
 
                                         FileCommandStack.IsWorkingOnFiles = false;
 
+                                    }
+                                    else
+                                    {
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds.Clear();
+                                        allLibs.dsfoo32ro32o90s3.sdf34e23fds[j].dfgdf43dfg433[k].sdfsdf34dsfds.AddRange(OriDataOrderList);
                                     }
                                 }
 
