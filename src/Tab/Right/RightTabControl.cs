@@ -99,8 +99,8 @@ namespace SyleVia.Tab.Right
         // CONSTRUCTOR.
         public RightTabControl()
         {
-            // Loaded attaches the rest of the handlers. Each Loaded runs it again, so handlers can
-            // be attached more than once if the control is reloaded.
+            // Loaded attaches the rest of the handlers. Each Loaded runs it again, so it detaches
+            // each handler before attaching it, leaving one copy when the control is reloaded.
             IsVisibleChanged += RightTabControl_IsVisibleChanged;
             SelectionChanged += RightTabControl_SelectionChanged;
             Loaded += RightTabControl_Loaded;
@@ -422,22 +422,38 @@ namespace SyleVia.Tab.Right
 
             // tabPanel is not null-checked here even though the check above allows for null; a
             // template without PART_RightTabPanel will throw at this line.
+            tabPanel.PreviewMouseLeftButtonDown -= sv_PreviewMouseLeftButtonDown;
             tabPanel.PreviewMouseLeftButtonDown += sv_PreviewMouseLeftButtonDown;
+            tabPanel.PreviewMouseLeftButtonUp -= sv_PreviewMouseLeftButtonUp;
             tabPanel.PreviewMouseLeftButtonUp += sv_PreviewMouseLeftButtonUp;
+            tabPanel.PreviewMouseMove -= sv_PreviewMouseMove;
             tabPanel.PreviewMouseMove += sv_PreviewMouseMove;
+            tabPanel.PreviewDrop -= sv_PreviewDrop;
             tabPanel.PreviewDrop += sv_PreviewDrop;
+            tabPanel.PreviewDragEnter -= sv_PreviewDragEnter;
             tabPanel.PreviewDragEnter += sv_PreviewDragEnter;
+            tabPanel.PreviewDragLeave -= sv_PreviewDragLeave;
             tabPanel.PreviewDragLeave += sv_PreviewDragLeave;
+            tabPanel.PreviewDragOver -= sv_PreviewDragOver;
             tabPanel.PreviewDragOver += sv_PreviewDragOver;
 
+            this.PreviewKeyDown -= RightTabControl_PreviewKeyDown;
             this.PreviewKeyDown += RightTabControl_PreviewKeyDown;
+            this.PreviewMouseLeftButtonDown -= RightTabControl_PreviewMouseLeftButtonDown;
             this.PreviewMouseLeftButtonDown += RightTabControl_PreviewMouseLeftButtonDown;
+            this.LostFocus -= RightTabControl_LostFocus;
             this.LostFocus += RightTabControl_LostFocus;
+            this.PreviewMouseRightButtonUp -= RightTabControl_PreviewMouseRightButtonUp;
             this.PreviewMouseRightButtonUp += RightTabControl_PreviewMouseRightButtonUp;
+            this.IsEnabledChanged -= RightTabControl_IsEnabledChanged;
             this.IsEnabledChanged += RightTabControl_IsEnabledChanged;
+            this.PreviewMouseDown -= RightTabControl_PreviewMouseDown;
             this.PreviewMouseDown += RightTabControl_PreviewMouseDown;
+            this.KeyUp -= RightTabControl_KeyUp;
             this.KeyUp += RightTabControl_KeyUp;
+            this.MouseEnter -= RightTabControl_MouseEnter;
             this.MouseEnter += RightTabControl_MouseEnter;
+            this.MouseLeave -= RightTabControl_MouseLeave;
             this.MouseLeave += RightTabControl_MouseLeave;
         }
 
