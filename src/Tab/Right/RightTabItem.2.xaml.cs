@@ -214,15 +214,14 @@ namespace SyleVia.Tab.Right
             arg[5] = allLibs.sdfsdf32343232sdf32;
             try
             {
-                if (MoveFileBackgroundWorker == null)
+                if (MoveFileBackgroundWorker == null || MoveFileBackgroundWorker.IsBusy)
                 {
                     MoveFileBackgroundWorker = new BackgroundWorker();
                     MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
                     MoveFileBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFileBackgroundWorker_RunWorkerCompleted);
                 }
 
-                // A second import is only started if the worker is idle. Otherwise this call
-                // queues the command and renames the book but copies nothing.
+                // A busy worker is replaced by a new one above, so every import starts its own copy.
                 if (MoveFileBackgroundWorker.IsBusy == false)
                 {
                     // The running worker is kept in this shared list and removed again when it
@@ -241,9 +240,9 @@ namespace SyleVia.Tab.Right
         {
             // Take the worker off the shared list first, so it leaves the list even on the early
             // returns below.
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker) == true)
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker) == true)
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             if (e.Result == null)
