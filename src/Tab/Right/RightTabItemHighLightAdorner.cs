@@ -54,6 +54,8 @@ namespace SyleVia.Tab.Right
             _adornerLayer = layer;
 
             AdornerGrid = new Grid();
+            _child = AdornerGrid;
+            AddVisualChild(_child);
 
             Border b1 = new Border();
             Border b2 = new Border();
@@ -61,8 +63,8 @@ namespace SyleVia.Tab.Right
             mainWindow mw = Application.Current.MainWindow as mainWindow;
             fdserwezdsfe all = mw.allControls;
 
-            // If the tab control is missing, the constructor returns before setting the child,
-            // which stays null, and before Loaded is hooked, so no fade timer will start.
+            // If the tab control is missing, the constructor returns before filling the child,
+            // which stays an empty grid, and before Loaded is hooked, so no fade timer will start.
             if (all == null || StripOf(all) == null)
             {
                 return;
