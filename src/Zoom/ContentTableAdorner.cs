@@ -50,7 +50,7 @@ namespace SyleVia.Zoom
             _child.Opacity = 0.5;
             // Capture keeps mouse events routed to the panel, so MouseLeave fires dependably and
             // Detach runs.
-            Mouse.Capture(_child);
+            Mouse.Capture(_child, CaptureMode.SubTree);
             if (bkitem != null && bkitem.ew4r324dsfsd != null && bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432() != null)
             {
                 for (int i = 0; i < bkitem.ew4r324dsfsd.afdsji3i42u3i98897482823jhdfsuhu23432().Count; i++)
