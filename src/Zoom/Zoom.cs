@@ -195,9 +195,8 @@ namespace SyleVia.Zoom
         }
 
         /// <summary>
-        /// Template parts are looked up again each time the main window state changes. The handlers
-        /// are added with +=, so each change attaches another copy and one click can run a handler
-        /// several times.
+        /// Template parts are looked up again each time the main window state changes. Each handler
+        /// is removed before it is added, so a click runs it only once.
         /// </summary>
         private void Zoom_StateChanged(object sender, EventArgs e)
         {
@@ -205,41 +204,49 @@ namespace SyleVia.Zoom
             FitHeightButton = this.Template.FindName("PART_ZmFitHeightToggleButton", this) as ToggleButton;
             if (FitHeightButton != null)
             {
+                FitHeightButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(FitHeightButton_PreviewMouseLeftButtonDown);
                 FitHeightButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FitHeightButton_PreviewMouseLeftButtonDown);
             }
             FitWidthButton = this.Template.FindName("PART_ZmFitWidthToggleButton", this) as ToggleButton;
             if (FitWidthButton != null)
             {
+                FitWidthButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(FitWidthButton_PreviewMouseLeftButtonDown);
                 FitWidthButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FitWidthButton_PreviewMouseLeftButtonDown);
             }
             FitViewButton = this.Template.FindName("PART_ZmFitViewToggleButton", this) as ToggleButton;
             if (FitViewButton != null)
             {
+                FitViewButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(FitViewButton_PreviewMouseLeftButtonDown);
                 FitViewButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FitViewButton_PreviewMouseLeftButtonDown);
             }
             ToggleButton PlusButton = this.Template.FindName("PART_ZmPlusButton", this) as ToggleButton;
             if (PlusButton != null)
             {
+                PlusButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(ZmPlusButton_PreviewMouseLeftButtonDown);
                 PlusButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(ZmPlusButton_PreviewMouseLeftButtonDown);
             }
             ToggleButton MinusButton = this.Template.FindName("PART_ZmMinusButton", this) as ToggleButton;
             if (MinusButton != null)
             {
+                MinusButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(ZmMinusButton_PreviewMouseLeftButtonDown);
                 MinusButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(ZmMinusButton_PreviewMouseLeftButtonDown);
             }
             RotateLeftButton = this.Template.FindName("PART_RotateLeftButton", this) as ToggleButton;
             if (RotateLeftButton != null)
             {
+                RotateLeftButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(RotateLeftButton_PreviewMouseLeftButtonDown);
                 RotateLeftButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(RotateLeftButton_PreviewMouseLeftButtonDown);
             }
             RotateRightButton = this.Template.FindName("PART_RotateRightButton", this) as ToggleButton;
             if (RotateRightButton != null)
             {
+                RotateRightButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(RotateRightButton_PreviewMouseLeftButtonDown);
                 RotateRightButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(RotateRightButton_PreviewMouseLeftButtonDown);
             }
             HidePanelButton = this.Template.FindName("PART_HidePanelButton", this) as ToggleButton;
             if (HidePanelButton != null)
             {
+                HidePanelButton.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(HidePanelButton_PreviewMouseLeftButtonDown);
                 HidePanelButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HidePanelButton_PreviewMouseLeftButtonDown);
             }
             // The full-screen part has no PART_ prefix, so the template must use exactly this
@@ -247,6 +254,7 @@ namespace SyleVia.Zoom
             System.Windows.Controls.Primitives.ToggleButton fullScreen = this.Template.FindName("fullScreen", this) as System.Windows.Controls.Primitives.ToggleButton;
             if (fullScreen != null)
             {
+                fullScreen.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(FullScreenButton_PreviewMouseLeftButtonDown);
                 fullScreen.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FullScreenButton_PreviewMouseLeftButtonDown);
             }
         }
