@@ -203,6 +203,8 @@ namespace SyleVia
             }
             // The timer is created once and reused. Detach stops it and sets it to null, so a lens
             // that is shown again builds a new one.
+            if (VisualTreeHelper.GetParent(this) == null)
+                return;
             if (OpacityTimer == null)
             {
                 OpacityTimer = new System.Windows.Threading.DispatcherTimer();
