@@ -328,14 +328,6 @@ namespace SyleVia
                                         Panel.SetZIndex(sfsdrfsdfrerewr[j], 1);
                                     }
 
-                                    // Returns from the setter as soon as any control has no
-                                    // images, even the current one. Later controls are not hidden,
-                                    // and the note view check is skipped.
-                                    if (sfsdrfsdfrerewr[j].igosooerweoowg == null || sfsdrfsdfrerewr[j].igosooerweoowg.Count == 0)
-                                    {
-                                        return;
-                                    }
-
                                     if (j != sdfsadrf4rwe && sfsdrfsdfrerewr[j].ew4r324dsfsd != null && sfsdrfsdfrerewr[j].ew4r324dsfsd.dfgd43vcbv65435fg34)
                                     {
                                         sfsdrfsdfrerewr[j].ew4r324dsfsd.dfgd43vcbv65435fg34 = false;
