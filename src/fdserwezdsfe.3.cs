@@ -333,7 +333,7 @@ namespace SyleVia
                     break;
                 }
 
-                if (dfgdf345435[j].Tag != null)
+                if (dfgdf345435[j].Tag != null && !ApplyUIThreadCatsIDs.Contains(dfgdf345435[j].Tag.ToString()))
                 {
                     dfgdf345435[j].IsWorkingOnBackgroundUI = false;
 
@@ -793,6 +793,11 @@ namespace SyleVia
                     TargetTabControl.IsWorkingOnBackgroundUI = false;
                 }
 
+                return;
+            }
+            // A control reused for another ID belongs to its newer load.
+            if (TargetTabControl.Tag.ToString() != LoadThisTopCatGrid.TopCatID)
+            {
                 return;
             }
             if (!TargetTabControl.IsWorkingOnBackgroundUI)
