@@ -809,6 +809,12 @@ namespace SyleVia
                 return;
             }
             RightTabControl ToBeLoadedRightTabControl = SubbkData.ToBeLoadedRightTabControl;
+            // A strip now tagged with another subcategory belongs to a newer load and is left
+            // untouched.
+            if (ToBeLoadedRightTabControl != null && ToBeLoadedRightTabControl.Tag != null && ToBeLoadedRightTabControl.Tag.ToString() != SubbkData.SubCatID)
+            {
+                return;
+            }
             if (ToBeLoadedRightTabControl == null || ToBeLoadedRightTabControl.Tag == null || !ToBeLoadedRightTabControl.IsWorkingOnBackgroundUI)
             {
                 if (ToBeLoadedRightTabControl != null)
