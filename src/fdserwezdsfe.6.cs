@@ -30,10 +30,9 @@ namespace SyleVia
                 (System.Windows.Application.Current.MainWindow as mainWindow).myLeftToolBar.btSelector.IsChecked = true;
             }
             rt45674562 = null;
-            // When BkData is null and panels exist, the first operand is true and the ||
-            // short-circuits, so BkData is never dereferenced. A null BkData with no panels
-            // reaches BkData.ToBeLoadedBookControlIDs and throws.
-            if ((BkData == null && sfsdrfsdfrerewr.Count > 0) || BkData.ToBeLoadedBookControlIDs == null)
+            // When BkData is null, the first operand is true and the ||
+            // short-circuits, so BkData is never dereferenced.
+            if (BkData == null || BkData.ToBeLoadedBookControlIDs == null)
             {
                 // Nothing is to be loaded, so the current panel is reset and no workers are
                 // touched.
@@ -621,7 +620,7 @@ namespace SyleVia
                 string bookID = null;
                 for (int g = 0; g < BkData.ToBeLoadedBookControlIDs.Count; g++)
                 {
-                    if (BkData.ToBeLoadedBookControlIDs[g][3] == bookIDs[b])
+                    if (BkData.ToBeLoadedBookControlIDs[g] != null && BkData.ToBeLoadedBookControlIDs[g][3] == bookIDs[b])
                     {
                         rootID = BkData.ToBeLoadedBookControlIDs[g][0];
                         topCatID = BkData.ToBeLoadedBookControlIDs[g][1];
