@@ -59,13 +59,19 @@ namespace SyleVia
                 try
                 {
                     // DoWork runs on a worker thread while RunWorkerCompleted and
-                    // UpdateBookControlUI touch DispacthOperationPairs from the UI thread, so a
-                    // race can throw; the empty catch keeps the worker from failing. Only the
-                    // first queued operation per BookID is recorded, and later ones are not
-                    // tracked.
-                    if (dispatcherOperationObject != null && !DispacthOperationPairs.ContainsKey(bkData.BookID))
+                    // UpdateBookControlUI touch DispacthOperationPairs from the UI thread, so the
+                    // entry is recorded on the dispatcher's thread, without waiting for it; the
+                    // empty catch keeps the worker from failing. Only the first queued operation
+                    // per BookID is recorded, and later ones are not tracked.
+                    if (dispatcherOperationObject != null)
                     {
-                        DispacthOperationPairs.Add(bkData.BookID, dispatcherOperationObject);
+                        dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() =>
+                        {
+                            if (!DispacthOperationPairs.ContainsKey(bkData.BookID))
+                            {
+                                DispacthOperationPairs.Add(bkData.BookID, dispatcherOperationObject);
+                            }
+                        }));
                     }
                 }
                 catch { }
