@@ -752,7 +752,10 @@ namespace SyleVia
                 tabItem.TabItemTextBlock.Text = cats[i].Name;
                 tabItem.Header = tabItem.TabItemTextBlock;
                 tabItem.Tag = cats[i].ID;
-                tabItem.TabItemTextBlock.Name = tabItem.Tag.ToString();
+                if (tabItem.Tag != null)
+                {
+                    tabItem.TabItemTextBlock.Name = tabItem.Tag.ToString();
+                }
                 tcrDocTab.Items.Add(tabItem);
 
                 // Only the item whose ID matches SelectedTopCatID gets the light brush and the
