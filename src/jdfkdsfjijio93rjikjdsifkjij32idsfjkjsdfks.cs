@@ -2006,11 +2006,12 @@ namespace SyleVia
             System.IO.FileInfo settingsFile = new System.IO.FileInfo(dfsjjsdijfji349993jsfs);
             try
             {
-                if (settingsFile.Exists)
+                if (hhhhd883h4udhjjj3 && settingsFile.Exists)
                 {
                     settingsFile.Delete();
                 }
 
+                if (hhhhd883h4udhjjj3)
                 lock (asdfjiik3j4u89dfuui343sfd)
                 {
                     using (System.IO.Stream fileStreamM = new System.IO.FileStream(dfsjjsdijfji349993jsfs, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None))
