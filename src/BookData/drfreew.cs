@@ -339,6 +339,7 @@ namespace SyleVia.BookData
             if (h45324ewdfsd == true || dsfsfsdf == null) return;
             // Loaded first, so a save before any load does not overwrite the file with nothing.
             if (sdfsdfsd == false) kjfgh34fgdhhgf();
+            if (sdfsdfsd == false) return;
 
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                 jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cvhjdfh99348jijfidsji34sf3);
@@ -367,16 +368,22 @@ namespace SyleVia.BookData
                     }
                 }
 
+                string tmpPath = path + ".tmp";
                 lock (dfgfd4534657ghgfgf)
                 {
-                    using (FileStream fsSave = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+                    using (FileStream fsSave = new FileStream(tmpPath, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
                         if (xmlszr != null) xmlszr.Serialize(fsSave, this);
                     }
+                    // The old file is replaced only once the new content is written in full.
+                    if (File.Exists(path)) File.Delete(path);
+                    File.Move(tmpPath, path);
                 }
             }
             catch
             {
+                // The library stays in the pending list so the save can run again.
+                return;
             }
 
             if (IsCalledBySettingManger == false) jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.shfj882hjshh120asjkas2.Remove(this);

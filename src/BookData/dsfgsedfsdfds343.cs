@@ -553,11 +553,15 @@ namespace SyleVia.BookData
             }
 
             // Loads first. Otherwise an unloaded instance would write empty arrays over the file
-            // on disk.
+            // on disk. A load that failed leaves the file as it is.
             if ( !dfgsdgdfgf)
             {
                 dfgshgddfgd();
             }            
+            if ( !dfgsdgdfgf)
+            {
+                return;
+            }
 
             String path = System.IO.Path.Combine(new String[]{System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.cvhjdfh99348jijfidsji34sf3) });
 
@@ -654,6 +658,8 @@ namespace SyleVia.BookData
             }
             catch
             {
+                // The sub category stays in the pending list so the save can run again.
+                return;
             }
 
             if ( !IsCalledBySettingManger && jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfmmn883uijijsfd8834sd.Contains(this))
