@@ -55,6 +55,7 @@ namespace SyleVia.Controls
             #region Second Rectangle
 
             _child = new Rectangle();
+            AddVisualChild(_child);
             _child.Margin = this.Margin;
             // This throws if the adorned element is not a DockPanelSplitter, because dsp is null
             // here.

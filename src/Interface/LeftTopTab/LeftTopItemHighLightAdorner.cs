@@ -74,6 +74,7 @@ namespace SyleVia.Interface.LeftTopTab
             AdornerGrid.Opacity = (double)0.4;
             this.Opacity = (double)0.5;
             _child = AdornerGrid;
+            AddVisualChild(_child);
             // The z-index must exceed the tab's own so the highlight shows above neighbouring tab
             // items.
             System.Windows.Controls.Panel.SetZIndex(this, 1000);

@@ -124,6 +124,7 @@ namespace SyleVia.Interface.LeftTopTab
             stp.Opacity = 0.4;
             Opacity = 0.01;
             _child = stp;
+            AddVisualChild(_child);
         }
         /// <summary>
         /// 更新装饰器的位置

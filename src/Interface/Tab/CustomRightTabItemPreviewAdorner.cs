@@ -134,6 +134,7 @@ namespace SyleVia.Interface.Tab
                 // way.
                 this.Opacity = 0.01;
                 _child = stackPanel;
+                AddVisualChild(_child);
             }
             else
             {
@@ -167,6 +168,7 @@ namespace SyleVia.Interface.Tab
                 this.AdornerGrid.Children.Add(textBlock);
                 this.Opacity = 0.01;
                 _child = AdornerGrid;
+                AddVisualChild(_child);
             }
             // Keeps the preview above other adorners in the same layer.
             Panel.SetZIndex(this, 1000);

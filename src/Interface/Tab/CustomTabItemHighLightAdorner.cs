@@ -79,6 +79,7 @@ namespace SyleVia.Interface.Tab
             AdornerGrid.Opacity = 0.4;
             this.Opacity = 0.5;
             _child = AdornerGrid;
+            AddVisualChild(_child);
             Panel.SetZIndex(this, 1000);
             // The timer starts on Loaded rather than in the constructor, so the fade only runs
             // once the adorner is in the visual tree.

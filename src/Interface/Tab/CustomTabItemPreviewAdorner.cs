@@ -73,6 +73,7 @@ namespace SyleVia.Interface.Tab
                 brush.Stretch = Stretch.None;
                 r.Fill = brush;
                 _child = r;
+                AddVisualChild(_child);
             }
             else
             {
@@ -84,6 +85,7 @@ namespace SyleVia.Interface.Tab
                 brush.Stretch = Stretch.None;
                 rectangle.Fill = brush;
                 _child = rectangle;
+                AddVisualChild(_child);
             }
         }
         private void UpdatePosition()

@@ -127,6 +127,7 @@ namespace SyleVia.Tab.FileMerge
             this.Opacity = 0.01;
 
             _child = stp;
+            AddVisualChild(_child);
 
             Panel.SetZIndex(this, 1000);
 

@@ -93,6 +93,7 @@ namespace SyleVia.Tab.FileMerge
                 brush2.Stretch = Stretch.None;
                 rct2.Fill = brush2;
                 _child = rct2;
+                AddVisualChild(_child);
             }
             else //2、没有元素列表时
             {
@@ -105,6 +106,7 @@ namespace SyleVia.Tab.FileMerge
                 brush.Stretch = Stretch.None;
                 rect.Fill = brush;
                 _child = rect;
+                AddVisualChild(_child);
             }
         }
 

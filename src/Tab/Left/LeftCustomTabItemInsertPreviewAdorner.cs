@@ -74,6 +74,7 @@ namespace SyleVia.Tab.Left
             AdornerGrid.Opacity = 0.4;
             this.Opacity = 0.5;
             _child = AdornerGrid;
+            AddVisualChild(_child);
             Panel.SetZIndex(this, 1000);
 
 

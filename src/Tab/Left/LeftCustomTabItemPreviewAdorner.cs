@@ -178,6 +178,7 @@ namespace SyleVia.Tab.Left
                 // Starts almost invisible; setting tOpacity replaces this value.
                 this.Opacity = 0.01;
                 _child = stpForAdorner;
+                AddVisualChild(_child);
             }
             else
             {
@@ -218,6 +219,7 @@ namespace SyleVia.Tab.Left
                 AdornerGrid.Children.Add(AdornerTb);
                 this.Opacity = 0.01;
                 _child = AdornerGrid;
+                AddVisualChild(_child);
             }
 
             

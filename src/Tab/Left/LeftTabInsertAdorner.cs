@@ -104,6 +104,7 @@ namespace SyleVia.Tab.Left
             // own 0.4 opacity, which multiplies with it.
             this.Opacity = 0.01;
             _child = stp;
+            AddVisualChild(_child);
 
             StackPanel.SetZIndex(this, 1000);
         }

@@ -98,6 +98,7 @@ namespace SyleVia.Tab.Right
             // so tOpacity 1 renders at 0.4.
             this.Opacity = 0.01;
             _child = stp;
+            AddVisualChild(_child);
             Panel.SetZIndex(this, 1000);
         }
 

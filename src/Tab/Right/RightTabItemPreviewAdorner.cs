@@ -87,6 +87,7 @@ namespace SyleVia.Tab.Right
 
                 rec.Fill = brush;
                 _child = rec;
+                AddVisualChild(_child);
             }
             else
             {
@@ -101,6 +102,7 @@ namespace SyleVia.Tab.Right
 
                 rec.Fill = brush;
                 _child = rec;
+                AddVisualChild(_child);
             }
         }
 
