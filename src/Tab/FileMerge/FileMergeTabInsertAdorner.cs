@@ -142,7 +142,7 @@ namespace SyleVia.Tab.FileMerge
         {
             if (_adornerLayer != null)
             {
-                Adorner[] adorners = _adornerLayer.GetAdorners(_adornedElement);
+                Adorner[] adorners = _adornerLayer.GetAdorners(_adornedElement) ?? new Adorner[0];
               
                 if (adorners != null)
                 {

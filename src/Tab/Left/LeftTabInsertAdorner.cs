@@ -116,7 +116,7 @@ namespace SyleVia.Tab.Left
 
                 // Adds this adorner to the layer only if it is not there yet, so repeated position
                 // updates never add it twice.
-                Adorner[] adorners = _adornerLayer.GetAdorners(_adornedElement);
+                Adorner[] adorners = _adornerLayer.GetAdorners(_adornedElement) ?? new Adorner[0];
                 if (adorners != null)
                 {
                     bool alreadyThere = false;

@@ -110,7 +110,7 @@ namespace SyleVia.Tab.Right
         {
             if (_adornerLayer != null)
             {
-                var ar = _adornerLayer.GetAdorners(_adornedElement);
+                var ar = _adornerLayer.GetAdorners(_adornedElement) ?? new Adorner[0];
                 if (ar != null)
                 {
                     bool o = false;
