@@ -980,9 +980,9 @@ namespace SyleVia.Interface.LeftTopTab
                     #endregion 用于Undo界面的Queue的操作
 
                     #region 后台复制文件
-                    // One worker per tab is created on first use and reused afterwards. While it
-                    // runs, it is listed in Globals.BackgroundWorkers.
-                    if (MoveFileBackgroundWorker == null)
+                    // A worker is created on first use and reused while idle; a new one is made
+                    // when it is still busy. While it runs, it is listed in Globals.BackgroundWorkers.
+                    if (MoveFileBackgroundWorker == null || MoveFileBackgroundWorker.IsBusy)
                     {
                         MoveFileBackgroundWorker = new BackgroundWorker();
                         MoveFileBackgroundWorker.DoWork += MoveFileBackgroundWorker_DoWork;
@@ -1024,9 +1024,9 @@ namespace SyleVia.Interface.LeftTopTab
         /// </summary>
         private void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             List<string[]> fileInArray = e.Result as List<string[]>;

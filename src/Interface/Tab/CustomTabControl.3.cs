@@ -474,17 +474,16 @@ namespace SyleVia.Interface.Tab
 
                 (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(fc);
 
-                // The worker is created once and its handlers are attached only then, so repeated
-                // pastes do not add duplicate handlers.
-                if (CutAndPasteDirectoryBackgroundWorker == null)
+                // A worker is created when none exists or the last one is still busy, and its
+                // handlers are attached only then, so repeated pastes do not add duplicate handlers.
+                if (CutAndPasteDirectoryBackgroundWorker == null || CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     CutAndPasteDirectoryBackgroundWorker = new BackgroundWorker();
                     CutAndPasteDirectoryBackgroundWorker.DoWork += new DoWorkEventHandler(CutAndPasteDirectoryBackgroundWorker_DoWork);
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted);
                 }
 
-                // The work is started only if the worker is idle. The worker is registered in
-                // MyBackgroundWorkers once.
+                // The worker chosen above is idle. It is registered in MyBackgroundWorkers once.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))

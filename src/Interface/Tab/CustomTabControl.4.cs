@@ -450,9 +450,9 @@ namespace SyleVia.Interface.Tab
 
             // The worker takes itself out of the shared list before returning. This runs on the
             // background thread, before RunWorkerCompleted is raised.
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(CutAndPasteDirectoryBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
 
             // Failures are appended to the lists already on r rather than replacing them. Entries

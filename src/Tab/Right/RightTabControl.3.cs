@@ -310,14 +310,13 @@ namespace SyleVia.Tab.Right
 
                 try
                 {
-                    if (this.MoveFileBackgroundWorker == null)
+                    if (this.MoveFileBackgroundWorker == null || this.MoveFileBackgroundWorker.IsBusy)
                     {
                         this.MoveFileBackgroundWorker = new BackgroundWorker();
                         this.MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);
                         this.MoveFileBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFileBackgroundWorker_RunWorkerCompleted);
                     }
-                    // A busy worker makes this call skip the copy entirely; the books are added as
-                    // tabs and queued as a command, but their files are not copied by this call.
+                    // A busy worker is replaced above, so this call's files are copied as well.
                     if (!this.MoveFileBackgroundWorker.IsBusy)
                     {
                         if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveFileBackgroundWorker))
@@ -338,9 +337,9 @@ namespace SyleVia.Tab.Right
 
         private void MoveFileBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(this.MoveFileBackgroundWorker))
+            if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(sender as BackgroundWorker))
             {
-                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(this.MoveFileBackgroundWorker);
+                jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Remove(sender as BackgroundWorker);
             }
             MoveFileArg moveArg = e.Result as MoveFileArg;
             #region ID修改
@@ -373,7 +372,7 @@ namespace SyleVia.Tab.Right
                     //再次开启
                     try
                     {
-                        if (this.MoveFileBackgroundWorker == null)
+                        if (this.MoveFileBackgroundWorker == null || this.MoveFileBackgroundWorker.IsBusy)
                         {
                             this.MoveFileBackgroundWorker = new BackgroundWorker();
                             this.MoveFileBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFileBackgroundWorker_DoWork);

@@ -656,15 +656,15 @@ namespace SyleVia.Tab.Right
 
                 (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(cutnpastecommanditem);
                 //----------------构造一个剪切——粘贴命令item
-                if (CutAndPasteDirectoryBackgroundWorker == null)
+                // A new worker is made when none exists or the last one is still busy.
+                if (CutAndPasteDirectoryBackgroundWorker == null || CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     CutAndPasteDirectoryBackgroundWorker = new BackgroundWorker();
                     CutAndPasteDirectoryBackgroundWorker.DoWork += new DoWorkEventHandler(CutAndPasteDirectoryBackgroundWorker_DoWork);
                     CutAndPasteDirectoryBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CutAndPasteDirectoryBackgroundWorker_RunWorkerCompleted);
                 }
 
-                // If the worker is already busy, this batch's inputdata is not run. The undo
-                // command and in-memory changes still stand.
+                // The worker chosen above is idle, so this batch's inputdata is run by it.
                 if (!CutAndPasteDirectoryBackgroundWorker.IsBusy)
                 {
                     if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(CutAndPasteDirectoryBackgroundWorker))

@@ -378,16 +378,15 @@ namespace SyleVia.Tab.Right
                     }
                     (Application.Current.MainWindow as mainWindow).MyFileCommandStack.Enqueue(myitem);
 
-                    // The worker is created once and reused, so its handlers are attached only
-                    // once.
-                    if (this.MoveFilesBackgroundWorker == null)
+                    // The worker is reused when idle; a new one is made when none exists or the
+                    // last one is still busy. Handlers are attached only at creation.
+                    if (this.MoveFilesBackgroundWorker == null || this.MoveFilesBackgroundWorker.IsBusy)
                     {
                         MoveFilesBackgroundWorker = new BackgroundWorker();
                         MoveFilesBackgroundWorker.DoWork += new DoWorkEventHandler(MoveFilesBackgroundWorker_DoWork);
                         MoveFilesBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MoveFilesBackgroundWorker_RunWorkerCompleted);
                     }
-                    // When the worker is already busy, this batch's files are not started,
-                    // although the undo command has already been queued.
+                    // The worker chosen above is idle, so this batch's files are copied by it.
                     if (!this.MoveFilesBackgroundWorker.IsBusy)
                     {
                         if (!jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfaji34ijdsfs.Contains(MoveFilesBackgroundWorker))
