@@ -522,8 +522,8 @@ namespace SyleVia.Tab.Right
                     // A file name taken in the target gets the next free one, kept in FileName,
                     // so the worker never deletes another book's PDF or the source itself.
                     string baseName = Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf);
-                    if (baseName != null && takenNames.Contains(baseName))
-                        item.gfhfghfghg = Utilities.FindNextName(baseName, takenNames) + Path.GetExtension(item.gfhgf5645654fghgf);
+                    if (baseName != null && takenNames.Exists(n => string.Equals(n, baseName, StringComparison.OrdinalIgnoreCase)))
+                        item.gfhfghfghg = Utilities.FindNextName(baseName, takenNames, true) + Path.GetExtension(item.gfhgf5645654fghgf);
                     takenNames.Add(Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf));
                     item.asfdsajiu32488dsfjij3i4j238udsfu32423df();
                     // Each new ID is added to existedbookIDs so the next snapshot in this batch

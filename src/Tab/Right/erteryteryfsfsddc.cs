@@ -288,8 +288,8 @@ namespace SyleVia.Tab.Right
                                     // FileName, so the worker never deletes another book's PDF or
                                     // the source itself.
                                     string baseName = Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf);
-                                    if (baseName != null && takenNames.Contains(baseName))
-                                        item.gfhfghfghg = SyleVia.Utilities.Utilities.FindNextName(baseName, takenNames) + Path.GetExtension(item.gfhgf5645654fghgf);
+                                    if (baseName != null && takenNames.Exists(n => string.Equals(n, baseName, StringComparison.OrdinalIgnoreCase)))
+                                        item.gfhfghfghg = SyleVia.Utilities.Utilities.FindNextName(baseName, takenNames, true) + Path.GetExtension(item.gfhgf5645654fghgf);
                                     takenNames.Add(Path.GetFileNameWithoutExtension(item.gfhgf5645654fghgf));
 
                                     CroppedFileNameList[1] = Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.mcmnjernj3948dfjisjdkjj3s3d, Path.Combine(TgtUniqueLibFolder, item.gfhgf5645654fghgf));
