@@ -261,6 +261,17 @@ namespace SyleVia.Interface.Tab
             }
             catch
             {
+                FileCommandStack.IsWorkingOnFiles = false;
+                IsWorkingOnData = false;
+                if (allControls != null && allControls.saddasdweqwewqeqwe != null)
+                {
+                    allControls.saddasdweqwewqeqwe.IsWorkingOnData = false;
+                }
+                if (Application.Current.MainWindow is mainWindow)
+                {
+                    mainWindow.fdoeroweosdfjoerwo = false;
+                    (Application.Current.MainWindow as mainWindow).StopLoadingSigns();
+                }
             }
         }
         /// <summary>
@@ -311,7 +322,7 @@ namespace SyleVia.Interface.Tab
                     catch
                     {
                         // After a failed copy the folder is queried again. A retry happens only if
-                        // nothing was created. A target left half-filled is not retried and not
+                        // nothing was created. A target left half-filled is not retried but is
                         // reported as failed.
                         newFolder = new DirectoryInfo(b.FileInfoPairs[i][1]);
 
@@ -323,10 +334,14 @@ namespace SyleVia.Interface.Tab
                             }
                             catch
                             {
-                                // Only a failed retry marks the document as failed. A missing old
+                                // A failed retry marks the document as failed. A missing old
                                 // folder is neither copied nor reported.
                                 failedDocumentIDs.Add(b.FileInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedDocumentIDs.Add(b.FileInfoPairs[i][2]);
                         }
                     }
                 }
@@ -373,6 +388,10 @@ namespace SyleVia.Interface.Tab
                             {
                                 failedDataIDs.Add(b.DataInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedDataIDs.Add(b.DataInfoPairs[i][2]);
                         }
                     }
                 }

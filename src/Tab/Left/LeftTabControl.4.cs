@@ -380,7 +380,7 @@ namespace SyleVia.Tab.Left
                         {
                             // This is the single retry. It runs only when the destination still
                             // does not exist after the failed copy. A partial copy that created
-                            // the folder is therefore not retried and not reported.
+                            // the folder is not retried but is reported.
                             DestinationDirectoryInfo = new DirectoryInfo(bg.FileInfoPairs[i][1]);
                             if (!DestinationDirectoryInfo.Exists)
                             {
@@ -391,10 +391,14 @@ namespace SyleVia.Tab.Left
                                 }
                                 catch
                                 {
-                                    // Only a failure of the retry is recorded, so the completed
+                                    // A failure of the retry is recorded too, so the completed
                                     // handler can flag that category.
                                     FailedDocumentNames.Add(bg.FileInfoPairs[i][2]);
                                 }
+                            }
+                            else
+                            {
+                                FailedDocumentNames.Add(bg.FileInfoPairs[i][2]);
                             }
                         }
                     }

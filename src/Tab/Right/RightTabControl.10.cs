@@ -365,7 +365,8 @@ namespace SyleVia.Tab.Right
                     catch
                     {
                         // Mirrors the file retry above: it retries only when the target folder
-                        // does not exist, and records the ID only if the retry also fails.
+                        // does not exist, and records the ID when the retry also fails or the
+                        // failed copy left the folder behind.
                         newfileinfo = new DirectoryInfo(inputData.DataInfoPairs[i][1]);
                         if (!newfileinfo.Exists)
                         {
@@ -377,6 +378,10 @@ namespace SyleVia.Tab.Right
                             {
                                 failedDataIDs.Add(inputData.DataInfoPairs[i][2]);
                             }
+                        }
+                        else
+                        {
+                            failedDataIDs.Add(inputData.DataInfoPairs[i][2]);
                         }
                     }
                 }
