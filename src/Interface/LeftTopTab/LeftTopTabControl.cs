@@ -263,18 +263,31 @@ namespace SyleVia.Interface.LeftTopTab
             
             this.IsTabStop = false;
 
+            LeftTopTabPanel.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown);
             LeftTopTabPanel.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown);
+            LeftTopTabPanel.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp);
             LeftTopTabPanel.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp);
+            LeftTopTabPanel.PreviewMouseMove -= new MouseEventHandler(sv_PreviewMouseMove);
             LeftTopTabPanel.PreviewMouseMove += new MouseEventHandler(sv_PreviewMouseMove);
+            LeftTopTabPanel.PreviewDrop -= new DragEventHandler(sv_PreviewDrop);
             LeftTopTabPanel.PreviewDrop += new DragEventHandler(sv_PreviewDrop);
+            LeftTopTabPanel.PreviewDragEnter -= new DragEventHandler(sv_PreviewDragEnter);
             LeftTopTabPanel.PreviewDragEnter += new DragEventHandler(sv_PreviewDragEnter);
+            LeftTopTabPanel.PreviewDragLeave -= new DragEventHandler(sv_PreviewDragLeave);
             LeftTopTabPanel.PreviewDragLeave += new DragEventHandler(sv_PreviewDragLeave);
+            LeftTopTabPanel.PreviewDragOver -= new DragEventHandler(sv_PreviewDragOver);
             LeftTopTabPanel.PreviewDragOver += new DragEventHandler(sv_PreviewDragOver);
+            this.PreviewMouseDown -= LeftTopTabControl_PreviewMouseDown;
             this.PreviewMouseDown += LeftTopTabControl_PreviewMouseDown;
+            this.PreviewKeyDown -= LeftTopTabControl_PreviewKeyDown;
             this.PreviewKeyDown += LeftTopTabControl_PreviewKeyDown;
+            this.PreviewMouseRightButtonDown -= LeftTopTabControl_PreviewMouseRightButtonDown;
             this.PreviewMouseRightButtonDown += LeftTopTabControl_PreviewMouseRightButtonDown;
+            this.IsVisibleChanged -= LeftTopTabControl_IsVisibleChanged;
             this.IsVisibleChanged += LeftTopTabControl_IsVisibleChanged;
+            this.MouseEnter -= LeftTopTabControl_MouseEnter;
             this.MouseEnter += LeftTopTabControl_MouseEnter;
+            this.MouseLeave -= LeftTopTabControl_MouseLeave;
             this.MouseLeave += LeftTopTabControl_MouseLeave;
         }
 

@@ -107,17 +107,27 @@ namespace SyleVia.Interface.LeftTopTab
         {
             this.FocusVisualStyle = null;
 
+            this.MouseEnter -= LeftTopTabItem_MouseEnter;
             this.MouseEnter += LeftTopTabItem_MouseEnter;
+            this.MouseLeave -= LeftTopTabItem_MouseLeave;
             this.MouseLeave += LeftTopTabItem_MouseLeave;
+            this.PreviewMouseDown -= LeftTopTabItem_PreviewMouseDown;
             this.PreviewMouseDown += LeftTopTabItem_PreviewMouseDown;
 
+            this.PreviewDragEnter -= LeftTopTabItem_PreviewDragEnter;
             this.PreviewDragEnter += LeftTopTabItem_PreviewDragEnter;
+            this.PreviewDragLeave -= LeftTopTabItem_PreviewDragLeave;
             this.PreviewDragLeave += LeftTopTabItem_PreviewDragLeave;
+            this.PreviewDragOver -= LeftTopTabItem_PreviewDragOver;
             this.PreviewDragOver += LeftTopTabItem_PreviewDragOver;
 
+            this.PreviewMouseLeftButtonDown -= LeftTopTabItem_PreviewMouseLeftButtonDown;
             this.PreviewMouseLeftButtonDown += LeftTopTabItem_PreviewMouseLeftButtonDown;
+            this.PreviewMouseRightButtonDown -= LeftTopTabItem_PreviewMouseRightButtonDown;
             this.PreviewMouseRightButtonDown += LeftTopTabItem_PreviewMouseRightButtonDown;
+            this.PreviewDrop -= LeftTopTabItem_PreviewDrop;
             this.PreviewDrop += LeftTopTabItem_PreviewDrop;
+            this.PreviewMouseDoubleClick -= LeftTopTabItem_PreviewMouseDoubleClick;
             this.PreviewMouseDoubleClick += LeftTopTabItem_PreviewMouseDoubleClick;
 
             this.FocusVisualStyle = null;

@@ -190,7 +190,9 @@ namespace SyleVia.Interface.Tab
 		private void CustomTabItem_Loaded(object sender, RoutedEventArgs e)
 		{
 			this.FocusVisualStyle = null;
+			this.MouseEnter -= CustomTabItem_MouseEnter;
 			this.MouseEnter += CustomTabItem_MouseEnter;
+			this.MouseLeave -= CustomTabItem_MouseLeave;
 			this.MouseLeave += CustomTabItem_MouseLeave;
 
 			// Template parts exist only after Loaded, which is why handlers and lookups are set up
@@ -198,23 +200,33 @@ namespace SyleVia.Interface.Tab
 			Border _Border = this.Template.FindName("Bd", this) as Border;
 
 			#region タブ移動で使われる
+			this.PreviewMouseDown -= CustomTabItem_PreviewMouseDown;
 			this.PreviewMouseDown += CustomTabItem_PreviewMouseDown;
+			this.MouseUp -= CustomTabItem_MouseUp;
 			this.MouseUp += CustomTabItem_MouseUp;
 			#endregion
 
 			#region CustomTabItemの中で
+			this.PreviewDragEnter -= CustomTabItem_PreviewDragEnter;
 			this.PreviewDragEnter += CustomTabItem_PreviewDragEnter;
+			this.PreviewDragLeave -= CustomTabItem_PreviewDragLeave;
 			this.PreviewDragLeave += CustomTabItem_PreviewDragLeave;
+			this.PreviewDragOver -= CustomTabItem_PreviewDragOver;
 			this.PreviewDragOver += CustomTabItem_PreviewDragOver;
 			#endregion
 
 			#region CustomTabItemの中にドロップする
+			this.MouseRightButtonDown -= CustomTabItem_MouseRightButtonDown;
 			this.MouseRightButtonDown += CustomTabItem_MouseRightButtonDown;
+			this.MouseLeftButtonUp -= CustomTabItem_MouseLeftButtonUp;
 			this.MouseLeftButtonUp += CustomTabItem_MouseLeftButtonUp;
 
+			this.PreviewMouseLeftButtonDown -= CustomTabItem_PreviewMouseLeftButtonDown;
 			this.PreviewMouseLeftButtonDown += CustomTabItem_PreviewMouseLeftButtonDown;
 
+			this.PreviewDrop -= CustomTabItem_PreviewDrop;
 			this.PreviewDrop += CustomTabItem_PreviewDrop;
+			this.PreviewMouseDoubleClick -= CustomTabItem_PreviewMouseDoubleClick;
 			this.PreviewMouseDoubleClick += CustomTabItem_PreviewMouseDoubleClick;
 			#endregion
 

@@ -82,12 +82,19 @@ namespace SyleVia.Tab.FileMerge
             VirtualizingFileMergeTabPanel panel = this.Template.FindName("PART_RightTabPanel", this) as VirtualizingFileMergeTabPanel;
             this.Focusable = true;
             this.IsTabStop = false;
+            panel.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown);
             panel.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonDown);
+            panel.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp);
             panel.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(sv_PreviewMouseLeftButtonUp);
+            panel.PreviewMouseMove -= new MouseEventHandler(sv_PreviewMouseMove);
             panel.PreviewMouseMove += new MouseEventHandler(sv_PreviewMouseMove);
+            panel.PreviewDrop -= new DragEventHandler(sv_PreviewDrop);
             panel.PreviewDrop += new DragEventHandler(sv_PreviewDrop);
+            panel.PreviewDragEnter -= new DragEventHandler(sv_PreviewDragEnter);
             panel.PreviewDragEnter += new DragEventHandler(sv_PreviewDragEnter);
+            panel.PreviewDragLeave -= new DragEventHandler(sv_PreviewDragLeave);
             panel.PreviewDragLeave += new DragEventHandler(sv_PreviewDragLeave);
+            panel.PreviewDragOver -= new DragEventHandler(sv_PreviewDragOver);
             panel.PreviewDragOver += new DragEventHandler(sv_PreviewDragOver);
         }
 

@@ -69,14 +69,21 @@ namespace SyleVia.Tab.FileMerge
         public FileMergeTabControl ThisMergeTabControl = null;
         private void RightTabItem_Loaded(object sender, RoutedEventArgs e)
         {
+            this.MouseEnter -= new System.Windows.Input.MouseEventHandler(RightTabItem_MouseEnter2);
             this.MouseEnter += new System.Windows.Input.MouseEventHandler(RightTabItem_MouseEnter2);
+            this.MouseLeave -= new System.Windows.Input.MouseEventHandler(RightTabItem_MouseLeave2);
             this.MouseLeave += new System.Windows.Input.MouseEventHandler(RightTabItem_MouseLeave2);
             Border RightTabBd = this.Template.FindName("RightTabBd", this) as Border;
 
+            this.PreviewMouseDown -= RightTabItem_PreviewMouseDown;
             this.PreviewMouseDown += RightTabItem_PreviewMouseDown;
+            this.PreviewDragEnter -= RightTabItem_PreviewDragEnter;
             this.PreviewDragEnter += RightTabItem_PreviewDragEnter;
+            this.PreviewDragLeave -= RightTabItem_PreviewDragLeave;
             this.PreviewDragLeave += RightTabItem_PreviewDragLeave;
+            this.PreviewDragOver -= RightTabItem_PreviewDragOver;
             this.PreviewDragOver += RightTabItem_PreviewDragOver;
+            this.PreviewDrop -= CustomTabItem_PreviewDrop;
             this.PreviewDrop += CustomTabItem_PreviewDrop;
             this.IsTabStop = false;
             this.FocusVisualStyle = null;
@@ -96,6 +103,7 @@ namespace SyleVia.Tab.FileMerge
 
                 // Refits on every layout pass, so the width follows viewport resizes and a
                 // scrollbar appearing or disappearing.
+                ThisMergeTabControl.LayoutUpdated -= RightTabControl_LayoutUpdated;
                 ThisMergeTabControl.LayoutUpdated += RightTabControl_LayoutUpdated;
             }
         }

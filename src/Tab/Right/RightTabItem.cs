@@ -163,20 +163,32 @@ namespace SyleVia.Tab.Right
 		private void RightTabItem_Loaded(object sender, RoutedEventArgs e)
 		{
 
+			MouseEnter -= RightTabItem_MouseEnter2;
 			MouseEnter += RightTabItem_MouseEnter2;
+			MouseLeave -= RightTabItem_MouseLeave2;
 			MouseLeave += RightTabItem_MouseLeave2;
 
 			var mainBorder = this.Template.FindName("RightTabBd", this) as Border;
 
+			this.PreviewMouseDown -= RightTabItem_PreviewMouseDown;
 			this.PreviewMouseDown += RightTabItem_PreviewMouseDown;
+			this.MouseUp -= RightTabItem_MouseUp;
 			this.MouseUp += RightTabItem_MouseUp;
+			this.PreviewDragEnter -= RightTabItem_PreviewDragEnter;
 			this.PreviewDragEnter += RightTabItem_PreviewDragEnter;
+			this.PreviewDragLeave -= RightTabItem_PreviewDragLeave;
 			this.PreviewDragLeave += RightTabItem_PreviewDragLeave;
+			this.PreviewDragOver -= RightTabItem_PreviewDragOver;
 			this.PreviewDragOver += RightTabItem_PreviewDragOver;
+			this.MouseRightButtonDown -= RightTabItem_MouseRightButtonDown;
 			this.MouseRightButtonDown += RightTabItem_MouseRightButtonDown;
+			this.MouseLeftButtonUp -= RightTabItem_MouseLeftButtonUp;
 			this.MouseLeftButtonUp += RightTabItem_MouseLeftButtonUp;
+			this.PreviewMouseDoubleClick -= RightTabItem_PreviewMouseDoubleClick;
 			this.PreviewMouseDoubleClick += RightTabItem_PreviewMouseDoubleClick;
+			this.PreviewMouseLeftButtonDown -= RightTabItem_PreviewMouseLeftButtonDown;
 			this.PreviewMouseLeftButtonDown += RightTabItem_PreviewMouseLeftButtonDown;
+			this.PreviewDrop -= CustomTabItem_PreviewDrop;
 			this.PreviewDrop += CustomTabItem_PreviewDrop;
 
 			IsTabStop = false;
@@ -208,6 +220,7 @@ namespace SyleVia.Tab.Right
 					mainBorder.Width = Math.Max(10, vtp.ScrollOwner.ViewportWidth - Convert.ToDouble(2));
 				}
 
+				MyRightTabControl.LayoutUpdated -= RightTabControl_LayoutUpdated;
 				MyRightTabControl.LayoutUpdated += RightTabControl_LayoutUpdated;
 			}
 
