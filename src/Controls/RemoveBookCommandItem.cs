@@ -170,7 +170,8 @@ namespace SyleVia.Controls
                                                         // Walks UndoBooks from the last entry down so that
                                                         // UndoBooks[k] can be overwritten with the live
                                                         // library object at line 176 while the loop runs.
-                                                        // Undo walks in the same direction.
+                                                        // Undo walks the other way, so each saved position
+                                                        // is valid again when its book goes back.
                                                         for (int k = UndoBooks.Count - 1; k >= 0; k--)
                                                         {
                                                             string tmpID = UndoBooks[k].dsf3r3d;
@@ -655,7 +656,7 @@ namespace SyleVia.Controls
 
 
 
-                                                            for (int k = UndoBooks.Count - 1; k >= 0; k--)
+                                                            for (int k = 0; k < UndoBooks.Count; k++)
                                                             {
                                                                 string tmpID = UndoBooks[k].dsf3r3d;
                                                                 // Position was recorded by Redo when the tab was

@@ -446,10 +446,10 @@ namespace SyleVia.Controls
                                         }
                                         alllibs.sdfer3wer[i].y4543dsfs3432dfd = Cat;
                                         alllibs.sdfer3wer[i].rte4rtertre();
-                                        // Backwards again, so each tab goes in at its own saved
-                                        // index, and the category's selected subcategory ends up
-                                        // being the first one in the list.
-                                        for (int z = UndoSubCats.Count - 1; z >= 0; z--)
+                                        // Forwards, the reverse of Redo's order, so each tab goes in
+                                        // at its own saved index; the last one handled ends up as the
+                                        // category's selected subcategory.
+                                        for (int z = 0; z < UndoSubCats.Count; z++)
                                         {
                                             subCatID = UndoSubCats[z].fdgs4dfgdfg;
                                             // Position was saved by Redo. After the first removal,
