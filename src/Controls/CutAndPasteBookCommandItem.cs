@@ -837,9 +837,10 @@ namespace SyleVia.Controls
                                                         AllLibs.sdfer3wer[i].sdf34e23fds[j].dfgdf43dfg433[k].dfgshgddfgd();
                                                     }
 
-                                                    // Walked from the end, the same order Redo used when
-                                                    // it removed the books and recorded their positions.
-                                                    for (int l = UndoTobeCutBooks.Count - 1; l >= 0; l--)
+                                                    // Walked from the start, the reverse of the order Redo
+                                                    // used when it removed the books and recorded their
+                                                    // positions.
+                                                    for (int l = 0; l < UndoTobeCutBooks.Count; l++)
                                                     {
                                                         //get the book id
                                                         xBookID = UndoTobeCutBooks[l].dsf3r3d;

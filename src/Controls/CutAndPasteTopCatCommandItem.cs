@@ -683,7 +683,9 @@ namespace SyleVia.Controls
                                 }
 
 
-                                for (int j = UndoTobeCutTopCats.Count - 1; j >= 0; j--)
+                                // Walked from the start, the reverse of Redo's order, so each
+                                // recorded tab index is valid again when its item goes back.
+                                for (int j = 0; j < UndoTobeCutTopCats.Count; j++)
                                 {
                                     InnerBookID = UndoTobeCutTopCats[j].adfs234dfsdfd;
                                     // This is the tab index Redo recorded when it removed the

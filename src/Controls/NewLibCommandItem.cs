@@ -47,9 +47,8 @@ namespace SyleVia.Controls
                     var allControls = ((mainWindow)Application.Current.MainWindow).allControls;
                     if (allLibs == null || allControls == null) return;
 
-                    // Go from the end so Redo, which also runs from the end, sees the positions in
-                    // a matching order. Each saved tab index is read while the tabs that Undo
-                    // removes later are still present.
+                    // Go from the end; Redo runs from the start, the reverse, so each saved tab
+                    // index is valid again when its library goes back.
                     for (int j = UndoLibs.Count - 1; j >= 0; j--)
                     {
                         curID = UndoLibs[j].dsfsfsdf;
@@ -303,9 +302,9 @@ namespace SyleVia.Controls
                     if (allLibs == null)
                         return;
 
-                    // Same order as Undo. Each library is put back at the tab index stored on it
-                    // during Undo.
-                    for (int j = UndoLibs.Count - 1; j >= 0; j--)
+                    // The reverse of Undo's order. Each library is put back at the tab index stored
+                    // on it during Undo.
+                    for (int j = 0; j < UndoLibs.Count; j++)
                     {
                         curID = UndoLibs[j].dsfsfsdf;
                         int tPosInt = UndoLibs[j].sdfs454325fgf;
