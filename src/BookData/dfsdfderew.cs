@@ -31,7 +31,7 @@ namespace SyleVia.BookData
         }
 
         /// <summary>
-        /// True for a trial book; the thumbnail batches of BookControl.5 run only for such a book.
+        /// True for a trial book; the thumbnail batches of BookControl.ImageTimer run only for such a book.
         /// Nothing marks a book as a trial.
         /// </summary>
         [XmlIgnore]

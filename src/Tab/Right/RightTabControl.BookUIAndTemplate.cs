@@ -123,7 +123,7 @@ namespace SyleVia.Tab.Right
                     if (tagInfo.ZoomRate == 0) tagInfo.ZoomRate = 100;
 
                     // The fast path runs under the same checks as the tab's hover preview
-                    // (RightTabItem.4.cs); otherwise nothing is shown during keying.
+                    // (RightTabItem.Hover.cs); otherwise nothing is shown during keying.
                     if (tagInfo.LoadingBook.gfhgf5645654fghgf != null &&
                         tagInfo.LoadingBook.dfgd43vcbv65435fg34 == false &&
                         tagInfo.LoadingBook.dgf43543fdgfdf == false)
