@@ -488,7 +488,7 @@ namespace SyleVia
         private Thickness ImageMargin()
         {
             Thickness m = new Thickness(0);
-            if (img != null && img != null)
+            if (img != null)
             {
                 m = img.Margin;
             }

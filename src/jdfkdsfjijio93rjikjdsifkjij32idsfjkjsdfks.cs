@@ -1096,7 +1096,7 @@ namespace SyleVia
                                         // A file of length zero is skipped. A file that cannot be
                                         // parsed throws into the empty catch and leaves tmpList
                                         // empty.
-                                        if (taskLists != null && taskLists != null)
+                                        if (taskLists != null)
                                         {
                                             List<jdfkodsjo3jkijdskfji3> tmpIBTList = new List<jdfkodsjo3jkijdskfji3>(taskLists.AllList);
                                             for (int i = 0; i < tmpIBTList.Count; i++)
@@ -1173,7 +1173,7 @@ namespace SyleVia
                                     if (reader.Length > 0)
                                     {
                                         importList = (dfgsdjko459oolkfgdko94d)sdfsiji3jijksdjfk993849sdj.Deserialize(reader);
-                                        if (importList != null && importList != null)
+                                        if (importList != null)
                                         {
                                             prevBkInfos = new List<gffdggsfdgds4543fgdfd>(importList.AllList);
                                         }
@@ -1348,7 +1348,7 @@ namespace SyleVia
                                     if (reader.Length > 0)
                                     {
                                         stieidngowe settings = (stieidngowe)asfdsjiijji34898dfji34dfd.Deserialize(reader);
-                                        if (settings != null && settings != null)
+                                        if (settings != null)
                                         {
                                             jjjsd883jisjf993s = settings;
                                         }
@@ -1490,7 +1490,7 @@ namespace SyleVia
                                     if (reader.Length > 0)
                                     {
                                         dfgsko45iokfdglkko9o4fg removedLists = (dfgsko45iokfdglkko9o4fg)sdfasijikj324989fdjijsf3s.Deserialize(reader);
-                                        if (removedLists != null && removedLists != null)
+                                        if (removedLists != null)
                                         {
                                             sdfajkj324993osoo3s = new List<RemoveFileInfo>(removedLists.AllList);
 
@@ -1594,7 +1594,7 @@ namespace SyleVia
                                     if (reader.Length > 0)
                                     {
                                         AllSearchEngineDeleteTaskLists deleteTaskLists = (AllSearchEngineDeleteTaskLists)asdfsamkj3ko2kmvc99893432ss.Deserialize(reader);
-                                        if (deleteTaskLists != null && deleteTaskLists != null)
+                                        if (deleteTaskLists != null)
                                         {
                                             asfdujh3u8dusfji3j4dsfs = new List<SearchEngineDeleteTaskInfo>(deleteTaskLists.AllList);
 
@@ -1767,7 +1767,7 @@ namespace SyleVia
                                             if (reader.Length > 0)
                                             {
                                                 stieidngowe settings = (stieidngowe)asfdsjiijji34898dfji34dfd.Deserialize(reader);
-                                                if (settings != null && settings != null)
+                                                if (settings != null)
                                                 {
                                                     jjjsd883jisjf993s = settings;
                                                 }

@@ -588,7 +588,7 @@ namespace SyleVia.BookData
                     {
                         foreach (dfdsfds332 page in dfgk34p0sd0034453dgfd.Values)
                         {
-                            if (page != null && page != null)
+                            if (page != null)
                             {
                                 page.fdgdsfg4342gf456435(false);
                             }

@@ -705,7 +705,7 @@ namespace SyleVia.Controls
                     ShowNoteTimer = null;
                 }
                 // The highlight is applied only when the text box holds non-whitespace text.
-                if (mhl2 != null && noteTextBox != null && noteTextBox != null && noteTextBox.Text != null && !string.IsNullOrWhiteSpace(noteTextBox.Text))
+                if (mhl2 != null && noteTextBox != null && noteTextBox.Text != null && !string.IsNullOrWhiteSpace(noteTextBox.Text))
                 {
                     noteTextBox.HighlightSearchResults(mhl2);
 

@@ -263,12 +263,12 @@ namespace SyleVia.Controls
                     DeleteHandler = (s, args) =>
                     {
                         ListBoxItem item2 = FindParentControl<ListBoxItem>(button);
-                        if (item2 == null || item2 == null)
+                        if (item2 == null)
                         {
                             return;
                         }
                         dfgdf45dgdd nt2 = item2.DataContext as dfgdf45dgdd;
-                        if (nt2 == null || nt2 == null)
+                        if (nt2 == null)
                         {
                             return;
                         }

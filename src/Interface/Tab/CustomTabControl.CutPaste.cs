@@ -35,7 +35,7 @@ namespace SyleVia.Interface.Tab
         {
             // This returns before IsWorkingOnData is set, so a missing control leaves everything
             // untouched.
-            if (allControls.saddasdweqwewqeqwe == null || allControls.saddasdweqwewqeqwe == null || allControls.dsfssdf34r23423 == null)
+            if (allControls.saddasdweqwewqeqwe == null || allControls.dsfssdf34r23423 == null)
             {
                 return;
             }

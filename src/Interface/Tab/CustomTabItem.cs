@@ -160,7 +160,7 @@ namespace SyleVia.Interface.Tab
                     // The grey brush is frozen so the same instance can be shared by every
                     // deselected tab without change tracking.
                     BrushConverter bc = new BrushConverter();
-                    SolidColorBrush scbGrey = (SolidColorBrush)bc.ConvertFromString("#7E7F7F"); ;
+                    SolidColorBrush scbGrey = (SolidColorBrush)bc.ConvertFromString("#7E7F7F");
                     if (scbGrey.CanFreeze) scbGrey.Freeze();
 
                     // Keys are removed from the set while the items are scanned, and the loop
@@ -249,7 +249,7 @@ namespace SyleVia.Interface.Tab
                 isDeselectedMultiSelection = true;
                 BrushConverter bc = new BrushConverter();
 
-                SolidColorBrush scbGrey = (SolidColorBrush)bc.ConvertFromString("#7E7F7F"); ;
+                SolidColorBrush scbGrey = (SolidColorBrush)bc.ConvertFromString("#7E7F7F");
                 if (scbGrey.CanFreeze) scbGrey.Freeze();
 
                 for (int a = 0; a < allControls.saddasdweqwewqeqwe.Items.Count; a++)
@@ -471,7 +471,7 @@ namespace SyleVia.Interface.Tab
                                         {
                                             pasted = true;
                                         }
-                                break; ;
+                                break;
                             }
                         }
                     }

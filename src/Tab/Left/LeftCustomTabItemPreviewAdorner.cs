@@ -148,7 +148,7 @@ namespace SyleVia.Tab.Left
                     // Fixed row sizes: outer 22 and inner 20 high (a 1-pixel frame top and bottom,
                     // 2 at the sides), with text 16 high and indented 4.
                     AdornerBorderForeGround.Height = 20;
-                    AdornerBorder.Height = 22;;
+                    AdornerBorder.Height = 22;
                     AdornerBorderForeGround.HorizontalAlignment = HorizontalAlignment.Center;
                     AdornerBorderForeGround.VerticalAlignment = VerticalAlignment.Center;
                     AdornerBorderForeGround.Opacity = 0.3;
@@ -167,7 +167,7 @@ namespace SyleVia.Tab.Left
                     AdornerTb.Foreground = Brushes.White;
                     AdornerTb.FontSize = 11;
                     AdornerTb.Width = adornedElement.RenderSize.Width - 10;
-                    AdornerTb.Height = 16; ;
+                    AdornerTb.Height = 16;
                     AdornerTb.Margin = new Thickness(4, 0, 0, 0);
                     AdornerGrid.Children.Add(AdornerTb);
 
@@ -193,7 +193,7 @@ namespace SyleVia.Tab.Left
                 AdornerBorder.Width = adornedElement.RenderSize.Width;
                 AdornerBorderForeGround.Width = adornedElement.RenderSize.Width - 4;
                 AdornerBorderForeGround.Height = 20;
-                AdornerBorder.Height = 22;;
+                AdornerBorder.Height = 22;
                 AdornerBorderForeGround.HorizontalAlignment = HorizontalAlignment.Center;
                 AdornerBorderForeGround.VerticalAlignment = VerticalAlignment.Center;
                 AdornerBorderForeGround.Opacity = 0.3;
@@ -214,7 +214,7 @@ namespace SyleVia.Tab.Left
                 AdornerTb.Foreground = Brushes.White;
                 AdornerTb.FontSize = 11;
                 AdornerTb.Width = adornedElement.RenderSize.Width - 10;
-                AdornerTb.Height = 16; ;
+                AdornerTb.Height = 16;
                 AdornerTb.Margin = new Thickness(4, 0, 0, 0);
                 AdornerGrid.Children.Add(AdornerTb);
                 this.Opacity = 0.01;
