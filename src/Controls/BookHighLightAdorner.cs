@@ -90,13 +90,13 @@ namespace SyleVia.Controls
             Panel.SetZIndex(this, 1000);
             // The timer starts on Loaded, not in the constructor, so the countdown begins only
             // once the overlay is in the visual tree.
-            this.Loaded += new RoutedEventHandler(RightTabItemHighLightAdorner_Loaded);
+            this.Loaded += new RoutedEventHandler(BookHighLightAdorner_Loaded);
         }
-        void RightTabItemHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
+        void BookHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
         {
             SetUpTimer();
         }
-        void RightTabItemHighLightAdorner_IsMouseDirectlyOverChanged(object sender, DependencyPropertyChangedEventArgs e)
+        void BookHighLightAdorner_IsMouseDirectlyOverChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Hovering directly over the overlay stops the timer and removes the overlay at once.
             if (this.IsMouseDirectlyOver)

@@ -52,7 +52,7 @@ namespace SyleVia.Controls
         }
 
         /// <summary>
-        /// Filled with img0..img4 in BookControl_Loaded, so it is empty until the control has
+        /// Filled with img0..img4 in FastLoadingBookControl_Loaded, so it is empty until the control has
         /// loaded. Code that indexes into it must check Count first.
         /// </summary>
         public List<System.Windows.Controls.Image> imgList = new List<System.Windows.Controls.Image>();
@@ -70,7 +70,7 @@ namespace SyleVia.Controls
 
             this.InitializeComponent();
 
-            this.Loaded += new RoutedEventHandler(BookControl_Loaded);
+            this.Loaded += new RoutedEventHandler(FastLoadingBookControl_Loaded);
 
             this.Focusable = true;
 
@@ -631,7 +631,7 @@ namespace SyleVia.Controls
             #endregion
         }
 
-        void BookControl_Loaded(object sender, RoutedEventArgs e)
+        void FastLoadingBookControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Fixed order: index 0 is img0. The XAML stacks img4 first, so with equal z-index,
             // img0 is drawn on top.

@@ -80,10 +80,10 @@ namespace SyleVia.Interface.LeftTopTab
             System.Windows.Controls.Panel.SetZIndex(this, 1000);
 
             //adorner到数zindex设置一定要大por adornedelement,或没有显示在另外一个tab item之上
-            Loaded += RightTabItemHighLightAdorner_Loaded;
+            Loaded += LeftTopItemHighLightAdorner_Loaded;
         }
         //在无法获取拖拽消息时，通过add/remove 本Adorner类方式进行判断
-        private void RightTabItemHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
+        private void LeftTopItemHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
         {
            
             // The fade starts only once the adorner is loaded into the layer.

@@ -83,7 +83,7 @@ namespace SyleVia.Interface.Tab
             Panel.SetZIndex(this, 1000);
             // The timer starts on Loaded rather than in the constructor, so the fade only runs
             // once the adorner is in the visual tree.
-            this.Loaded += new RoutedEventHandler(RightTabItemHighLightAdorner_Loaded);
+            this.Loaded += new RoutedEventHandler(CustomTabItemHighLightAdorner_Loaded);
             this.PreviewMouseMove += new System.Windows.Input.MouseEventHandler(CustomTabItemHighLightAdorner_PreviewMouseMove);
         }
 
@@ -101,7 +101,7 @@ namespace SyleVia.Interface.Tab
             }
         }
 
-        private void RightTabItemHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
+        private void CustomTabItemHighLightAdorner_Loaded(object sender, RoutedEventArgs e)
         {
             SetUpTimer();
         }

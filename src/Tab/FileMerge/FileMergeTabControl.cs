@@ -70,10 +70,10 @@ namespace SyleVia.Tab.FileMerge
         }
         public FileMergeTabControl()
         {
-            this.Loaded += RightTabControl_Loaded;
+            this.Loaded += FileMergeTabControl_Loaded;
         }
 
-        void RightTabControl_Loaded(object sender, RoutedEventArgs e)
+        void FileMergeTabControl_Loaded(object sender, RoutedEventArgs e)
         {
             this.FocusVisualStyle = null;
 

@@ -41,8 +41,8 @@ namespace SyleVia.Tab.FileMerge
         {
             // Handlers that look up template parts are attached on Loaded, when the template has
             // been applied.
-            this.Loaded += RightTabItem_Loaded;
-            this.Unloaded += RightTabItem_Unloaded;
+            this.Loaded += FileMergeTabItem_Loaded;
+            this.Unloaded += FileMergeTabItem_Unloaded;
             // Without AllowDrop the preview drag events handled below are never raised for this
             // entry.
             this.AllowDrop = true;
@@ -67,24 +67,24 @@ namespace SyleVia.Tab.FileMerge
         /// call CheckNeighbors and Items on it.
         /// </summary>
         public FileMergeTabControl ThisMergeTabControl = null;
-        private void RightTabItem_Loaded(object sender, RoutedEventArgs e)
+        private void FileMergeTabItem_Loaded(object sender, RoutedEventArgs e)
         {
-            this.MouseEnter -= new System.Windows.Input.MouseEventHandler(RightTabItem_MouseEnter2);
-            this.MouseEnter += new System.Windows.Input.MouseEventHandler(RightTabItem_MouseEnter2);
-            this.MouseLeave -= new System.Windows.Input.MouseEventHandler(RightTabItem_MouseLeave2);
-            this.MouseLeave += new System.Windows.Input.MouseEventHandler(RightTabItem_MouseLeave2);
+            this.MouseEnter -= new System.Windows.Input.MouseEventHandler(FileMergeTabItem_MouseEnter2);
+            this.MouseEnter += new System.Windows.Input.MouseEventHandler(FileMergeTabItem_MouseEnter2);
+            this.MouseLeave -= new System.Windows.Input.MouseEventHandler(FileMergeTabItem_MouseLeave2);
+            this.MouseLeave += new System.Windows.Input.MouseEventHandler(FileMergeTabItem_MouseLeave2);
             Border RightTabBd = this.Template.FindName("RightTabBd", this) as Border;
 
-            this.PreviewMouseDown -= RightTabItem_PreviewMouseDown;
-            this.PreviewMouseDown += RightTabItem_PreviewMouseDown;
-            this.PreviewDragEnter -= RightTabItem_PreviewDragEnter;
-            this.PreviewDragEnter += RightTabItem_PreviewDragEnter;
-            this.PreviewDragLeave -= RightTabItem_PreviewDragLeave;
-            this.PreviewDragLeave += RightTabItem_PreviewDragLeave;
-            this.PreviewDragOver -= RightTabItem_PreviewDragOver;
-            this.PreviewDragOver += RightTabItem_PreviewDragOver;
-            this.PreviewDrop -= CustomTabItem_PreviewDrop;
-            this.PreviewDrop += CustomTabItem_PreviewDrop;
+            this.PreviewMouseDown -= FileMergeTabItem_PreviewMouseDown;
+            this.PreviewMouseDown += FileMergeTabItem_PreviewMouseDown;
+            this.PreviewDragEnter -= FileMergeTabItem_PreviewDragEnter;
+            this.PreviewDragEnter += FileMergeTabItem_PreviewDragEnter;
+            this.PreviewDragLeave -= FileMergeTabItem_PreviewDragLeave;
+            this.PreviewDragLeave += FileMergeTabItem_PreviewDragLeave;
+            this.PreviewDragOver -= FileMergeTabItem_PreviewDragOver;
+            this.PreviewDragOver += FileMergeTabItem_PreviewDragOver;
+            this.PreviewDrop -= FileMergeTabItem_PreviewDrop;
+            this.PreviewDrop += FileMergeTabItem_PreviewDrop;
             this.IsTabStop = false;
             this.FocusVisualStyle = null;
 
@@ -103,8 +103,8 @@ namespace SyleVia.Tab.FileMerge
 
                 // Refits on every layout pass, so the width follows viewport resizes and a
                 // scrollbar appearing or disappearing.
-                ThisMergeTabControl.LayoutUpdated -= RightTabControl_LayoutUpdated;
-                ThisMergeTabControl.LayoutUpdated += RightTabControl_LayoutUpdated;
+                ThisMergeTabControl.LayoutUpdated -= FileMergeTabControl_LayoutUpdated;
+                ThisMergeTabControl.LayoutUpdated += FileMergeTabControl_LayoutUpdated;
             }
         }
 
@@ -208,15 +208,15 @@ namespace SyleVia.Tab.FileMerge
         }
         #endregion
 
-        private void RightTabItem_Unloaded(object sender, RoutedEventArgs e)
+        private void FileMergeTabItem_Unloaded(object sender, RoutedEventArgs e)
         {
             if (ThisMergeTabControl != null)
             {
-                ThisMergeTabControl.LayoutUpdated -= RightTabControl_LayoutUpdated;
+                ThisMergeTabControl.LayoutUpdated -= FileMergeTabControl_LayoutUpdated;
             }
         }
 
-        private void RightTabControl_LayoutUpdated(object sender, EventArgs e)
+        private void FileMergeTabControl_LayoutUpdated(object sender, EventArgs e)
         {
             Border RightTabBd = this.Template.FindName("RightTabBd", this) as Border;
 
@@ -280,7 +280,7 @@ namespace SyleVia.Tab.FileMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RightTabItem_PreviewDragOver(object sender, DragEventArgs e)
+        private void FileMergeTabItem_PreviewDragOver(object sender, DragEventArgs e)
         {
             // Only data offered under the "RightTabItem" format is accepted. Anything else gets
             // the no-drop effect and no marker.
@@ -376,7 +376,7 @@ namespace SyleVia.Tab.FileMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CustomTabItem_PreviewDrop(object sender, DragEventArgs e)
+        private void FileMergeTabItem_PreviewDrop(object sender, DragEventArgs e)
         {
             string[] formats = e.Data.GetFormats();
             bool isDragValid = false;
@@ -441,7 +441,7 @@ namespace SyleVia.Tab.FileMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RightTabItem_PreviewDragLeave(object sender, DragEventArgs e)
+        private void FileMergeTabItem_PreviewDragLeave(object sender, DragEventArgs e)
         {
             RemoveInsertionAdorner();
         }
@@ -451,7 +451,7 @@ namespace SyleVia.Tab.FileMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RightTabItem_PreviewDragEnter(object sender, DragEventArgs e)
+        private void FileMergeTabItem_PreviewDragEnter(object sender, DragEventArgs e)
         {
             //判断插入标记线
             if (IsDragging == true && DraggedCustomTabItem != this && DraggedCustomTabItem is FileMergeTabItem)
@@ -532,7 +532,7 @@ namespace SyleVia.Tab.FileMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RightTabItem_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void FileMergeTabItem_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             // The drag source is recorded only when the press lands on TopBdCustomTabItem or on an
             // element containing it. Presses elsewhere, such as on the close button, leave it
@@ -578,12 +578,12 @@ namespace SyleVia.Tab.FileMerge
 
         #endregion
 
-        private void RightTabItem_MouseLeave2(object sender, System.Windows.Input.MouseEventArgs e)
+        private void FileMergeTabItem_MouseLeave2(object sender, System.Windows.Input.MouseEventArgs e)
         {
             this.ToolTip = null;
         }
 
-        private void RightTabItem_MouseEnter2(object sender, System.Windows.Input.MouseEventArgs e)
+        private void FileMergeTabItem_MouseEnter2(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // MouseEnter can arrive after the pointer has already left, so the hint is shown only
             // while the pointer is actually over the entry.

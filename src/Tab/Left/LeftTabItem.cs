@@ -228,8 +228,8 @@ namespace SyleVia.Tab.Left
             this.MouseUp -= new MouseButtonEventHandler(LeftTabItem_MouseUp);
             this.MouseUp += new MouseButtonEventHandler(LeftTabItem_MouseUp);
 
-            this.PreviewDragEnter -= new DragEventHandler(CustomTabItem_PreviewDragEnter);
-            this.PreviewDragEnter += new DragEventHandler(CustomTabItem_PreviewDragEnter);
+            this.PreviewDragEnter -= new DragEventHandler(LeftTabItem_PreviewDragEnter);
+            this.PreviewDragEnter += new DragEventHandler(LeftTabItem_PreviewDragEnter);
             this.PreviewDragLeave -= new DragEventHandler(LeftTabItem_PreviewDragLeave);
             this.PreviewDragLeave += new DragEventHandler(LeftTabItem_PreviewDragLeave);
             this.PreviewDragOver -= new DragEventHandler(LeftTabItem_PreviewDragOver);
@@ -3639,7 +3639,7 @@ namespace SyleVia.Tab.Left
         /// The insertion marker is shown only while a left tab is being dragged over a different
         /// left tab.
         /// </summary>
-        void CustomTabItem_PreviewDragEnter(object sender, DragEventArgs e)
+        void LeftTabItem_PreviewDragEnter(object sender, DragEventArgs e)
         {
             #region Init
             string[] formats = e.Data.GetFormats();

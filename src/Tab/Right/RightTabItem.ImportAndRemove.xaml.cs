@@ -637,8 +637,8 @@ namespace SyleVia.Tab.Right
         }
         #endregion
 
-        #region CustomTabItem_PreviewDrop
-        private void CustomTabItem_PreviewDrop(object sender, DragEventArgs e)
+        #region RightTabItem_PreviewDrop
+        private void RightTabItem_PreviewDrop(object sender, DragEventArgs e)
         {
             string[] format = e.Data.GetFormats();
             bool bool_Rarara = false;

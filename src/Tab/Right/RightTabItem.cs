@@ -188,8 +188,8 @@ namespace SyleVia.Tab.Right
 			this.PreviewMouseDoubleClick += RightTabItem_PreviewMouseDoubleClick;
 			this.PreviewMouseLeftButtonDown -= RightTabItem_PreviewMouseLeftButtonDown;
 			this.PreviewMouseLeftButtonDown += RightTabItem_PreviewMouseLeftButtonDown;
-			this.PreviewDrop -= CustomTabItem_PreviewDrop;
-			this.PreviewDrop += CustomTabItem_PreviewDrop;
+			this.PreviewDrop -= RightTabItem_PreviewDrop;
+			this.PreviewDrop += RightTabItem_PreviewDrop;
 
 			IsTabStop = false;
 			FocusVisualStyle = null;
