@@ -190,10 +190,9 @@ namespace SyleVia.Controls
                         {
                             if (Password_ != null && !String.IsNullOrEmpty(Password_) && !String.IsNullOrWhiteSpace(Password_))
                             {
-                                // The typed password is compared only when the document already
-                                // holds a non-blank password. Otherwise any non-blank entry is
-                                // accepted, and the load below always uses the document's stored
-                                // password, not the typed one.
+                                // The typed password is compared here when the document already
+                                // holds a non-blank password. Otherwise the load below checks the
+                                // typed password, as it opens the file with it.
                                 if (!String.IsNullOrEmpty(PDFContent.dfg345dfgdf) && !String.IsNullOrWhiteSpace(PDFContent.dfg345dfgdf))
                                 {
                                     if (PDFContent.dfg345dfgdf != Password_)
@@ -227,7 +226,7 @@ namespace SyleVia.Controls
                                 // document in the meantime.
                                 lock (PDFContent.dfgdf45435dfgg43)
                                 {
-                                    NewLibraryDocumentID = PDFLibraryDebenu.LoadFromFile(NewFilename, PDFContent.dfg345dfgdf);
+                                    NewLibraryDocumentID = PDFLibraryDebenu.LoadFromFile(NewFilename, Password_);
                                     // Only a return of exactly 1 continues. Any other value shows
                                     // the failure text and keeps the dialog open.
                                     if (NewLibraryDocumentID == 1)
