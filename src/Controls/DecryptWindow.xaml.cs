@@ -23,9 +23,8 @@ namespace SyleVia.Controls
         private static DecryptWindow _messageBoxWindow;
 
         /// <summary>
-        /// Shared by every instance and never reset in Show. Only the two button handlers set it,
-        /// so submitting with Enter leaves whatever value an earlier click stored, and Show returns
-        /// that value.
+        /// Shared by every instance. Show resets it to No, and a submit by the Yes button or by
+        /// Enter sets it to Yes, so Show returns this dialog's own outcome.
         /// </summary>
         public static MessageBoxResult Result
         {
@@ -99,6 +98,7 @@ namespace SyleVia.Controls
         public static MessageBoxResult Show(Window Owner, FrameworkElement sender)
         {
             _messageBoxWindow = new DecryptWindow();
+            Result = MessageBoxResult.No;
             PasswordBox DecPasswordBox_ = _messageBoxWindow.FindName("pwdBox") as PasswordBox;
             if (DecPasswordBox_ != null)
             {
@@ -142,6 +142,7 @@ namespace SyleVia.Controls
         {
             if (e.Key == Key.Return)
             {
+                Result = MessageBoxResult.Yes;
                 SubmitPassword();
             }
         }

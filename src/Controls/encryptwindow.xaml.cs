@@ -124,11 +124,12 @@ namespace SyleVia.Controls
 
         /// <summary>
         /// Places the dialog above the middle of the clicked element, opens it modally and returns
-        /// the static Result, which keeps its value from earlier calls unless a button sets it.
+        /// the static Result, which starts at No and becomes Yes when the user submits.
         /// </summary>
         public static MessageBoxResult Show(Window Owner, FrameworkElement sender)
         {
             _messageBoxWindow = new EncryptWindow();
+            Result = MessageBoxResult.No;
 
             var Password1 = _messageBoxWindow.FindName("Password1") as PasswordBox;
             if (Password1 != null)
@@ -202,6 +203,7 @@ namespace SyleVia.Controls
         {
             if (e.Key == Key.Return)
             {
+                Result = MessageBoxResult.Yes;
                 SubmitPassword();
             }
         }
