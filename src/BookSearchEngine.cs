@@ -489,9 +489,14 @@ namespace SyleVia
             // meanwhile, and RunTask ignores it.
             IndexTask task = AddOrGetTask(true, null);
             // This flag can turn on between the checks above and this point. The task just
-            // dequeued is then lost, and IsWorkingOnTask stays true, so later ticks return early.
+            // dequeued is then put back, and the next tick may run again.
             if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfs3432dsf34sfsdfsdfd)
             {
+                if (task != null)
+                {
+                    AddOrGetTask(false, task);
+                }
+                IsWorkingOnTask = false;
                 return;
             }
             lock (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfsdkjo34sdfse)
