@@ -112,19 +112,22 @@ namespace SyleVia.Controls
                         }
                     }
 
-                    // When the canvas has no children left, the current page is dropped from both
-                    // BookmarkPages and NotePages. This checks the main render control's
-                    // NoteCanvas, not _noteCanvas.
+                    // When the canvas has no children left and the current page is the note's
+                    // page with no ink strokes, that page is dropped from both BookmarkPages and
+                    // NotePages. This checks the main render control's NoteCanvas, not _noteCanvas.
                     if ((System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count == 0
-                        && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null)
+                        && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd != null
+                        && (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd.dfg43dfg4534dfg == _added.PageNumber)
                     {
                         dfsdfderew myBooks = (System.Windows.Application.Current.MainWindow as mainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
-                        if (myBooks.dfgsdf354fdsgg45645564.Contains(myBooks.dfg43dfg4534dfg))
+                        dfdsfds332 curPage = myBooks.sdfjkj3299dsfjijdsikfj3924823df32423(true);
+                        bool hasInk = curPage != null && curPage.sdf324dfsdds.Count > 0;
+                        if (!hasInk && myBooks.dfgsdf354fdsgg45645564.Contains(myBooks.dfg43dfg4534dfg))
                         {
                             myBooks.dfgsdf354fdsgg45645564.Remove(myBooks.dfg43dfg4534dfg);
 
                         }
-                        if (myBooks.fdgh45634876645fgh454.Contains(myBooks.dfg43dfg4534dfg))
+                        if (!hasInk && myBooks.fdgh45634876645fgh454.Contains(myBooks.dfg43dfg4534dfg))
                         {
                             myBooks.fdgh45634876645fgh454.Remove(myBooks.dfg43dfg4534dfg);
                         }

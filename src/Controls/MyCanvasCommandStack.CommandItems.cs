@@ -712,12 +712,13 @@ namespace SyleVia.Controls
                 }
             }
 
-            // When the canvas has no children left, the current page is taken out of both page
-            // lists.
+            // When the canvas has no children left and the page has no ink strokes, the current
+            // page is taken out of both page lists.
             if (((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.NoteCanvas.Children.Count == 0)
             {
                 SyleVia.BookData.dfsdfderew doc = ((mainWindow)System.Windows.Application.Current.MainWindow).allControls.dsfwsdrfr3432.ew4r324dsfsd;
-                if (doc != null)
+                SyleVia.BookData.dfdsfds332 inkPage = doc != null ? doc.sdfjkj3299dsfjijdsikfj3924823df32423(true) : null;
+                if (doc != null && (inkPage == null || inkPage.sdf324dfsdds.Count == 0))
                 {
                     int pagenum = doc.dfg43dfg4534dfg;
                     //Maybe remove from noted page list
