@@ -759,7 +759,7 @@ namespace SyleVia.Interface.Tab
                         bool ItemsUpToDate = true;
                         // The tabs count as current only when the count and the ID at every
                         // position match the stored entries. Otherwise the strip is rebuilt.
-                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfgdf43dfg433.Count != this.Items.Count)
+                        if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[s].dfg434dgdf.Count != this.Items.Count)
                         {
                             ItemsUpToDate = false;
                         }
