@@ -165,9 +165,9 @@ namespace SyleVia.Tab.Right
             string[] nwq = new string[4];
             if (allLibs.dsfoo32ro32o90s3 != null)
                 allLibs.dsfoo32ro32o90s3.kjfgh34fgdhhgf();
-            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
+            if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null)
                 allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.fghfgh443rfgrnuy56tgh();
-            if (allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
+            if (allLibs.dsfoo32ro32o90s3 != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds != null && allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd != null)
                 allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.dfgshgddfgd();
             // Unlike UpdateBookUI, the selected book is loaded without checking that it exists in
             // the sub-category's book list.
@@ -185,7 +185,7 @@ namespace SyleVia.Tab.Right
             }
             // Ls always holds exactly one entry, so the Count check below always passes.
             Ls.Add(nwq);
-            CurID = allLibs.dsfoo32ro32o90s3.dsfsdfs33qdcgdfds.ghdfg4534fgfdd.fdsg435hjghf56fgf;
+            CurID = nwq[3];
 
             if (Ls.Count > 0)
             {
