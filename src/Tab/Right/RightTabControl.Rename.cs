@@ -36,8 +36,8 @@ namespace SyleVia.Tab.Right
 					var namesSearched = new List<string>();
 					for (int ni = 0; ni < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd.Count; ni++)
 					{
-						//adding all current names
-						if (!namesSearched.Contains(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[ni].sdfsdfe)) namesSearched.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[ni].sdfsdfe);
+						//adding all current names but this book's own
+						if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[ni].dsf3r3d != lti.Tag.ToString() && !namesSearched.Contains(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[ni].sdfsdfe)) namesSearched.Add(allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[ni].sdfsdfe);
 					}
 					for (int t = 0; t < allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd.Count; t++)
 					{
@@ -48,9 +48,8 @@ namespace SyleVia.Tab.Right
 						// With a limit of 100 and a 150-character title, that is 80 + 3 + 17 =
 						// 100.
 						if (content.Text.Length > Utilities.Utilities.MAX_NAME_LENGTH) content.Text = content.Text.Substring(0, Utilities.Utilities.MAX_NAME_LENGTH - 20) + "..." + content.Text.Substring(content.Text.Length - 17, 17);
-						// The names were collected before this book was renamed, so its own
-						// current name is in the list and an unchanged title still gets a new
-						// suffix.
+						// The book's own current name is left out of the list, so an unchanged
+						// title keeps its name.
 						content.Text = Utilities.Utilities.FindNextName(content.Text, namesSearched);
 						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[t].sdfsdfe = content.Text;
 						allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].dfgdf43dfg433[s].sdf34dsfsd[t].asfdsajiu32488dsfjij3i4j238udsfu32423df();
