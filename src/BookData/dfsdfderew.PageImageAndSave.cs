@@ -78,7 +78,15 @@ namespace SyleVia.BookData
                     }
 
                     // A new library instance is created on every call and released before this
-                    // method returns, apart from the paths that keep it.
+                    // method returns, apart from the paths that keep it. One kept by an earlier
+                    // call is released first.
+                    if (qp != null)
+                    {
+                        if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
+                            qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                        kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                        qp.ReleaseLibrary();
+                    }
                     qp = new DebenuPDFLibraryDLL1114.PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                     if (qp == null) return null;
                     if (qp != null) qp.UnlockKey(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfajhj399sdfjkj3jijdifji3);

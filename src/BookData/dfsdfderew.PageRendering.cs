@@ -101,6 +101,14 @@ namespace SyleVia.BookData
                     }
 
 
+                    // A library kept by an earlier call is released before the new one is made.
+                    if (qp != null)
+                    {
+                        if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
+                            qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                        kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                        qp.ReleaseLibrary();
+                    }
                     qp = new PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                     if (qp == null)
                     {

@@ -130,7 +130,14 @@ namespace SyleVia.BookData
                     }
                 }
                 // A new library instance is created for every call and released at the end, so no
-                // handle stays open between calls.
+                // handle stays open between calls. One kept by another call is released first.
+                if (qp != null)
+                {
+                    if (kpdpgp34pdfggpo34p5r0p340fgd43 != 0)
+                        qp.DACloseFile(kpdpgp34pdfggpo34p5r0p340fgd43);
+                    kpdpgp34pdfggpo34p5r0p340fgd43 = 0;
+                    qp.ReleaseLibrary();
+                }
                 qp = new DebenuPDFLibraryDLL1114.PDFLibrary(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sadfj3ij9w9sd9jk399dmk3);
                 if (qp == null)
                 {
