@@ -331,9 +331,9 @@ namespace SyleVia.BookData
                 catch
                 {
                 }
-                // Read failures are swallowed, and the page still counts as loaded, so it is not
-                // retried.
-                dsfsdfds34324dfds = true;
+                // Read failures are swallowed. A page whose XML exists but could not be read does
+                // not count as loaded, so the load is tried again instead of saving over the file.
+                dsfsdfds34324dfds = loaded || !xmlFile.Exists;
 
 
             }
@@ -425,6 +425,7 @@ namespace SyleVia.BookData
                     }
                     string xmlPath = Path.Combine(folder, sdf34324.ToString() + ".xml");
                     string isfPath = Path.Combine(folder, sdf34324.ToString() + ".isf");
+                    bool failed = false;
                     if (dfa32423dfds || dfsdfsd3432dfdd)
                     {
                         FileInfo xmlFile = new FileInfo(xmlPath);
@@ -462,6 +463,7 @@ namespace SyleVia.BookData
                         }
                         catch
                         {
+                            failed = true;
                         }
                     }
                     if (dfa32423dfds)
@@ -497,19 +499,23 @@ namespace SyleVia.BookData
                         }
                         catch
                         {
+                            failed = true;
                         }
                     }
-                    if (!IsCalledBySettingManger)
+                    if (!IsCalledBySettingManger && !failed)
                     {
                         if (jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3.Contains(this))
                         {
                             jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sdfmcmjje883478ijufsd3.Remove(this);
                         }
                     }
-                    // The flags are reset even when a write failed inside its own catch, so that
-                    // change is not retried.
-                    dfsdfsd3432dfdd = false;
-                    dfa32423dfds = false;
+                    // A failed write keeps the flags and the pending entry, so the change is
+                    // written again by a later save.
+                    if (!failed)
+                    {
+                        dfsdfsd3432dfdd = false;
+                        dfa32423dfds = false;
+                    }
                     IsSaving = false;
 
                 }
