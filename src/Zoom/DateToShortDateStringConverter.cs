@@ -15,8 +15,12 @@ namespace SyleVia.Zoom
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             DateTime returnDate;
-            // Text that cannot be parsed yields DateTime.MinValue instead of an error.
-            DateTime.TryParse((string)value, out returnDate);
+            // Text that cannot be parsed gives no value, so the binding reports a conversion
+            // error and leaves the source unchanged.
+            if (!DateTime.TryParse((string)value, out returnDate))
+            {
+                return System.Windows.DependencyProperty.UnsetValue;
+            }
             return returnDate;
         }
     }
