@@ -64,6 +64,10 @@ namespace SyleVia.Interface
             }
             // Red, small, straight pen and yellow, medium, straight highlighter are the defaults
             // each time the toolbar loads. They match the values InitializeAttributes just set.
+            // Checking the straight buttons sets the shared flags, so the user's choice is read
+            // first.
+            bool straightPen = StraightLineInkCanvas.IsStraightPen;
+            bool straightHighlighter = StraightLineInkCanvas.IsStraightHighlighter;
             btPenRed.IsChecked = true;
 
             btSmallPen.IsChecked = true;
@@ -78,7 +82,7 @@ namespace SyleVia.Interface
              
             // The radio button is picked from the static straight-line flag, so the popup shows
             // the mode the canvas will actually use.
-            if (StraightLineInkCanvas.IsStraightHighlighter)
+            if (straightHighlighter)
             {
               btStraightHighlighter.IsChecked = true;
             }else
@@ -86,7 +90,7 @@ namespace SyleVia.Interface
               btFreeHandHighlighter.IsChecked = true;
             }
 
-            if (StraightLineInkCanvas.IsStraightPen)
+            if (straightPen)
             {
               btStraightPen.IsChecked = true;
             }else
