@@ -893,8 +893,7 @@ namespace SyleVia.Interface.Tab
 		{
 			#region 選択中のサブカテゴリを記録する
 			// Runs only once a previous subcategory was loaded and the click is on a different
-			// tab. The local prevSubCatId is updated before the save, but the saved entry is not
-			// loaded or changed here.
+			// tab. The entry is loaded, takes this tab as its subcategory and is saved again.
 			if (prevSubCatId != null && this.Tag.ToString() != prevSubCatId)
 			{
 				if (allLibs != null && allLibs.dsfoo32ro32o90s3 != null)
@@ -907,6 +906,8 @@ namespace SyleVia.Interface.Tab
 					{
 						if (allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adfs234dfsdfd == allLibs.dsfoo32ro32o90s3.y4543dsfs3432dfd)
 						{
+							allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fghfgh443rfgrnuy56tgh();
+							allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].adf4ygfgh54fg = prevSubCatId;
 							allLibs.dsfoo32ro32o90s3.sdf34e23fds[i].fhfg546hggfh5654gfg();
 							break;
 						}
