@@ -609,7 +609,7 @@ namespace SyleVia.Tab.FileMerge
             if (_childRects.Count > 0)
             {
                 FirstVisibleIndex -= 1;
-                SetVerticalOffset(this.VerticalOffset + _childRects[0].Height);
+                SetVerticalOffset(this.VerticalOffset - _childRects[0].Height);
             }
         }
 
@@ -623,7 +623,7 @@ namespace SyleVia.Tab.FileMerge
             if (_childRects.Count > 0)
             {
                 FirstVisibleIndex += 1;
-                SetVerticalOffset(this.VerticalOffset - _childRects[0].Height);
+                SetVerticalOffset(this.VerticalOffset + _childRects[0].Height);
             }
         }
 
