@@ -181,7 +181,7 @@ namespace SyleVia.Tab.Right
             DirectoryInfo Dest_info = null;
             try
             {
-                Dest_info = new DirectoryInfo(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, SrcUniqueLibFolder));
+                Dest_info = new DirectoryInfo(Path.Combine(jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.asdfsajk3jkjisjdfij3jkjskdfs, TgtUniqueLibFolder));
                 if (!Dest_info.Exists) Dest_info.Create();
             }
             catch { ;}
