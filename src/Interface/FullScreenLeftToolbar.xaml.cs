@@ -80,8 +80,8 @@ namespace SyleVia.Interface
             StraightLineInkCanvas.IsUsingPen = false;
             StraightLineInkCanvas.IsUsingHighlighter = false;
              
-            // The radio button is picked from the static straight-line flag, so the popup shows
-            // the mode the canvas will actually use.
+            // The radio button is picked from the straight-line flag as read above, so the popup
+            // shows the mode the canvas will actually use.
             if (straightHighlighter)
             {
               btStraightHighlighter.IsChecked = true;
