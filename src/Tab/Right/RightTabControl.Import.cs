@@ -404,6 +404,10 @@ namespace SyleVia.Tab.Right
                     ImportFileArg s1 = new ImportFileArg();
                     for (int i = 0; i < moveArg.TobeMovedList.Count; i++)
                     {
+                        if (moveArg.TobeMovedList[i].TobeMovedBook == null)
+                        {
+                            continue;
+                        }
                         moveArg.TobeMovedList[i].TobeMovedBook.hjhgfu7yu = false;
                         s1.BookList.Add(moveArg.TobeMovedList[i].TobeMovedBook);
                     }
