@@ -412,7 +412,9 @@ namespace SyleVia.Interface.Tab
             else
             {
                 // If nothing matched, the method returns here. The source rows are not removed, no
-                // undo step is recorded, and the cut lists and flags below stay as they are.
+                // undo step is recorded, and the cut lists and flags below stay as they are; only
+                // the working flag set above is cleared.
+                allControls.saddasdweqwewqeqwe.IsWorkingOnData = false;
                 return;
             }
 
