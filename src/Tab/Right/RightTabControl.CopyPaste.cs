@@ -23,6 +23,17 @@ namespace SyleVia.Tab.Right
         /// </summary>
         public void CopyAndPasteSomeRightTabItems()
         {
+            // Find Current Right Control
+            if (allLibs == null || allControls == null)
+            {
+                allControls = (Application.Current.MainWindow as mainWindow).allControls;
+                allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+            }
+
+            // Both are still null only when the main window has none, and then nothing is pasted.
+            if (allLibs == null || allControls == null)
+                return;
+
             // The flag stays set while the selection and item list are rebuilt and is cleared
             // again near the end of this method.
             this.allControls.dsfssdf34r23423.IsWorkingOnData = true;
@@ -39,17 +50,6 @@ namespace SyleVia.Tab.Right
             // Stays 0 when InsertedBeforeID matches no entry, so pasted books then go to the start
             // of the list.
             int BookIndex = 0;
-
-            // Find Current Right Control
-            if (allLibs == null || allControls == null)
-            {
-                allControls = (Application.Current.MainWindow as mainWindow).allControls;
-                allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
-            }
-
-            // Both are still null only when the main window has none, and then nothing is pasted.
-            if (allLibs == null || allControls == null)
-                return;
 
             // if No lib exists, creates a new one
             if (allLibs.sdfer3wer.Count == 0)

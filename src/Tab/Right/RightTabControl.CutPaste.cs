@@ -34,6 +34,17 @@ namespace SyleVia.Tab.Right
         /// </summary>
         public void CutAndPasteSomeRightTabItems()
         {
+            if (allLibs == null || allControls == null)
+            {
+                allControls = (Application.Current.MainWindow as mainWindow).allControls;
+                allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
+            }
+
+            if (allLibs == null || allControls == null)
+            {
+                return;
+            }
+
             if (this.allControls.dfd967856dfg == null ||
                 this.allControls.saddasdweqwewqeqwe == null ||
                 this.allControls.dsfssdf34r23423 == null)
@@ -50,16 +61,6 @@ namespace SyleVia.Tab.Right
             this.allControls.dsfssdf34r23423.IsWorkingOnData = true;
             RightTabItem.MultiSelectedRightItem.Clear();
             List<string> ListP = new List<string>();
-            if (allLibs == null || allControls == null)
-            {
-                allControls = (Application.Current.MainWindow as mainWindow).allControls;
-                allLibs = (Application.Current.MainWindow as mainWindow).allLibs;
-            }
-
-            if (allLibs == null || allControls == null)
-            {
-                return;
-            }
            
             // The paste needs a selected top category and subcategory in the selected library. If
             // either is missing, one is created and the tab controls' Tag and current IDs are
