@@ -456,8 +456,8 @@ namespace SyleVia
 
          /// <summary>
          /// After a commit the near-real-time reader is taken from the writer again and a new
-         /// searcher is built on it. The previous reader and searcher are replaced without being
-         /// closed here.
+         /// searcher is built on it. The previous reader is closed once the new one is in place;
+         /// callers hold IsTaken, so no search is reading it.
          /// </summary>
          private void RefreshSearchReader()
          {
@@ -466,12 +466,16 @@ namespace SyleVia
              {
                  if (MyNoteWriter != null)
                  {
+                     IndexReader oldReader = MyNoteReader;
                      MyNoteReader = MyNoteWriter.GetReader(true);
 
                      if (MyNoteReader != null)
                      {
                          MyNoteSearcher = new IndexSearcher(MyNoteReader);
-
+                         if (oldReader != null && oldReader != MyNoteReader)
+                         {
+                             oldReader.Dispose();
+                         }
                      }
                  }
              }
@@ -1079,9 +1083,9 @@ namespace SyleVia
                 return null;
             }
 
-            // The shared searcher is captured before the lock. A refresh that happens during the
-            // search does not swap the searcher this call reads from.
-            IndexSearcher noteSearcher = MyNoteSearcher;
+            // The shared searcher is captured once IsTaken is held, so no refresh can close its
+            // reader before this call has read its documents.
+            IndexSearcher noteSearcher = null;
             TopDocs topDocs = null;
             FieldQuery mynoteFieldQuery = null;
 
@@ -1096,6 +1100,7 @@ namespace SyleVia
                 }
 
                 IsTaken = true;
+                noteSearcher = MyNoteSearcher;
 
 
                 #region DoIt

@@ -90,8 +90,12 @@ namespace SyleVia.Tests
             RAMDirectory dir = UseNewNoteIndex();
             dfgdf45dgdd note = NewNote("green apple");
             Notes.DoIndexNote(note);
+            IndexReader firstReader = MyNoteSearch.MyNoteReader;
             note.Text = "blue sky";
             Notes.DoIndexNote(note);
+
+            // The commit's refresh closes the reader that it replaces.
+            Assert.Equal(0, firstReader.RefCount);
 
             Assert.Equal(1, Count(DirectoryReader.Open(dir), null, "NoteID", note.NoteID));
             Assert.Equal(0, Count(DirectoryReader.Open(dir), "apple", "NoteID", note.NoteID));
