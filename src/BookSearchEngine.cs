@@ -503,8 +503,8 @@ namespace SyleVia
             {
                 try
                 {
-                    // A task that throws is queued again. Busy indexing or delete calls return
-                    // without throwing, so those tasks are dropped rather than retried.
+                    // A task that throws is queued again. Busy indexing or delete calls put their
+                    // task back on the queue themselves.
                     RunTask(task, true);
                 }
                 catch
@@ -599,9 +599,9 @@ namespace SyleVia
 
         /// <summary>
         /// Deletes every index document whose given field matches the id, records the id as
-        /// deleted, removes one matching pending-delete record, and commits. Returns silently, with
-        /// nothing deleted, if indexing or search holds the index, so a busy index drops this call.
-        /// Failures are swallowed. IsTaken is cleared either way.
+        /// deleted, removes one matching pending-delete record, and commits. If indexing or search
+        /// holds the index, nothing is deleted and the call goes back on the queue. Failures are
+        /// swallowed. IsTaken is cleared either way.
         /// </summary>
         public void dsferwerweserwe(string id, IndexTask.TaskType tp)
         {
@@ -611,12 +611,18 @@ namespace SyleVia
                 {
                     return;
                 }
-                if (IsTaken)
+                if (IsTaken || IsWorkingOnIndexing || IsWorkingOnSearch)
                 {
-                    return;
-                }
-                if (IsWorkingOnIndexing || IsWorkingOnSearch)
-                {
+                    IndexTask task = new IndexTask { IndexTaskType = tp };
+                    if (tp == IndexTask.TaskType.DeleteSingleBook)
+                    {
+                        task.TobeDeletedSingleBookID = id;
+                    }
+                    else
+                    {
+                        task.TobeDeletedID = id;
+                    }
+                    AddOrGetTask(false, task);
                     return;
                 }
                 IsTaken = true;
@@ -694,12 +700,10 @@ namespace SyleVia
                 {
                     return;
                 }
-                if (IsTaken)
+                // A busy index puts the delete back on the queue.
+                if (IsTaken || IsWorkingOnIndexing || IsWorkingOnSearch)
                 {
-                    return;
-                }
-                if (IsWorkingOnIndexing || IsWorkingOnSearch)
-                {
+                    AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.DeleteMultiBooks, DeleteSearchIDs = BookIDs });
                     return;
                 }
                 IsTaken = true;
@@ -799,9 +803,9 @@ namespace SyleVia
         /// <summary>
         /// Indexes pages startNum..endNum of one book, plus a book-level document carrying the
         /// title and author. Pages found in the index or extracted now are recorded in the book's
-        /// page list. Once every page 1..count is recorded, the book is marked indexed. Gives up
-        /// silently when another operation holds the index, when the book is marked deleted, when
-        /// required book data is missing, or when the book is already indexed.
+        /// page list. Once every page 1..count is recorded, the book is marked indexed. Queues the
+        /// range again when another operation holds the index. Gives up silently when the book is
+        /// marked deleted, when required book data is missing, or when the book is already indexed.
         /// </summary>
         public void IndexBookPages(IndexBookToken bkt)
         {
@@ -815,8 +819,24 @@ namespace SyleVia
                 {
                     return;
                 }
-                // Removes the matching pending-range record before the busy check. A range skipped
-                // because the index is busy is therefore no longer listed as pending.
+                // A range skipped because the index is busy goes back on the queue and stays
+                // listed as pending.
+                if (IsTaken)
+                {
+                    AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.Index, BookToken = bkt });
+                    return;
+                }
+                IsTaken = true;
+                // IsTaken is set before this check, so EndIndexing must clear it on every exit.
+                // Each early return below calls it for that reason.
+                if (IsWorkingOnSearch)
+                {
+                    EndIndexing();
+                    AddOrGetTask(false, new IndexTask { IndexTaskType = IndexTask.TaskType.Index, BookToken = bkt });
+                    return;
+                }
+                IsWorkingOnIndexing = true;
+                // The matching pending-range record is removed once this call holds the index.
                 var pendingPages = jdfkdsfjijio93rjikjdsifkjij32idsfjkjsdfks.sfasjiji3jijsdf99384kjsfds;
                 for (int i = 0; i < pendingPages.Count; i++)
                 {
@@ -826,19 +846,6 @@ namespace SyleVia
                         break;
                     }
                 }
-                if (IsTaken)
-                {
-                    return;
-                }
-                IsTaken = true;
-                // IsTaken is set before this check, so EndIndexing must clear it on every exit.
-                // Each early return below calls it for that reason.
-                if (IsWorkingOnSearch)
-                {
-                    EndIndexing();
-                    return;
-                }
-                IsWorkingOnIndexing = true;
                 try
                 {
                     SyleVia.BookData.dfsdfderew book = bkt.indexBook;

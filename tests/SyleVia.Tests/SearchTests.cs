@@ -130,6 +130,13 @@ namespace SyleVia.Tests
             mdsiowoeroriee.MyIndexWriter.AddDocument(page);
             Assert.Equal(1, Count(mdsiowoeroriee.MyIndexWriter.GetReader(true), null, "BookID", bookID));
 
+            // A delete that finds a search running waits in the queue instead of being dropped.
+            engine.IsWorkingOnSearch = true;
+            engine.dsferwerweserwe(bookID, IndexTask.TaskType.DeleteSingleBook);
+            engine.IsWorkingOnSearch = false;
+            Assert.Equal(1, Count(mdsiowoeroriee.MyIndexWriter.GetReader(true), null, "BookID", bookID));
+            Assert.Contains(mdsiowoeroriee.TaskList, t => t.TobeDeletedSingleBookID == bookID);
+
             engine.DeleteBooksFromIndex(new List<string> { bookID });
 
             Assert.Equal(0, Count(mdsiowoeroriee.MyIndexWriter.GetReader(true), null, "BookID", bookID));
